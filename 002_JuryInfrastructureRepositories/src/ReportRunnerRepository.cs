@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Jury.Domain.Entities;
+using Jury.Domain.Repositories;
+using Jury.Domain.UnitofWork;
+using Jury.Infrastructure.DBContext;
+
+namespace Jury.Infrastructure.Repositories
+{
+    public class ReportRunnerRepository : IReportRunnerRepository
+    {
+        private IDBContext _dbContext;
+        private long _loggedinUserId;
+
+        public ReportRunnerRepository(IDBContext dbContext)
+        {
+            _dbContext = dbContext;
+        }
+
+
+        public IUnitofWork UnitofWork
+        {
+            get { return _dbContext; }
+        }
+
+
+
+        public void Init(long loggedinUserId)
+        {
+            _loggedinUserId = loggedinUserId;
+        }
+
+        public DataTable GetReportDataTable(Report report)
+        {
+            string strSQLWithParams = report.ReportText.NullSafeTrim();
+            if (strSQLWithParams.IsEmpty()) return null;
+            var dataTable = new DataTable();
+
+            foreach (var parameter in report.ReportParameters)
+            {
+                if (parameter.Required.GetValueOrDefault() || parameter.HasValue)
+                {
+                    ////10-11-2017 : Added this condition to support , delimted values for param value.
+                    if (parameter.Parameter.NullSafeTrimToLower() == "jurorid" && parameter.ParamValue.NullSafeTrim().Contains(","))
+                    {
+                        var jurorIds = string.Join(",", parameter.ParamValue.Split(',').Select(v => v.Trim())
+                            .Where(v => { long n; return long.TryParse(v, out n); }));
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("=@" + parameter.Parameter.ToLower(),
+                            " IN (" + jurorIds + ")");
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("= @" + parameter.Parameter.ToLower(),
+                            " IN (" + jurorIds + ")");
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("=  @" + parameter.Parameter.ToLower(),
+                            " IN (" + jurorIds + ")");
+                    }
+
+                    strSQLWithParams = ReplaceParameterValue(strSQLWithParams.ToLower(),
+                        "@" + parameter.Parameter.ToLower(), parameter.ParamValue);
+                }
+                else
+                {
+                    string searchValue = "'@" + parameter.Parameter.ToLower();
+                    int idx = strSQLWithParams.ToLower().IndexOf(searchValue);
+                    while (idx > -1)
+                    {
+                        strSQLWithParams = strSQLWithParams.ToLower().Left(idx) + "'" +
+                                           parameter.GetDefaultEmptyValue() + "' or 1=1 or '1'='" +
+                                           strSQLWithParams.ToLower().Substring(idx + searchValue.Length);
+                        idx = strSQLWithParams.IndexOf(searchValue);
+                    }
+
+                    searchValue = "@" + parameter.Parameter.ToLower();
+                    idx = strSQLWithParams.ToLower().IndexOf(searchValue);
+                    bool isClosing = false;
+                    if (idx > 10)
+                    {
+                        isClosing = strSQLWithParams.Substring(idx - 10, 10).Trim().Right(1) == "(";
+                    }
+
+                    if (isClosing)
+                    {
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("@" + parameter.Parameter.ToLower() + ")",
+                            parameter.GetDefaultEmptyValue() + ") OR 1=1 ");
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("@" + parameter.Parameter.ToLower() + " )",
+                            parameter.GetDefaultEmptyValue() + ") OR 1=1 ");
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("@" + parameter.Parameter.ToLower() + "  )",
+                            parameter.GetDefaultEmptyValue() + ") OR 1=1 ");
+                    }
+                    else
+                    {
+                        strSQLWithParams = strSQLWithParams.ToLower().Replace("@" + parameter.Parameter.ToLower(),
+                            parameter.GetDefaultEmptyValue() + " OR 1=1 ");
+                    }
+                }
+            }
+
+            strSQLWithParams = strSQLWithParams.ToLower().Replace("@systemloggedinuserid",
+                _loggedinUserId.ToString());
+
+            if (report.FilterReportByJurorID > 0)
+            {
+                strSQLWithParams = strSQLWithParams.Replace("where",
+                    "where j.Id = " + report.FilterReportByJurorID + " AND ");
+            }
+
+            var sqlConnection = (SqlConnection) _dbContext.DataBase.Connection;
+
+            var adapter = new SqlDataAdapter(strSQLWithParams, sqlConnection);
+            adapter.SelectCommand.CommandTimeout = 360;
+            var dataSet = new DataSet();
+
+            adapter.Fill(dataSet, "results");
+            adapter.Dispose();
+
+            dataTable = dataSet.Tables[0];
+            SetImageBlobsInDataSet(dataTable);
+
+            return dataTable;
+        }
+
+        private static string ReplaceParameterValue(string sql, string placeholder, string value)
+        {
+            var literal = (value ?? string.Empty).Replace("'", "''");
+            var result = new StringBuilder();
+            int start = 0;
+            int quoteCount = 0;
+            int idx;
+            while ((idx = sql.IndexOf(placeholder, start, StringComparison.Ordinal)) > -1)
+            {
+                for (int i = start; i < idx; i++)
+                {
+                    if (sql[i] == '\'') quoteCount++;
+                }
+
+                result.Append(sql, start, idx - start);
+                result.Append(quoteCount % 2 == 1 ? literal : FormatUnquotedValue(value));
+                start = idx + placeholder.Length;
+            }
+
+            result.Append(sql, start, sql.Length - start);
+            return result.ToString();
+        }
+
+        private static string FormatUnquotedValue(string value)
+        {
+            var numbers = new List<string>();
+            foreach (var part in (value ?? string.Empty).Split(','))
+            {
+                decimal number;
+                if (!decimal.TryParse(part,
+                        NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite |
+                        NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint,
+                        CultureInfo.InvariantCulture, out number))
+                {
+                    return "'" + (value ?? string.Empty).Replace("'", "''") + "'";
+                }
+
+                var text = part.Trim();
+                numbers.Add(text.StartsWith("-") ? "(" + text + ")" : text);
+            }
+
+            return string.Join(",", numbers);
+        }
+
+        public static void SetImageBlobsInDataSet(DataTable dt)
+        {
+            if (dt == null) return;
+            var imgPathCol = dt.Columns["image_path"];
+            if (imgPathCol == null) return;
+            var imageColumn = dt.Columns["image_stream"];
+            if (imageColumn == null) return;
+
+            foreach (DataRow dr in dt.Rows)
+                LoadImage(dr, "image_stream", Convert.ToString(dr["image_path"]));
+        }
+
+        public static void LoadImage(DataRow objDataRow, string sImageField, string sFilePath)
+        {
+            if (sFilePath == null || sFilePath.Trim() == string.Empty) return;
+            try
+            {
+                if (File.Exists(sFilePath))
+                    objDataRow[sImageField] = File.ReadAllBytes(sFilePath);
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Jury.Web.Models
+{
+    public class AttendanceModel : BaseModel
+    {
+        public bool WebRequireEmailAddress { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Jury.Web.Models
+{
+    public class AttendanceSubmitModel : ValidateModel
+    {
+        public override bool OneStepForPanel => true;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Jury.Web.Models
+{
+    public class CalendarModel : BaseModel
+	{
+    }
+}

@@ -1,0 +1,9 @@
+using Jury.Domain.Entities;
+
+namespace Jury.Web.Models
+{
+    public class ExcusalModel : BaseModel
+    {
+        public bool WebRequireEmailAddress { get; set; }
+    }
+}

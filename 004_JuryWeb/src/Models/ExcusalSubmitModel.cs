@@ -1,0 +1,7 @@
+namespace Jury.Web.Models
+{
+    public class ExcusalSubmitModel : ValidateModel
+	{
+        public override bool OneStepForPanel => true;
+    }
+}

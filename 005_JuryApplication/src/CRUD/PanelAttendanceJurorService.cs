@@ -1,0 +1,87 @@
+using Jury.Domain.Repositories;
+using Jury.Domain.Entities;
+using System.Collections.Generic;
+namespace Jury.Application.CRUD
+{
+	/// <summary>
+	/// Thin service over the panel attendance juror repository; each write saves through the unit
+	/// of work.
+	/// </summary>
+	public class PanelAttendanceJurorService : IPanelAttendanceJurorService
+	{
+		private IPanelAttendanceJurorRepository _repository;
+		private long _loggedinUserId;
+		public PanelAttendanceJurorService(IPanelAttendanceJurorRepository repository)
+		{
+			_repository = repository;
+		}
+		/// <summary>
+		/// Call first so the repository acts for the given user.
+		/// </summary>
+		public void Init(long loggedinUserId)
+		{
+			_loggedinUserId = loggedinUserId;
+			this._repository.Init(loggedinUserId);
+		}
+		public List<PanelAttendanceJuror> GetAll()
+		{
+			return _repository.GetAll();
+		}
+		/// <summary>
+		/// Loads all attendance juror rows and marks their current values as the last saved copy.
+		/// </summary>
+		public List<PanelAttendanceJuror> GetAllAndUpdateDBCopy()
+		{
+			List<PanelAttendanceJuror> result = _repository.GetAll();
+			result.ForEach(t => t.UpdateDBCopy());
+			return result;
+		}
+		/// <summary>
+		/// Id 0 adds, any other Id modifies; the saved copy changes only after Save succeeds, so a
+		/// failure leaves it as before.
+		/// </summary>
+		public PanelAttendanceJuror ModifyAndUpdateDBCopy(PanelAttendanceJuror entity)
+		{
+			// Snapshot kept to restore the saved copy if Save throws.
+			var oldValues = entity.DBSynch?.Copy();
+			if (entity.Id == 0) _repository.Add(entity);
+			else _repository.Modify(entity);
+			try
+			{
+				_repository.UnitofWork.Save();
+				
+				entity.UpdateDBCopy();
+			}
+			catch
+			{
+				// Restores the earlier copy and rethrows.
+				entity.DBSynch = oldValues;
+                
+                throw;
+			}
+			return entity;
+		}
+		public PanelAttendanceJuror Modify(PanelAttendanceJuror entity)
+		{
+			if (entity.Id == 0) _repository.Add(entity);
+			else _repository.Modify(entity);
+			_repository.UnitofWork.Save();
+			return entity;
+		}
+		public void Delete(PanelAttendanceJuror entity)
+		{
+            _repository.Delete(entity);
+			_repository.UnitofWork.Save();
+		}
+		public PanelAttendanceJuror Add(PanelAttendanceJuror entity)
+		{
+			_repository.Add(entity);
+			_repository.UnitofWork.Save();
+			return entity;
+		}
+		public PanelAttendanceJuror ById(long Id)
+		{
+			return _repository.ById(Id);
+		}
+	}
+}

@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
+using Jury.Domain.Entities;
+
+namespace Jury.Domain.DTOs
+{
+	public class PoolAttendanceDTOs
+	{
+		public PoolAttendanceDTOs()
+		{
+			Items = new List<PoolAttendanceDTO>();
+		}
+
+		public List<PoolAttendanceDTO> Items { get; set; }
+
+		public static PoolAttendanceDTOs GetDTOsFromDomainEntities(IEnumerable<PoolAttendance> PoolAttendances)
+		{	
+			PoolAttendanceDTOs DTOs = new PoolAttendanceDTOs();
+			PoolAttendanceDTO DTO = null;
+			
+			foreach (PoolAttendance item in PoolAttendances)
+			{				
+				DTO = PoolAttendanceDTO.GetDTOFromDomainEntity(item);			
+				DTOs.Items.Add(DTO);
+			}
+
+			return DTOs;
+		}
+
+		public static List<PoolAttendance> GetDomainEntitiesFromDTOs(PoolAttendanceDTOs dtos)
+		{
+			List<PoolAttendance> PoolAttendances = new List<PoolAttendance>();
+			PoolAttendance PoolAttendance = null;
+
+			foreach (PoolAttendanceDTO dto in dtos.Items)
+			{
+				PoolAttendance = PoolAttendanceDTO.GetDomainEntityFromDTO(dto);
+				PoolAttendances.Add(PoolAttendance);
+			}
+
+			return PoolAttendances;
+		}
+
+		public string ToXML()
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.SerializeResponse(this, this.GetType());
+		}
+
+		public void SaveToXML(string file)
+		{
+			// Create a temp file path and then move it to the desired file path
+			string xml = this.ToXML();
+			string tmp = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(tmp, xml);
+			System.IO.File.Move(tmp, file);
+			System.IO.File.Delete(tmp);
+		}
+
+		public static PoolAttendanceDTOs LoadXML(string xml)
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PoolAttendanceDTOs>(xml);
+		}
+
+		public static PoolAttendanceDTOs LoadXMLFromFile(string file)
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PoolAttendanceDTOs>(System.IO.File.ReadAllText(file));
+		}
+	}
+
+	public class PoolAttendanceDTO
+	{		
+		public long Id { get; set; }
+
+		public long? PoolId { get; set; }
+
+		public DateTime? AttendanceDate { get; set; }
+
+		public long CreateByUserId { get; set; }
+
+		public DateTime CreateDate { get; set; }
+
+		public long? ModifyByUserId { get; set; }
+
+		public DateTime? ModifyDate { get; set; }
+
+		public bool? PartialDay { get; set; }
+
+		public List<PoolAttendanceJurorDTO>  PoolAttendanceJurors { get; set; }
+		
+		
+		public PoolAttendanceDTO()
+		{
+			PoolAttendanceJurors = new List<PoolAttendanceJurorDTO>();
+		}
+
+		public static PoolAttendanceDTO GetDTOFromDomainEntity(PoolAttendance item)
+		{
+			PoolAttendanceDTO DTO = new PoolAttendanceDTO();
+			DTO.Id = item.Id;
+			DTO.PoolId = item.PoolId;
+			DTO.AttendanceDate = item.AttendanceDate;
+			DTO.CreateByUserId = item.CreateByUserId;
+			DTO.CreateDate = item.CreateDate;
+			DTO.ModifyByUserId = item.ModifyByUserId;
+			DTO.ModifyDate = item.ModifyDate;
+			DTO.PartialDay = item.PartialDay;
+			 
+			
+
+			PoolAttendanceJurorDTO tempPoolAttendanceJurorDTO;
+			foreach(PoolAttendanceJuror isf in item.PoolAttendanceJurors)
+			{
+				tempPoolAttendanceJurorDTO = new PoolAttendanceJurorDTO();
+				tempPoolAttendanceJurorDTO.Id = isf.Id;
+				tempPoolAttendanceJurorDTO.PoolAttendanceId = isf.PoolAttendanceId;
+				tempPoolAttendanceJurorDTO.PoolJurorId = isf.PoolJurorId;
+				tempPoolAttendanceJurorDTO.CreateByUserId = isf.CreateByUserId;
+				tempPoolAttendanceJurorDTO.CreateDate = isf.CreateDate;
+				tempPoolAttendanceJurorDTO.ModifyByUserId = isf.ModifyByUserId;
+				tempPoolAttendanceJurorDTO.ModifyDate = isf.ModifyDate;
+				tempPoolAttendanceJurorDTO.PartialDay = isf.PartialDay;
+				tempPoolAttendanceJurorDTO.PaymentCheckId = isf.PaymentCheckId;
+				tempPoolAttendanceJurorDTO.Miles = isf.Miles;
+				tempPoolAttendanceJurorDTO.Parking = isf.Parking;
+				tempPoolAttendanceJurorDTO.Meals = isf.Meals;
+				tempPoolAttendanceJurorDTO.Lodging = isf.Lodging;
+				tempPoolAttendanceJurorDTO.MiscFee = isf.MiscFee;
+				tempPoolAttendanceJurorDTO.UVPaymentCheckId = isf.UVPaymentCheckId;
+				tempPoolAttendanceJurorDTO.Perday0 = isf.Perday0;
+				tempPoolAttendanceJurorDTO.Perday15 = isf.Perday15;
+				tempPoolAttendanceJurorDTO.Perday30 = isf.Perday30;
+				tempPoolAttendanceJurorDTO.UCFCheckId = isf.UCFCheckId;
+				tempPoolAttendanceJurorDTO.OrigCheckId = isf.OrigCheckId;
+				tempPoolAttendanceJurorDTO.CheckoutDate = isf.CheckoutDate;
+				tempPoolAttendanceJurorDTO.OverridePay = isf.OverridePay;
+				DTO.PoolAttendanceJurors.Add(tempPoolAttendanceJurorDTO);
+			}
+			return DTO;
+		}
+
+		public static PoolAttendance GetDomainEntityFromDTO(PoolAttendanceDTO item)
+		{
+			PoolAttendance entity = new PoolAttendance();
+			entity.Id = item.Id;
+			entity.PoolId = item.PoolId;
+			entity.AttendanceDate = item.AttendanceDate;
+			entity.CreateByUserId = item.CreateByUserId;
+			entity.CreateDate = item.CreateDate;
+			entity.ModifyByUserId = item.ModifyByUserId;
+			entity.ModifyDate = item.ModifyDate;
+			entity.PartialDay = item.PartialDay;
+			
+			
+			// get the Child's (PoolAttendanceJurors) DTO
+
+			PoolAttendanceJuror tempPoolAttendanceJuror;
+			foreach(PoolAttendanceJurorDTO isf in item.PoolAttendanceJurors)
+			{
+			tempPoolAttendanceJuror = new PoolAttendanceJuror();
+			tempPoolAttendanceJuror.Id = isf.Id;
+			tempPoolAttendanceJuror.PoolAttendanceId = isf.PoolAttendanceId;
+			tempPoolAttendanceJuror.PoolJurorId = isf.PoolJurorId;
+			tempPoolAttendanceJuror.CreateByUserId = isf.CreateByUserId;
+			tempPoolAttendanceJuror.CreateDate = isf.CreateDate;
+			tempPoolAttendanceJuror.ModifyByUserId = isf.ModifyByUserId;
+			tempPoolAttendanceJuror.ModifyDate = isf.ModifyDate;
+			tempPoolAttendanceJuror.PartialDay = isf.PartialDay;
+			tempPoolAttendanceJuror.PaymentCheckId = isf.PaymentCheckId;
+			tempPoolAttendanceJuror.Miles = isf.Miles;
+			tempPoolAttendanceJuror.Parking = isf.Parking;
+			tempPoolAttendanceJuror.Meals = isf.Meals;
+			tempPoolAttendanceJuror.Lodging = isf.Lodging;
+			tempPoolAttendanceJuror.MiscFee = isf.MiscFee;
+			tempPoolAttendanceJuror.UVPaymentCheckId = isf.UVPaymentCheckId;
+			tempPoolAttendanceJuror.Perday0 = isf.Perday0;
+			tempPoolAttendanceJuror.Perday15 = isf.Perday15;
+			tempPoolAttendanceJuror.Perday30 = isf.Perday30;
+			tempPoolAttendanceJuror.UCFCheckId = isf.UCFCheckId;
+			tempPoolAttendanceJuror.OrigCheckId = isf.OrigCheckId;
+			tempPoolAttendanceJuror.CheckoutDate = isf.CheckoutDate;
+			tempPoolAttendanceJuror.OverridePay = isf.OverridePay;
+			entity.PoolAttendanceJurors.Add(tempPoolAttendanceJuror);
+			}
+
+			return entity;
+		}
+
+		public string ToXML()
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.SerializeResponse(this, this.GetType());
+		}
+
+		public void SaveToXML(string file)
+		{
+			// Create a temp file path and then move it to the desired file path
+			string xml = this.ToXML();
+			string tmp = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(tmp, xml);
+			System.IO.File.Move(tmp, file);
+			System.IO.File.Delete(tmp);
+		}
+
+		public static PoolAttendanceDTO LoadXML(string xml)
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PoolAttendanceDTO>(xml);
+		}
+
+		public static PoolAttendanceDTO LoadXMLFromFile(string file)
+		{
+			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PoolAttendanceDTO>(System.IO.File.ReadAllText(file));
+		}
+	}
+}

@@ -1,0 +1,346 @@
+namespace Jury.Domain.Entities
+{
+  /// <summary>
+  /// Explicit numbers keep the integer values stable if members are reordered, for example
+  /// ManuallyAddAllJurors stays 3.
+  /// </summary>
+  public enum AttendanceExcuseType
+  {
+    DontAddJurorsWithAnyExcuse = 0,
+    DontAddJurorsWithNonPaidExcuse = 1,
+    AddJurorsWithExcuse = 2,
+    ManuallyAddAllJurors = 3
+  }
+
+  public enum CaseEventAppovedType
+  {
+    All,
+    Approved,
+    NotApproved
+  }
+
+  /// <summary>
+  /// Three-level check: 0 does nothing, 1 warns, 2 blocks. The two enums that follow use the same
+  /// numbers.
+  /// </summary>
+  public enum CheckInCalledOffGroupCheckType
+  {
+    None = 0,
+    Warning = 1,
+    Prevent = 2
+  }
+
+  public enum CheckInExcuseCheckType
+  {
+    None = 0,
+    Warning = 1,
+    Prevent = 2
+  }
+
+  public enum CheckInMovedToCheckType
+  {
+    None = 0,
+    Warning = 1,
+    Prevent = 2
+  }
+
+  public enum EmailMessages
+  {
+    EmailFooter,
+    ExcuseSubmittedSubject,
+    ExcuseSubmittedBody,
+    ExcuseApprovedSubject,
+    ExcuseApprovedBody,
+    ExcuseDeniedSubject,
+    ExcuseDeniedBody,
+    ExcuseClearedSubject,
+    ExcuseClearedBody,
+    ReportingRequiredToReportSubject,
+    ReportingRequiredToReportBody,
+    ReportingOnCallSubject,
+    ReportingOnCallBody,
+    ReportingServiceExcusedSubject,
+    ReportingServiceExcusedBody,
+    PostponementApprovedSubject,
+    PostponementApprovedBody,
+    ExcuseApprovedByMessage
+  }
+
+  public enum ExcuseStatusType
+  {
+    NA,
+    Submitted,
+    Approved,
+    Denied
+  }
+
+  /// <summary>
+  /// Names of fee controls. ESCROWDEPOSITREFUNDFEE also appears in OverageShortage, but the two
+  /// enums have unrelated values.
+  /// </summary>
+  public enum FeeProgramControl
+  {
+    DOCSTAMPSDEED,
+    RECORDING,
+    INDEX,
+    CHECKREFUNDWRITINGFEE,
+    OVERPAYMENTFEE,
+    CASHREFUNDFEE,
+    CHECKREFUNDFEE,
+    ESCROWDEPOSITREFUNDFEE
+  };
+
+  public enum OverageShortage
+  {
+    CheckRefundFee,
+    CheckRefundWritingFee,
+    OverPaymentFee,
+    CashRefundFee,
+    ShortagePayment,
+    CashRefundPayment,
+    DayOverShortFee,
+    DayOverShortPayment,
+    CopyFee,
+    ESCROWDEPOSITREFUNDFEE,
+    Escrow,
+    CheckRequest
+  }
+
+  public enum JurorExcuseAction
+  {
+    Clear,
+    Approve,
+    Deny
+  }
+
+  public enum JurorNotificationLevel
+  {
+    NONE,
+    Email,
+    Text,
+    EmailAndText
+  }
+
+  public enum JurorReportingStatus
+  {
+    RequiredToReport,
+    OnCall,
+    ServiceExcused
+  }
+
+  public enum JurorSearchType
+  {
+    LastName,
+    FirstName,
+    DLNumber,
+    ID,
+    DOB
+  }
+
+  /// <summary>
+  /// Implicit values run from 0 to 7, so Cancelled is 6 here.
+  /// </summary>
+  public enum PanelReportingStatus
+  {
+    CheckBack,
+    NotRequired,
+    RequiredToAppear,
+    Excused,
+    Passed,
+    FailedToAppear,
+    Cancelled,
+    Dismissed
+  }
+  /// <summary>
+  /// Cancelled is 3 here but 6 in PanelReportingStatus, so casting between the two enums by integer
+  /// gives the wrong member.
+  /// </summary>
+  public enum PanelReportingStatus_PanelStatus
+  {
+    CheckBack = 0,
+    NotRequired = 1,
+    RequiredToAppear = 2,
+    Cancelled = 3
+  }
+
+  /// <summary>
+  /// FailedToAppear is 2 here but 5 in PanelReportingStatus. Convert between the enums by name, not
+  /// by number.
+  /// </summary>
+  public enum PanelReportingStatus_PanelJurorStatus
+  {
+    NotRequired = 0,
+    RequiredToAppear = 1,
+    FailedToAppear = 2
+  }
+
+
+  public enum PanelTypeEnum
+  {
+    Petit,
+    Grand,
+    Custom
+  }
+
+  /// <summary>
+  /// Operations on a payment batch. Appending new members keeps the existing values unchanged.
+  /// </summary>
+  public enum PaymentBatchOperation
+  {
+    PostChecks,
+    DeleteBatch,
+    AssignCheckNumbers,
+    VoidChecks,
+    UnVoidChecks,
+    UpdateAttendanceDates,
+    CreateUnclaimedFundsCheck,
+    VoidUnclaimedFundsCheck,
+    UnVoidUnclaimedFundsCheck,
+    LoadCommonAttendanceRecords,
+    FundDebitCard
+  }
+
+  public enum PaymentBatchType
+  {
+    Check,
+    Cash,
+    DebitCard
+  }
+
+  public enum PoolLoadLevel
+  {
+    Basic,
+    WithJurorStatus,
+    WithPanels
+  }
+
+  /// <summary>
+  /// Explicit values: PetitGrand is 0 and Custom is 1.
+  /// </summary>
+  public enum PoolTypeEnum
+  {
+    PetitGrand = 0,
+    Custom = 1
+  }
+
+  public enum PanelReportingSource
+  {
+    WebReportingStatus,
+    IVR,
+    EmailSubJect,
+    EmailBody,
+    Text
+  }
+
+  /// <summary>
+  /// Permission codes. Members marked WebRight are mixed in with desktop rights, and inserting a
+  /// member in the middle shifts every value after it.
+  /// </summary>
+  public enum RightConstants
+  {
+    VenireWorkspace,
+    CheckinWorkspace,
+    PanelsWorkspace,
+    ExcusalsWorkspace,
+    PaymentsWorkspace,
+    ImportWorkspace,
+    ReportsWorkspace,
+    PreferencesWorkspace,
+    AdministrationWorkspace,
+    Admin_Settings,
+    Admin_Users,
+    Admin_Rights,
+    Admin_Roles,
+    Admin_SequenceNumbers,
+    Admin_Reports,
+    Admin_LoadTests,
+    Admin_Fees,
+    Admin_GLNumbers,
+    Admin_Jurors,
+    Admin_Judges,
+    Admin_CourtRooms,
+    Admin_JurorStatuses,
+    Admin_PanelStatuses,
+    Admin_PoolJurorStatuses,
+    Admin_PanelJurorStatuses,
+    Admin_PoolType,
+    Admin_PanelType,
+    Admin_LookupList,
+    Admin_Questionnaires,
+    RedactDocument,
+    CountyLogo,
+    UserSignatureUpload,
+    AttendanceWorkspace,
+    Admin_Jurisdiction,
+    Admin_ZipCode,
+    CanModifyPoolAfterJurorsAdded,
+    Admin_DocumentType,
+    DeleteAndReplaceImage,
+    AddPool,
+    DeletePool,
+    EditPoolJurors,
+    EditPoolGroups,
+    IssueCheckPayment,
+    IssueCashPayment,
+    VoidCheckPayment,
+    UnVoidCheckPayment,
+    VoidCashPayment,
+    UnVoidCashPayment,
+    EditJurorHistory,
+    CloseoutWorkspace,
+    IsChiefCashiers,
+    AddCustomHistory,
+    AddJuror,
+    CaseEventsWorkspace,
+    ApproveCheckBatch,
+    OMRSummonsWorkspace,
+    /// <summary>
+    /// Marked with WebRight, unlike its neighbours.
+    /// </summary>
+    [WebRight] WebCalendar,
+    [WebRight] WebAdmin,
+    Reconcile,
+    BarscanStatusUpdateWorkspace,
+    EditJurorDateofDeath,
+    CreateCheckBatch,
+    AssignCheckNumbers,
+    [WebRight] WebSubmittedQuestionnaire,
+    IssueDebitCardPayment,
+    VoidDebitCardPayment,
+    UnVoidDebitCardPayment,
+    [WebRight] WebResubmitQuestionnaire
+  }
+
+  public enum ReportParamType
+  {
+    None,
+    Pool,
+    Panel,
+    Juror,
+    Payment
+  }
+
+  public enum ReportingRequiredType
+  {
+    Required,
+    CheckBack,
+    Cancelled
+  }
+
+  /// <summary>
+  /// Keys for text-message templates, parallel to EmailMessages but with a separate set of values.
+  /// </summary>
+  public enum TextMessages
+  {
+    TextingMessageFooter,
+    ExcuseSubmittedMessage,
+    ExcuseApprovedMessage,
+    ExcuseDeniedMessage,
+    ExcuseClearedMessage,
+    ReportingRequiredToReport,
+    ReportingOnCall,
+    ReportingServiceExcused,
+    PostponementApprovedMessage,
+    ExcuseApprovedByMessage
+  }
+}

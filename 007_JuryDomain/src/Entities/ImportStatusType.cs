@@ -1,0 +1,13 @@
+namespace Jury.Domain.Entities
+{
+  /// <summary>
+  /// Kind of import record. The members have no explicit numbers, so reordering changes their
+  /// integer values.
+  /// </summary>
+  public enum ImportStatusType
+  {
+    Regular,
+    Felon,
+    Death
+  }
+}
