@@ -6,7 +6,9 @@ namespace ExpressMath
         /// <summary>
         /// Only DateVariable changes how a line is logged; the amount still comes from BaseValue.
         /// </summary>
-        NumericVariable=0, DateVariable=1
+        NumericVariable=0, DateVariable=1,
+        /// <summary>The plain numeric input that ChangeFee looks for: the same value as NumericVariable.</summary>
+        Decimal=NumericVariable
     }
     public interface IFeeDetail
     {
