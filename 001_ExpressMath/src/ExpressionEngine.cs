@@ -1053,7 +1053,7 @@ namespace ExpressMath
             }
 
             //Process Ceiling
-            loc = calc.ToLower().IndexOf("Ceiling".ToLower());
+            loc = calc.ToLower().IndexOf("Ceiling(".ToLower());
             while (loc > -1)
             {
                 locClose = -1;
@@ -1109,7 +1109,7 @@ namespace ExpressMath
                         calc = calc.Substring(0, loc) + strPartialResult + calc.Substring(locClose + 1);
                     }
                 }
-                loc = calc.ToLower().IndexOf("Ceiling".ToLower());
+                loc = calc.ToLower().IndexOf("Ceiling(".ToLower());
             }
 
 
