@@ -1,0 +1,188 @@
+// Stand-in for SQL Server: the ADO.NET provider that Entity Framework sees. It passes everything
+// to System.Data.SQLite, and takes the parameter objects that code written for SQL Server hands
+// to Database.SqlQuery/ExecuteSqlCommand (SqlParameter), binding their names and values on SQLite.
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.Common;
+using System.Data.Entity.Core.Common;
+using System.Data.Entity.Core.Common.CommandTrees;
+using System.Data.SQLite;
+
+namespace SqlServerOnSqlite
+{
+    public sealed class SqliteProviderFactory : DbProviderFactory
+    {
+        public const string InvariantName = "SqlServerOnSqlite";
+        public static readonly SqliteProviderFactory Instance = new SqliteProviderFactory();
+
+        public override DbConnection CreateConnection() { return new SqliteConnection(new SQLiteConnection()); }
+        public override DbCommand CreateCommand() { return new SqliteCommand(new SQLiteCommand(), null); }
+        public override DbParameter CreateParameter() { return new SQLiteParameter(); }
+        public override DbConnectionStringBuilder CreateConnectionStringBuilder() { return new SQLiteConnectionStringBuilder(); }
+    }
+
+    public sealed class SqliteConnection : DbConnection
+    {
+        internal readonly SQLiteConnection Inner;
+
+        public SqliteConnection(SQLiteConnection inner)
+        {
+            Inner = inner;
+            Inner.StateChange += (s, e) => OnStateChange(e);
+        }
+
+        public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = value; } }
+        public override string Database { get { return Inner.Database; } }
+        public override string DataSource { get { return Inner.DataSource; } }
+        public override string ServerVersion { get { return Inner.ServerVersion; } }
+        public override ConnectionState State { get { return Inner.State; } }
+        public override int ConnectionTimeout { get { return Inner.ConnectionTimeout; } }
+        protected override DbProviderFactory DbProviderFactory { get { return SqliteProviderFactory.Instance; } }
+
+        public override void Open() { Inner.Open(); }
+        public override void Close() { Inner.Close(); }
+        public override void ChangeDatabase(string databaseName) { Inner.ChangeDatabase(databaseName); }
+        public override void EnlistTransaction(System.Transactions.Transaction transaction) { Inner.EnlistTransaction(transaction); }
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return Inner.BeginTransaction(isolationLevel); }
+        protected override DbCommand CreateDbCommand() { return new SqliteCommand(Inner.CreateCommand(), this); }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    public sealed class SqliteCommand : DbCommand
+    {
+        internal readonly SQLiteCommand Inner;
+        private SqliteConnection _connection;
+        private readonly SqliteParameterCollection _parameters;
+
+        public SqliteCommand(SQLiteCommand inner, SqliteConnection connection)
+        {
+            Inner = inner;
+            _connection = connection;
+            _parameters = new SqliteParameterCollection(inner.Parameters);
+        }
+
+        public override string CommandText { get { return Inner.CommandText; } set { Inner.CommandText = value; } }
+        public override int CommandTimeout { get { return Inner.CommandTimeout; } set { Inner.CommandTimeout = value; } }
+        public override CommandType CommandType { get { return Inner.CommandType; } set { Inner.CommandType = value; } }
+        public override bool DesignTimeVisible { get { return Inner.DesignTimeVisible; } set { Inner.DesignTimeVisible = value; } }
+        public override UpdateRowSource UpdatedRowSource { get { return Inner.UpdatedRowSource; } set { Inner.UpdatedRowSource = value; } }
+        protected override DbParameterCollection DbParameterCollection { get { return _parameters; } }
+
+        protected override DbConnection DbConnection
+        {
+            get { return _connection; }
+            set
+            {
+                _connection = (SqliteConnection)value;
+                Inner.Connection = _connection == null ? null : _connection.Inner;
+            }
+        }
+
+        protected override DbTransaction DbTransaction
+        {
+            get { return Inner.Transaction; }
+            set { Inner.Transaction = (SQLiteTransaction)value; }
+        }
+
+        public override void Cancel() { Inner.Cancel(); }
+        public override void Prepare() { Inner.Prepare(); }
+        public override int ExecuteNonQuery() { return Inner.ExecuteNonQuery(); }
+        public override object ExecuteScalar() { return Inner.ExecuteScalar(); }
+        protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Inner.ExecuteReader(behavior); }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) Inner.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+
+    /// <summary>
+    /// The command's parameters. A parameter of another provider is bound by its name (given the
+    /// '@' prefix when it has none, as SQL Server allows) and value.
+    /// </summary>
+    public sealed class SqliteParameterCollection : DbParameterCollection
+    {
+        private readonly SQLiteParameterCollection _inner;
+
+        public SqliteParameterCollection(SQLiteParameterCollection inner) { _inner = inner; }
+
+        private static SQLiteParameter ToSqlite(object value)
+        {
+            var sqlite = value as SQLiteParameter;
+            if (sqlite != null) return sqlite;
+            var other = (DbParameter)value;
+            var name = other.ParameterName ?? "";
+            if (name.Length > 0 && "@:$".IndexOf(name[0]) < 0) name = "@" + name;
+            return new SQLiteParameter(name, other.Value) { Direction = other.Direction };
+        }
+
+        public override int Count { get { return _inner.Count; } }
+        public override object SyncRoot { get { return _inner.SyncRoot; } }
+        public override int Add(object value) { return _inner.Add(ToSqlite(value)); }
+
+        public override void AddRange(Array values)
+        {
+            foreach (var value in values) Add(value);
+        }
+
+        public override void Clear() { _inner.Clear(); }
+        public override bool Contains(object value) { return _inner.Contains(value); }
+        public override bool Contains(string value) { return _inner.Contains(value); }
+        public override void CopyTo(Array array, int index) { _inner.CopyTo(array, index); }
+        public override IEnumerator GetEnumerator() { return _inner.GetEnumerator(); }
+        public override int IndexOf(object value) { return _inner.IndexOf(value); }
+        public override int IndexOf(string parameterName) { return _inner.IndexOf(parameterName); }
+        public override void Insert(int index, object value) { _inner.Insert(index, ToSqlite(value)); }
+        public override void Remove(object value) { _inner.Remove(value); }
+        public override void RemoveAt(int index) { _inner.RemoveAt(index); }
+        public override void RemoveAt(string parameterName) { _inner.RemoveAt(parameterName); }
+        protected override DbParameter GetParameter(int index) { return _inner[index]; }
+        protected override DbParameter GetParameter(string parameterName) { return _inner[parameterName]; }
+        protected override void SetParameter(int index, DbParameter value) { _inner[index] = ToSqlite(value); }
+        protected override void SetParameter(string parameterName, DbParameter value) { _inner[parameterName] = ToSqlite(value); }
+    }
+
+    /// <summary>System.Data.SQLite.EF6's provider services, handing out commands of this provider.</summary>
+    public sealed class SqliteProviderServices : DbProviderServices
+    {
+        public static readonly SqliteProviderServices Instance = new SqliteProviderServices();
+
+        private readonly DbProviderServices _inner = (DbProviderServices)((IServiceProvider)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance)
+            .GetService(typeof(DbProviderServices));
+
+        protected override DbCommandDefinition CreateDbCommandDefinition(DbProviderManifest providerManifest, DbCommandTree commandTree)
+        {
+            return new CommandDefinition(_inner.CreateCommandDefinition(providerManifest, commandTree));
+        }
+
+        protected override string GetDbProviderManifestToken(DbConnection connection)
+        {
+            return _inner.GetProviderManifestToken(((SqliteConnection)connection).Inner);
+        }
+
+        protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
+        {
+            return _inner.GetProviderManifest(manifestToken);
+        }
+
+        private sealed class CommandDefinition : DbCommandDefinition
+        {
+            private readonly DbCommandDefinition _inner;
+
+            public CommandDefinition(DbCommandDefinition inner) { _inner = inner; }
+
+            public override DbCommand CreateCommand()
+            {
+                return new SqliteCommand((SQLiteCommand)_inner.CreateCommand(), null);
+            }
+        }
+    }
+}

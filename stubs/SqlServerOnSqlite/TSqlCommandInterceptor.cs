@@ -1,0 +1,63 @@
+// Stand-in for SQL Server: the Entity Framework command interceptor that hands SQLite the
+// program's T-SQL rewritten by TSqlRewriter, just before each command runs.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data.Common;
+using System.Data.Entity.Infrastructure.Interception;
+
+namespace SqlServerOnSqlite
+{
+    public class TSqlCommandInterceptor : DbCommandInterceptor
+    {
+        // Date column names per database, read from the schema when first needed.
+        private static readonly ConcurrentDictionary<string, ISet<string>> DateColumns = new ConcurrentDictionary<string, ISet<string>>();
+
+        public override void NonQueryExecuting(DbCommand command, DbCommandInterceptionContext<int> interceptionContext)
+        {
+            Rewrite(command);
+        }
+
+        public override void ReaderExecuting(DbCommand command, DbCommandInterceptionContext<DbDataReader> interceptionContext)
+        {
+            Rewrite(command);
+        }
+
+        public override void ScalarExecuting(DbCommand command, DbCommandInterceptionContext<object> interceptionContext)
+        {
+            Rewrite(command);
+        }
+
+        private static void Rewrite(DbCommand command)
+        {
+            var sql = command.CommandText;
+            var key = command.Connection == null ? "" : command.Connection.ConnectionString;
+            if (TSqlRewriter.IsDdl(sql))
+            {
+                ISet<string> removed;
+                DateColumns.TryRemove(key, out removed);
+            }
+            var rewritten = TSqlRewriter.Rewrite(sql, () => DateColumns.GetOrAdd(key, k => ReadDateColumns(command)));
+            if (rewritten != sql) command.CommandText = rewritten;
+        }
+
+        private static ISet<string> ReadDateColumns(DbCommand command)
+        {
+            var columns = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            using (var lookup = command.Connection.CreateCommand())
+            {
+                lookup.Transaction = command.Transaction;
+                lookup.CommandText = "SELECT p.name, p.type FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table'";
+                using (var reader = lookup.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        var type = (reader.IsDBNull(1) ? "" : reader.GetString(1)).ToLowerInvariant();
+                        if (type.Contains("date") || type.Contains("time")) columns.Add(reader.GetString(0).ToLowerInvariant());
+                    }
+                }
+            }
+            return columns;
+        }
+    }
+}
