@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Jury.Domain.DTOs;
 using Jury.Domain.Entities;
 
+namespace Jury.ServiceAgent;
+
 public partial class MainModuleServiceClient : ClientBase<IMainModuleService>, IMainModuleService
 {
     /// <summary>

@@ -1,7 +1,5 @@
-using System.Web.Services;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using CoreFramework.Communication.ServiceClients;
 using Jury.Domain.Entities;
 using System.ServiceModel;
 using System.Threading.Tasks;

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace ServiceAgent {
+namespace Jury.ServiceAgent {
     
     public partial class MainModuleServiceClient : System.ServiceModel.ClientBase<ServiceAgent.IMainModuleService>, ServiceAgent.IMainModuleService {
         

@@ -1,6 +1,5 @@
 using Jury.Application.CRUD;
 using Jury.Application.Custom;
-using Jury.Application.DatabaseSupport;
 using Jury.Domain.Entities;
 using Jury.ServiceAgent.Providers;
 

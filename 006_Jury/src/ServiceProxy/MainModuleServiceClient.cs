@@ -1,4 +1,4 @@
-namespace Jury.ServiceProxy
+namespace Jury.ServiceAgent
 {
     using System.Collections.Generic;
     using System.ServiceModel;

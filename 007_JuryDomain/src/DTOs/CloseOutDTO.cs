@@ -1,4 +1,3 @@
-using Jury.Domain.Utilities;
 using System;
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
 

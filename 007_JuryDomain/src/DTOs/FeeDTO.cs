@@ -1,4 +1,3 @@
-using Jury.Domain.Utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
-using Jury.Infrastructure.CrossCutting.Utilities.Extensions;
 
 namespace Jury.Domain.Entities
 {
@@ -467,7 +466,8 @@ namespace Jury.Domain.Entities
             NoAddressChange,
             AddressMoved,
             BadAddress,
-            Error
+            Error,
+            AddressError = Error
         }
 
         public enum JobStatusEnumType

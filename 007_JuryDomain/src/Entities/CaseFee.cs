@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Runtime.Serialization;
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
-using Jury.Domain.Lookup;
 
 
 namespace Jury.Domain.Entities

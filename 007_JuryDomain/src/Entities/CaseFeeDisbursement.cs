@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
-using Jury.Domain.Lookup;
 
 
 namespace Jury.Domain.Entities

@@ -6,9 +6,6 @@ namespace Jury.Domain.Entities
     using System.Linq;
     using System.Runtime.Serialization;
     using System.ComponentModel;	
-    using Jury.Infrastructure.CrossCutting.Extensions;
-    using Jury.Infrastructure.CrossCutting.Resources;
-    using Jury.Infrastructure.CrossCutting.Utilities.Clone;
     using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
 
     /// <summary>

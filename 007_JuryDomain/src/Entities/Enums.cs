@@ -63,7 +63,21 @@ namespace Jury.Domain.Entities
     ReportingServiceExcusedBody,
     PostponementApprovedSubject,
     PostponementApprovedBody,
-    ExcuseApprovedByMessage
+    ExcuseApprovedByMessage,
+    // Looked up by name in the "email" lookup list, so each needs a name of its own.
+    Footer,
+    ApplicationFooter,
+    Standard,
+    ReportOK,
+    ReportOKStatus,
+    ReportUnsure,
+    ReportUnsureStatus,
+    DontReport,
+    DontReportStatus,
+    ExcuseEmail,
+    ExcuseEmailWithHistory,
+    PostponeEmail,
+    PostponeEmailWithHistory
   }
 
   public enum ExcuseStatusType
@@ -71,7 +85,11 @@ namespace Jury.Domain.Entities
     NA,
     Submitted,
     Approved,
-    Denied
+    Denied,
+    /// <summary>
+    /// A submitted excuse waits in the excuse queue.
+    /// </summary>
+    Queue = Submitted
   }
 
   /// <summary>
@@ -125,7 +143,10 @@ namespace Jury.Domain.Entities
   {
     RequiredToReport,
     OnCall,
-    ServiceExcused
+    ServiceExcused,
+    Report = RequiredToReport,
+    Maybe = OnCall,
+    NoReport = ServiceExcused
   }
 
   public enum JurorSearchType
@@ -149,7 +170,13 @@ namespace Jury.Domain.Entities
     Passed,
     FailedToAppear,
     Cancelled,
-    Dismissed
+    Dismissed,
+    // The phone line's names for the same states.
+    excused = Excused,
+    notrequired = NotRequired,
+    passed = Passed,
+    excusedfta = FailedToAppear,
+    required = RequiredToAppear
   }
   /// <summary>
   /// Cancelled is 3 here but 6 in PanelReportingStatus, so casting between the two enums by integer
@@ -197,7 +224,18 @@ namespace Jury.Domain.Entities
     VoidUnclaimedFundsCheck,
     UnVoidUnclaimedFundsCheck,
     LoadCommonAttendanceRecords,
-    FundDebitCard
+    FundDebitCard,
+    // The names PaymentService.ProcessPaymentBatch uses for the same operations.
+    SavePayments = PostChecks,
+    DeletePayments = DeleteBatch,
+    AssignCheckIdentifiers = AssignCheckNumbers,
+    UnvoidChecks = UnVoidChecks,
+    CalculateAttendanceFees = UpdateAttendanceDates,
+    SaveUCFPayments = CreateUnclaimedFundsCheck,
+    VoidUCFChecks = VoidUnclaimedFundsCheck,
+    UnvoidUCFChecks = UnVoidUnclaimedFundsCheck,
+    FetchAttendanceFees = LoadCommonAttendanceRecords,
+    FundDebitCards = FundDebitCard
   }
 
   public enum PaymentBatchType
@@ -211,7 +249,9 @@ namespace Jury.Domain.Entities
   {
     Basic,
     WithJurorStatus,
-    WithPanels
+    WithPanels,
+    LoadJurors = WithJurorStatus,
+    LoadJurorsAndPanels = WithPanels
   }
 
   /// <summary>
@@ -229,7 +269,17 @@ namespace Jury.Domain.Entities
     IVR,
     EmailSubJect,
     EmailBody,
-    Text
+    Text,
+    Web = WebReportingStatus,
+    ivr = IVR,
+    /// <summary>
+    /// The reporting-status email's subject line.
+    /// </summary>
+    EmailOK = EmailSubJect,
+    /// <summary>
+    /// The reporting-status email's body.
+    /// </summary>
+    EmailFailed = EmailBody
   }
 
   /// <summary>
@@ -308,7 +358,12 @@ namespace Jury.Domain.Entities
     IssueDebitCardPayment,
     VoidDebitCardPayment,
     UnVoidDebitCardPayment,
-    [WebRight] WebResubmitQuestionnaire
+    [WebRight] WebResubmitQuestionnaire,
+    [WebRight] Lobby,
+    [WebRight] ManageWeb,
+    [WebRight] ManageAttendance,
+    [WebRight] Settings,
+    [WebRight] AllowCalendarModification
   }
 
   public enum ReportParamType
@@ -323,6 +378,7 @@ namespace Jury.Domain.Entities
   public enum ReportingRequiredType
   {
     Required,
+    None = Required,
     CheckBack,
     Cancelled
   }
@@ -341,6 +397,15 @@ namespace Jury.Domain.Entities
     ReportingOnCall,
     ReportingServiceExcused,
     PostponementApprovedMessage,
-    ExcuseApprovedByMessage
+    ExcuseApprovedByMessage,
+    // Looked up by name in the "text" lookup list, so each needs a name of its own.
+    Footer,
+    AppendToAllMessages,
+    Standard,
+    ReportOK,
+    ReportUnsure,
+    DontReport,
+    ExcuseText,
+    PostponeText
   }
 }

@@ -8,6 +8,8 @@ namespace Jury.Domain.Entities
   {
     Regular,
     Felon,
-    Death
+    Death,
+    Deceased = Death,
+    CurrentAndReturning = Regular
   }
 }

@@ -9,6 +9,12 @@ namespace Jury.Domain.Entities
     DLNumber,
     Name,
     PoolStartDate,
-    JurorIdAndName
+    JurorIdAndName,
+    /// <summary>
+    /// Pool number, juror number and name.
+    /// </summary>
+    PoolNumber,
+    DriversLicense = DLNumber,
+    JurorNumber = JurorIdAndName
   }
 }

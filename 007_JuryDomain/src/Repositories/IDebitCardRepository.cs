@@ -1,5 +1,5 @@
 using Jury.Domain.Entities;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Jury.Domain.UnitofWork;
 
 namespace Jury.Domain.Repositories

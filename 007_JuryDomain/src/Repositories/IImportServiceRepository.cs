@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Jury.Domain.Entities;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 
 namespace Jury.Domain.Repositories
 {

@@ -1,4 +1,4 @@
-using NCOALookup.www.serviceobjects.com;
+using www.serviceobjects.com;
 using Jury.Domain.Entities;
 using System;
 using System.Collections.Generic;

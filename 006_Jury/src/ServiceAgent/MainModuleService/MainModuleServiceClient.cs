@@ -1,7 +1,7 @@
-namespace Jury.ServiceAgent.MainModuleService {
+namespace Jury.ServiceAgent {
     
     
-    public partial class MainModuleServiceClient : System.ServiceModel.ClientBase<Jury.ServiceAgent.MainModuleService.IMainModuleService>, Jury.ServiceAgent.MainModuleService.IMainModuleService {
+    public partial class MainModuleServiceClient : System.ServiceModel.ClientBase<Jury.ServiceAgent.IMainModuleService>, Jury.ServiceAgent.IMainModuleService {
 
         /// <summary>
         /// Every call sends the token and user name as plain arguments on the same channel, so each

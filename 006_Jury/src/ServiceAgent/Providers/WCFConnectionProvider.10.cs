@@ -1,19 +1,11 @@
 using System.Collections.Generic;
-using Jury.Domain.Entities.Lists;
 using System.ComponentModel.DataAnnotations;
-using Jury.Domain.Entities.Contracts;
-using Jury.ServiceAgent.Helpers;
 using System.Data.Entity;
 using System.Runtime.CompilerServices;
 using Jury.Application.CRUD;
 using Jury.Application.Custom;
-using Jury.Domain.Entities.Jobs;
-using Jury.Domain.Entities.Lists.Contracts;
-using Jury.Domain.Entities.ReportData;
-using Jury.Domain.Enums;
-using Jury.ServiceAgent.ServiceReferences.MainModuleService;
 using Jury.Domain.Entities;
-using static Jury.ServiceAgent.Providers.ConnectionSingleton;
+using static Jury.ServiceAgent.ConnectionSingleton;
 
 namespace Jury.ServiceAgent.Providers
 {

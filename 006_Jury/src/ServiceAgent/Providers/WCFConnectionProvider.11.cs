@@ -3,7 +3,6 @@ using Jury.Application;
 using Jury.Domain.Entities;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using Jury.Service.Contract;
 using System.Security.Cryptography;
 using Jury.Application.Custom;
 using Jury.Application.CRUD;

@@ -1,6 +1,5 @@
 using Jury.Application.CRUD;
 using Jury.Application.Custom;
-using Jury.Application.Services;
 using Jury.Domain;
 using Jury.Domain.Entities;
 using Jury.Domain.Repositories;

@@ -1,8 +1,6 @@
 using System;
-using Jury.Domain.Custom;
 using Jury.Domain.Entities;
 using System.Collections.Generic;
-using Jury.Domain.EntityAudits;
 using Jury.Infrastructure.CrossCutting.Utilities;
 using Jury.Application.Custom;
 using Jury.Application.CRUD;

@@ -33,17 +33,17 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// A client is fetched for the active connection on every call, and nothing is kept
 			// between calls.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 			// Must come before DocumentTypeGetAll so the request goes out with the session's
 			// token, user name, user id and endpoint address.
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.DocumentTypeGetAll(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Every record in the list is cleared, so none of them counts as changed until the
 			// caller edits it. An empty list simply passes through.
 			retval.ForEach(t => t.ClearDirty());
@@ -58,15 +58,15 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Same setup as GetAll. Only the remote operation differs, and it is the one that also
 			// updates the server copy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retVal = wcfClient.DocumentTypeGetAllAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Clears tracking on each returned record, so a later Modify only sends ReallyDirty as
 			// true for edits made after this fetch.
 			retVal.ForEach(t => t.ClearDirty());
@@ -83,11 +83,11 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Client and endpoint setup must happen before the ReallyDirty flag is sent with the
 			// entity.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -97,8 +97,8 @@ namespace Jury.ServiceAgent.Providers
 			// ReallyDirty must already be set at this point, because the entity is serialized as
 			// this call goes out. Setting it afterwards would not reach the server.
 			var retval = wcfClient.DocumentTypeModifyAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The server sends back a fresh copy, and that copy is what gets cleared and returned.
 			// The entity passed in keeps its own dirty state.
 			retval.ClearDirty();
@@ -114,11 +114,11 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Same setup order as ModifyAndUpdateDBCopy: get the client, call InitWithEndpoint,
 			// set ReallyDirty, then call the remote operation.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -128,8 +128,8 @@ namespace Jury.ServiceAgent.Providers
 			// The entity goes out with ReallyDirty copied from Dirty just above, so the server
 			// does not have to work out the change state itself.
 			var retval = wcfClient.DocumentTypeModify(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The returned record, not the argument, is what callers should keep, and it starts
 			// out with change tracking cleared.
 			retval.ClearDirty();
@@ -143,16 +143,16 @@ namespace Jury.ServiceAgent.Providers
 		void Jury.Application.CRUD.IDocumentTypeService.Delete(Jury.Domain.Entities.DocumentType entity)
 		{
 			// Delete uses the same client setup as the other data calls.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// Nothing comes back from the delete, so the caller's entity is left as it was.
 			wcfClient.DocumentTypeDelete(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 		}
 
 		/// <summary>
@@ -164,17 +164,17 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Add does not copy Dirty into ReallyDirty, unlike Modify, so the entity is sent with
 			// whatever ReallyDirty it already holds.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// The returned record may carry values set by the server, so callers should use it
 			// instead of the entity they passed in.
 			var retval = wcfClient.DocumentTypeAdd(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// Clears tracking so the newly added record does not count as changed.
 			retval.ClearDirty();
 			return retval;
@@ -188,15 +188,15 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.DocumentType Jury.Application.CRUD.IDocumentTypeService.ById(long Id)
 		{
 			// Same per-call client and endpoint setup as the other DocumentType operations.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.DocumentTypeById(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
 				Id);
 			
 			// A missing record comes back as null, and the null check keeps ClearDirty from being
@@ -215,9 +215,9 @@ namespace Jury.ServiceAgent.Providers
 		/// </summary>
 		void Jury.Application.CRUD.IDocumentTypeService.Init(long loggedinUserId)
 		{
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.DocumentTypeInit(Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.DocumentTypeInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
 		}
 
 		#endregion

@@ -31,17 +31,17 @@ namespace Jury.ServiceAgent.Providers
 		System.Collections.Generic.List<Jury.Domain.Entities.Fee> Jury.Application.CRUD.IFeeService.GetAll()
 		{
 			// A new client is taken from the active connection on each call.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 			// InitWithEndpoint runs before FeeGetAll so the call carries the session's token, user
 			// name, user id and endpoint address.
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.FeeGetAll(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Each returned Fee is cleared, so the list starts with no pending changes. An empty
 			// list passes through unchanged.
 			retval.ForEach(t => t.ClearDirty());
@@ -55,15 +55,15 @@ namespace Jury.ServiceAgent.Providers
 		System.Collections.Generic.List<Jury.Domain.Entities.Fee> Jury.Application.CRUD.IFeeService.GetAllAndUpdateDBCopy()
 		{
 			// Same setup as GetAll, followed by the operation that also updates the server copy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retVal = wcfClient.FeeGetAllAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Clears tracking on each record so later modifications start from a clean state.
 			retVal.ForEach(t => t.ClearDirty());
 
@@ -78,11 +78,11 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.Fee Jury.Application.CRUD.IFeeService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.Fee entity)
 		{
 			// Setup must come before ReallyDirty is set and the entity is sent.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -92,8 +92,8 @@ namespace Jury.ServiceAgent.Providers
 			// ReallyDirty, copied from Dirty just above, travels with the entity so the server is
 			// told whether it really changed.
 			var retval = wcfClient.FeeModifyAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// Only the returned fresh copy is cleared; the entity passed in keeps its Dirty flag.
 			retval.ClearDirty();
 			return retval;
@@ -108,11 +108,11 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Same order as ModifyAndUpdateDBCopy: client, InitWithEndpoint, ReallyDirty, then the
 			// remote call.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -121,8 +121,8 @@ namespace Jury.ServiceAgent.Providers
 
 			// The entity is serialized here, so ReallyDirty has to be assigned before this line.
 			var retval = wcfClient.FeeModify(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// Callers should keep the returned copy, which starts out clean.
 			retval.ClearDirty();
 			return retval;
@@ -135,16 +135,16 @@ namespace Jury.ServiceAgent.Providers
 		void Jury.Application.CRUD.IFeeService.Delete(Jury.Domain.Entities.Fee entity)
 		{
 			// Delete shares the same client setup as the other calls.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// No result is returned, and the caller's Fee object is not changed.
 			wcfClient.FeeDelete(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 		}
 
 		/// <summary>
@@ -155,17 +155,17 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.Fee Jury.Application.CRUD.IFeeService.Add(Jury.Domain.Entities.Fee entity)
 		{
 			// Add leaves ReallyDirty as it is and sends the entity as given.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// The server's copy may hold values the caller did not set, so it is returned in place
 			// of the argument.
 			var retval = wcfClient.FeeAdd(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			retval.ClearDirty();
 			return retval;
 		}
@@ -178,16 +178,16 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.Fee Jury.Application.CRUD.IFeeService.ById(long Id)
 		{
 			// Same client and endpoint setup as the other Fee operations.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.FeeById(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
 				Id);
 			
 			// FeeById can return null for an unknown Id, and the check avoids calling ClearDirty
@@ -206,9 +206,9 @@ namespace Jury.ServiceAgent.Providers
 		/// </summary>
 		void Jury.Application.CRUD.IFeeService.Init(long loggedinUserId)
 		{
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.FeeInit(Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.FeeInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
 		}
 
 		#endregion

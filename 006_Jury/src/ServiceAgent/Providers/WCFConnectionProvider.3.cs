@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Jury.Application.Interfaces;
 using Jury.Application.Custom;
-using Jury.Domain.ApplicationObjects;
 using Jury.Domain.Entities;
-using Jury.Domain.Filters;
 using Jury.ServiceAgent.Providers;
 using Jury.Application.CRUD;
-using Jury.Application.Presentation;
-using Jury.Infrastructure.Utilities;
 
 namespace Jury.ServiceAgent.Providers
 {

@@ -32,17 +32,17 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// The client is resolved from the active connection every time, so a changed
 			// connection takes effect on the next call.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 			// Must run before the data call so the request carries the session's identity and
 			// endpoint address.
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.FeeDisbursementGetAll(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Clears every returned record so none starts out dirty. An empty list passes through
 			// unchanged.
 			retval.ForEach(t => t.ClearDirty());
@@ -56,15 +56,15 @@ namespace Jury.ServiceAgent.Providers
 		System.Collections.Generic.List<Jury.Domain.Entities.FeeDisbursement> Jury.Application.CRUD.IFeeDisbursementService.GetAllAndUpdateDBCopy()
 		{
 			// Same setup as GetAll; the remote operation also updates the server copy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retVal = wcfClient.FeeDisbursementGetAllAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Each record is cleared so only edits made after this fetch mark it dirty.
 			retVal.ForEach(t => t.ClearDirty());
 
@@ -79,11 +79,11 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.FeeDisbursement Jury.Application.CRUD.IFeeDisbursementService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.FeeDisbursement entity)
 		{
 			// Setup comes first, then ReallyDirty, then the send.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -92,8 +92,8 @@ namespace Jury.ServiceAgent.Providers
 
 			// ReallyDirty has to be set before this call, since the entity is serialized here.
 			var retval = wcfClient.FeeDisbursementModifyAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The fresh server copy is cleared and returned, while the argument keeps its own
 			// Dirty state.
 			retval.ClearDirty();
@@ -108,11 +108,11 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.FeeDisbursement Jury.Application.CRUD.IFeeDisbursementService.Modify(Jury.Domain.Entities.FeeDisbursement entity)
 		{
 			// Same sequence as ModifyAndUpdateDBCopy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -122,8 +122,8 @@ namespace Jury.ServiceAgent.Providers
 			// ReallyDirty holds the Dirty value from just above, so the server does not have to
 			// judge the change state.
 			var retval = wcfClient.FeeDisbursementModify(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The returned record starts clean and replaces the caller's copy.
 			retval.ClearDirty();
 			return retval;
@@ -136,16 +136,16 @@ namespace Jury.ServiceAgent.Providers
 		void Jury.Application.CRUD.IFeeDisbursementService.Delete(Jury.Domain.Entities.FeeDisbursement entity)
 		{
 			// Same client setup as the other calls.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// Nothing is returned, and the caller's object is left unchanged.
 			wcfClient.FeeDisbursementDelete(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 		}
 
 		/// <summary>
@@ -156,17 +156,17 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.FeeDisbursement Jury.Application.CRUD.IFeeDisbursementService.Add(Jury.Domain.Entities.FeeDisbursement entity)
 		{
 			// Add sends the entity without copying Dirty into ReallyDirty.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// The server's returned record may include values it assigned, so that record is
 			// returned.
 			var retval = wcfClient.FeeDisbursementAdd(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// Clears tracking so the newly added record does not count as changed.
 			retval.ClearDirty();
 			return retval;
@@ -180,16 +180,16 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.FeeDisbursement Jury.Application.CRUD.IFeeDisbursementService.ById(long Id)
 		{
 			// Same client and endpoint setup as the other FeeDisbursement operations.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.FeeDisbursementById(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
 				Id);
 			
 			// A null result for an unknown Id is returned as is, without clearing.
@@ -207,9 +207,9 @@ namespace Jury.ServiceAgent.Providers
 		/// </summary>
 		void Jury.Application.CRUD.IFeeDisbursementService.Init(long loggedinUserId)
 		{
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.FeeDisbursementInit(Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.FeeDisbursementInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
 		}
 
 		#endregion

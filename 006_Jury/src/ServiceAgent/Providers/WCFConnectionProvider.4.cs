@@ -7,7 +7,6 @@ using Jury.Application.CRUD;
 using Jury.Application.Custom;
 using Jury.Domain.DTOs;
 using Jury.Domain.Entities;
-using Jury.Domain.Exceptions;
 
 namespace Jury.ServiceAgent.Providers
 {

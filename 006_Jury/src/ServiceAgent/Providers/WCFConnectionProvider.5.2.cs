@@ -31,17 +31,17 @@ namespace Jury.ServiceAgent.Providers
 		System.Collections.Generic.List<Jury.Domain.Entities.GLNumber> Jury.Application.CRUD.IGLNumberService.GetAll()
 		{
 			// The client comes from the active connection on each call.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 			// Must come before GLNumberGetAll so the session's token, user name, user id and
 			// endpoint address are set.
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.GLNumberGetAll(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Clears each record so the list starts with no pending changes. An empty list passes
 			// through unchanged.
 			retval.ForEach(t => t.ClearDirty());
@@ -55,15 +55,15 @@ namespace Jury.ServiceAgent.Providers
 		System.Collections.Generic.List<Jury.Domain.Entities.GLNumber> Jury.Application.CRUD.IGLNumberService.GetAllAndUpdateDBCopy()
 		{
 			// Same setup as GetAll, with the operation that also updates the server copy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retVal = wcfClient.GLNumberGetAllAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName);
 			// Clears tracking so later Modify calls only report edits made after this fetch.
 			retVal.ForEach(t => t.ClearDirty());
 
@@ -78,11 +78,11 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.GLNumber Jury.Application.CRUD.IGLNumberService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.GLNumber entity)
 		{
 			// Setup comes before ReallyDirty is set and the entity is sent.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -91,8 +91,8 @@ namespace Jury.ServiceAgent.Providers
 
 			// The entity is serialized here, so ReallyDirty must already hold the Dirty value.
 			var retval = wcfClient.GLNumberModifyAndUpdateDBCopy(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The returned copy is cleared, and the argument keeps its Dirty flag.
 			retval.ClearDirty();
 			return retval;
@@ -106,11 +106,11 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.GLNumber Jury.Application.CRUD.IGLNumberService.Modify(Jury.Domain.Entities.GLNumber entity)
 		{
 			// Same order as ModifyAndUpdateDBCopy.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			//in hibernate world, we need to DIRTY the entity, but in NHibernate world, we don't.
 			//but also, we cannot depend on the server to properly mark DIRTY, so explicitly
@@ -120,8 +120,8 @@ namespace Jury.ServiceAgent.Providers
 			// ReallyDirty, taken from Dirty just above, tells the server whether the record really
 			// changed.
 			var retval = wcfClient.GLNumberModify(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			// The returned record starts clean and is the one callers should keep.
 			retval.ClearDirty();
 			return retval;
@@ -134,16 +134,16 @@ namespace Jury.ServiceAgent.Providers
 		void Jury.Application.CRUD.IGLNumberService.Delete(Jury.Domain.Entities.GLNumber entity)
 		{
 			// Same client setup as the other calls.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// Nothing comes back, and the caller's GLNumber is left as it was.
 			wcfClient.GLNumberDelete(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 		}
 
 		/// <summary>
@@ -154,17 +154,17 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.GLNumber Jury.Application.CRUD.IGLNumberService.Add(Jury.Domain.Entities.GLNumber entity)
 		{
 			// Add does not set ReallyDirty before sending.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			// The server's record may contain values it assigned, so it is returned in place of
 			// the argument.
 			var retval = wcfClient.GLNumberAdd(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
 			retval.ClearDirty();
 			return retval;
 		}
@@ -177,16 +177,16 @@ namespace Jury.ServiceAgent.Providers
 		Jury.Domain.Entities.GLNumber Jury.Application.CRUD.IGLNumberService.ById(long Id)
 		{
 			// Same client and endpoint setup as the other GLNumber operations.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
 			var retval = wcfClient.GLNumberById(
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
 				Id);
 			
 			// A null result for an unknown Id skips ClearDirty and is returned as is.

@@ -16,16 +16,16 @@ namespace Jury.ServiceAgent.Providers
 		{
 			// Each call asks for a client for the current active connection, so a connection
 			// switched since the last call is picked up here.
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
 			// InitWithEndpoint has to run before the data call so the client carries the session's
 			// token, user name, user id and the image service endpoint address.
-			wcfClient.InitWithEndpoint (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserID,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+			wcfClient.InitWithEndpoint (ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
+				ConnectionSingleton.Instance.ActiveConnection.UserID,
+				ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 			
-			var data = wcfClient.DocumentImageById(Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName,
+			var data = wcfClient.DocumentImageById(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName,
 				Id);
 			
 			// The server may return null for an unknown Id; null goes back to the caller as is,
@@ -46,9 +46,9 @@ namespace Jury.ServiceAgent.Providers
 		/// </summary>
 		void Jury.Application.CRUD.IDocumentImageService.Init(long loggedinUserId)
 		{
-			IMainModuleService wcfClient = this.GetMainModuleService (Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection);
-			wcfClient.DocumentImageInit(Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
-				Jury.Domain.Logging.ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
+			IMainModuleService wcfClient = this.GetMainModuleService (ConnectionSingleton.Instance.ActiveConnection);
+			wcfClient.DocumentImageInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
+				ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
 		}
 
 		#endregion

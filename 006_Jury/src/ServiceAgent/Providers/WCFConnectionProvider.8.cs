@@ -15,7 +15,7 @@ namespace Jury.ServiceAgent.Providers {
         // address, so nothing is carried over from earlier calls. The token and user name are also
         // sent with the request itself.
         System.Collections.Generic.List<Jury.Domain.Entities.Juror> Jury.Application.CRUD.IJurorService.GetAllAndUpdateDBCopy() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             // InitWithEndpoint has to run before the request on the same client instance.
             // Reordering these lines would send the request before the client is configured with
             // this connection's details.
@@ -31,7 +31,7 @@ namespace Jury.ServiceAgent.Providers {
         // The DBCopy variant follows the same steps as Modify: configure the client, copy Dirty
         // into ReallyDirty, send, then clear the reply. Only the remote operation differs.
         Jury.Domain.Entities.Juror Jury.Application.CRUD.IJurorService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.Juror entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // The dirty flag is copied into ReallyDirty on the outgoing entity before the call,
             // because the entity is sent as part of the request and only values set beforehand
@@ -49,7 +49,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.Juror Jury.Application.CRUD.IJurorService.Modify(Jury.Domain.Entities.Juror entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // ReallyDirty is set from Dirty before the entity is passed to JurorModify, so the
             // request carries the caller's change state. Moving this line after the call would
@@ -65,13 +65,13 @@ namespace Jury.ServiceAgent.Providers {
         // Delete sends the entity and returns nothing, and no dirty flags are touched. The passed
         // entity keeps whatever state it had.
         void Jury.Application.CRUD.IJurorService.Delete(Jury.Domain.Entities.Juror entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             client.JurorDelete(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
         }
         
         Jury.Domain.Entities.Juror Jury.Application.CRUD.IJurorService.Add(Jury.Domain.Entities.Juror entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.Juror returnValue = client.JurorAdd(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
             // The added record comes back from the service and is marked clean, because it now
@@ -82,7 +82,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.Juror Jury.Application.CRUD.IJurorService.ById(long Id) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.Juror returnValue = client.JurorById(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Id);
             // ById is the only call that checks for null, so a missing record comes back to the
@@ -97,7 +97,7 @@ namespace Jury.ServiceAgent.Providers {
         // user name together with loggedinUserId, and it leaves the endpoint settings of the
         // client as they were.
         void Jury.Application.CRUD.IJurorService.Init(long loggedinUserId) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.JurorInit(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,loggedinUserId);
         }
 
@@ -113,7 +113,7 @@ namespace Jury.ServiceAgent.Providers {
         // Every record returned by the service is cleared before the list reaches the caller. A
         // null list throws at ForEach.
         System.Collections.Generic.List<Jury.Domain.Entities.JurorStage> Jury.Application.CRUD.IJurorStageService.GetAll() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.JurorStage> returnValue = client.JurorStageGetAll(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.JurorStage t) { t.ClearDirty(); });
@@ -123,7 +123,7 @@ namespace Jury.ServiceAgent.Providers {
         // This method differs from GetAll only in the remote operation it calls. Its results are
         // marked clean in the same way.
         System.Collections.Generic.List<Jury.Domain.Entities.JurorStage> Jury.Application.CRUD.IJurorStageService.GetAllAndUpdateDBCopy() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.JurorStage> returnValue = client.JurorStageGetAllAndUpdateDBCopy(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.JurorStage t) { t.ClearDirty(); });
@@ -133,7 +133,7 @@ namespace Jury.ServiceAgent.Providers {
         // This method mirrors Modify, calling the JurorStageModifyAndUpdateDBCopy operation
         // instead. A null reply throws at ClearDirty.
         Jury.Domain.Entities.JurorStage Jury.Application.CRUD.IJurorStageService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.JurorStage entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // Same rule as the other modify calls: Dirty is copied into ReallyDirty before the
             // request is built, so the sent JurorStage carries the caller's change state.
@@ -144,7 +144,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.JurorStage Jury.Application.CRUD.IJurorStageService.Modify(Jury.Domain.Entities.JurorStage entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // ReallyDirty must be assigned before JurorStageModify receives the entity; afterwards
             // it would only change the local object.
@@ -157,7 +157,7 @@ namespace Jury.ServiceAgent.Providers {
         // The JurorStage is sent for deletion as is. There is no reply to mark clean, and
         // ReallyDirty is not set.
         void Jury.Application.CRUD.IJurorStageService.Delete(Jury.Domain.Entities.JurorStage entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             client.JurorStageDelete(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
         }
@@ -165,7 +165,7 @@ namespace Jury.ServiceAgent.Providers {
         // The added JurorStage is returned as a new instance and marked clean. The passed entity
         // is not modified here.
         Jury.Domain.Entities.JurorStage Jury.Application.CRUD.IJurorStageService.Add(Jury.Domain.Entities.JurorStage entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.JurorStage returnValue = client.JurorStageAdd(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
             returnValue.ClearDirty();
@@ -173,7 +173,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.JurorStage Jury.Application.CRUD.IJurorStageService.ById(long Id) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.JurorStage returnValue = client.JurorStageById(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Id);
             // A null reply is passed through unchanged. ClearDirty runs only on a record that was
@@ -187,7 +187,7 @@ namespace Jury.ServiceAgent.Providers {
         // Init passes loggedinUserId on its own and does not call InitWithEndpoint first. Keep
         // that difference in mind before giving it the same setup as the other operations.
         void Jury.Application.CRUD.IJurorStageService.Init(long loggedinUserId) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.JurorStageInit(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,loggedinUserId);
         }
 
@@ -200,7 +200,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         System.Collections.Generic.List<Jury.Domain.Entities.JurorStatus> Jury.Application.CRUD.IJurorStatusService.GetAll() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.JurorStatus> returnValue = client.JurorStatusGetAll(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.JurorStatus t) { t.ClearDirty(); });
@@ -208,7 +208,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         System.Collections.Generic.List<Jury.Domain.Entities.JurorStatus> Jury.Application.CRUD.IJurorStatusService.GetAllAndUpdateDBCopy() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.JurorStatus> returnValue = client.JurorStatusGetAllAndUpdateDBCopy(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.JurorStatus t) { t.ClearDirty(); });
@@ -217,7 +217,7 @@ namespace Jury.ServiceAgent.Providers {
         
         // This method has the same step order as Modify, and the reply is expected to be non-null.
         Jury.Domain.Entities.JurorStatus Jury.Application.CRUD.IJurorStatusService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.JurorStatus entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // The change state is copied into ReallyDirty ahead of the call so the JurorStatus
             // sent to the service carries it.
@@ -228,7 +228,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.JurorStatus Jury.Application.CRUD.IJurorStatusService.Modify(Jury.Domain.Entities.JurorStatus entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // As in the other Modify methods, ReallyDirty mirrors Dirty at the moment of sending;
             // the assignment has to stay ahead of the call.
@@ -240,7 +240,7 @@ namespace Jury.ServiceAgent.Providers {
         
         // Delete leaves the tracking flags on the passed JurorStatus unchanged.
         void Jury.Application.CRUD.IJurorStatusService.Delete(Jury.Domain.Entities.JurorStatus entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             client.JurorStatusDelete(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
         }
@@ -248,7 +248,7 @@ namespace Jury.ServiceAgent.Providers {
         // The service's copy of the added JurorStatus is returned clean, and a null reply throws
         // at ClearDirty.
         Jury.Domain.Entities.JurorStatus Jury.Application.CRUD.IJurorStatusService.Add(Jury.Domain.Entities.JurorStatus entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.JurorStatus returnValue = client.JurorStatusAdd(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
             returnValue.ClearDirty();
@@ -256,7 +256,7 @@ namespace Jury.ServiceAgent.Providers {
         }
 
         Jury.Domain.Entities.JurorStatus Jury.Application.CRUD.IJurorStatusService.ById(long Id) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.JurorStatus returnValue = client.JurorStatusById(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Id);
             // The null check guards ClearDirty and lets null reach the caller as the result.
@@ -269,7 +269,7 @@ namespace Jury.ServiceAgent.Providers {
         // Unlike the other JurorStatus calls, Init does not configure the client's endpoint before
         // it sends the request.
         void Jury.Application.CRUD.IJurorStatusService.Init(long loggedinUserId) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.JurorStatusInit(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,loggedinUserId);
         }
 
@@ -282,7 +282,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         System.Collections.Generic.List<Jury.Domain.Entities.LogInfo> Jury.Application.CRUD.ILogInfoService.GetAll() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.LogInfo> returnValue = client.LogInfoGetAll(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.LogInfo t) { t.ClearDirty(); });
@@ -290,7 +290,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         System.Collections.Generic.List<Jury.Domain.Entities.LogInfo> Jury.Application.CRUD.ILogInfoService.GetAllAndUpdateDBCopy() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.LogInfo> returnValue = client.LogInfoGetAllAndUpdateDBCopy(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.LogInfo t) { t.ClearDirty(); });
@@ -300,7 +300,7 @@ namespace Jury.ServiceAgent.Providers {
         // This method has the same order as the other ModifyAndUpdateDBCopy methods, with
         // ReallyDirty set before sending and the reply cleared after.
         Jury.Domain.Entities.LogInfo Jury.Application.CRUD.ILogInfoService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.LogInfo entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // LogInfo follows the same order: Dirty is copied into ReallyDirty first, then the
             // entity is sent.
@@ -311,7 +311,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.LogInfo Jury.Application.CRUD.ILogInfoService.Modify(Jury.Domain.Entities.LogInfo entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             // ReallyDirty is taken from Dirty just before JurorModify-style sending of the
             // LogInfo, so the outgoing entity carries its change state.
@@ -323,14 +323,14 @@ namespace Jury.ServiceAgent.Providers {
         
         // LogInfo deletion returns nothing, and the local entity's flags stay as they were.
         void Jury.Application.CRUD.ILogInfoService.Delete(Jury.Domain.Entities.LogInfo entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             client.LogInfoDelete(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
         }
         
         // The LogInfo returned from the add call is marked clean before it is handed back.
         Jury.Domain.Entities.LogInfo Jury.Application.CRUD.ILogInfoService.Add(Jury.Domain.Entities.LogInfo entity) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.LogInfo returnValue = client.LogInfoAdd(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,entity);
             returnValue.ClearDirty();
@@ -338,7 +338,7 @@ namespace Jury.ServiceAgent.Providers {
         }
         
         Jury.Domain.Entities.LogInfo Jury.Application.CRUD.ILogInfoService.ById(long Id) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             Jury.Domain.Entities.LogInfo returnValue = client.LogInfoById(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Id);
             // A null result is returned as is, and only a returned LogInfo is marked clean.
@@ -351,7 +351,7 @@ namespace Jury.ServiceAgent.Providers {
         // LogInfoInit is sent without calling InitWithEndpoint first. Only the token, the user
         // name and the given user id reach the service.
         void Jury.Application.CRUD.ILogInfoService.Init(long loggedinUserId) {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.LogInfoInit(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,loggedinUserId);
         }
 
@@ -366,7 +366,7 @@ namespace Jury.ServiceAgent.Providers {
         // Lookup lists are returned with their tracking flags cleared, so editing a list marks
         // only that list as changed.
         System.Collections.Generic.List<Jury.Domain.Entities.LookupList> Jury.Application.CRUD.ILookupListService.GetAll() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.LookupList> returnValue = client.LookupListGetAll(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.LookupList t) { t.ClearDirty(); });
@@ -376,7 +376,7 @@ namespace Jury.ServiceAgent.Providers {
         // This method mirrors GetAll through the DBCopy operation, and an empty list passes
         // through unchanged.
         System.Collections.Generic.List<Jury.Domain.Entities.LookupList> Jury.Application.CRUD.ILookupListService.GetAllAndUpdateDBCopy() {
-            Jury.ServiceAgent.MainModuleService.IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService client = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             client.InitWithEndpoint(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserID,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@imageservice_endpoint_address);
             System.Collections.Generic.List<Jury.Domain.Entities.LookupList> returnValue = client.LookupListGetAllAndUpdateDBCopy(Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@SecurityToken,Jury.ServiceAgent.ConnectionSingleton.Instance.ActiveConnection.@UserName);
             returnValue.ForEach(delegate(Jury.Domain.Entities.LookupList t) { t.ClearDirty(); });

@@ -2,9 +2,7 @@ using System.ServiceModel;
 using Jury.Application.Custom;
 using Jury.Application.CRUD;
 using Jury.Domain.Entities;
-using Jury.Infrastructure.CrossCutting.Logging;
 using System.Collections.Generic;
-using Jury.ServiceAgent.MainModuleService;
 
 namespace Jury.ServiceAgent.Providers
 {

@@ -6,7 +6,6 @@ using Jury.Application;
 
 
 using Jury.Domain.Entities;
-using Jury.Domain.Exceptions;
 using Jury.Domain.DTOs;
 using Jury.Domain;
 using Jury.Application.CRUD;

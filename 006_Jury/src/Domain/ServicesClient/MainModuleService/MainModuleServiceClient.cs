@@ -1,4 +1,4 @@
-namespace Jury.Domain.ServicesClient.MainModuleService
+namespace Jury.ServiceAgent
 {
     using System.Threading.Tasks;
     using Jury.Domain.Entities;

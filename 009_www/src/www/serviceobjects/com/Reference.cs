@@ -4,7 +4,7 @@ namespace www.serviceobjects.com {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Name="AddressCandidate", Namespace="http://www.serviceobjects.com")]
-    public partial class AddressCandidate : object, System.Runtime.Serialization.IExtensibleDataObject {
+    public partial class DPVAddress : object, System.Runtime.Serialization.IExtensibleDataObject {
         
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         

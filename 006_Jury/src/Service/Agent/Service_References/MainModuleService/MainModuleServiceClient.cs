@@ -1,4 +1,4 @@
-namespace Jury.Service.Agent.Service_References.MainModuleService {
+namespace Jury.ServiceAgent {
     
     
     [global::System.Diagnostics.DebuggerStepThroughAttribute()]

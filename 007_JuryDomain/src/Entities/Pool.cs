@@ -1,0 +1,551 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
+
+namespace Jury.Domain.Entities
+{
+    public class Pool : INotifyPropertyChanged, ICoreLib
+    {
+        #region Member Variables
+        private long _id;
+        private long? _poolTypeId;
+        private string _description;
+        private DateTime? _startDate;
+        private DateTime? _endDate;
+        private int? _size;
+        private bool? _pullFromReScheduledJurors;
+        private long _createByUserId;
+        private DateTime _createDate;
+        private long? _modifyByUserId;
+        private DateTime? _modifyDate;
+        private long? _seed1;
+        private long? _seed2;
+        private long? _seed3;
+        private long? _seed4;
+        private long? _masterPoolId;
+        private long? _jurisdictionId;
+        private string _seeds;
+        private long? _questionnaireId;
+        private bool _dirty;
+        private bool? _reallyDirty;
+        #endregion
+
+        #region Implementation of INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        #endregion
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Guid InstanceID { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool PreventChildDeletes { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Pool DBSynch { get; set; }
+
+        public void UpdateDBCopy()
+        {
+            DBSynch = this.Copy();
+        }
+
+        public Pool Copy()
+        {
+            var dto = Jury.Domain.DTOs.PoolDTO.GetDTOFromDomainEntity(this);
+            return Jury.Domain.DTOs.PoolDTO.GetDomainEntityFromDTO(dto);
+        }
+
+        public string GetPropByName(string name)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return string.Empty; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return string.Empty; }
+
+                object val = prop.GetValue(this, null);
+                if (val == null) { return string.Empty; }
+                return val.ToString();
+            }
+            catch
+            {
+                return string.Empty;
+            }
+        }
+
+        public void SetPropByName(string name, object value)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return; }
+
+                prop.SetValue(this, value);
+            }
+            catch
+            {
+            }
+        }
+
+        public void ClearDirty()
+        {
+            this.Dirty = false;
+            this.ReallyDirty = null;
+
+            foreach (PoolAttendance item in this.PoolAttendances)
+            {
+                item.ClearDirty();
+            }
+
+            foreach (PoolGroup item in this.PoolGroups)
+            {
+                item.ClearDirty();
+            }
+
+            foreach (PoolJuror item in this.PoolJurors)
+            {
+                item.ClearDirty();
+            }
+        }
+
+        public static void UpdateDomainEntity(Pool source, Pool destination)
+        {
+            destination.Id = source.Id;
+            destination.PoolTypeId = source.PoolTypeId;
+            destination.Description = source.Description;
+            destination.StartDate = source.StartDate;
+            destination.EndDate = source.EndDate;
+            destination.Size = source.Size;
+            destination.PullFromReScheduledJurors = source.PullFromReScheduledJurors;
+            destination.CreateByUserId = source.CreateByUserId;
+            destination.CreateDate = source.CreateDate;
+            destination.ModifyByUserId = source.ModifyByUserId;
+            destination.ModifyDate = source.ModifyDate;
+            destination.Seed1 = source.Seed1;
+            destination.Seed2 = source.Seed2;
+            destination.Seed3 = source.Seed3;
+            destination.Seed4 = source.Seed4;
+            destination.MasterPoolId = source.MasterPoolId;
+            destination.JurisdictionId = source.JurisdictionId;
+            destination.Seeds = source.Seeds;
+            destination.QuestionnaireId = source.QuestionnaireId;
+        }
+
+        public Pool()
+        {
+            InstanceID = Guid.NewGuid();
+            this.PoolAttendances = new ObservableCollection<PoolAttendance>();
+            this.PoolGroups = new ObservableCollection<PoolGroup>();
+            this.PoolJurors = new ObservableCollection<PoolJuror>();
+        }
+
+        public delegate void PoolMessageHandler(string message);
+
+        /// <summary>
+        /// Progress messages of a draw, for a screen that shows them.
+        /// </summary>
+        public event PoolMessageHandler PoolMessage;
+
+        public void RaiseMessage(string message)
+        {
+            if (PoolMessage != null)
+            {
+                PoolMessage(message);
+            }
+        }
+
+        /// <summary>
+        /// Set while the pool is being deleted, so the jurors' DateLastSummoned is cleared rather
+        /// than set.
+        /// </summary>
+        public bool Deleting { get; set; }
+
+        /// <summary>
+        /// When positive, a draw adds this many jurors instead of the pool size.
+        /// </summary>
+        public long DrawAdditionalJurorCount { get; set; }
+
+        /// <summary>
+        /// Load every juror in full rather than the simple juror records.
+        /// </summary>
+        public bool LoadFullJurors { get; set; }
+
+        /// <summary>
+        /// Copies of the settings of the same names, set by the service before they are read.
+        /// </summary>
+        public bool OnlyPullQualifiedJurorsForServicePool { get; set; }
+        public bool EnableMasterAndServicePools { get; set; }
+
+        /// <summary>
+        /// A master pool is a pool without a master pool of its own, and only when master and
+        /// service pools are enabled.
+        /// </summary>
+        public bool IsMasterPool
+        {
+            get { return this.EnableMasterAndServicePools && this.MasterPoolId.GetValueOrDefault() == 0; }
+        }
+
+        /// <summary>
+        /// A service pool draws its jurors from its master pool (MasterPoolId).
+        /// </summary>
+        public bool IsServicePool
+        {
+            get { return this.MasterPoolId.GetValueOrDefault() > 0; }
+        }
+
+        /// <summary>
+        /// The panels drawn from this pool, when loaded.
+        /// </summary>
+        [IgnoreDataMember]
+        public List<Panel> Panels { get; set; }
+
+        /// <summary>
+        /// The random seeds of the draw, read from Seeds (comma-separated) or else from Seed1 to
+        /// Seed4.
+        /// </summary>
+        public uint[] SeedList
+        {
+            get { return ParseSeeds(this.Seeds, this.Seed1, this.Seed2, this.Seed3, this.Seed4); }
+        }
+
+        /// <summary>
+        /// A pool without seeds needs them before a draw. Seeds kept from an earlier draw make it
+        /// repeatable.
+        /// </summary>
+        public bool NeedsSeeds
+        {
+            get { return this.SeedList.Length == 0; }
+        }
+
+        /// <summary>
+        /// "12,34,56" gives { 12, 34, 56 }; entries that are not numbers are skipped. Without any,
+        /// the positive single seeds are used in order.
+        /// </summary>
+        internal static uint[] ParseSeeds(string seeds, params long?[] singleSeeds)
+        {
+            var result = new List<uint>();
+            if (!seeds.IsEmpty())
+            {
+                foreach (string seed in seeds.Split(','))
+                {
+                    uint value;
+                    if (uint.TryParse(seed.NullSafeTrim(), out value)) result.Add(value);
+                }
+            }
+            if (result.Count == 0)
+            {
+                foreach (long? seed in singleSeeds)
+                {
+                    if (seed.GetValueOrDefault() > 0) result.Add((uint)seed.GetValueOrDefault());
+                }
+            }
+            return result.ToArray();
+        }
+
+        /// <summary>
+        /// One address to check per pool juror whose juror is loaded.
+        /// </summary>
+        public AddressLookupResult GetAddressLookup()
+        {
+            var result = new AddressLookupResult();
+            foreach (PoolJuror poolJuror in this.PoolJurors.Where(t => t.Juror != null))
+            {
+                result.Addresses.Add(new AddressLookupResult.AddressResult(poolJuror));
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pool's row for the panel juror's juror, an active one first. Null for a null panel
+        /// juror or a juror not in this pool.
+        /// </summary>
+        public PoolJuror GetPoolJurorByPanelJuror(PanelJuror panelJuror)
+        {
+            if (panelJuror == null || panelJuror.JurorId.GetValueOrDefault() == 0) return null;
+            return this.PoolJurors
+                .Where(t => t.JurorId.GetValueOrDefault() == panelJuror.JurorId.GetValueOrDefault())
+                .OrderByDescending(t => t.Active.GetValueOrDefault())
+                .FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The pool jurors a panel may draw from: active and not excused, in the given group
+        /// (all groups when the group is null or has no number) and, when onlyCheckedIn is set,
+        /// recorded on the given attendance day (or checked in, when no day is given).
+        /// </summary>
+        public ObservableCollection<PoolJuror> GetPoolJurorsForDraw(PoolGroup poolGroup, PoolAttendance poolAttendance, bool onlyCheckedIn)
+        {
+            var result = new ObservableCollection<PoolJuror>();
+            foreach (PoolJuror poolJuror in this.PoolJurors)
+            {
+                if (!poolJuror.Active.GetValueOrDefault()) continue;
+                if (poolJuror.Excused.GetValueOrDefault()) continue;
+                if (poolGroup != null && poolGroup.GroupNumber.HasValue && poolJuror.GroupNumber.GetValueOrDefault() != poolGroup.GroupNumber.GetValueOrDefault()) continue;
+                if (onlyCheckedIn)
+                {
+                    if (poolAttendance != null)
+                    {
+                        if (!poolAttendance.PoolAttendanceJurors.Any(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id)) continue;
+                    }
+                    else if (!this.WasJurorCheckedIn(poolJuror))
+                    {
+                        continue;
+                    }
+                }
+                result.Add(poolJuror);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Gives every pool juror the panel's service dates, which the excuse and qualification
+        /// checks then use. The pool's own dates are not changed.
+        /// </summary>
+        public void UpdatePoolStartEndDates(Panel panel)
+        {
+            foreach (PoolJuror poolJuror in this.PoolJurors)
+            {
+                poolJuror.PoolStartDate = panel.StartDate;
+                poolJuror.PoolEndDate = panel.EndDate;
+            }
+        }
+
+        /// <summary>
+        /// Checked in means marked checked in or recorded on any attendance day of this pool.
+        /// </summary>
+        public bool WasJurorCheckedIn(PoolJuror poolJuror)
+        {
+            if (poolJuror == null) return false;
+            if (poolJuror.CheckedIn.GetValueOrDefault()) return true;
+            return this.PoolAttendances.Any(t => t.PoolAttendanceJurors.Any(x => x.PoolJurorId.GetValueOrDefault() == poolJuror.Id));
+        }
+
+        /// <summary>
+        /// Looks in the loaded Panels; false when they are not loaded.
+        /// </summary>
+        public bool IsJurorOnPanel(long panelId, long jurorId)
+        {
+            if (this.Panels == null) return false;
+            return this.Panels.Any(t => t.Id == panelId && t.PanelJurors.Any(x => x.JurorId.GetValueOrDefault() == jurorId));
+        }
+
+        #region Properties
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long Id
+        {
+            get { return this._id; }
+            set { this._id = value; this.OnPropertyChanged("Id"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? PoolTypeId
+        {
+            get { return this._poolTypeId; }
+            set { this._poolTypeId = value; this.OnPropertyChanged("PoolTypeId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Description
+        {
+            get { return this._description; }
+            set { this._description = value; this.OnPropertyChanged("Description"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime? StartDate
+        {
+            get { return this._startDate; }
+            set { this._startDate = value; this.OnPropertyChanged("StartDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime? EndDate
+        {
+            get { return this._endDate; }
+            set { this._endDate = value; this.OnPropertyChanged("EndDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int? Size
+        {
+            get { return this._size; }
+            set { this._size = value; this.OnPropertyChanged("Size"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool? PullFromReScheduledJurors
+        {
+            get { return this._pullFromReScheduledJurors; }
+            set { this._pullFromReScheduledJurors = value; this.OnPropertyChanged("PullFromReScheduledJurors"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long CreateByUserId
+        {
+            get { return this._createByUserId; }
+            set { this._createByUserId = value; this.OnPropertyChanged("CreateByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime CreateDate
+        {
+            get { return this._createDate; }
+            set { this._createDate = value; this.OnPropertyChanged("CreateDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? ModifyByUserId
+        {
+            get { return this._modifyByUserId; }
+            set { this._modifyByUserId = value; this.OnPropertyChanged("ModifyByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime? ModifyDate
+        {
+            get { return this._modifyDate; }
+            set { this._modifyDate = value; this.OnPropertyChanged("ModifyDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? Seed1
+        {
+            get { return this._seed1; }
+            set { this._seed1 = value; this.OnPropertyChanged("Seed1"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? Seed2
+        {
+            get { return this._seed2; }
+            set { this._seed2 = value; this.OnPropertyChanged("Seed2"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? Seed3
+        {
+            get { return this._seed3; }
+            set { this._seed3 = value; this.OnPropertyChanged("Seed3"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? Seed4
+        {
+            get { return this._seed4; }
+            set { this._seed4 = value; this.OnPropertyChanged("Seed4"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? MasterPoolId
+        {
+            get { return this._masterPoolId; }
+            set { this._masterPoolId = value; this.OnPropertyChanged("MasterPoolId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? JurisdictionId
+        {
+            get { return this._jurisdictionId; }
+            set { this._jurisdictionId = value; this.OnPropertyChanged("JurisdictionId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Seeds
+        {
+            get { return this._seeds; }
+            set { this._seeds = value; this.OnPropertyChanged("Seeds"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? QuestionnaireId
+        {
+            get { return this._questionnaireId; }
+            set { this._questionnaireId = value; this.OnPropertyChanged("QuestionnaireId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public virtual ObservableCollection<PoolAttendance> PoolAttendances { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SkipSavePoolAttendances { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public virtual ObservableCollection<PoolGroup> PoolGroups { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SkipSavePoolGroups { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public virtual ObservableCollection<PoolJuror> PoolJurors { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool SkipSavePoolJurors { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Dirty
+        {
+            get { return _dirty; }
+            set { _dirty = value; }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool? ReallyDirty
+        {
+            get { return _reallyDirty; }
+            set { _reallyDirty = value; }
+        }
+        #endregion
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            Dirty = true;
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public string ToXML()
+        {
+            return Serializer.SerializeResponse(this, this.GetType());
+        }
+
+        public void SaveToXML(string file)
+        {
+            string xml = this.ToXML();
+
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, xml);
+            File.Move(path, file);
+            File.Delete(path);
+        }
+
+        public static Pool LoadXML(string xml)
+        {
+            return Serializer.DeserializeResponse<Pool>(xml);
+        }
+
+        public static Pool LoadXMLFromFile(string file)
+        {
+            return Serializer.DeserializeResponse<Pool>(File.ReadAllText(file));
+        }
+    }
+}

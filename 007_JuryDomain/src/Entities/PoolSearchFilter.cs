@@ -1,0 +1,26 @@
+using System;
+
+namespace Jury.Domain.Entities
+{
+    /// <summary>
+    /// Pool search criteria; DateTime.MinValue and 0 leave a criterion out.
+    /// </summary>
+    public class PoolSearchFilter
+    {
+        public DateTime StartDate { get; set; }
+
+        public DateTime EndDate { get; set; }
+
+        /// <summary>
+        /// Search the pools' start dates instead of their creation dates.
+        /// </summary>
+        public bool SearchStartDateInsteadofCreateDate { get; set; }
+
+        public long PoolTypeId { get; set; }
+
+        /// <summary>
+        /// Finds the service pools drawn from this master pool.
+        /// </summary>
+        public long MasterPoolID { get; set; }
+    }
+}

@@ -1,0 +1,249 @@
+using System;
+using System.IO;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+
+using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
+
+namespace Jury.Domain.Entities
+{
+    /// <summary>
+    /// Link of a user to a role the user has.
+    /// Every property setter that raises PropertyChanged also sets Dirty; only ClearDirty resets it.
+    /// </summary>
+    public class RoleUser : INotifyPropertyChanged, ICoreLib
+    {
+        #region Member Variables
+        private long _id;
+        private long _roleId;
+        private long _userId;
+        private long _createByUserId;
+        private DateTime _createDate;
+        private long? _modifyByUserId;
+        private DateTime? _modifyDate;
+        private bool _dirty;
+        private bool? _reallyDirty;
+        #endregion
+
+        #region Implementation of INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        #endregion
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Guid InstanceID { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool PreventChildDeletes { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public RoleUser DBSynch { get; set; }
+
+        /// <summary>
+        /// The snapshot is a separate instance, taken through the DTO.
+        /// </summary>
+        public void UpdateDBCopy()
+        {
+            DBSynch = this.Copy();
+        }
+
+        /// <summary>
+        /// Copy through the DTO: the stored columns only.
+        /// </summary>
+        public RoleUser Copy()
+        {
+            var dto = Jury.Domain.DTOs.RoleUserDTO.GetDTOFromDomainEntity(this);
+
+            var clone = Jury.Domain.DTOs.RoleUserDTO.GetDomainEntityFromDTO(dto);
+
+            return clone;
+        }
+
+        /// <summary>
+        /// An empty string means unknown name, indexer, null value, or a failure while reading.
+        /// </summary>
+        public string GetPropByName(string name)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return string.Empty; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return string.Empty; }
+
+                object val = prop.GetValue(this, null);
+                if (val == null) { return string.Empty; }
+                return val.ToString();
+            }
+            catch
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The value is assigned as given, with no type conversion; a failure leaves the property
+        /// unchanged.
+        /// </summary>
+        public void SetPropByName(string name, object value)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return; }
+
+                prop.SetValue(this,value);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// ReallyDirty goes back to null, its unset state, not to false.
+        /// </summary>
+        public void ClearDirty()
+        {
+            this.Dirty = false;
+            this.ReallyDirty = null;
+        }
+
+        /// <summary>
+        /// Copies the stored columns only; collections, InstanceID, DBSynch and the flags stay as they are.
+        /// </summary>
+        public static void UpdateDomainEntity(RoleUser source, RoleUser destination)
+        {
+            destination.Id = source.Id;
+            destination.RoleId = source.RoleId;
+            destination.UserId = source.UserId;
+            destination.CreateByUserId = source.CreateByUserId;
+            destination.CreateDate = source.CreateDate;
+            destination.ModifyByUserId = source.ModifyByUserId;
+            destination.ModifyDate = source.ModifyDate;
+        }
+
+        public RoleUser()
+        {
+            InstanceID = Guid.NewGuid();
+        }
+
+        #region Properties
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long Id
+        {
+            get { return this._id; }
+            set { this._id = value; this.OnPropertyChanged("Id"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long RoleId
+        {
+            get { return this._roleId; }
+            set { this._roleId = value; this.OnPropertyChanged("RoleId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long UserId
+        {
+            get { return this._userId; }
+            set { this._userId = value; this.OnPropertyChanged("UserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long CreateByUserId
+        {
+            get { return this._createByUserId; }
+            set { this._createByUserId = value; this.OnPropertyChanged("CreateByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime CreateDate
+        {
+            get { return this._createDate; }
+            set { this._createDate = value; this.OnPropertyChanged("CreateDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? ModifyByUserId
+        {
+            get { return this._modifyByUserId; }
+            set { this._modifyByUserId = value; this.OnPropertyChanged("ModifyByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime? ModifyDate
+        {
+            get { return this._modifyDate; }
+            set { this._modifyDate = value; this.OnPropertyChanged("ModifyDate"); }
+        }
+
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
+        [System.Xml.Serialization.XmlIgnore]
+        public virtual Role Role { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Dirty
+        {
+            get { return _dirty; }
+            set { _dirty = value; }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool? ReallyDirty
+        {
+            get { return _reallyDirty; }
+            set { _reallyDirty = value; }
+        }
+        #endregion
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            // Dirty is set before the event, so handlers already see it.
+            Dirty = true;
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public string ToXML()
+        {
+            return Serializer.SerializeResponse(this, this.GetType());
+        }
+
+        /// <summary>
+        /// Writes to a temp file, then moves it; File.Move throws if the target already exists.
+        /// </summary>
+        public void SaveToXML(string file)
+        {
+            string xml = this.ToXML();
+
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, xml);
+            File.Move(path, file);
+            File.Delete(path);
+        }
+
+        public static RoleUser LoadXML(string xml)
+        {
+            return Serializer.DeserializeResponse<RoleUser>(xml);
+        }
+
+        public static RoleUser LoadXMLFromFile(string file)
+        {
+            return Serializer.DeserializeResponse<RoleUser>(File.ReadAllText(file));
+        }
+    }
+}

@@ -1,0 +1,279 @@
+using System;
+using System.IO;
+using System.ComponentModel;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.Serialization;
+using System.Reflection;
+using System.Web.UI.WebControls;
+using System.Data;
+
+using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
+
+namespace Jury.Domain.Entities
+{
+    /// <summary>
+    /// One key/value row of the application settings. Its nested Retriever reads the typed
+    /// settings from a list of these rows.
+    /// </summary>
+    public partial class Setting : INotifyPropertyChanged, ICoreLib
+    {
+        #region Member Variables
+        private long _id;
+        private string _settingKey;
+        private string _settingValue;
+        private long _createByUserId;
+        private DateTime _createDate;
+        private long? _modifyByUserId;
+        private DateTime? _modifyDate;
+        private string _category;
+        private string _description;
+        private bool _dirty;
+        private bool? _reallyDirty;
+        #endregion
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public Setting CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
+        #region Implementation of INotifyPropertyChanged
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        #endregion
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Guid InstanceID { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool PreventChildDeletes { get; set; }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public Setting DBSynch { get; set; }
+
+        /// <summary>
+        /// The snapshot is a separate instance. DBSynch is a data member, so it is written into the
+        /// XML along with this object.
+        /// </summary>
+        public void UpdateDBCopy()
+        {
+            DBSynch = this.Copy();
+        }
+
+        public Setting Copy()
+        {
+            var dto = Jury.Domain.DTOs.SettingDTO.GetDTOFromDomainEntity(this);
+            
+            var clone = Jury.Domain.DTOs.SettingDTO.GetDomainEntityFromDTO(dto);
+            
+            return clone;
+        }
+
+        /// <summary>
+        /// An empty string can mean any of these: unknown name, indexer, null value, or a failure
+        /// while reading, such as an ambiguous name. Values go through ToString in the current
+        /// culture.
+        /// </summary>
+        public string GetPropByName(string name)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return string.Empty; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return string.Empty; }
+
+                object val = prop.GetValue(this, null);
+                if (val == null) { return string.Empty; }
+                return val.ToString();
+            }
+            catch
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The value is assigned as given, with no type conversion. A mismatched type or any other
+        /// failure is swallowed and the property is left unchanged.
+        /// </summary>
+        public void SetPropByName(string name, object value)
+        {
+            try
+            {
+                PropertyInfo prop = this.GetType().GetProperty(name);
+                if (prop == null) { return; }
+                ParameterInfo[] param = prop.GetIndexParameters();
+
+                // should not have a parameter.
+                if (param != null && param.Count() > 0)
+                { return; }
+
+                prop.SetValue(this,value);
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// ReallyDirty goes back to null, its unset state, not to false.
+        /// </summary>
+        public void ClearDirty()
+        {
+            this.Dirty = false;
+            this.ReallyDirty = null;
+        }
+
+        /// <summary>
+        /// Copies the stored columns only. InstanceID, DBSynch, PreventChildDeletes and the dirty
+        /// flags stay as they are, though each assignment marks the destination Dirty.
+        /// </summary>
+        public static void UpdateDomainEntity(Setting source, Setting destination)
+        {
+            destination.Id = source.Id;
+            destination.SettingKey = source.SettingKey;
+            destination.SettingValue = source.SettingValue;
+            destination.CreateByUserId = source.CreateByUserId;
+            destination.CreateDate = source.CreateDate;
+            destination.ModifyByUserId = source.ModifyByUserId;
+            destination.ModifyDate = source.ModifyDate;
+            destination.Category = source.Category;
+            destination.Description = source.Description;
+        }
+
+        public Setting()
+        {
+            InstanceID = Guid.NewGuid();
+        }
+
+        #region Properties
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long Id
+        {
+            get { return this._id; }
+            set { this._id = value; this.OnPropertyChanged("Id"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SettingKey
+        {
+            get { return this._settingKey; }
+            set { this._settingKey = value; this.OnPropertyChanged("SettingKey"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string SettingValue
+        {
+            get { return this._settingValue; }
+            set { this._settingValue = value; this.OnPropertyChanged("SettingValue"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long CreateByUserId
+        {
+            get { return this._createByUserId; }
+            set { this._createByUserId = value; this.OnPropertyChanged("CreateByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime CreateDate
+        {
+            get { return this._createDate; }
+            set { this._createDate = value; this.OnPropertyChanged("CreateDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long? ModifyByUserId
+        {
+            get { return this._modifyByUserId; }
+            set { this._modifyByUserId = value; this.OnPropertyChanged("ModifyByUserId"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public DateTime? ModifyDate
+        {
+            get { return this._modifyDate; }
+            set { this._modifyDate = value; this.OnPropertyChanged("ModifyDate"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Category
+        {
+            get { return this._category; }
+            set { this._category = value; this.OnPropertyChanged("Category"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Description
+        {
+            get { return this._description; }
+            set { this._description = value; this.OnPropertyChanged("Description"); }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Dirty
+        {
+            get { return _dirty; }
+            set { _dirty = value; }
+        }
+
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool? ReallyDirty
+        {
+            get { return _reallyDirty; }
+            set { _reallyDirty = value; }
+        }
+        #endregion
+
+        private void OnPropertyChanged(string propertyName)
+        {
+            // Dirty is set before the event, so handlers already see it. It is set even when the
+            // new value equals the old one.
+            Dirty = true;
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+
+        public string ToXML()
+        {
+            return Serializer.SerializeResponse(this, this.GetType());
+        }
+
+        /// <summary>
+        /// Writes to a temp file, then moves it, so the target only appears once written in full.
+        /// File.Move throws if the target already exists, so the file must not be there yet.
+        /// </summary>
+        public void SaveToXML(string file)
+        {
+            string xml = this.ToXML();
+
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, xml);
+            File.Move(path, file);
+            File.Delete(path);
+        }
+
+        public static Setting LoadXML(string xml)
+        {
+            return Serializer.DeserializeResponse<Setting>(xml);
+        }
+
+        public static Setting LoadXMLFromFile(string file)
+        {
+            return Serializer.DeserializeResponse<Setting>(File.ReadAllText(file));
+        }
+    }
+}

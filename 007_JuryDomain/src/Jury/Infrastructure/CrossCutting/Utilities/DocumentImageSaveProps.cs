@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.Linq;
+using Jury.Domain.Entities;
+
+namespace Jury.Infrastructure.CrossCutting.Utilities
+{
+    /// <summary>
+    /// Where document page images are stored, read from the settings: in the database
+    /// (StoreDocumentImagesInBlob = true) or as files under DocumentImagesShare +
+    /// DocumentImagesPath, in folders by save date or, with UseCaseNumberLayout = true, by
+    /// CaseNumber. Keys are matched without regard to case; a missing one reads as empty / false.
+    /// </summary>
+    public class DocumentImageSaveProps
+    {
+        private readonly List<Setting> _settings;
+
+        public DocumentImageSaveProps(IEnumerable<Setting> settings)
+        {
+            _settings = settings.ToList();
+            StoreDocumentImagesInBlob = GetSetting("StoreDocumentImagesInBlob").ToLower() == "true";
+        }
+
+        public bool StoreDocumentImagesInBlob { get; set; }
+
+        /// <summary>
+        /// The folder of the case the images belong to, used with the case-number layout.
+        /// </summary>
+        public string CaseNumber { get; set; }
+
+        /// <summary>The share, ending with its separator (share and path are joined as they are).</summary>
+        public string GetDocumentImagesShare()
+        {
+            return GetSetting("DocumentImagesShare");
+        }
+
+        public string GetDocumentImagesPath()
+        {
+            return GetSetting("DocumentImagesPath");
+        }
+
+        public bool UseCaseNumberLayout()
+        {
+            return GetSetting("UseCaseNumberLayout").ToLower() == "true";
+        }
+
+        private string GetSetting(string key)
+        {
+            var setting = _settings.FirstOrDefault(t => t.SettingKey.NullSafeTrim().ToLower() == key.ToLower());
+            return setting?.SettingValue.NullSafeTrim() ?? "";
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Net;
+using System.Net.Mail;
+
+namespace Jury.Infrastructure.CrossCutting.Utilities.EMail
+{
+    /// <summary>
+    /// Sends one mail to one recipient over SMTP, at once; a failure is thrown to the caller.
+    /// An empty fromEmailAddress / fromEmailName takes the sender from the settings.
+    /// </summary>
+    public static class EmailClient
+    {
+        public static void SendEmail(string email, string name, string subject, string body, SMTPSettings settings, bool isBodyHtml = false, string fromEmailAddress = "", string fromEmailName = "")
+        {
+            SendEmail(email, name, subject, body, null, settings, isBodyHtml, fromEmailAddress, fromEmailName);
+        }
+
+        public static void SendEmail(string email, string name, string subject, string body, Attachment[] attachments, SMTPSettings settings, bool isBodyHtml = false, string fromEmailAddress = "", string fromEmailName = "")
+        {
+            string fromAddress = string.IsNullOrWhiteSpace(fromEmailAddress) ? settings.FromEmailAddress : fromEmailAddress;
+            string fromName = string.IsNullOrWhiteSpace(fromEmailName) ? settings.FromEmailName : fromEmailName;
+
+            using (var message = new MailMessage(new MailAddress(fromAddress, fromName), new MailAddress(email, name)))
+            using (var client = settings.Port > 0 ? new SmtpClient(settings.Server, settings.Port) : new SmtpClient(settings.Server))
+            {
+                message.Subject = subject;
+                message.Body = body;
+                message.IsBodyHtml = isBodyHtml;
+                if (attachments != null)
+                {
+                    foreach (var attachment in attachments)
+                    {
+                        message.Attachments.Add(attachment);
+                    }
+                }
+
+                client.EnableSsl = settings.EnableSSL;
+                if (!string.IsNullOrEmpty(settings.UserName))
+                {
+                    client.Credentials = new NetworkCredential(settings.UserName, settings.Password);
+                }
+                client.Send(message);
+            }
+        }
+    }
+}

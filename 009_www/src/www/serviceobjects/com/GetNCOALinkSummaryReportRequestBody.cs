@@ -1,0 +1,27 @@
+namespace www.serviceobjects.com {
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Runtime.Serialization;
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    [DebuggerStepThroughAttribute()]
+    [DataContractAttribute(Namespace="http://www.serviceobjects.com")]
+    public partial class GetNCOALinkSummaryReportRequestBody {
+        
+        [DataMemberAttribute(EmitDefaultValue=false, Order=0)]
+        public string JobId;
+        
+        [DataMemberAttribute(EmitDefaultValue=false, Order=1)]
+        public string LicenseKey;
+        
+        public GetNCOALinkSummaryReportRequestBody() {
+        }
+        
+        public GetNCOALinkSummaryReportRequestBody(string JobId, string LicenseKey) {
+            this.JobId = JobId;
+            this.LicenseKey = LicenseKey;
+        }
+    }
+}
