@@ -8,7 +8,6 @@ using Jury.Infrastructure.CrossCutting.Utilities.FastMember;
 using Jury.Infrastructure.DBContext;
 using Jury.Domain.Entities;
 using Jury.Domain.Repositories;
-using Jury.Infrastructure.Infrastructure;
 
 
 namespace Jury.Infrastructure.Repositories

@@ -3,7 +3,7 @@ using Jury.Domain.UnitofWork;
 using System;
 using Jury.Domain.Repositories;
 using Jury.Domain.Entities;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Newtonsoft.Json;
 using System.IO;
 

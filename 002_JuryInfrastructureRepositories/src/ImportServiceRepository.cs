@@ -11,7 +11,7 @@ namespace Jury.Infrastructure.Repositories
     using Jury.Domain.Repositories;
     using Jury.Infrastructure.DBContext;
 
-    using Jury.Domain.Entities.Setting;
+    using static Jury.Domain.Entities.Setting;
     using System.Data.Entity;
     using Jury.Infrastructure.CrossCutting.Utilities.OSVersion;
 

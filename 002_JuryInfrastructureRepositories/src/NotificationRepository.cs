@@ -6,7 +6,6 @@ namespace Jury.Infrastructure.Repositories
   using System.Linq;
   using System.Transactions;
   using Domain.Entities;
-  using Domain.Factories;
   using Domain.Repositories;
   using Domain.UnitofWork;
   using CrossCutting.Utilities.FastMember;

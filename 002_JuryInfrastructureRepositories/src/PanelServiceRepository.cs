@@ -1,7 +1,6 @@
 using System;
 using Jury.Domain.Entities;
 using Jury.Domain.UnitofWork;
-using Jury.Domain.SearchCriteria;
 using System.Data.SqlClient;
 
 using System.Linq;

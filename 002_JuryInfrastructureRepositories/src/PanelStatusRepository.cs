@@ -6,7 +6,6 @@ using System.Data.Entity;
 using System.Data.Entity.Core.Objects;
 using Jury.Domain.Entities;
 using Jury.Domain.UnitofWork;
-using Jury.Domain.SearchCriteria;
 using Jury.Infrastructure.DBContext;
 using Jury.Domain.Repositories;
 

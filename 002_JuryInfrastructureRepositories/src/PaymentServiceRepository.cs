@@ -4,15 +4,10 @@ using System.Linq;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using Jury.Domain;
-using Jury.Domain.ValueObjects;
 using Jury.Domain.Entities;
-using Jury.Domain.Enums;
 using Jury.Domain.Repositories;
-using Jury.Domain.Entities.Rules;
 using Jury.Domain.UnitofWork;
-using Jury.Infrastructure.CrossCutting.Utilities.Functions;
 using Jury.Infrastructure.DBContext;
-using Jury.Infrastructure.ADONET;
 
 namespace Jury.Infrastructure.Repositories
 {

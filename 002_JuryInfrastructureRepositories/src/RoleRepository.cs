@@ -1,9 +1,7 @@
 using Jury.Domain;
 using Jury.Domain.Entities;
 using Jury.Domain.Repositories;
-using Jury.Domain.QueryResult;
 using Jury.Infrastructure.DBContext;
-using Jury.Domain.QueryFilter;
 using Jury.Infrastructure.CrossCutting.Utilities.FastMember;
 using System;
 using System.Collections.Generic;

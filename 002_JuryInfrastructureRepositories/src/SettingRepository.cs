@@ -7,7 +7,6 @@ using Jury.Infrastructure.CrossCutting.Utilities.FastMember;
 using Jury.Infrastructure.CrossCutting.Utilities;
 using Jury.Domain.Repositories;
 using Jury.Domain.UnitofWork;
-using Jury.Domain.Entities.Parameters;
 using System.Transactions;
 using System.Data.Entity.Core.Objects;
 

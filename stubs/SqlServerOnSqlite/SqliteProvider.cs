@@ -29,10 +29,23 @@ namespace SqlServerOnSqlite
         public SqliteConnection(SQLiteConnection inner)
         {
             Inner = inner;
+            Inner.ConnectionString = WithMappedIsolationLevels(Inner.ConnectionString);
             Inner.StateChange += (s, e) => OnStateChange(e);
         }
 
-        public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = value; } }
+        /// <summary>
+        /// SQL Server takes every isolation level (the repositories read at ReadUncommitted);
+        /// SQLite's provider refuses the ones it lacks unless asked to map them onto its own.
+        /// </summary>
+        static string WithMappedIsolationLevels(string connectionString)
+        {
+            if (string.IsNullOrEmpty(connectionString)) return connectionString;
+            var builder = new SQLiteConnectionStringBuilder(connectionString);
+            builder.Flags |= SQLiteConnectionFlags.MapIsolationLevels;
+            return builder.ToString();
+        }
+
+        public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = WithMappedIsolationLevels(value); } }
         public override string Database { get { return Inner.Database; } }
         public override string DataSource { get { return Inner.DataSource; } }
         public override string ServerVersion { get { return Inner.ServerVersion; } }
