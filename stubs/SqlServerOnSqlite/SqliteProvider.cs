@@ -29,7 +29,8 @@ namespace SqlServerOnSqlite
         public SqliteConnection(SQLiteConnection inner)
         {
             Inner = inner;
-            Inner.ConnectionString = WithMappedIsolationLevels(Inner.ConnectionString);
+            if (!string.IsNullOrEmpty(Inner.ConnectionString))
+                Inner.ConnectionString = WithMappedIsolationLevels(Inner.ConnectionString);
             Inner.StateChange += (s, e) => OnStateChange(e);
         }
 
@@ -39,7 +40,7 @@ namespace SqlServerOnSqlite
         /// </summary>
         static string WithMappedIsolationLevels(string connectionString)
         {
-            if (string.IsNullOrEmpty(connectionString)) return connectionString;
+            if (string.IsNullOrEmpty(connectionString)) return connectionString ?? "";
             var builder = new SQLiteConnectionStringBuilder(connectionString);
             builder.Flags |= SQLiteConnectionFlags.MapIsolationLevels;
             return builder.ToString();
