@@ -9,7 +9,7 @@ using Jury.Infrastructure;
 using System.Collections.ObjectModel;
 using Jury.Application.CRUD;
 using Jury.Infrastructure.Google;
-using Jury.Domain.Entities.FeeCalculation;
+using static Jury.Domain.Entities.FeeCalculation;
 using NCOALookup;
 using System.Transactions;
 using Jury.Infrastructure.CrossCutting.Utilities.TimeDelay;

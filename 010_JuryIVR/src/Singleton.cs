@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Web;
 using Jury.Domain.Entities;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Jury.Infrastructure.CrossCutting.Utilities.EMail;
 using Jury.Infrastructure.CrossCutting.Utilities.Logging;
 using Jury.Infrastructure.CrossCutting.Utilities.Texting;

@@ -483,8 +483,10 @@ namespace SqlServerOnSqlite
         /// <summary>A date written as text, in the stored form; null when the text is no date.</summary>
         private static string DateLiteral(string literal)
         {
-            if (literal.Length < 3 || literal[0] != '\'') return null;
+            if (literal.Length < 2 || literal[0] != '\'') return null;
             var text = literal.Substring(1, literal.Length - 2).Trim();
+            // SQL Server reads an empty string as the date 1900-01-01.
+            if (text.Length == 0) return "'" + TSqlFunctions.Format(new DateTime(1900, 1, 1)) + "'";
             DateTime value;
             if (!DateTime.TryParseExact(text, DateFormats, CultureInfo.GetCultureInfo("en-US"), DateTimeStyles.None, out value)
                 && !DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out value))

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Jury.Domain.Entities;
-using Jury.Domain.Extensions;
 using Jury.Domain.Repositories;
-using Jury.Domain.ValidationHelpers;
-using Jury.Infrastructure.CrossCutting.Utilities.Helpers;
 
 namespace Jury.Application.CRUD
 {

@@ -839,7 +839,7 @@ namespace Jury.Application.Custom
                     attachments,
                     SMTPSettings);
             }
-            juror.AddHistory(_loggedinUserId, "EMAIL SENT: " + subject, body);
+            juror.AddHistory(_loggedinUserId, "EMAIL SENT: " + subject, body, 0);
             _jurorManagementServiceRepository.AddHistory(juror);
         }
 

@@ -4,19 +4,11 @@ namespace Jury.Application.Custom
     using System.Collections.Generic;
     using System.Linq;
 
-    using Jury.Infrastructure.CrossCutting.Utilities.CustomException;
     using Jury.Infrastructure.CrossCutting.Utilities.OSVersion;
     using Jury.Domain.Entities;
-    using Jury.Infrastructure.CrossCutting.Utilities.DataConversion;
     using Application.CRUD;
-    using Reflection;
-    using EntityFramework;
-    using ReportOps;
     using Jury.Infrastructure.CrossCutting.Utilities.Logging;
-    using Jury.Infrastructure.CrossCutting.Utilities.Email;
     using Jury.Domain;
-    using Jury.Infrastructure.CrossCutting.Utilities.Collections;
-    using Jury.Application.Custom.Mobile;
     using System.Data;
     using Jury.Infrastructure.CrossCutting.Utilities.Password;
     using Jury.Domain.Repositories;

@@ -8,7 +8,7 @@ using Jury.Domain;
 using Jury.Domain.Entities;
 using Jury.Domain.Repositories;
 using RandomOps;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Jury.Application.CRUD;
 
 namespace Jury.Application.Custom

@@ -5,7 +5,7 @@ using System.Transactions;
 using Jury.Domain.Entities;
 using Jury.Domain.Repositories;
 using Jury.Application.CRUD;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Jury.Infrastructure.DebitCard;
 
 

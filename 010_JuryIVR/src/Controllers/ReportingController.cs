@@ -6,7 +6,6 @@ using System.Web.Mvc;
 using Jury.Domain.Entities;
 using Jury.ServiceAgent;
 using Jury.Application;
-using Jury.Application.DTO;
 using JuryIVR.Models;
 using Twilio.AspNet.Mvc;
 using Twilio.TwiML;
@@ -788,7 +787,7 @@ namespace JuryIVR.Controllers
             // posted to directly.
             if (pj.Juror.Age < 70)
                 return OverAgeExcuse();
-            Singleton.OverAgeExcuse(pj, PhoneReference);
+            Singleton.OverAgeExcuse(pj, PhoneReference, false);
             var instructions = OverAgeApprovedMessage(pj?.Pool?.PoolTypeId ?? 0);
             var twi = new VoiceResponse();
             var gather = new Gather(action: UrlAction("PerformOverAgeExcuseResponse"), finishOnKey: "", numDigits: 1);
