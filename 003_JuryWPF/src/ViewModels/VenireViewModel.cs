@@ -3876,7 +3876,7 @@ namespace Jury.WPF.ViewModels
 
                 if (skiptime)
                 {
-                    ServiceLocator.JuryWindowsService.RunServiceMethod("checktomarkftasskiptime");        
+                    ServiceLocator.JuryWindowsService.RunServiceMethod("checktomarkftastime");        
                 }
                 else
                 {
