@@ -108,14 +108,14 @@ namespace Jury.Infrastructure.Repositories
                     "where j.Id = " + report.FilterReportByJurorID + " AND ");
             }
 
-            var sqlConnection = (SqlConnection) _dbContext.DataBase.Connection;
-
-            var adapter = new SqlDataAdapter(strSQLWithParams, sqlConnection);
-            adapter.SelectCommand.CommandTimeout = 360;
+            var connection = _dbContext.DataBase.Connection;
+            if (connection.State != ConnectionState.Open) connection.Open();
+            var command = connection.CreateCommand();
+            command.CommandText = strSQLWithParams;
+            command.CommandTimeout = 360;
             var dataSet = new DataSet();
 
-            adapter.Fill(dataSet, "results");
-            adapter.Dispose();
+            using (var reader = command.ExecuteReader()) dataSet.Load(reader, LoadOption.OverwriteChanges, "results");
 
             dataTable = dataSet.Tables[0];
             SetImageBlobsInDataSet(dataTable);

@@ -68,6 +68,9 @@ namespace OwinHost
                 setup.ConfigurationFile = options.ConfigFile;
             }
             var domain = AppDomain.CreateDomain(Path.GetFileNameWithoutExtension(options.AssemblyFile), null, setup);
+            // What System.Web reads as the application's physical and virtual root (HttpRuntime.AppDomainAppPath/AppDomainAppVirtualPath).
+            domain.SetData(".appPath", applicationBase + Path.DirectorySeparatorChar);
+            domain.SetData(".appVPath", "/");
             var server = (Server)domain.CreateInstanceFromAndUnwrap(typeof(Server).Assembly.Location, typeof(Server).FullName);
             server.Run(options);
             return 0;

@@ -235,6 +235,10 @@ namespace OwinHost
         }
 
         public override string GetUriPath() => _request.Url.AbsolutePath;
+        public override string GetFilePath() => _request.Url.AbsolutePath;
+        public override string GetAppPath() => "/";
+        public override string GetAppPathTranslated() => AppDomain.CurrentDomain.BaseDirectory;
+        public override string MapPath(string virtualPath) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (virtualPath ?? "").TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
         public override string GetQueryString() => _request.Url.Query.TrimStart('?');
         public override string GetRawUrl() => _request.RawUrl;
         public override string GetHttpVerbName() => _request.HttpMethod;

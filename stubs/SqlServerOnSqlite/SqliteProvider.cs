@@ -106,10 +106,10 @@ namespace SqlServerOnSqlite
 
         public override void Cancel() { Inner.Cancel(); }
         public override void Prepare() { Inner.Prepare(); }
-        public override int ExecuteNonQuery() { return Inner.ExecuteNonQuery(); }
-        public override object ExecuteScalar() { return Inner.ExecuteScalar(); }
+        public override int ExecuteNonQuery() { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteNonQuery(); }
+        public override object ExecuteScalar() { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteScalar(); }
         protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return Inner.ExecuteReader(behavior); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteReader(behavior); }
 
         protected override void Dispose(bool disposing)
         {

@@ -5,6 +5,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Data.Entity.Infrastructure.Interception;
+using System.Runtime.CompilerServices;
 
 namespace SqlServerOnSqlite
 {
@@ -28,9 +29,15 @@ namespace SqlServerOnSqlite
             Rewrite(command);
         }
 
-        private static void Rewrite(DbCommand command)
+        // The text each command was last rewritten to, so that a command rewritten here is not
+        // rewritten again when it runs; commands made outside Entity Framework are rewritten then.
+        private static readonly ConditionalWeakTable<DbCommand, string> Rewritten = new ConditionalWeakTable<DbCommand, string>();
+
+        internal static void Rewrite(DbCommand command)
         {
             var sql = command.CommandText;
+            string done;
+            if (Rewritten.TryGetValue(command, out done) && done == sql) return;
             var key = command.Connection == null ? "" : command.Connection.ConnectionString;
             if (TSqlRewriter.IsDdl(sql))
             {
@@ -39,6 +46,8 @@ namespace SqlServerOnSqlite
             }
             var rewritten = TSqlRewriter.Rewrite(sql, () => DateColumns.GetOrAdd(key, k => ReadDateColumns(command)));
             if (rewritten != sql) command.CommandText = rewritten;
+            Rewritten.Remove(command);
+            Rewritten.Add(command, rewritten);
         }
 
         private static ISet<string> ReadDateColumns(DbCommand command)

@@ -38,8 +38,8 @@ namespace Jury.Web.Controllers
 
         /// <summary>
         /// Maps each claim onto the property whose name equals the claim type. Claims with no
-        /// matching property are ignored. A value that cannot be converted to the property type
-        /// throws.
+        /// matching property, or whose property is a list (the right "Settings" meets the
+        /// attribute's Settings), are ignored.
         /// </summary>
         private T GetUser<T>(IEnumerable<Claim> claims)
         {
@@ -49,7 +49,7 @@ namespace Jury.Web.Controllers
             foreach (var item in claims)
             {
                 PropertyInfo prop = t.GetProperty(item.Type);
-                if (prop != null)
+                if (prop != null && !prop.PropertyType.IsArray)
                 {
                     prop.SetValue(machine, Convert.ChangeType(item.Value, prop.PropertyType), null);
                 }

@@ -7,7 +7,7 @@ using Jury.Web.Models;
 namespace Jury.Web.Controllers
 {
     [RoutePrefix("api/directions")]
-    [ClaimsAuthorize(Tab = Domain.Entities.RightConstants.Tab_Directions)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.HomeTab.Directions)]
     public class DirectionsController : ApiController
     {
         [Route("model")]

@@ -6,7 +6,7 @@ using static Jury.Web.Models.Logon;
 namespace Jury.Web.Controllers
 {
     [RoutePrefix("api/excusal")]
-    [ClaimsAuthorize(Tab = Domain.Entities.RightConstants.Tab_Excusal)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.Tab.Excusal)]
     public class ExcusalController : ApiController
     {
         [Route("model")]

@@ -9,7 +9,7 @@ using Jury.Web.Models;
 namespace Jury.Web.Controllers
 {
 	[RoutePrefix("api/faq")]
-    [ClaimsAuthorize(Tab = RightConstants.Tab_Help)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.HomeTab.FAQ)]
 	public class FAQController : ApiController
 	{
 		[Route("model")]

@@ -7,7 +7,7 @@ using Jury.Web.Models;
 namespace Jury.Web.Controllers
 {
 	[RoutePrefix("api/feedback")]
-    [ClaimsAuthorize(Tab = RightConstants.Tab_Feedback)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.HomeTab.Feedback)]
     public class FeedbackController : ApiController
     {
         [Route("model")]

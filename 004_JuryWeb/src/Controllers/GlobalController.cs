@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Web;
 using System.Web.Http;
+using Jury.Domain.Entities;
 using Jury.Web.Models;
 using Newtonsoft.Json;
 

@@ -14,7 +14,7 @@ using Jury.Web.Models.Utilities;
 namespace Jury.Web.Controllers
 {
 	[RoutePrefix("api/questionnaire")]
-    [ClaimsAuthorize(Tab = RightConstants.Tab_Questionnaire)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.Tab.Questionnaire)]
     public class QuestionnaireController : ApiController
     {
         [Route("model")]
