@@ -199,8 +199,10 @@ namespace Jury.Infrastructure.Repositories
             history.CreateDate = currentDateTime;
             history.ModifyByUserId = _loggedinUserId;
             history.ModifyDate = currentDateTime;
-            var row = history.Copy();
-            _dbContext.Histories.Add(row);
+            // Juror.AddHistory puts the entry on the juror; when this context tracks that juror,
+            // the entry itself is saved, else a copy would be written twice.
+            var row = _dbContext.Entry(history).State == System.Data.Entity.EntityState.Detached ? history.Copy() : history;
+            if (row != history) _dbContext.Histories.Add(row);
             _dbContext.Save();
             history.Id = row.Id;
             history.Dirty = false;

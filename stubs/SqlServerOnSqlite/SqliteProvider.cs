@@ -3,6 +3,7 @@
 // to Database.SqlQuery/ExecuteSqlCommand (SqlParameter), binding their names and values on SQLite.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.Entity.Core.Common;
@@ -26,6 +27,16 @@ namespace SqlServerOnSqlite
     {
         internal readonly SQLiteConnection Inner;
 
+        // SQL Server gives every open inside one System.Transactions transaction the same
+        // connection back; SQLite would open another one that waits on the first one's lock.
+        // Opens inside a transaction therefore share one connection per database, kept open
+        // until the transaction ends.
+        private static readonly Dictionary<string, SQLiteConnection> Shared = new Dictionary<string, SQLiteConnection>();
+        private SQLiteConnection _shared;
+
+        /// <summary>The connection the commands run on.</summary>
+        internal SQLiteConnection Active { get { return _shared ?? Inner; } }
+
         public SqliteConnection(SQLiteConnection inner)
         {
             Inner = inner;
@@ -47,22 +58,59 @@ namespace SqlServerOnSqlite
         }
 
         public override string ConnectionString { get { return Inner.ConnectionString; } set { Inner.ConnectionString = WithMappedIsolationLevels(value); } }
-        public override string Database { get { return Inner.Database; } }
-        public override string DataSource { get { return Inner.DataSource; } }
-        public override string ServerVersion { get { return Inner.ServerVersion; } }
-        public override ConnectionState State { get { return Inner.State; } }
+        public override string Database { get { return Active.Database; } }
+        public override string DataSource { get { return Active.DataSource; } }
+        public override string ServerVersion { get { return Active.ServerVersion; } }
+        public override ConnectionState State { get { return _shared != null ? ConnectionState.Open : Inner.State; } }
         public override int ConnectionTimeout { get { return Inner.ConnectionTimeout; } }
         protected override DbProviderFactory DbProviderFactory { get { return SqliteProviderFactory.Instance; } }
 
-        public override void Open() { Inner.Open(); }
-        public override void Close() { Inner.Close(); }
-        public override void ChangeDatabase(string databaseName) { Inner.ChangeDatabase(databaseName); }
-        public override void EnlistTransaction(System.Transactions.Transaction transaction) { Inner.EnlistTransaction(transaction); }
-        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return Inner.BeginTransaction(isolationLevel); }
-        protected override DbCommand CreateDbCommand() { return new SqliteCommand(Inner.CreateCommand(), this); }
+        public override void Open()
+        {
+            var transaction = System.Transactions.Transaction.Current;
+            if (transaction == null)
+            {
+                Inner.Open();
+                return;
+            }
+            string key = transaction.TransactionInformation.LocalIdentifier + "|" + Inner.ConnectionString;
+            lock (Shared)
+            {
+                if (!Shared.TryGetValue(key, out _shared))
+                {
+                    var shared = new SQLiteConnection(Inner.ConnectionString);
+                    shared.Open();
+                    Shared.Add(key, shared);
+                    transaction.TransactionCompleted += (s, e) =>
+                    {
+                        lock (Shared) Shared.Remove(key);
+                        shared.Dispose();
+                    };
+                    _shared = shared;
+                }
+            }
+            OnStateChange(new StateChangeEventArgs(ConnectionState.Closed, ConnectionState.Open));
+        }
+
+        public override void Close()
+        {
+            if (_shared == null)
+            {
+                Inner.Close();
+                return;
+            }
+            _shared = null;
+            OnStateChange(new StateChangeEventArgs(ConnectionState.Open, ConnectionState.Closed));
+        }
+
+        public override void ChangeDatabase(string databaseName) { Active.ChangeDatabase(databaseName); }
+        public override void EnlistTransaction(System.Transactions.Transaction transaction) { Active.EnlistTransaction(transaction); }
+        protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel) { return Active.BeginTransaction(isolationLevel); }
+        protected override DbCommand CreateDbCommand() { return new SqliteCommand(Active.CreateCommand(), this); }
 
         protected override void Dispose(bool disposing)
         {
+            _shared = null;
             if (disposing) Inner.Dispose();
             base.Dispose(disposing);
         }
@@ -94,7 +142,7 @@ namespace SqlServerOnSqlite
             set
             {
                 _connection = (SqliteConnection)value;
-                Inner.Connection = _connection == null ? null : _connection.Inner;
+                Inner.Connection = _connection == null ? null : _connection.Active;
             }
         }
 
@@ -106,10 +154,16 @@ namespace SqlServerOnSqlite
 
         public override void Cancel() { Inner.Cancel(); }
         public override void Prepare() { Inner.Prepare(); }
-        public override int ExecuteNonQuery() { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteNonQuery(); }
-        public override object ExecuteScalar() { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteScalar(); }
+        public override int ExecuteNonQuery() { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteNonQuery(); }
+        public override object ExecuteScalar() { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteScalar(); }
         protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteReader(behavior); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteReader(behavior); }
+
+        /// <summary>Runs the command on the connection its connection uses now.</summary>
+        private void Bind()
+        {
+            if (_connection != null && Inner.Connection != _connection.Active) Inner.Connection = _connection.Active;
+        }
 
         protected override void Dispose(bool disposing)
         {

@@ -14,7 +14,7 @@ namespace Jury.Domain.Entities
     /// A fee definition with its disbursement lines, and the totals of its last calculation.
     /// Every property setter that raises PropertyChanged also sets Dirty; only ClearDirty resets it.
     /// </summary>
-    public class Fee : INotifyPropertyChanged, ICoreLib
+    public class Fee : INotifyPropertyChanged, ICoreLib, ExpressMath.IFeeHeader
     {
         #region Member Variables
         private long _id;
@@ -206,6 +206,15 @@ namespace Jury.Domain.Entities
         public int GetFeeVariableAmountAsInt(string variableName)
         {
             return Convert.ToInt32(GetFeeVariableAmount(variableName));
+        }
+
+        /// <summary>
+        /// The fee engine's view of the disbursement lines; setting it does nothing.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<ExpressMath.IFeeDetail> ExpressMath.IFeeHeader.FeeDetailLines
+        {
+            get { return this.FeeDisbursements.ToList(); }
+            set { }
         }
 
         #region Properties

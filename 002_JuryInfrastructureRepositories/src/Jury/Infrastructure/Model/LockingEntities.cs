@@ -36,7 +36,7 @@ namespace Jury.Infrastructure.Model
             { typeof(Panel), new[] { "DrawAdditionalJurorCount", "DrawFillInGaps" } },
             { typeof(Pool), new[] { "Deleting", "DrawAdditionalJurorCount", "LoadFullJurors", "OnlyPullQualifiedJurorsForServicePool", "EnableMasterAndServicePools" } },
             { typeof(PaymentBatch), new[] { "BatchOperationUserId", "MaxCheckNumberFromSearch", "MaxVoucherNumberFromSearch" } },
-            { typeof(PaymentCheck), new[] { "IsCash", "FullCheckNumber", "VoidInfo", "IsSelectedForVoid", "ShouldUnVoid", "FailedUVCheck",
+            { typeof(PaymentCheck), new[] { "PoolJuror", "IsCash", "FullCheckNumber", "VoidInfo", "IsSelectedForVoid", "ShouldUnVoid", "FailedUVCheck",
                 "PoolDays", "PoolAdjustedDays", "PanelDays", "PanelAdjustedDays", "FullDays", "FullAdjustedDays", "PartialDays", "PartialAdjustedDays", "Days", "AdjustedDays",
                 "PoolDaysPaid", "PoolAdjustedDaysPaid", "PanelDaysPaid", "PanelAdjustedDaysPaid", "FullDaysPaid", "FullAdjustedDaysPaid", "PartialDaysPaid", "PartialAdjustedDaysPaid", "DaysPaid", "AdjustedDaysPaid" } },
             { typeof(PoolJuror), new[] { "PoolStartDate", "PoolEndDate", "OnlyPullQualifiedJurorsForServicePool", "IsMasterPool", "EnableMasterAndServicePools", "JurorStatus", "LastCheckInTime", "HasPanelOnHold",

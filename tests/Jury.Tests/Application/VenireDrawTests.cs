@@ -1,0 +1,118 @@
+using System;
+using System.Linq;
+using Jury.Application.Custom;
+using Jury.Application.CRUD;
+using Jury.Domain.Entities;
+using Xunit;
+
+namespace Jury.Tests.Application
+{
+    public class VenireDrawTests : IDisposable
+    {
+        private readonly AppDatabase _db = new AppDatabase();
+
+        public void Dispose() { _db.Dispose(); }
+
+        private void AddJurors(int count, Func<int, bool> active)
+        {
+            using (var context = _db.Context())
+            {
+                for (int i = 1; i <= count; i++)
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = "Juror" + i;
+                    juror.LastName = "Test";
+                    juror.Address1 = i + " Main St";
+                    juror.City = "Springfield";
+                    juror.State = "FL";
+                    juror.Zip = "32801";
+                    juror.Active = active(i);
+                    juror.CreateDate = DateTime.Now;
+                    context.Jurors.Add(juror);
+                }
+                context.Save();
+            }
+        }
+
+        private long[] Draw(string seeds, int size, bool pullPostponed = false)
+        {
+            var poolService = _db.Resolve<IPoolService>();
+            poolService.Init(1);
+            var pool = poolService.ModifyAndUpdateDBCopy(new Pool { Description = "Seeds " + seeds, Seeds = seeds, Size = size, StartDate = DateTime.Today.AddDays(7), EndDate = DateTime.Today.AddDays(8), PullFromReScheduledJurors = pullPostponed, CreateDate = DateTime.Now });
+
+            var venire = _db.Resolve<IVenireService>();
+            venire.Init(1);
+            venire.DrawJurors(pool);
+
+            using (var context = _db.Context())
+            {
+                return context.PoolJurors.Where(t => t.PoolId == pool.Id).OrderBy(t => t.JurorNumber).Select(t => t.JurorId.Value).ToArray();
+            }
+        }
+
+        [Fact]
+        public void DrawJurors_SameSeedsDrawTheSameJurorsInTheSameOrder()
+        {
+            AddJurors(40, i => true);
+
+            long[] first = Draw("11,22,33,44", 6);
+            long[] again = Draw("11,22,33,44", 6);
+            long[] other = Draw("55,66,77,88", 6);
+
+            Assert.Equal(6, first.Distinct().Count());
+            Assert.Equal(first, again);
+            Assert.NotEqual(first, other);
+        }
+
+        /// <summary>
+        /// With PullFromReScheduledJurors the jurors postponed to this pool are taken first, by
+        /// their reschedule date; one whose excuse still covers the pool is never drawn.
+        /// </summary>
+        [Fact]
+        public void DrawJurors_TakesJurorsPostponedToThePoolFirst()
+        {
+            AddJurors(20, i => true);
+            DateTime start = DateTime.Today.AddDays(7);
+            long[] postponed = new long[3];
+            using (var context = _db.Context())
+            {
+                var status = new JurorStatus { Code = "PP", Description = "Postponed", Reschedule = true, AvailableForService = false, Active = true, CreateDate = DateTime.Now };
+                context.JurorStatuses.Add(status);
+                context.Save();
+                DateTime[] rescheduled = { start.AddDays(-1), start, start.AddDays(-2) };
+                for (int i = 0; i < 3; i++)
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = "Postponed" + i;
+                    juror.LastName = "Test";
+                    juror.JurorStatusId = status.Id;
+                    juror.ReScheduleDate = rescheduled[i];
+                    // The third one's excuse still covers the pool.
+                    juror.ExcuseStartDate = DateTime.Today.AddDays(-30);
+                    juror.ExcuseEndDate = i == 2 ? start.AddDays(3) : DateTime.Today.AddDays(-20);
+                    juror.CreateDate = DateTime.Now;
+                    context.Jurors.Add(juror);
+                    context.Save();
+                    postponed[i] = juror.Id;
+                }
+            }
+
+            long[] drawn = Draw("5,6,7,8", 3, true);
+
+            Assert.Equal(3, drawn.Distinct().Count());
+            Assert.Equal(new[] { postponed[0], postponed[1] }, drawn.Take(2).OrderBy(t => t).ToArray());
+            Assert.DoesNotContain(postponed[2], drawn);
+        }
+
+        [Fact]
+        public void DrawJurors_SkipsInactiveJurors()
+        {
+            AddJurors(30, i => i % 2 == 0);
+
+            long[] drawn = Draw("1,2,3,4", 10);
+
+            Assert.Equal(10, drawn.Distinct().Count());
+            Assert.All(drawn, id => Assert.Equal(0, id % 2));
+        }
+    }
+}
