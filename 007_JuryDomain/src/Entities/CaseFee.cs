@@ -14,8 +14,17 @@ namespace Jury.Domain.Entities
     /// assignment marks the record Dirty and raises PropertyChanged, even when the value is
     /// unchanged.
     /// </summary>
-    public class CaseFee: INotifyPropertyChanged
+    public class CaseFee: INotifyPropertyChanged, ExpressMath.IFeeHeader
     {
+        /// <summary>
+        /// The fee engine's view of the disbursement lines; setting it does nothing.
+        /// </summary>
+        System.Collections.Generic.IEnumerable<ExpressMath.IFeeDetail> ExpressMath.IFeeHeader.FeeDetailLines
+        {
+            get { return this.CaseFeeDisbursements.ToList(); }
+            set { }
+        }
+
         #region Public
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -10,8 +10,19 @@ namespace Jury.Domain.Entities
     /// One payout line of a CaseFee. As with CaseFee, every assignment marks it Dirty and raises
     /// PropertyChanged whether or not the value changed.
     /// </summary>
-    public class CaseFeeDisbursement: INotifyPropertyChanged
+    public class CaseFeeDisbursement: INotifyPropertyChanged, ExpressMath.IFeeDetail
     {
+        /// <summary>
+        /// The fee engine's view of the stored Int32 VariableType, as on FeeDisbursement; writes
+        /// through the interface are ignored.
+        /// </summary>
+        [IgnoreDataMember]
+        ExpressMath.FeeVariableType ExpressMath.IFeeDetail.VariableType
+        {
+            get { return (ExpressMath.FeeVariableType)VariableType; }
+            set { }
+        }
+
         #region Public
 
         public event PropertyChangedEventHandler PropertyChanged;
