@@ -1,6 +1,7 @@
 // Stand-in for SQL Server: the ADO.NET provider that Entity Framework sees. It passes everything
 // to System.Data.SQLite, and takes the parameter objects that code written for SQL Server hands
 // to Database.SqlQuery/ExecuteSqlCommand (SqlParameter), binding their names and values on SQLite.
+// T-SQL batches and stored procedure calls that SQLite cannot run as one statement go to TSqlBatch.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -154,10 +155,10 @@ namespace SqlServerOnSqlite
 
         public override void Cancel() { Inner.Cancel(); }
         public override void Prepare() { Inner.Prepare(); }
-        public override int ExecuteNonQuery() { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteNonQuery(); }
-        public override object ExecuteScalar() { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteScalar(); }
+        public override int ExecuteNonQuery() { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteNonQuery() : TSqlBatch.ExecuteNonQuery(this); }
+        public override object ExecuteScalar() { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteScalar() : TSqlBatch.ExecuteScalar(this); }
         protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Bind(); TSqlCommandInterceptor.Rewrite(this); return Inner.ExecuteReader(behavior); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteReader(behavior) : TSqlBatch.ExecuteReader(this); }
 
         /// <summary>Runs the command on the connection its connection uses now.</summary>
         private void Bind()

@@ -1,5 +1,6 @@
 // Stand-in for SQL Server: the Entity Framework command interceptor that hands SQLite the
-// program's T-SQL rewritten by TSqlRewriter, just before each command runs.
+// program's T-SQL rewritten by TSqlRewriter, just before each command runs (batches and
+// procedures are left whole for TSqlBatch).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -33,11 +34,23 @@ namespace SqlServerOnSqlite
         // rewritten again when it runs; commands made outside Entity Framework are rewritten then.
         private static readonly ConditionalWeakTable<DbCommand, string> Rewritten = new ConditionalWeakTable<DbCommand, string>();
 
-        internal static void Rewrite(DbCommand command)
+        // Marks a text left whole for TSqlBatch, which runs it statement by statement.
+        private const string Batch = "\0batch:";
+
+        /// <summary>
+        /// Rewrites the command's T-SQL for SQLite; false when TSqlBatch is to run it instead.
+        /// </summary>
+        internal static bool Rewrite(DbCommand command)
         {
             var sql = command.CommandText;
             string done;
-            if (Rewritten.TryGetValue(command, out done) && done == sql) return;
+            if (Rewritten.TryGetValue(command, out done) && (done == sql || done == Batch + sql)) return done == sql;
+            Rewritten.Remove(command);
+            if (TSqlBatch.Handles(sql))
+            {
+                Rewritten.Add(command, Batch + sql);
+                return false;
+            }
             var key = command.Connection == null ? "" : command.Connection.ConnectionString;
             if (TSqlRewriter.IsDdl(sql))
             {
@@ -46,8 +59,8 @@ namespace SqlServerOnSqlite
             }
             var rewritten = TSqlRewriter.Rewrite(sql, () => DateColumns.GetOrAdd(key, k => ReadDateColumns(command)));
             if (rewritten != sql) command.CommandText = rewritten;
-            Rewritten.Remove(command);
             Rewritten.Add(command, rewritten);
+            return true;
         }
 
         private static ISet<string> ReadDateColumns(DbCommand command)

@@ -2,8 +2,10 @@
 // runs with the same meaning. Only the T-SQL forms that the program's SQL uses are handled:
 // table hints WITH(NOLOCK), the dbo schema prefix, DECLARE of scalar variables, TOP n, ISNULL,
 // the DATEDIFF datepart, + joining strings, TRUNCATE TABLE, N'' literals, dates written as text
-// (MM/dd/yyyy ...) against date columns, UPDATE ... FROM with inner joins, and in CREATE/ALTER
-// TABLE: IDENTITY, (max) and the case-insensitive comparison of text columns.
+// (MM/dd/yyyy ...) against date columns, UPDATE ... FROM with inner joins, CROSS APPLY of a
+// one-table subquery, OPTION (...) query hints, and in CREATE/ALTER TABLE: IDENTITY, (max),
+// CLUSTERED and the case-insensitive comparison of text columns. Batches with table variables
+// and control flow, and stored procedures, are run statement by statement by TSqlBatch.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,9 +16,9 @@ namespace SqlServerOnSqlite
 {
     public static class TSqlRewriter
     {
-        private enum Kind { Space, Comment, String, Ident, Bracket, Quoted, Number, Variable, Punct, Deleted }
+        internal enum Kind { Space, Comment, String, Ident, Bracket, Quoted, Number, Variable, Punct, Deleted }
 
-        private sealed class Token
+        internal sealed class Token
         {
             public Kind Kind;
             public string Text;
@@ -92,7 +94,13 @@ namespace SqlServerOnSqlite
                     t[i].Text = "DELETE";
                     t[n].Text = "FROM";
                 }
+                // OPTION (RECOMPILE): a query hint; SQLite plans every statement as it runs.
+                if (Is(t[i], "option") && n >= 0 && IsPunct(t[n], "("))
+                {
+                    Delete(t, i, Close(t, n));
+                }
             }
+            CrossApply(t);
             Top(t);
             Concatenation(t);
             Ddl(t);
@@ -179,6 +187,81 @@ namespace SqlServerOnSqlite
                 }
                 t.Insert(end, new Token(Kind.Space, " LIMIT " + count + " "));
             }
+        }
+
+        /// <summary>
+        /// FROM p CROSS APPLY (SELECT [DISTINCT] x.a, x.b FROM T x WHERE c) x: SQLite has no lateral
+        /// join, but the same rows come from FROM p INNER JOIN T x ON c when the subquery selects
+        /// plain columns of its one table under the alias the apply gives it. A DISTINCT in the
+        /// subquery is only dropped where a SELECT DISTINCT around it removes the same repeats.
+        /// </summary>
+        private static void CrossApply(List<Token> t)
+        {
+            for (int i = 0; i < t.Count; i++)
+            {
+                var apply = Next(t, i);
+                if (!Is(t[i], "cross") || apply < 0 || !Is(t[apply], "apply")) continue;
+                var open = Next(t, apply);
+                if (open < 0 || !IsPunct(t[open], "(")) continue;
+                var close = Close(t, open);
+                var alias = Next(t, close);
+                var asWord = alias;
+                if (alias >= 0 && Is(t[alias], "as")) alias = Next(t, alias);
+                var select = Next(t, open);
+                if (alias < 0 || Name(t[alias]) == null || select < 0 || !Is(t[select], "select")) continue;
+                var k = Next(t, select);
+                var distinct = k >= 0 && Is(t[k], "distinct");
+                if (distinct) k = Next(t, k);
+                var from = TopLevel(t, k, "from");
+                if (from < 0) continue;
+                var name = Name(t[alias]);
+                // The items: alias.column, ...
+                bool plain = true;
+                for (int c = k; c >= 0 && c < from; c = Next(t, c))
+                {
+                    var dot = Next(t, c);
+                    var col = dot >= 0 ? Next(t, dot) : -1;
+                    var after = col >= 0 ? Next(t, col) : -1;
+                    if (Name(t[c]) != name || !IsPunct(t[dot], ".") || col < 0 || Name(t[col]) == null || (after != from && !IsPunct(t[after], ",")))
+                    {
+                        plain = false;
+                        break;
+                    }
+                    c = after == from ? from - 1 : after;
+                }
+                var table = Next(t, from);
+                var inner = table >= 0 ? Next(t, table) : -1;
+                if (inner >= 0 && Is(t[inner], "as")) inner = Next(t, inner);
+                var where = inner >= 0 ? Next(t, inner) : -1;
+                if (!plain || inner < 0 || Name(t[inner]) != name || where < 0 || !(Is(t[where], "where") || where == close)) continue;
+                if (distinct && !OuterSelectIsDistinct(t, i)) continue;
+
+                t[i].Text = "INNER";
+                t[apply].Text = "JOIN";
+                Delete(t, open, from);
+                if (where == close) t[close] = new Token(Kind.Space, " ON 1 ");
+                else
+                {
+                    t[where].Text = "ON";
+                    t[close].Kind = Kind.Deleted;
+                }
+                Delete(t, asWord, alias);
+            }
+        }
+
+        private static bool OuterSelectIsDistinct(List<Token> t, int i)
+        {
+            for (int k = Prev(t, i), depth = 0; k >= 0; k = Prev(t, k))
+            {
+                if (IsPunct(t[k], ")")) depth++;
+                else if (IsPunct(t[k], "(") && --depth < 0) return false;
+                else if (depth == 0 && Is(t[k], "select"))
+                {
+                    var n = Next(t, k);
+                    return n >= 0 && Is(t[n], "distinct");
+                }
+            }
+            return false;
         }
 
         /// <summary>a + 'text' + b joins strings in T-SQL; SQLite writes ||.</summary>
@@ -304,7 +387,7 @@ namespace SqlServerOnSqlite
         }
 
         /// <summary>The first of the words at the parenthesis depth of start, or -1.</summary>
-        private static int TopLevel(List<Token> t, int start, params string[] words)
+        internal static int TopLevel(List<Token> t, int start, params string[] words)
         {
             int depth = 0;
             for (int k = start; k < t.Count; k++)
@@ -467,7 +550,7 @@ namespace SqlServerOnSqlite
             return Name(t[i]);
         }
 
-        private static string Name(Token token)
+        internal static string Name(Token token)
         {
             if (token.Kind == Kind.Ident) return token.Text.ToLowerInvariant();
             if (token.Kind == Kind.Bracket || token.Kind == Kind.Quoted) return token.Text.Substring(1, token.Text.Length - 2).ToLowerInvariant();
@@ -496,7 +579,7 @@ namespace SqlServerOnSqlite
             return "'" + TSqlFunctions.Format(value) + "'";
         }
 
-        private static List<Token> Tokenize(string s)
+        internal static List<Token> Tokenize(string s)
         {
             var tokens = new List<Token>();
             int i = 0;
@@ -559,7 +642,7 @@ namespace SqlServerOnSqlite
             return tokens;
         }
 
-        private static string Join(IEnumerable<Token> tokens)
+        internal static string Join(IEnumerable<Token> tokens)
         {
             var sb = new StringBuilder();
             foreach (var token in tokens)
@@ -574,20 +657,20 @@ namespace SqlServerOnSqlite
             return token.Kind != Kind.Space && token.Kind != Kind.Comment && token.Kind != Kind.Deleted;
         }
 
-        private static int Next(List<Token> t, int i)
+        internal static int Next(List<Token> t, int i)
         {
             for (int k = i + 1; k < t.Count; k++) if (Significant(t[k])) return k;
             return -1;
         }
 
-        private static int Prev(List<Token> t, int i)
+        internal static int Prev(List<Token> t, int i)
         {
             for (int k = i - 1; k >= 0; k--) if (Significant(t[k])) return k;
             return -1;
         }
 
         /// <summary>The ) that closes the ( at open (the last token if none does).</summary>
-        private static int Close(List<Token> t, int open)
+        internal static int Close(List<Token> t, int open)
         {
             int depth = 0;
             for (int k = open; k < t.Count; k++)
@@ -614,12 +697,12 @@ namespace SqlServerOnSqlite
             for (int k = from; k <= to; k++) t[k].Kind = Kind.Deleted;
         }
 
-        private static bool Is(Token token, string word)
+        internal static bool Is(Token token, string word)
         {
             return token.Kind == Kind.Ident && token.Text.Equals(word, StringComparison.OrdinalIgnoreCase);
         }
 
-        private static bool IsPunct(Token token, string text)
+        internal static bool IsPunct(Token token, string text)
         {
             return token.Kind == Kind.Punct && token.Text == text;
         }

@@ -1158,3 +1158,299 @@ CREATE TABLE [ZipCode] (
     [ModifyDate] datetime NULL
 )
 GO
+
+-- The juror import. Staged rows (JurorStage) are matched to the jurors on file by points for the
+-- fields they share (the MatchPoint_* settings); a staged row whose points reach
+-- MatchPoint_MatchScore matches. MatchPoint_MatchingLogic 0 matches on last name, first name and
+-- date of birth alone instead. Race and gender only add points to a juror found by a name, a
+-- number or the date of birth.
+
+-- Trims the staged values as the load compares them and clears the matches of an earlier load.
+-- Every import type is cleaned alike.
+CREATE PROCEDURE [CleanStageData]
+    @ImportType INT
+AS
+BEGIN
+    SET NOCOUNT ON
+
+    UPDATE JurorStage
+    SET FirstName = LTRIM(RTRIM(FirstName)),
+        MiddleName = LTRIM(RTRIM(MiddleName)),
+        LastName = LTRIM(RTRIM(LastName)),
+        Suffix = LTRIM(RTRIM(Suffix)),
+        Address1 = LTRIM(RTRIM(Address1)),
+        Address2 = LTRIM(RTRIM(Address2)),
+        City = LTRIM(RTRIM(City)),
+        State = LTRIM(RTRIM(State)),
+        Zip = LTRIM(RTRIM(Zip)),
+        Race = LTRIM(RTRIM(Race)),
+        Gender = LTRIM(RTRIM(Gender)),
+        DLNumber = LTRIM(RTRIM(DLNumber)),
+        SSN = LTRIM(RTRIM(SSN)),
+        VoterCrossRefNum = LTRIM(RTRIM(VoterCrossRefNum)),
+        District = LTRIM(RTRIM(District)),
+        JurorId = NULL
+END
+GO
+
+-- The jurors on file that match one person, best match first, with the points each scored as
+-- MatchScore.
+CREATE PROCEDURE [JurorMatch]
+    @FirstName NVARCHAR(255),
+    @MiddleName NVARCHAR(255),
+    @LastName NVARCHAR(255),
+    @Suffix NVARCHAR(50),
+    @DateOfBirth DATETIME,
+    @Race NVARCHAR(50),
+    @Gender NVARCHAR(50),
+    @DLNumber NVARCHAR(50),
+    @SSN NVARCHAR(50),
+    @VoterCrossRefNum NVARCHAR(50),
+    @MatchScore INT,
+    @UseNewLogic INT,
+    @MatchPoint_LastFirstMiddle INT,
+    @MatchPoint_LastFirstSuffix INT,
+    @MatchPoint_LastFirst INT,
+    @MatchPoint_Last INT,
+    @MatchPoint_SSN INT,
+    @MatchPoint_VoterCrossRefNum INT,
+    @MatchPoint_DLNumber INT,
+    @MatchPoint_Race INT,
+    @MatchPoint_Gender INT,
+    @MatchPoint_DOB INT
+AS
+BEGIN
+    SET NOCOUNT ON
+
+    SELECT m.*
+    FROM (
+        SELECT j.*,
+            CASE
+                WHEN @LastName <> '' AND j.LastName = @LastName AND @FirstName <> '' AND j.FirstName = @FirstName
+                     AND @MiddleName <> '' AND j.MiddleName = @MiddleName THEN @MatchPoint_LastFirstMiddle
+                WHEN @LastName <> '' AND j.LastName = @LastName AND @FirstName <> '' AND j.FirstName = @FirstName
+                     AND @Suffix <> '' AND j.Suffix = @Suffix THEN @MatchPoint_LastFirstSuffix
+                WHEN @LastName <> '' AND j.LastName = @LastName AND @FirstName <> '' AND j.FirstName = @FirstName THEN @MatchPoint_LastFirst
+                WHEN @LastName <> '' AND j.LastName = @LastName THEN @MatchPoint_Last
+                ELSE 0
+            END
+            + CASE WHEN @SSN <> '' AND j.SSN = @SSN THEN @MatchPoint_SSN ELSE 0 END
+            + CASE WHEN @VoterCrossRefNum <> '' AND j.VoterCrossRefNum = @VoterCrossRefNum THEN @MatchPoint_VoterCrossRefNum ELSE 0 END
+            + CASE WHEN @DLNumber <> '' AND j.DLNumber = @DLNumber THEN @MatchPoint_DLNumber ELSE 0 END
+            + CASE WHEN @Race <> '' AND j.Race = @Race THEN @MatchPoint_Race ELSE 0 END
+            + CASE WHEN @Gender <> '' AND j.Gender = @Gender THEN @MatchPoint_Gender ELSE 0 END
+            + CASE WHEN j.DOB = @DateOfBirth THEN @MatchPoint_DOB ELSE 0 END AS MatchScore
+        FROM Juror j
+        WHERE (@LastName <> '' AND j.LastName = @LastName)
+           OR (@SSN <> '' AND j.SSN = @SSN)
+           OR (@DLNumber <> '' AND j.DLNumber = @DLNumber)
+           OR (@VoterCrossRefNum <> '' AND j.VoterCrossRefNum = @VoterCrossRefNum)
+           OR j.DOB = @DateOfBirth
+    ) m
+    WHERE (@UseNewLogic = 0 AND m.LastName = @LastName AND m.FirstName = @FirstName AND m.DOB = @DateOfBirth)
+       OR (@UseNewLogic > 0 AND m.MatchScore >= @MatchScore)
+    ORDER BY m.MatchScore DESC, m.Id DESC
+END
+GO
+
+-- Loads the staged jurors of one import (@ImportType 0 regular, 1 felon, 2 deceased), as
+-- ImportService.ImportJuror does for one: a staged row with one match updates that juror; with
+-- several, MatchPoint_MatchingLogic 2 takes the best score (the newest juror on a tie), 3 the best
+-- score when no other juror has it, and 0 and 1 none. A matched juror gets the staged address
+-- (with an 'Address Changed' history entry when it differs) and district; a felon or deceased
+-- import also sets the juror's status and excuses the juror permanently. A staged row without a
+-- match becomes a new juror with the default status (felon or deceased status for those
+-- imports). With @RemoveJurorsNotLoaded a regular import marks every juror it did not load, and
+-- that was not created by hand, REMOVED and inactive. Progress goes to LogInfo under the source
+-- IMPORT for the workstation that started the import.
+CREATE PROCEDURE [LoadJurors]
+    @ImportType INT,
+    @JurorImportUserId BIGINT,
+    @workstationName NVARCHAR(255),
+    @RemoveJurorsNotLoaded BIT
+AS
+BEGIN
+    SET NOCOUNT ON
+
+    DECLARE @Count INT
+    DECLARE @LastJurorId BIGINT
+    DECLARE @StatusId BIGINT
+    DECLARE @MatchingLogic INT
+    DECLARE @MatchScore INT
+    DECLARE @MatchPoint_LastFirstMiddle INT
+    DECLARE @MatchPoint_LastFirstSuffix INT
+    DECLARE @MatchPoint_LastFirst INT
+    DECLARE @MatchPoint_Last INT
+    DECLARE @MatchPoint_SSN INT
+    DECLARE @MatchPoint_VoterCrossRefNum INT
+    DECLARE @MatchPoint_DLNumber INT
+    DECLARE @MatchPoint_Race INT
+    DECLARE @MatchPoint_Gender INT
+    DECLARE @MatchPoint_DOB INT
+    DECLARE @match TABLE (
+        JurorStageId BIGINT
+        ,JurorId BIGINT
+        ,MatchScore INT
+        )
+
+    INSERT INTO LogInfo (LogTime, LogCategory, LogMessage, LogType, LogStack, LogSource, CreateByUserId, CreateDate, WorkstationName)
+    VALUES (GETDATE(), 'INFO', 'Import Started', '', '', 'IMPORT', @JurorImportUserId, GETDATE(), @workstationName)
+
+    EXEC [CleanStageData] @ImportType = @ImportType
+
+    SET @MatchingLogic = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_MatchingLogic'), 0)
+    SET @MatchScore = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_MatchScore'), 0)
+    SET @MatchPoint_LastFirstMiddle = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_LastFirstMiddle'), 0)
+    SET @MatchPoint_LastFirstSuffix = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_LastFirstSuffix'), 0)
+    SET @MatchPoint_LastFirst = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_LastFirst'), 0)
+    SET @MatchPoint_Last = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_Last'), 0)
+    SET @MatchPoint_SSN = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_SSN'), 0)
+    SET @MatchPoint_VoterCrossRefNum = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_VoterCrossRefNum'), 0)
+    SET @MatchPoint_DLNumber = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_DLNumber'), 0)
+    SET @MatchPoint_Race = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_Race'), 0)
+    SET @MatchPoint_Gender = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_Gender'), 0)
+    SET @MatchPoint_DOB = ISNULL((SELECT TOP 1 CAST(SettingValue AS INT) FROM Setting WHERE SettingKey = 'MatchPoint_DOB'), 0)
+
+    IF @ImportType = 1
+        SET @StatusId = (SELECT TOP 1 Id FROM JurorStatus WHERE LOWER(LTRIM(RTRIM(ProgramControl))) = 'convictedfelon')
+    ELSE IF @ImportType = 2
+        SET @StatusId = (SELECT TOP 1 Id FROM JurorStatus WHERE LOWER(LTRIM(RTRIM(ProgramControl))) = 'decs')
+    ELSE
+        SET @StatusId = ISNULL((SELECT TOP 1 Id FROM JurorStatus WHERE Id = (SELECT TOP 1 CAST(SettingValue AS BIGINT) FROM Setting WHERE SettingKey = 'DefaultJurorStatusID')), 0)
+
+    IF @RemoveJurorsNotLoaded = 1 AND @ImportType = 0
+        UPDATE Juror SET LoadStatus = 'LOADING' WHERE LoadStatus <> 'CREATED'
+
+    -- Every juror that matches a staged row, with its points.
+    INSERT INTO @match (JurorStageId, JurorId, MatchScore)
+    SELECT m.JurorStageId, m.JurorId, m.MatchScore
+    FROM (
+        SELECT s.Id AS JurorStageId, j.Id AS JurorId,
+            CASE
+                WHEN s.LastName <> '' AND j.LastName = s.LastName AND s.FirstName <> '' AND j.FirstName = s.FirstName
+                     AND s.MiddleName <> '' AND j.MiddleName = s.MiddleName THEN @MatchPoint_LastFirstMiddle
+                WHEN s.LastName <> '' AND j.LastName = s.LastName AND s.FirstName <> '' AND j.FirstName = s.FirstName
+                     AND s.Suffix <> '' AND j.Suffix = s.Suffix THEN @MatchPoint_LastFirstSuffix
+                WHEN s.LastName <> '' AND j.LastName = s.LastName AND s.FirstName <> '' AND j.FirstName = s.FirstName THEN @MatchPoint_LastFirst
+                WHEN s.LastName <> '' AND j.LastName = s.LastName THEN @MatchPoint_Last
+                ELSE 0
+            END
+            + CASE WHEN s.SSN <> '' AND j.SSN = s.SSN THEN @MatchPoint_SSN ELSE 0 END
+            + CASE WHEN s.VoterCrossRefNum <> '' AND j.VoterCrossRefNum = s.VoterCrossRefNum THEN @MatchPoint_VoterCrossRefNum ELSE 0 END
+            + CASE WHEN s.DLNumber <> '' AND j.DLNumber = s.DLNumber THEN @MatchPoint_DLNumber ELSE 0 END
+            + CASE WHEN s.Race <> '' AND j.Race = s.Race THEN @MatchPoint_Race ELSE 0 END
+            + CASE WHEN s.Gender <> '' AND j.Gender = s.Gender THEN @MatchPoint_Gender ELSE 0 END
+            + CASE WHEN j.DOB = s.DOB THEN @MatchPoint_DOB ELSE 0 END AS MatchScore,
+            CASE WHEN j.LastName = s.LastName AND j.FirstName = s.FirstName AND j.DOB = s.DOB THEN 1 ELSE 0 END AS NameAndBirthMatch
+        FROM JurorStage s
+        INNER JOIN Juror j ON (s.LastName <> '' AND j.LastName = s.LastName)
+            OR (s.SSN <> '' AND j.SSN = s.SSN)
+            OR (s.DLNumber <> '' AND j.DLNumber = s.DLNumber)
+            OR (s.VoterCrossRefNum <> '' AND j.VoterCrossRefNum = s.VoterCrossRefNum)
+            OR j.DOB = s.DOB
+    ) m
+    WHERE (@MatchingLogic = 0 AND m.NameAndBirthMatch = 1)
+       OR (@MatchingLogic > 0 AND m.MatchScore >= @MatchScore)
+
+    -- The juror each staged row loads into.
+    UPDATE JurorStage
+    SET JurorId = (SELECT TOP 1 m.JurorId FROM @match m WHERE m.JurorStageId = JurorStage.Id ORDER BY m.MatchScore DESC, m.JurorId DESC)
+    WHERE (SELECT COUNT(*) FROM @match m WHERE m.JurorStageId = JurorStage.Id) = 1
+       OR (@MatchingLogic = 2 AND EXISTS (SELECT 1 FROM @match m WHERE m.JurorStageId = JurorStage.Id))
+       OR (@MatchingLogic = 3 AND (SELECT COUNT(*) FROM @match m
+                                   WHERE m.JurorStageId = JurorStage.Id
+                                     AND m.MatchScore = (SELECT MAX(x.MatchScore) FROM @match x WHERE x.JurorStageId = JurorStage.Id)) = 1)
+
+    IF @ImportType IN (1, 2)
+    BEGIN
+        INSERT INTO History (JurorId, ActivityDate, Description, Notes, ActivityUserId, PoolJurorId, PaymentBatchId, JurorStatusId, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate)
+        SELECT j.Id, GETDATE(),
+            CASE WHEN @ImportType = 1 THEN 'Updated Status To Felon By Import' ELSE 'Updated Status To Deceased By Import' END,
+            j.DataSource, @JurorImportUserId, 0, 0, 0, @JurorImportUserId, GETDATE(), @JurorImportUserId, GETDATE()
+        FROM Juror j
+        WHERE j.Id IN (SELECT s.JurorId FROM JurorStage s)
+          AND (j.JurorStatusId IS NULL OR j.JurorStatusId <> @StatusId)
+
+        UPDATE Juror
+        SET JurorStatusId = @StatusId, ExcusePermanently = 1
+        WHERE Id IN (SELECT s.JurorId FROM JurorStage s)
+          AND (JurorStatusId IS NULL OR JurorStatusId <> @StatusId)
+    END
+
+    INSERT INTO History (JurorId, ActivityDate, Description, Notes, ActivityUserId, PoolJurorId, PaymentBatchId, JurorStatusId, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate)
+    SELECT j.Id, GETDATE(), 'Address Changed',
+        'OLD Address:' + CHAR(13) + CHAR(10)
+        + LTRIM(RTRIM(ISNULL(j.Address1, '') + ' ' + ISNULL(j.Address2, ''))) + CHAR(13) + CHAR(10)
+        + LTRIM(RTRIM(ISNULL(j.City, '') + ISNULL(', ' + NULLIF(LTRIM(RTRIM(j.State)), ''), '') + ' ' + ISNULL(j.Zip, '')))
+        + CHAR(13) + CHAR(10) + CHAR(13) + CHAR(10) + 'NEW Address:' + CHAR(13) + CHAR(10)
+        + LTRIM(RTRIM(ISNULL(s.Address1, '') + ' ' + ISNULL(s.Address2, ''))) + CHAR(13) + CHAR(10)
+        + LTRIM(RTRIM(ISNULL(s.City, '') + ISNULL(', ' + NULLIF(LTRIM(RTRIM(s.State)), ''), '') + ' ' + ISNULL(s.Zip, ''))),
+        @JurorImportUserId, 0, 0, 0, @JurorImportUserId, GETDATE(), @JurorImportUserId, GETDATE()
+    FROM Juror j
+    INNER JOIN JurorStage s ON s.JurorId = j.Id
+    WHERE LOWER(LTRIM(RTRIM(ISNULL(j.Address1, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Address1, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.Address2, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Address2, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.City, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.City, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.State, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.State, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.Zip, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Zip, ''))))
+
+    UPDATE j
+    SET Address1 = s.Address1, Address2 = s.Address2, City = s.City, State = s.State, Zip = s.Zip
+    FROM Juror j
+    INNER JOIN JurorStage s ON s.JurorId = j.Id
+    WHERE LOWER(LTRIM(RTRIM(ISNULL(j.Address1, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Address1, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.Address2, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Address2, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.City, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.City, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.State, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.State, ''))))
+       OR LOWER(LTRIM(RTRIM(ISNULL(j.Zip, '')))) <> LOWER(LTRIM(RTRIM(ISNULL(s.Zip, ''))))
+
+    UPDATE j
+    SET District = s.District, LoadStatus = 'UPDATED', ModifyByUserId = @JurorImportUserId, ModifyDate = GETDATE()
+    FROM Juror j
+    INNER JOIN JurorStage s ON s.JurorId = j.Id
+    SET @Count = @@ROWCOUNT
+
+    INSERT INTO LogInfo (LogTime, LogCategory, LogMessage, LogType, LogStack, LogSource, CreateByUserId, CreateDate, WorkstationName)
+    VALUES (GETDATE(), 'INFO', 'Updated ' + CAST(@Count AS NVARCHAR(20)) + ' Jurors', '', '', 'IMPORT', @JurorImportUserId, GETDATE(), @workstationName)
+
+    SET @LastJurorId = ISNULL((SELECT MAX(Id) FROM Juror), 0)
+
+    INSERT INTO Juror (FirstName, MiddleName, LastName, Suffix, Address1, Address2, City, State, Zip, DOB, Race, Gender, DLNumber, SSN,
+        VoterCrossRefNum, DataSource, District, Phone, TextingNumber, Email, JurorStatusId, Active, ExcusePermanently, NotificationLevel,
+        LoadStatus, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate)
+    SELECT s.FirstName, s.MiddleName, s.LastName, s.Suffix, s.Address1, s.Address2, s.City, s.State, s.Zip, s.DOB, s.Race, s.Gender, s.DLNumber, s.SSN,
+        s.VoterCrossRefNum, s.DataSource, s.District, s.Phone, s.TextingNumber, s.Email, @StatusId, 1, CASE WHEN @ImportType IN (1, 2) THEN 1 ELSE 0 END, 0,
+        'ADDED', @JurorImportUserId, GETDATE(), @JurorImportUserId, GETDATE()
+    FROM JurorStage s
+    WHERE s.JurorId IS NULL
+    ORDER BY s.Id
+    SET @Count = @@ROWCOUNT
+
+    INSERT INTO History (JurorId, ActivityDate, Description, Notes, ActivityUserId, PoolJurorId, PaymentBatchId, JurorStatusId, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate)
+    SELECT j.Id, GETDATE(),
+        CASE WHEN @ImportType = 1 THEN 'Added By Felon Import' WHEN @ImportType = 2 THEN 'Added By Deceased Import' ELSE 'Added By Import' END,
+        j.DataSource, @JurorImportUserId, 0, 0, 0, @JurorImportUserId, GETDATE(), @JurorImportUserId, GETDATE()
+    FROM Juror j
+    WHERE j.Id > @LastJurorId
+
+    INSERT INTO LogInfo (LogTime, LogCategory, LogMessage, LogType, LogStack, LogSource, CreateByUserId, CreateDate, WorkstationName)
+    VALUES (GETDATE(), 'INFO', 'Added ' + CAST(@Count AS NVARCHAR(20)) + ' Jurors', '', '', 'IMPORT', @JurorImportUserId, GETDATE(), @workstationName)
+
+    IF @RemoveJurorsNotLoaded = 1 AND @ImportType = 0
+    BEGIN
+        INSERT INTO History (JurorId, ActivityDate, Description, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate, Notes, ActivityUserId, PoolJurorId)
+        SELECT Id, GETDATE(), 'Removed From Load', @JurorImportUserId, GETDATE(), @JurorImportUserId, GETDATE(), 'Marked InActive - No Match Found', @JurorImportUserId, 0
+        FROM Juror
+        WHERE LoadStatus = 'LOADING'
+
+        UPDATE Juror SET LoadStatus = 'REMOVED', Active = 0 WHERE LoadStatus = 'LOADING'
+        SET @Count = @@ROWCOUNT
+
+        INSERT INTO LogInfo (LogTime, LogCategory, LogMessage, LogType, LogStack, LogSource, CreateByUserId, CreateDate, WorkstationName)
+        VALUES (GETDATE(), 'INFO', 'Removed ' + CAST(@Count AS NVARCHAR(20)) + ' Jurors', '', '', 'IMPORT', @JurorImportUserId, GETDATE(), @workstationName)
+    END
+
+    INSERT INTO LogInfo (LogTime, LogCategory, LogMessage, LogType, LogStack, LogSource, CreateByUserId, CreateDate, WorkstationName)
+    VALUES (GETDATE(), 'INFO', 'Import Finished', '', '', 'IMPORT', @JurorImportUserId, GETDATE(), @workstationName)
+END
+GO
