@@ -45,6 +45,18 @@ namespace Jury.MainModuleService
             return session;
         }
 
+        /// <summary>
+        /// The service T on the server's database for the session of the token, initialised by init
+        /// with the session's user (and image service endpoint).
+        /// </summary>
+        private T Service<T>(string securityToken, string userName, Action<T, Session> init)
+        {
+            Session session = this.CheckSession(securityToken, userName);
+            T service = IoCFactory.Instance.CurrentContainer.Resolve<T>(ConnectionKey);
+            init(service, session);
+            return service;
+        }
+
         public JuryConnection Logon(string securityToken, string userName, JuryConnection connection)
         {
             ILogonService service = IoCFactory.Instance.CurrentContainer.Resolve<ILogonService>(ConnectionKey);

@@ -4551,479 +4551,275 @@ namespace Jury.MainModuleService {
         }
         
         private Jury.Application.CRUD.IAddressCheckService AddressCheckService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IAddressCheckService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IAddressCheckService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IAddressCheckService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IAuditService AuditService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IAuditService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IAuditService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IAuditService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.ICaseEventService CaseEventService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ICaseEventService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ICaseEventService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ICaseEventService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.ICloseOutService CloseOutService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ICloseOutService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ICloseOutService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ICloseOutService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.ICourtRoomService CourtRoomService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ICourtRoomService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ICourtRoomService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ICourtRoomService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IDocumentImageService DocumentImageService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IDocumentImageService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IDocumentImageService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IDocumentImageService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IDocumentService DocumentService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IDocumentService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IDocumentService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IDocumentService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IDocumentTypeService DocumentTypeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IDocumentTypeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IDocumentTypeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IDocumentTypeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IFeeCalculationService FeeCalculationService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IFeeCalculationService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IFeeCalculationService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IFeeCalculationService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IFeeDisbursementService FeeDisbursementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IFeeDisbursementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IFeeDisbursementService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IFeeDisbursementService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IFeeService FeeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IFeeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IFeeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IFeeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IGLNumberService GLNumberService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IGLNumberService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IGLNumberService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IGLNumberService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IHistoryService HistoryService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IHistoryService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IHistoryService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IHistoryService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IImageManagementService ImageManagementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IImageManagementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IImageManagementService>(ConnectionKey);
-            service.Init(session.UserID, session.ServiceEndPoint);
-            return service;
+            return this.Service<Jury.Application.Custom.IImageManagementService>(securityToken, userName, (service, session) => service.Init(session.UserID, session.ServiceEndPoint));
         }
         
         private Jury.Application.Custom.IImportService ImportService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IImportService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IImportService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IImportService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IJudgeService JudgeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJudgeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJudgeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJudgeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IJudgeUserService JudgeUserService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJudgeUserService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJudgeUserService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJudgeUserService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IJurisdictionService JurisdictionService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJurisdictionService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJurisdictionService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJurisdictionService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IJurorManagementService JurorManagementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IJurorManagementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IJurorManagementService>(ConnectionKey);
-            service.Init(session.UserID, session.ServiceEndPoint);
-            return service;
+            return this.Service<Jury.Application.Custom.IJurorManagementService>(securityToken, userName, (service, session) => service.Init(session.UserID, session.ServiceEndPoint));
         }
         
         private Jury.Application.CRUD.IJurorService JurorService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJurorService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJurorService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJurorService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IJurorStageService JurorStageService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJurorStageService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJurorStageService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJurorStageService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IJurorStatusService JurorStatusService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IJurorStatusService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IJurorStatusService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IJurorStatusService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IJuryWindowsService JuryWindowsService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IJuryWindowsService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IJuryWindowsService>(ConnectionKey);
-            service.Init(session.UserID, session.ServiceEndPoint);
-            return service;
+            return this.Service<Jury.Application.Custom.IJuryWindowsService>(securityToken, userName, (service, session) => service.Init(session.UserID, session.ServiceEndPoint));
         }
         
         private Jury.Application.CRUD.ILogInfoService LogInfoService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ILogInfoService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ILogInfoService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ILogInfoService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.ILogonService LogonService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.ILogonService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.ILogonService>(ConnectionKey);
-            service.Init(session.UserID, session.ServiceEndPoint);
-            return service;
+            return this.Service<Jury.Application.Custom.ILogonService>(securityToken, userName, (service, session) => service.Init(session.UserID, session.ServiceEndPoint));
         }
         
         private Jury.Application.CRUD.ILookupListService LookupListService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ILookupListService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ILookupListService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ILookupListService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.INoteService NoteService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.INoteService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.INoteService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.INoteService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.INotificationService NotificationService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.INotificationService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.INotificationService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.INotificationService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelAttendanceJurorService PanelAttendanceJurorService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelAttendanceJurorService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelAttendanceJurorService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelAttendanceJurorService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelAttendanceService PanelAttendanceService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelAttendanceService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelAttendanceService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelAttendanceService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelJurorService PanelJurorService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelJurorService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelJurorService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelJurorService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelJurorStatusService PanelJurorStatusService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelJurorStatusService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelJurorStatusService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelJurorStatusService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IPanelManagementService PanelManagementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IPanelManagementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IPanelManagementService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IPanelManagementService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelService PanelService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelStatusService PanelStatusService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelStatusService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelStatusService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelStatusService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPanelTypeService PanelTypeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPanelTypeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPanelTypeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPanelTypeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPaymentBatchService PaymentBatchService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPaymentBatchService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPaymentBatchService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPaymentBatchService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPaymentCheckService PaymentCheckService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPaymentCheckService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPaymentCheckService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPaymentCheckService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IPaymentService PaymentService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IPaymentService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IPaymentService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IPaymentService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IPermissionService PermissionService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IPermissionService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IPermissionService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IPermissionService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolAttendanceJurorService PoolAttendanceJurorService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolAttendanceJurorService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolAttendanceJurorService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolAttendanceJurorService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolAttendanceService PoolAttendanceService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolAttendanceService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolAttendanceService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolAttendanceService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolGroupService PoolGroupService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolGroupService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolGroupService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolGroupService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolJurorService PoolJurorService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolJurorService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolJurorService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolJurorService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolJurorStatusService PoolJurorStatusService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolJurorStatusService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolJurorStatusService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolJurorStatusService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolService PoolService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IPoolTypeService PoolTypeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IPoolTypeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IPoolTypeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IPoolTypeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IQuestionnaireItemService QuestionnaireItemService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IQuestionnaireItemService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IQuestionnaireItemService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IQuestionnaireItemService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IQuestionnaireManagementService QuestionnaireManagementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IQuestionnaireManagementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IQuestionnaireManagementService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IQuestionnaireManagementService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IQuestionnaireResponseService QuestionnaireResponseService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IQuestionnaireResponseService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IQuestionnaireResponseService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IQuestionnaireResponseService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IQuestionnaireService QuestionnaireService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IQuestionnaireService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IQuestionnaireService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IQuestionnaireService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IRandomService RandomService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IRandomService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IRandomService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IRandomService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IReportParameterService ReportParameterService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IReportParameterService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IReportParameterService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IReportParameterService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IReportRunnerService ReportRunnerService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IReportRunnerService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IReportRunnerService>(ConnectionKey);
-            service.Init(session.UserID, session.ServiceEndPoint);
-            return service;
+            return this.Service<Jury.Application.Custom.IReportRunnerService>(securityToken, userName, (service, session) => service.Init(session.UserID, session.ServiceEndPoint));
         }
         
         private Jury.Application.CRUD.IReportService ReportService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IReportService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IReportService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IReportService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IRightService RightService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IRightService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IRightService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IRightService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IRoleRightService RoleRightService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IRoleRightService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IRoleRightService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IRoleRightService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IRoleService RoleService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IRoleService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IRoleService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IRoleService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IRoleUserService RoleUserService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IRoleUserService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IRoleUserService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IRoleUserService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.ISequenceNumberService SequenceNumberService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ISequenceNumberService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ISequenceNumberService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ISequenceNumberService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.ISettingService SettingService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.ISettingService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.ISettingService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.ISettingService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IUserPreferenceManagementService UserPreferenceManagementService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IUserPreferenceManagementService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IUserPreferenceManagementService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IUserPreferenceManagementService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IUserPreferenceService UserPreferenceService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IUserPreferenceService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IUserPreferenceService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IUserPreferenceService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IUserService UserService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IUserService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IUserService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IUserService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.Custom.IVenireService VenireService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.Custom.IVenireService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.Custom.IVenireService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.Custom.IVenireService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IVersionInfoService VersionInfoService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IVersionInfoService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IVersionInfoService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IVersionInfoService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IWorkStationService WorkStationService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IWorkStationService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IWorkStationService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IWorkStationService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
         
         private Jury.Application.CRUD.IZipCodeService ZipCodeService(string securityToken, string userName) {
-            Session session = this.CheckSession(securityToken, userName);
-            Jury.Application.CRUD.IZipCodeService service = Jury.ServiceAgent.IOC.IoCFactory.Instance.CurrentContainer.Resolve<Jury.Application.CRUD.IZipCodeService>(ConnectionKey);
-            service.Init(session.UserID);
-            return service;
+            return this.Service<Jury.Application.CRUD.IZipCodeService>(securityToken, userName, (service, session) => service.Init(session.UserID));
         }
     }
 }

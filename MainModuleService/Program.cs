@@ -5,7 +5,6 @@ using System.Data.Entity.Core.Objects;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using System.Xml;
 using Jury.ServiceAgent;
 
 namespace Jury.MainModuleService
@@ -47,19 +46,14 @@ namespace Jury.MainModuleService
 
         /// <summary>
         /// Entities come from Entity Framework as its lazy-loading proxies; they go out as the entity
-        /// types. (Mono's formatter takes the serializer from CreateSerializer, not from the behavior's
-        /// DataContractResolver.)
+        /// types. (Mono's formatter takes the serializer from this CreateSerializer overload, not from the
+        /// behavior's DataContractResolver.)
         /// </summary>
         private class ProxySerializerBehavior : DataContractSerializerOperationBehavior
         {
             public ProxySerializerBehavior(OperationDescription operation) : base(operation) { }
 
             public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
-            {
-                return new DataContractSerializer(type, name, ns, knownTypes, Int32.MaxValue, false, false, null, new ProxyDataContractResolver());
-            }
-
-            public override XmlObjectSerializer CreateSerializer(Type type, XmlDictionaryString name, XmlDictionaryString ns, IList<Type> knownTypes)
             {
                 return new DataContractSerializer(type, name, ns, knownTypes, Int32.MaxValue, false, false, null, new ProxyDataContractResolver());
             }

@@ -201,7 +201,7 @@ namespace Jury.Infrastructure.Repositories
             history.ModifyDate = currentDateTime;
             // Juror.AddHistory puts the entry on the juror; when this context tracks that juror,
             // the entry itself is saved, else a copy would be written twice.
-            var row = _dbContext.Entry(history).State == System.Data.Entity.EntityState.Detached ? history.Copy() : history;
+            var row = _dbContext.Entry(history).State == EntityState.Detached ? history.Copy() : history;
             if (row != history) _dbContext.Histories.Add(row);
             _dbContext.Save();
             history.Id = row.Id;

@@ -5,18 +5,6 @@ public partial class DOTSNCOALiveSoapClient : System.ServiceModel.ClientBase<DOT
     public DOTSNCOALiveSoapClient() {
     }
     
-    public DOTSNCOALiveSoapClient(string endpointConfigurationName) : 
-            base(endpointConfigurationName) {
-    }
-    
-    public DOTSNCOALiveSoapClient(string endpointConfigurationName, string remoteAddress) : 
-            base(endpointConfigurationName, remoteAddress) {
-    }
-    
-    public DOTSNCOALiveSoapClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-            base(endpointConfigurationName, remoteAddress) {
-    }
-    
     public DOTSNCOALiveSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
             base(binding, remoteAddress) {
     }

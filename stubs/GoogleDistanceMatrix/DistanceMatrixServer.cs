@@ -58,7 +58,7 @@ namespace GoogleDistanceMatrix
             }
         }
 
-        public static XDocument Answer(string origin, string destination, string key)
+        private static XDocument Answer(string origin, string destination, string key)
         {
             var response = new XElement("DistanceMatrixResponse");
             if (string.IsNullOrWhiteSpace(key))
@@ -77,7 +77,6 @@ namespace GoogleDistanceMatrix
             {
                 double miles = Math.Max(1, Math.Abs(from.Value - to.Value));
                 element.Add(new XElement("status", "OK"),
-                    new XElement("duration", new XElement("value", (int)(miles * 60)), new XElement("text", (int)miles + " mins")),
                     new XElement("distance", new XElement("value", (int)Math.Round(miles * MetersPerMile)), new XElement("text", miles + " mi")));
             }
             response.Add(new XElement("row", element));

@@ -13,12 +13,12 @@ namespace System.Web.Http
 {
     public class HostAuthenticationFilter : IAuthenticationFilter
     {
+        private readonly string _authenticationType;
+
         public HostAuthenticationFilter(string authenticationType)
         {
-            AuthenticationType = authenticationType ?? throw new ArgumentNullException(nameof(authenticationType));
+            _authenticationType = authenticationType ?? throw new ArgumentNullException(nameof(authenticationType));
         }
-
-        public string AuthenticationType { get; }
 
         public bool AllowMultiple => true;
 
@@ -30,7 +30,7 @@ namespace System.Web.Http
             {
                 throw new InvalidOperationException("No OWIN context on the request: Web API must run through UseWebApi.");
             }
-            var result = await owinContext.Authentication.AuthenticateAsync(AuthenticationType);
+            var result = await owinContext.Authentication.AuthenticateAsync(_authenticationType);
             if (result?.Identity != null)
             {
                 context.Principal = new ClaimsPrincipal(result.Identity);

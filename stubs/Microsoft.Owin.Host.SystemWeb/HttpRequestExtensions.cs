@@ -8,7 +8,7 @@ namespace System.Web
 {
     public static class HttpRequestExtensions
     {
-        public const string EnvironmentKey = "owin.Environment";
+        private const string EnvironmentKey = "owin.Environment";
 
         public static IOwinContext GetOwinContext(this HttpRequest request)
         {

@@ -6,7 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Microsoft.Owin.Security.Infrastructure;
@@ -52,8 +51,7 @@ namespace Microsoft.Owin.Security.OAuth
             }
             var form = await ReadForm(context.Request.Body);
 
-            var clientId = Get(form, "client_id") ?? BasicClientId(context.Request);
-            var clientContext = new OAuthValidateClientAuthenticationContext(context, _options, clientId);
+            var clientContext = new OAuthValidateClientAuthenticationContext(context, _options);
             await _options.Provider.ValidateClientAuthentication(clientContext);
             if (!clientContext.IsValidated)
             {
@@ -65,8 +63,7 @@ namespace Microsoft.Owin.Security.OAuth
             var grantType = Get(form, "grant_type");
             if (grantType == "password")
             {
-                var scope = (Get(form, "scope") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                var grant = new OAuthGrantResourceOwnerCredentialsContext(context, _options, clientId, Get(form, "username"), Get(form, "password"), scope);
+                var grant = new OAuthGrantResourceOwnerCredentialsContext(context, _options, Get(form, "username"), Get(form, "password"));
                 await _options.Provider.GrantResourceOwnerCredentials(grant);
                 if (!grant.IsValidated || grant.Ticket == null)
                 {
@@ -92,7 +89,7 @@ namespace Microsoft.Owin.Security.OAuth
                     await WriteError(context, "invalid_grant", null);
                     return;
                 }
-                var grant = new OAuthGrantRefreshTokenContext(context, _options, received, clientId);
+                var grant = new OAuthGrantRefreshTokenContext(context, _options, received);
                 await _options.Provider.GrantRefreshToken(grant);
                 if (!grant.IsValidated || grant.Ticket == null)
                 {
@@ -111,7 +108,7 @@ namespace Microsoft.Owin.Security.OAuth
             ticket.Properties.IssuedUtc = issued;
             ticket.Properties.ExpiresUtc = issued.Add(_options.AccessTokenExpireTimeSpan);
 
-            var endpoint = new OAuthTokenEndpointContext(context, _options, ticket);
+            var endpoint = new OAuthTokenEndpointContext(context, ticket);
             await _options.Provider.TokenEndpoint(endpoint);
 
             var accessToken = _format.Protect(ticket);
@@ -195,25 +192,6 @@ namespace Microsoft.Owin.Security.OAuth
         {
             string value;
             return form.TryGetValue(name, out value) ? value : null;
-        }
-
-        private static string BasicClientId(IOwinRequest request)
-        {
-            var authorization = request.GetHeader("Authorization");
-            if (authorization == null || !authorization.StartsWith("Basic ", StringComparison.OrdinalIgnoreCase))
-            {
-                return null;
-            }
-            try
-            {
-                var credentials = Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring(6).Trim()));
-                var colon = credentials.IndexOf(':');
-                return Uri.UnescapeDataString(colon < 0 ? credentials : credentials.Substring(0, colon));
-            }
-            catch (FormatException)
-            {
-                return null;
-            }
         }
     }
 }

@@ -72,59 +72,45 @@ namespace Microsoft.Owin.Security.OAuth
 
     public class OAuthValidateClientAuthenticationContext : BaseValidatingContext
     {
-        public OAuthValidateClientAuthenticationContext(IOwinContext context, OAuthAuthorizationServerOptions options, string clientId)
+        public OAuthValidateClientAuthenticationContext(IOwinContext context, OAuthAuthorizationServerOptions options)
             : base(context, options)
         {
-            ClientId = clientId;
         }
-
-        public string ClientId { get; }
     }
 
     public class OAuthGrantResourceOwnerCredentialsContext : BaseValidatingTicketContext
     {
         public OAuthGrantResourceOwnerCredentialsContext(IOwinContext context, OAuthAuthorizationServerOptions options,
-            string clientId, string userName, string password, IList<string> scope)
+            string userName, string password)
             : base(context, options, null)
         {
-            ClientId = clientId;
             UserName = userName;
             Password = password;
-            Scope = scope;
         }
 
-        public string ClientId { get; }
         public string UserName { get; }
         public string Password { get; }
-        public IList<string> Scope { get; }
     }
 
     /// <summary>Ticket is the one the refresh token was made from until the provider validates another.</summary>
     public class OAuthGrantRefreshTokenContext : BaseValidatingTicketContext
     {
-        public OAuthGrantRefreshTokenContext(IOwinContext context, OAuthAuthorizationServerOptions options, AuthenticationTicket ticket, string clientId)
+        public OAuthGrantRefreshTokenContext(IOwinContext context, OAuthAuthorizationServerOptions options, AuthenticationTicket ticket)
             : base(context, options, ticket)
         {
-            ClientId = clientId;
         }
-
-        public string ClientId { get; }
     }
 
     /// <summary>The last step before the token response is written; AdditionalResponseParameters join its JSON.</summary>
     public class OAuthTokenEndpointContext : BaseContext
     {
-        public OAuthTokenEndpointContext(IOwinContext context, OAuthAuthorizationServerOptions options, AuthenticationTicket ticket)
+        public OAuthTokenEndpointContext(IOwinContext context, AuthenticationTicket ticket)
             : base(context)
         {
-            Options = options;
-            Identity = ticket.Identity;
             Properties = ticket.Properties;
             AdditionalResponseParameters = new Dictionary<string, object>();
         }
 
-        public OAuthAuthorizationServerOptions Options { get; }
-        public System.Security.Claims.ClaimsIdentity Identity { get; }
         public AuthenticationProperties Properties { get; }
         public IDictionary<string, object> AdditionalResponseParameters { get; }
     }

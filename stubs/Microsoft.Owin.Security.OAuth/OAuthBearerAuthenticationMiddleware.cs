@@ -54,7 +54,7 @@ namespace Microsoft.Owin.Security.OAuth
             {
                 return null;
             }
-            return new AuthenticateResult(ticket.Identity, ticket.Properties);
+            return new AuthenticateResult(ticket.Identity);
         }
     }
 }

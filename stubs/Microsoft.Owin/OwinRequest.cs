@@ -8,14 +8,10 @@ namespace Microsoft.Owin
 {
     public interface IOwinRequest
     {
-        IDictionary<string, object> Environment { get; }
         string Method { get; }
-        string Scheme { get; }
         bool IsSecure { get; }
         PathString PathBase { get; }
         PathString Path { get; }
-        /// <summary>The query string without the leading '?'.</summary>
-        string QueryString { get; }
         IDictionary<string, string[]> Headers { get; }
         string ContentType { get; }
         Stream Body { get; }
@@ -32,14 +28,15 @@ namespace Microsoft.Owin
             Environment = environment;
         }
 
-        public IDictionary<string, object> Environment { get; }
+        private IDictionary<string, object> Environment { get; }
 
         public string Method => OwinContext.Get<string>(Environment, "owin.RequestMethod");
-        public string Scheme => OwinContext.Get<string>(Environment, "owin.RequestScheme");
+        private string Scheme => OwinContext.Get<string>(Environment, "owin.RequestScheme");
         public bool IsSecure => string.Equals(Scheme, "https", StringComparison.OrdinalIgnoreCase);
         public PathString PathBase => new PathString(OwinContext.Get<string>(Environment, "owin.RequestPathBase") ?? "");
         public PathString Path => new PathString(OwinContext.Get<string>(Environment, "owin.RequestPath") ?? "");
-        public string QueryString => OwinContext.Get<string>(Environment, "owin.RequestQueryString") ?? "";
+        /// <summary>The query string without the leading '?'.</summary>
+        private string QueryString => OwinContext.Get<string>(Environment, "owin.RequestQueryString") ?? "";
         public IDictionary<string, string[]> Headers => OwinContext.Get<IDictionary<string, string[]>>(Environment, "owin.RequestHeaders");
         public string ContentType => GetHeader("Content-Type");
         public Stream Body => OwinContext.Get<Stream>(Environment, "owin.RequestBody");

@@ -24,8 +24,6 @@ namespace Microsoft.Owin
 
         public override int GetHashCode() => (Value ?? "").ToUpperInvariant().GetHashCode();
 
-        public override string ToString() => Value ?? "";
-
         public static bool operator ==(PathString left, PathString right) => left.Equals(right);
 
         public static bool operator !=(PathString left, PathString right) => !left.Equals(right);

@@ -54,7 +54,7 @@ namespace MultipartDataMediaFormatter
                     if (property.PropertyType == typeof(HttpFile))
                     {
                         var buffer = await part.ReadAsByteArrayAsync();
-                        property.SetValue(model, new HttpFile(fileName, part.Headers.ContentType?.MediaType, buffer));
+                        property.SetValue(model, new HttpFile(fileName, buffer));
                     }
                     continue;
                 }

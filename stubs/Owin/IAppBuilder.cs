@@ -1,15 +1,11 @@
 // Stand-in for the Owin package's IAppBuilder: the object a host hands to Startup.Configuration
 // to collect the middleware of the application's pipeline.
 using System;
-using System.Collections.Generic;
 
 namespace Owin
 {
     public interface IAppBuilder
     {
-        /// <summary>Values the host and the middleware share (for example "host.AppName").</summary>
-        IDictionary<string, object> Properties { get; }
-
         /// <summary>
         /// Adds a middleware, given as a Func&lt;AppFunc, AppFunc&gt; where
         /// AppFunc is Func&lt;IDictionary&lt;string, object&gt;, Task&gt;.

@@ -15,8 +15,6 @@ namespace OwinHost
     {
         private readonly List<Func<AppFunc, AppFunc>> _middleware = new List<Func<AppFunc, AppFunc>>();
 
-        public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>(StringComparer.Ordinal);
-
         public IAppBuilder Use(object middleware, params object[] args)
         {
             var factory = middleware as Func<AppFunc, AppFunc>;

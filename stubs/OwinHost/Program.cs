@@ -1,10 +1,9 @@
 // Stand-in host for an OWIN application (in place of IIS with Microsoft.Owin.Host.SystemWeb, or Katana's
-// OwinHost): loads the application's assembly in its own application domain (its folder as base, its
-// config file as configuration), calls Startup.Configuration(IAppBuilder), and serves the pipeline on
+// OwinHost): loads the application's assembly in its own application domain (its folder as base, the
+// Web.config there as configuration), calls Startup.Configuration(IAppBuilder), and serves the pipeline on
 // 127.0.0.1 through HttpListener.
 //
-//   mono OwinHost.exe <application.dll> [--port N] [--startup Type.Name] [--config file.config]
-//                     [--cert file.pfx [--cert-password text]]
+//   mono OwinHost.exe <application.dll> [--port N] [--cert file.pfx [--cert-password text]]
 //
 // With --cert the host answers https (the certificate and its private key from a PKCS#12 file).
 using System;
@@ -24,8 +23,6 @@ namespace OwinHost
                     switch (args[i])
                     {
                         case "--port": options.Port = int.Parse(args[++i]); break;
-                        case "--startup": options.StartupType = args[++i]; break;
-                        case "--config": options.ConfigFile = Path.GetFullPath(args[++i]); break;
                         case "--cert": options.CertificateFile = Path.GetFullPath(args[++i]); break;
                         case "--cert-password": options.CertificatePassword = args[++i]; break;
                         default:
@@ -45,27 +42,16 @@ namespace OwinHost
             catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is IndexOutOfRangeException)
             {
                 Console.Error.WriteLine(ex.Message);
-                Console.Error.WriteLine("usage: OwinHost.exe <application.dll> [--port N] [--startup Type] [--config file] [--cert file.pfx [--cert-password text]]");
+                Console.Error.WriteLine("usage: OwinHost.exe <application.dll> [--port N] [--cert file.pfx [--cert-password text]]");
                 return 2;
             }
 
             var applicationBase = Path.GetDirectoryName(options.AssemblyFile);
-            if (options.ConfigFile == null)
-            {
-                foreach (var candidate in new[] { options.AssemblyFile + ".config", Path.Combine(applicationBase, "Web.config") })
-                {
-                    if (File.Exists(candidate))
-                    {
-                        options.ConfigFile = candidate;
-                        break;
-                    }
-                }
-            }
-
             var setup = new AppDomainSetup { ApplicationBase = applicationBase };
-            if (options.ConfigFile != null)
+            var config = Path.Combine(applicationBase, "Web.config");
+            if (File.Exists(config))
             {
-                setup.ConfigurationFile = options.ConfigFile;
+                setup.ConfigurationFile = config;
             }
             var domain = AppDomain.CreateDomain(Path.GetFileNameWithoutExtension(options.AssemblyFile), null, setup);
             // What System.Web reads as the application's physical and virtual root (HttpRuntime.AppDomainAppPath/AppDomainAppVirtualPath).
@@ -82,8 +68,6 @@ namespace OwinHost
     {
         public string AssemblyFile;
         public int Port = 8080;
-        public string StartupType;
-        public string ConfigFile;
         public string CertificateFile;
         public string CertificatePassword;
     }

@@ -30,10 +30,9 @@ namespace OwinHost
         public void Run(HostOptions options)
         {
             var assembly = Assembly.Load(AssemblyName.GetAssemblyName(options.AssemblyFile));
-            var startupType = FindStartup(assembly, options.StartupType);
+            var startupType = FindStartup(assembly);
 
             var builder = new AppBuilder();
-            builder.Properties["host.AppName"] = assembly.GetName().Name;
             var startup = Activator.CreateInstance(startupType);
             startupType.GetMethod("Configuration", new[] { typeof(IAppBuilder) }).Invoke(startup, new object[] { builder });
             _app = (AppFunc)builder.Build(typeof(AppFunc));
@@ -54,18 +53,14 @@ namespace OwinHost
             }
         }
 
-        private static Type FindStartup(Assembly assembly, string typeName)
+        private static Type FindStartup(Assembly assembly)
         {
-            if (typeName != null)
-            {
-                return assembly.GetType(typeName, true);
-            }
             var candidates = assembly.GetTypes()
                 .Where(t => t.Name == "Startup" && t.GetMethod("Configuration", new[] { typeof(IAppBuilder) }) != null)
                 .ToList();
             if (candidates.Count != 1)
             {
-                throw new InvalidOperationException($"{assembly.GetName().Name} has {candidates.Count} Startup classes with Configuration(IAppBuilder); name one with --startup.");
+                throw new InvalidOperationException($"{assembly.GetName().Name} has {candidates.Count} Startup classes with Configuration(IAppBuilder).");
             }
             return candidates[0];
         }
@@ -86,11 +81,12 @@ namespace OwinHost
             try
             {
                 // The body is read whole first, as IIS buffers it, so the pipeline reads it without waiting.
-                var body = new MemoryStream();
-                request.InputStream.CopyTo(body);
-                body.Position = 0;
+                // System.Web's view of the request (what HttpContext.Current.Request reads) is the xsp4
+                // stand-in's worker request; the response goes out through the OWIN environment.
+                var data = Xsp4.RequestData.From(request);
+                var body = new MemoryStream(data.Body);
 
-                var httpContext = new HttpContext(new ListenerWorkerRequest(request));
+                var httpContext = new HttpContext(new Xsp4.WorkerRequest(data));
                 httpContext.User = new GenericPrincipal(new GenericIdentity(""), new string[0]);
 
                 var requestHeaders = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
@@ -222,44 +218,5 @@ namespace OwinHost
                 _httpContext.User = value as IPrincipal;
             }
         }
-    }
-
-    /// <summary>System.Web's view of an HttpListener request (what HttpContext.Current.Request reads).</summary>
-    internal class ListenerWorkerRequest : HttpWorkerRequest
-    {
-        private readonly HttpListenerRequest _request;
-
-        public ListenerWorkerRequest(HttpListenerRequest request)
-        {
-            _request = request;
-        }
-
-        public override string GetUriPath() => _request.Url.AbsolutePath;
-        public override string GetFilePath() => _request.Url.AbsolutePath;
-        public override string GetAppPath() => "/";
-        public override string GetAppPathTranslated() => AppDomain.CurrentDomain.BaseDirectory;
-        public override string MapPath(string virtualPath) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, (virtualPath ?? "").TrimStart('/').Replace('/', Path.DirectorySeparatorChar));
-        public override string GetQueryString() => _request.Url.Query.TrimStart('?');
-        public override string GetRawUrl() => _request.RawUrl;
-        public override string GetHttpVerbName() => _request.HttpMethod;
-        public override string GetHttpVersion() => "HTTP/" + _request.ProtocolVersion;
-        public override string GetRemoteAddress() => _request.RemoteEndPoint.Address.ToString();
-        public override int GetRemotePort() => _request.RemoteEndPoint.Port;
-        public override string GetLocalAddress() => _request.LocalEndPoint.Address.ToString();
-        public override int GetLocalPort() => _request.LocalEndPoint.Port;
-        public override string GetServerName() => _request.Url.Host;
-        public override bool IsSecure() => _request.IsSecureConnection;
-        public override string GetKnownRequestHeader(int index) => _request.Headers[GetKnownRequestHeaderName(index)];
-        public override string GetUnknownRequestHeader(string name) => _request.Headers[name];
-
-        // The response goes out through the OWIN environment, not through System.Web.
-        public override void SendStatus(int statusCode, string statusDescription) { }
-        public override void SendKnownResponseHeader(int index, string value) { }
-        public override void SendUnknownResponseHeader(string name, string value) { }
-        public override void SendResponseFromMemory(byte[] data, int length) { }
-        public override void SendResponseFromFile(string filename, long offset, long length) { }
-        public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
-        public override void FlushResponse(bool finalFlush) { }
-        public override void EndOfRequest() { }
     }
 }

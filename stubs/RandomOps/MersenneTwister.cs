@@ -13,13 +13,6 @@ namespace RandomOps
         readonly uint[] mt = new uint[N];
         int mti = N + 1;
 
-        public MersenneTwister() : this(5489u) { }
-
-        public MersenneTwister(uint seed)
-        {
-            Seed(seed);
-        }
-
         public MersenneTwister(uint[] seeds)
         {
             Seed(seeds);

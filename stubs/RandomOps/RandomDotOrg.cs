@@ -16,13 +16,7 @@ namespace RandomOps
         public RandomDotOrg(int bufferSize, Random randFallback, int numFallback)
         {
             _fallback = randFallback;
-            FailedToSeed = !FillBuffer(bufferSize);
-        }
-
-        /// <summary>The service is not reachable from this build: nothing is read.</summary>
-        bool FillBuffer(int bufferSize)
-        {
-            return false;
+            FailedToSeed = true;
         }
 
         public override double Uniform()

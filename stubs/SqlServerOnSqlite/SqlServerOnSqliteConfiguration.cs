@@ -22,7 +22,6 @@ namespace SqlServerOnSqlite
             SetManifestTokenResolver(new TokenResolver());
             // A context built from a plain connection string opens a SQLite file.
             SetDefaultConnectionFactory(new SqliteConnectionFactory());
-            AddInterceptor(new TSqlCommandInterceptor());
             // The schema is applied by the program's own DDL: no database initializer runs.
             AddDependencyResolver(new NoInitializerResolver());
         }

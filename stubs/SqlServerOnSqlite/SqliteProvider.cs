@@ -155,10 +155,10 @@ namespace SqlServerOnSqlite
 
         public override void Cancel() { Inner.Cancel(); }
         public override void Prepare() { Inner.Prepare(); }
-        public override int ExecuteNonQuery() { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteNonQuery() : TSqlBatch.ExecuteNonQuery(this); }
-        public override object ExecuteScalar() { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteScalar() : TSqlBatch.ExecuteScalar(this); }
+        public override int ExecuteNonQuery() { Bind(); return TSqlCommands.Rewrite(this) ? Inner.ExecuteNonQuery() : TSqlBatch.ExecuteNonQuery(this); }
+        public override object ExecuteScalar() { Bind(); return TSqlCommands.Rewrite(this) ? Inner.ExecuteScalar() : TSqlBatch.ExecuteScalar(this); }
         protected override DbParameter CreateDbParameter() { return Inner.CreateParameter(); }
-        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Bind(); return TSqlCommandInterceptor.Rewrite(this) ? Inner.ExecuteReader(behavior) : TSqlBatch.ExecuteReader(this); }
+        protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { Bind(); return TSqlCommands.Rewrite(this) ? Inner.ExecuteReader(behavior) : TSqlBatch.ExecuteReader(this); }
 
         /// <summary>Runs the command on the connection its connection uses now.</summary>
         private void Bind()

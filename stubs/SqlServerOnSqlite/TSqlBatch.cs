@@ -1,11 +1,11 @@
-// Stand-in for SQL Server: what SQLite cannot take as one statement. A T-SQL batch with table
-// variables and control flow (DECLARE @t TABLE, DECLARE @v type [= value], SET @v = ..., WHILE,
-// IF/ELSE, BEGIN ... END, @@ROWCOUNT, RETURN, SET NOCOUNT) is run statement by statement on the
-// command's connection, each statement rewritten by TSqlRewriter, the variables bound as
-// parameters and the table variables kept as temporary tables for the batch. CREATE PROCEDURE
-// keeps the procedure's text in the database file (table __procedures); a call `[Name] @p = value,
-// ...` or `EXEC Name @p = value, ...` runs its body with the parameters bound. The result sets
-// of the batch are read into memory and handed back as SQL Server's client would read them.
+// Stand-in for SQL Server: what SQLite cannot take as one statement. A T-SQL batch with variables
+// and control flow (DECLARE @t TABLE, DECLARE @v type [= value], SET @v = ..., WHILE, IF/ELSE,
+// BEGIN ... END, @@ROWCOUNT, SET NOCOUNT) is run statement by statement on the command's
+// connection, each statement rewritten by TSqlRewriter, the variables bound as parameters and the
+// table variables kept as temporary tables for the batch. CREATE PROCEDURE keeps the procedure's
+// text in the database file (table __procedures); a call `[Name] @p = value, ...` or
+// `EXEC [Name] @p = value, ...` runs its body with the parameters bound. The result sets of the
+// batch are read into memory and handed back as SQL Server's client would read them.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,8 +14,7 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
-using Token = SqlServerOnSqlite.TSqlRewriter.Token;
-using Kind = SqlServerOnSqlite.TSqlRewriter.Kind;
+using static SqlServerOnSqlite.TSqlRewriter;
 
 namespace SqlServerOnSqlite
 {
@@ -24,36 +23,21 @@ namespace SqlServerOnSqlite
         private const string ProcedureTable = "__procedures";
         private static long _tableNumber;
 
-        private static readonly string[] Keywords =
-        {
-            "select", "insert", "update", "delete", "with", "create", "alter", "drop", "declare", "begin", "end",
-            "set", "if", "else", "while", "return", "exec", "execute", "truncate", "print", "commit", "rollback",
-            "pragma", "vacuum", "analyze", "attach", "detach", "reindex", "replace", "savepoint", "release", "values", "explain"
-        };
-
         // Words that begin a statement of their own; a statement without ; ends before one.
         private static readonly string[] Starts =
         {
-            "select", "insert", "update", "delete", "declare", "set", "if", "else", "while", "begin", "end",
-            "return", "exec", "execute", "truncate", "print", "create", "alter", "drop", "merge"
+            "select", "insert", "update", "delete", "declare", "set", "if", "else", "while", "begin", "end", "exec"
         };
 
         /// <summary>True for the SQL that this runner answers rather than SQLite.</summary>
         public static bool Handles(string sql)
         {
             if (string.IsNullOrEmpty(sql)) return false;
-            var t = TSqlRewriter.Tokenize(sql);
+            var t = Tokenize(sql);
             var first = Next(t, -1);
             if (first < 0) return false;
             if (IsCreateProcedure(t, first) || IsCall(t, first)) return true;
-            for (int i = first; i >= 0; i = Next(t, i))
-            {
-                var p = Prev(t, i);
-                var n = Next(t, i);
-                if (Is(t[i], "while") || (Is(t[i], "if") && !(p >= 0 && (Is(t[p], "table") || Is(t[p], "index") || Is(t[p], "view") || Is(t[p], "trigger"))))) return true;
-                if (Is(t[i], "declare") && n >= 0 && Next(t, n) >= 0 && Is(t[Next(t, n)], "table")) return true;
-            }
-            return false;
+            return t.Any(x => Is(x, "while") || Is(x, "if") || Is(x, "declare"));
         }
 
         public static int ExecuteNonQuery(SqliteCommand command)
@@ -84,7 +68,7 @@ namespace SqlServerOnSqlite
                 var name = parameter.ParameterName.StartsWith("@") ? parameter.ParameterName : "@" + parameter.ParameterName;
                 scope.Variables[name] = new Variable { Value = parameter.Value ?? DBNull.Value };
             }
-            var t = TSqlRewriter.Tokenize(command.CommandText);
+            var t = Tokenize(command.CommandText);
             var first = Next(t, -1);
             if (IsCreateProcedure(t, first))
             {
@@ -92,7 +76,7 @@ namespace SqlServerOnSqlite
                 return runner;
             }
             var parser = new Parser(t);
-            var statements = IsCall(t, first) && !Is(t[first], "exec") && !Is(t[first], "execute")
+            var statements = IsCall(t, first) && !Is(t[first], "exec")
                 ? new List<Node> { parser.Call(first) }
                 : parser.Statements();
             runner.RunScope(statements, scope);
@@ -102,22 +86,16 @@ namespace SqlServerOnSqlite
         private static bool IsCreateProcedure(List<Token> t, int first)
         {
             var n = first >= 0 ? Next(t, first) : -1;
-            return n >= 0 && (Is(t[first], "create") || Is(t[first], "alter")) && (Is(t[n], "procedure") || Is(t[n], "proc"));
+            return n >= 0 && Is(t[first], "create") && Is(t[n], "procedure");
         }
 
-        /// <summary>EXEC Name ..., or a batch that begins with a procedure's name.</summary>
+        /// <summary>EXEC [Name] ..., or a batch that begins with a procedure's [Name] and its @parameters.</summary>
         private static bool IsCall(List<Token> t, int first)
         {
             if (first < 0) return false;
-            if (Is(t[first], "exec") || Is(t[first], "execute")) return true;
+            if (Is(t[first], "exec")) return true;
             var n = Next(t, first);
-            if (t[first].Kind == Kind.Bracket) return n < 0 || t[n].Kind == Kind.Variable || IsPunct(t[n], ".") || IsPunct(t[n], ";");
-            return t[first].Kind == Kind.Ident && !Keywords.Contains(t[first].Text.ToLowerInvariant()) && n >= 0 && t[n].Kind == Kind.Variable;
-        }
-
-        private static string Unquote(string name)
-        {
-            return name.StartsWith("[") || name.StartsWith("\"") ? name.Substring(1, name.Length - 2) : name;
+            return t[first].Kind == Kind.Bracket && n >= 0 && t[n].Kind == Kind.Variable;
         }
 
         // ---- the statements ----
@@ -133,8 +111,6 @@ namespace SqlServerOnSqlite
         private sealed class Declare : Node { public string Name; public string Type; public List<Token> Value; public List<Token> Table; }
 
         private sealed class Assign : Node { public string Name; public List<Token> Value; }
-
-        private sealed class Return : Node { }
 
         private sealed class Nothing : Node { }
 
@@ -206,13 +182,7 @@ namespace SqlServerOnSqlite
                     Expression(false); // SET NOCOUNT ON and the like: nothing to do here.
                     return new Nothing();
                 }
-                if (Is(Current, "return"))
-                {
-                    Advance();
-                    if (_p >= 0 && !IsStart(_p)) Expression(false);
-                    return new Return();
-                }
-                if (Is(Current, "exec") || Is(Current, "execute"))
+                if (Is(Current, "exec"))
                 {
                     Advance();
                     return Call(_p);
@@ -220,27 +190,16 @@ namespace SqlServerOnSqlite
                 return Sql();
             }
 
-            /// <summary>Name [@p =] value, ... from the token at start to the statement's end.</summary>
+            /// <summary>[Name] @p = value, ... from the token at start to the statement's end.</summary>
             public Node Call(int start)
             {
                 _p = start;
-                var call = new Call { Name = Unquote(Current.Text) };
+                var call = new Call { Name = Name(Current) };
                 Advance();
-                while (_p >= 0 && IsPunct(Current, "."))
-                {
-                    Advance();
-                    call.Name = Unquote(Current.Text);
-                    Advance();
-                }
                 while (_p >= 0 && !IsStart(_p) && !IsPunct(Current, ";"))
                 {
-                    string name = null;
-                    var eq = Next(_t, _p);
-                    if (Current.Kind == Kind.Variable && eq >= 0 && IsPunct(_t[eq], "="))
-                    {
-                        name = Current.Text;
-                        _p = Next(_t, eq);
-                    }
+                    var name = Current.Text;
+                    _p = Next(_t, Next(_t, _p));
                     call.Arguments.Add(new KeyValuePair<string, List<Token>>(name, Expression(true)));
                     if (_p >= 0 && IsPunct(Current, ",")) Advance();
                 }
@@ -251,36 +210,27 @@ namespace SqlServerOnSqlite
             private Node Declaration()
             {
                 Advance();
-                var block = new Block();
-                while (true)
+                var declare = new Declare { Name = Current.Text };
+                Advance();
+                if (Is(Current, "table"))
                 {
-                    var declare = new Declare { Name = Current.Text };
                     Advance();
-                    if (Is(Current, "as")) Advance();
-                    if (Is(Current, "table"))
+                    var close = Close(_t, _p);
+                    declare.Table = _t.GetRange(_p, close - _p + 1);
+                    _p = Next(_t, close);
+                }
+                else
+                {
+                    declare.Type = Current.Text;
+                    Advance();
+                    if (_p >= 0 && IsPunct(Current, "="))
                     {
                         Advance();
-                        var close = TSqlRewriter.Close(_t, _p);
-                        declare.Table = _t.GetRange(_p, close - _p + 1);
-                        _p = Next(_t, close);
+                        declare.Value = Expression(false);
                     }
-                    else
-                    {
-                        declare.Type = Current.Text;
-                        Advance();
-                        if (_p >= 0 && IsPunct(Current, "(")) _p = Next(_t, TSqlRewriter.Close(_t, _p));
-                        if (_p >= 0 && IsPunct(Current, "="))
-                        {
-                            Advance();
-                            declare.Value = Expression(true);
-                        }
-                    }
-                    block.Body.Add(declare);
-                    if (_p < 0 || !IsPunct(Current, ",")) break;
-                    Advance();
                 }
                 if (_p >= 0 && IsPunct(Current, ";")) Advance();
-                return block;
+                return declare;
             }
 
             /// <summary>A condition or value: up to the next statement (or , when asked).</summary>
@@ -322,7 +272,7 @@ namespace SqlServerOnSqlite
                         {
                             var p = Prev(_t, _p);
                             if (Is(Current, "select") && (Is(_t[p], "union") || Is(_t[p], "all") || Is(_t[p], "except") || Is(_t[p], "intersect")
-                                || ((kind == "insert" || kind == "with") && !selected)))
+                                || (kind == "insert" && !selected)))
                             {
                                 selected = true;
                             }
@@ -337,26 +287,13 @@ namespace SqlServerOnSqlite
                     last = _p;
                     Advance();
                 }
-                return new Statement
-                {
-                    Tokens = _t.GetRange(start, last - start + 1),
-                    Reads = (kind == "select" && !IsAssignment(_t, start)) || kind == "with"
-                };
+                return new Statement { Tokens = _t.GetRange(start, last - start + 1), Reads = kind == "select" };
             }
 
             private bool IsStart(int i)
             {
                 return _t[i].Kind == Kind.Ident && Starts.Contains(_t[i].Text.ToLowerInvariant());
             }
-        }
-
-        private static bool IsAssignment(List<Token> t, int select)
-        {
-            var v = Next(t, select);
-            var eq = v >= 0 ? Next(t, v) : -1;
-            if (v >= 0 && t[v].Kind == Kind.Variable && eq >= 0 && IsPunct(t[eq], "="))
-                throw new NotSupportedException("SELECT @variable = ...: the stand-in takes SET @variable = (SELECT ...)");
-            return false;
         }
 
         // ---- running them ----
@@ -371,7 +308,6 @@ namespace SqlServerOnSqlite
         private sealed class Scope
         {
             public readonly Dictionary<string, Variable> Variables = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
-            public bool Returned;
         }
 
         private sealed class Runner
@@ -396,21 +332,13 @@ namespace SqlServerOnSqlite
             public void CreateProcedure(List<Token> t, int first)
             {
                 var name = Next(t, Next(t, first));
-                var n = Next(t, name);
-                while (n >= 0 && IsPunct(t[n], "."))
-                {
-                    name = Next(t, n);
-                    n = Next(t, name);
-                }
-                var text = TSqlRewriter.Join(t.GetRange(first, t.Count - first)).Trim();
+                var text = Join(t.GetRange(first, t.Count - first)).Trim();
                 using (var create = Own("CREATE TABLE IF NOT EXISTS " + ProcedureTable + " (Name TEXT PRIMARY KEY COLLATE NOCASE, Definition TEXT NOT NULL)"))
                 {
                     create.ExecuteNonQuery();
                 }
-                var sql = Is(t[first], "alter")
-                    ? "UPDATE " + ProcedureTable + " SET Definition = @definition WHERE Name = @name"
-                    : "INSERT INTO " + ProcedureTable + " (Name, Definition) VALUES (@name, @definition)";
-                using (var store = Own(sql, new SQLiteParameter("@name", Unquote(t[name].Text)), new SQLiteParameter("@definition", text)))
+                var sql = "INSERT INTO " + ProcedureTable + " (Name, Definition) VALUES (@name, @definition)";
+                using (var store = Own(sql, new SQLiteParameter("@name", Name(t[name])), new SQLiteParameter("@definition", text)))
                 {
                     store.ExecuteNonQuery();
                 }
@@ -420,11 +348,7 @@ namespace SqlServerOnSqlite
             {
                 try
                 {
-                    foreach (var statement in statements)
-                    {
-                        Execute(statement, scope);
-                        if (scope.Returned) break;
-                    }
+                    foreach (var statement in statements) Execute(statement, scope);
                 }
                 finally
                 {
@@ -444,21 +368,16 @@ namespace SqlServerOnSqlite
 
             private void Execute(Node node, Scope scope)
             {
-                if (scope.Returned) return;
                 var block = node as Block;
                 if (block != null)
                 {
-                    foreach (var child in block.Body)
-                    {
-                        Execute(child, scope);
-                        if (scope.Returned) return;
-                    }
+                    foreach (var child in block.Body) Execute(child, scope);
                     return;
                 }
                 var loop = node as Loop;
                 if (loop != null)
                 {
-                    while (!scope.Returned && IsTrue(loop.Condition, scope)) Execute(loop.Body, scope);
+                    while (IsTrue(loop.Condition, scope)) Execute(loop.Body, scope);
                     return;
                 }
                 var branch = node as Branch;
@@ -477,7 +396,7 @@ namespace SqlServerOnSqlite
                     if (declare.Table != null)
                     {
                         variable.Table = declare.Name + "#" + Interlocked.Increment(ref _tableNumber);
-                        Run("CREATE TABLE temp.\"" + variable.Table + "\" " + TSqlRewriter.Join(declare.Table), scope, false);
+                        Run("CREATE TABLE temp.\"" + variable.Table + "\" " + Join(declare.Table), scope, false);
                     }
                     else if (declare.Value != null)
                     {
@@ -491,11 +410,6 @@ namespace SqlServerOnSqlite
                     var variable = Find(scope, assign.Name);
                     variable.Value = Coerce(Evaluate(assign.Value, scope), variable.Type);
                     _rowCount = 1;
-                    return;
-                }
-                if (node is Return)
-                {
-                    scope.Returned = true;
                     return;
                 }
                 var call = node as Call;
@@ -521,7 +435,7 @@ namespace SqlServerOnSqlite
             /// <summary>The statement's text: table variables by their tables, @@ROWCOUNT by its value.</summary>
             private string Text(List<Token> tokens, Scope scope)
             {
-                return TSqlRewriter.Join(tokens.Select(token =>
+                return Join(tokens.Select(token =>
                 {
                     if (token.Kind != Kind.Variable) return token;
                     if (token.Text.Equals("@@rowcount", StringComparison.OrdinalIgnoreCase)) return new Token(Kind.Number, _rowCount.ToString(CultureInfo.InvariantCulture));
@@ -537,7 +451,7 @@ namespace SqlServerOnSqlite
                 using (var command = new SqliteCommand(new SQLiteCommand(sql, Connection, _command.Inner.Transaction), (SqliteConnection)_command.Connection))
                 {
                     command.CommandTimeout = _command.CommandTimeout;
-                    foreach (var token in TSqlRewriter.Tokenize(sql).Where(x => x.Kind == Kind.Variable).Select(x => x.Text).Distinct())
+                    foreach (var token in Tokenize(sql).Where(x => x.Kind == Kind.Variable).Select(x => x.Text).Distinct())
                     {
                         command.Inner.Parameters.Add(new SQLiteParameter(token, Find(scope, token).Value));
                     }
@@ -554,7 +468,7 @@ namespace SqlServerOnSqlite
                     {
                         var count = command.ExecuteNonQuery();
                         _rowCount = Math.Max(count, 0);
-                        if (count >= 0 && !TSqlRewriter.IsDdl(sql)) Affected = Math.Max(Affected, 0) + count;
+                        if (count >= 0 && !IsDdl(sql)) Affected = Math.Max(Affected, 0) + count;
                     }
                 }
             }
@@ -593,53 +507,27 @@ namespace SqlServerOnSqlite
                 }
                 if (definition == null) throw new InvalidOperationException("Could not find stored procedure '" + call.Name + "'.");
 
-                var t = TSqlRewriter.Tokenize(definition);
-                var p = Next(t, Next(t, Next(t, -1)));
-                for (var n = Next(t, p); n >= 0 && IsPunct(t[n], "."); n = Next(t, p)) p = Next(t, n);
-                p = Next(t, p);
+                var t = Tokenize(definition);
+                // CREATE PROCEDURE [Name] @name type, ... AS
+                var p = Next(t, Next(t, Next(t, Next(t, -1))));
                 var scope = new Scope();
-                var parameters = new List<string>();
-                var defaults = new Dictionary<string, List<Token>>(StringComparer.OrdinalIgnoreCase);
-                // ( @name type [= default] [OUTPUT], ... ) AS
-                if (p >= 0 && IsPunct(t[p], "(")) p = Next(t, p);
                 while (p >= 0 && t[p].Kind == Kind.Variable)
                 {
                     var name = t[p].Text;
                     p = Next(t, p);
-                    if (Is(t[p], "as")) p = Next(t, p);
                     scope.Variables[name] = new Variable { Type = t[p].Text };
-                    parameters.Add(name);
                     p = Next(t, p);
-                    if (IsPunct(t[p], "(")) p = Next(t, TSqlRewriter.Close(t, p));
-                    if (IsPunct(t[p], "="))
-                    {
-                        var start = Next(t, p);
-                        p = Next(t, start);
-                        if (t[start].Kind == Kind.Punct) p = Next(t, p); // a signed number
-                        defaults[name] = t.GetRange(start, p - start);
-                    }
-                    if (Is(t[p], "output") || Is(t[p], "out")) p = Next(t, p);
+                    if (IsPunct(t[p], "(")) p = Next(t, Close(t, p));
                     if (IsPunct(t[p], ",")) p = Next(t, p);
                 }
-                if (p >= 0 && IsPunct(t[p], ")")) p = Next(t, p);
                 if (p < 0 || !Is(t[p], "as")) throw new InvalidOperationException("Procedure " + call.Name + " has no AS");
 
-                var given = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                for (int i = 0; i < call.Arguments.Count; i++)
+                foreach (var argument in call.Arguments)
                 {
-                    var name = call.Arguments[i].Key ?? (i < parameters.Count ? parameters[i] : null);
                     Variable variable;
-                    if (name == null || !scope.Variables.TryGetValue(name, out variable))
-                        throw new InvalidOperationException("Procedure or function " + call.Name + " has too many arguments specified, or no parameter " + name + ".");
-                    variable.Value = Coerce(Evaluate(call.Arguments[i].Value, caller), variable.Type);
-                    given.Add(name);
-                }
-                foreach (var name in parameters.Where(x => !given.Contains(x)))
-                {
-                    List<Token> value;
-                    if (!defaults.TryGetValue(name, out value))
-                        throw new InvalidOperationException("Procedure or function '" + call.Name + "' expects parameter '" + name + "', which was not supplied.");
-                    scope.Variables[name].Value = Coerce(Evaluate(value, scope), scope.Variables[name].Type);
+                    if (!scope.Variables.TryGetValue(argument.Key, out variable))
+                        throw new InvalidOperationException("Procedure or function " + call.Name + " has no parameter " + argument.Key + ".");
+                    variable.Value = Coerce(Evaluate(argument.Value, caller), variable.Type);
                 }
 
                 var body = new Parser(t.GetRange(0, t.Count).Select((x, i) => i <= p ? new Token(Kind.Deleted, x.Text) : x).ToList()).Statements();
@@ -691,9 +579,5 @@ namespace SqlServerOnSqlite
             return table;
         }
 
-        private static int Next(List<Token> t, int i) { return TSqlRewriter.Next(t, i); }
-        private static int Prev(List<Token> t, int i) { return TSqlRewriter.Prev(t, i); }
-        private static bool Is(Token token, string word) { return TSqlRewriter.Is(token, word); }
-        private static bool IsPunct(Token token, string text) { return TSqlRewriter.IsPunct(token, text); }
     }
 }

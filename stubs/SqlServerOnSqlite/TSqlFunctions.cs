@@ -55,8 +55,8 @@ namespace SqlServerOnSqlite
         }
 
         /// <summary>
-        /// DATEDIFF(datepart, start, end): the number of datepart boundaries crossed from start to
-        /// end. The stand-in's interceptor passes the datepart as text ('d').
+        /// DATEDIFF(d, start, end): the number of day boundaries crossed from start to end. The
+        /// stand-in's TSqlRewriter passes the datepart as text ('d').
         /// </summary>
         [SQLiteFunction(Name = "DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
         public class DateDiff : SQLiteFunction
@@ -67,15 +67,8 @@ namespace SqlServerOnSqlite
                 var start = ToDate(args[1]);
                 var end = ToDate(args[2]);
                 if (start == null || end == null) return DBNull.Value;
-                switch (part)
-                {
-                    case "d":
-                    case "dd":
-                    case "day":
-                        return (long)(end.Value.Date - start.Value.Date).TotalDays;
-                    default:
-                        throw new NotSupportedException("DATEDIFF datepart " + part);
-                }
+                if (part != "d") throw new NotSupportedException("DATEDIFF datepart " + part);
+                return (long)(end.Value.Date - start.Value.Date).TotalDays;
             }
         }
     }

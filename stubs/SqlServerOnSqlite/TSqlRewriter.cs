@@ -1,11 +1,11 @@
 // Stand-in for SQL Server: turns the T-SQL that the program writes by hand into SQL that SQLite
 // runs with the same meaning. Only the T-SQL forms that the program's SQL uses are handled:
-// table hints WITH(NOLOCK), the dbo schema prefix, DECLARE of scalar variables, TOP n, ISNULL,
-// the DATEDIFF datepart, + joining strings, TRUNCATE TABLE, N'' literals, dates written as text
-// (MM/dd/yyyy ...) against date columns, UPDATE ... FROM with inner joins, CROSS APPLY of a
-// one-table subquery, OPTION (...) query hints, and in CREATE/ALTER TABLE: IDENTITY, (max),
-// CLUSTERED and the case-insensitive comparison of text columns. Batches with table variables
-// and control flow, and stored procedures, are run statement by statement by TSqlBatch.
+// table hints WITH(NOLOCK), the [dbo] schema prefix, TOP n, ISNULL, the DATEDIFF datepart,
+// + joining strings, TRUNCATE TABLE, dates written as text (MM/dd/yyyy ...) against date columns,
+// UPDATE ... FROM with inner joins, CROSS APPLY of a one-table subquery, OPTION (...) query hints,
+// and in CREATE TABLE: IDENTITY, (max), CLUSTERED and the case-insensitive comparison of text
+// columns. Batches with variables and control flow, and stored procedures, are run statement by
+// statement by TSqlBatch.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,15 +26,13 @@ namespace SqlServerOnSqlite
         }
 
         private static readonly string[] Comparisons = { "=", "<>", "!=", "<", ">", "<=", ">=" };
-        private static readonly string[] TextTypes = { "nvarchar", "varchar", "nchar", "char", "ntext", "text" };
-        private static readonly string[] IntegerTypes = { "bigint", "int", "smallint", "tinyint" };
 
-        /// <summary>True for CREATE/ALTER/DROP statements, which change what the schema holds.</summary>
+        /// <summary>True for CREATE statements, which change what the schema holds.</summary>
         public static bool IsDdl(string sql)
         {
             var tokens = Tokenize(sql);
             var first = Next(tokens, -1);
-            return first >= 0 && (Is(tokens[first], "create") || Is(tokens[first], "alter") || Is(tokens[first], "drop"));
+            return first >= 0 && Is(tokens[first], "create");
         }
 
         /// <param name="dateColumns">Gives the lower-case names of the database's date columns.</param>
@@ -42,10 +40,6 @@ namespace SqlServerOnSqlite
         {
             if (string.IsNullOrEmpty(sql)) return sql;
             var t = Tokenize(sql);
-            ISet<string> dates = null;
-            Func<ISet<string>> getDates = () => dates ?? (dates = dateColumns());
-
-            Declares(t);
             for (int i = 0; i < t.Count; i++)
             {
                 var n = Next(t, i);
@@ -60,17 +54,10 @@ namespace SqlServerOnSqlite
                         continue;
                     }
                 }
-                // dbo.Table: SQLite has no schemas.
-                if ((Is(t[i], "dbo") || (t[i].Kind == Kind.Bracket && t[i].Text.Equals("[dbo]", StringComparison.OrdinalIgnoreCase)))
-                    && n >= 0 && IsPunct(t[n], "."))
+                // [dbo].Table: SQLite has no schemas.
+                if (t[i].Kind == Kind.Bracket && t[i].Text.Equals("[dbo]", StringComparison.OrdinalIgnoreCase) && n >= 0 && IsPunct(t[n], "."))
                 {
                     Delete(t, i, n);
-                    continue;
-                }
-                // N'text'
-                if (Is(t[i], "n") && i + 1 < t.Count && t[i + 1].Kind == Kind.String)
-                {
-                    t[i].Kind = Kind.Deleted;
                     continue;
                 }
                 // ISNULL(a, b) is SQLite's IFNULL(a, b); ISNULL alone is an operator there.
@@ -104,54 +91,9 @@ namespace SqlServerOnSqlite
             Top(t);
             Concatenation(t);
             Ddl(t);
-            Dates(t, getDates);
+            Dates(t, dateColumns);
             UpdateFrom(t);
             return Join(t);
-        }
-
-        /// <summary>
-        /// DECLARE @name type = value: the value takes the variable's place in the statements
-        /// that follow, and the declaration goes.
-        /// </summary>
-        private static void Declares(List<Token> t)
-        {
-            var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            for (int i = 0; i < t.Count; i++)
-            {
-                if (!Is(t[i], "declare")) continue;
-                var v = Next(t, i);
-                var type = v >= 0 ? Next(t, v) : -1;
-                if (v < 0 || t[v].Kind != Kind.Variable || type < 0 || t[type].Kind != Kind.Ident) continue;
-                var eq = Next(t, type);
-                if (eq >= 0 && IsPunct(t[eq], "("))
-                {
-                    eq = Next(t, Close(t, eq));
-                }
-                var value = eq >= 0 && IsPunct(t[eq], "=") ? Next(t, eq) : -1;
-                if (value < 0 || (t[value].Kind != Kind.String && t[value].Kind != Kind.Number)) continue;
-
-                var text = t[value].Text;
-                var typeName = t[type].Text.ToLowerInvariant();
-                if (t[value].Kind == Kind.String && (typeName.Contains("date") || typeName.Contains("time")))
-                {
-                    text = DateLiteral(text) ?? text;
-                }
-                values[t[v].Text] = text;
-                var end = value;
-                var semi = Next(t, value);
-                if (semi >= 0 && IsPunct(t[semi], ";")) end = semi;
-                Delete(t, i, end);
-            }
-            if (values.Count == 0) return;
-            foreach (var token in t)
-            {
-                string value;
-                if (token.Kind == Kind.Variable && values.TryGetValue(token.Text, out value))
-                {
-                    token.Kind = value.StartsWith("'") ? Kind.String : Kind.Number;
-                    token.Text = value;
-                }
-            }
         }
 
         /// <summary>SELECT [DISTINCT] TOP n ...: LIMIT n at the end of that SELECT.</summary>
@@ -163,21 +105,11 @@ namespace SqlServerOnSqlite
                 var p = Prev(t, i);
                 var n = Next(t, i);
                 if (p < 0 || n < 0 || !(Is(t[p], "select") || Is(t[p], "distinct"))) continue;
-                var last = n;
-                string count;
-                if (t[n].Kind == Kind.Number)
-                {
-                    count = t[n].Text;
-                }
-                else if (IsPunct(t[n], "("))
-                {
-                    last = Close(t, n);
-                    count = Join(t.GetRange(n, last - n + 1));
-                }
-                else continue;
-                Delete(t, i, last);
+                if (t[n].Kind != Kind.Number) continue;
+                var count = t[n].Text;
+                Delete(t, i, n);
 
-                int depth = 0, end = last + 1;
+                int depth = 0, end = n + 1;
                 for (; end < t.Count; end++)
                 {
                     if (t[end].Kind != Kind.Punct) continue;
@@ -205,8 +137,6 @@ namespace SqlServerOnSqlite
                 if (open < 0 || !IsPunct(t[open], "(")) continue;
                 var close = Close(t, open);
                 var alias = Next(t, close);
-                var asWord = alias;
-                if (alias >= 0 && Is(t[alias], "as")) alias = Next(t, alias);
                 var select = Next(t, open);
                 if (alias < 0 || Name(t[alias]) == null || select < 0 || !Is(t[select], "select")) continue;
                 var k = Next(t, select);
@@ -231,21 +161,16 @@ namespace SqlServerOnSqlite
                 }
                 var table = Next(t, from);
                 var inner = table >= 0 ? Next(t, table) : -1;
-                if (inner >= 0 && Is(t[inner], "as")) inner = Next(t, inner);
                 var where = inner >= 0 ? Next(t, inner) : -1;
-                if (!plain || inner < 0 || Name(t[inner]) != name || where < 0 || !(Is(t[where], "where") || where == close)) continue;
+                if (!plain || inner < 0 || Name(t[inner]) != name || where < 0 || !Is(t[where], "where")) continue;
                 if (distinct && !OuterSelectIsDistinct(t, i)) continue;
 
                 t[i].Text = "INNER";
                 t[apply].Text = "JOIN";
                 Delete(t, open, from);
-                if (where == close) t[close] = new Token(Kind.Space, " ON 1 ");
-                else
-                {
-                    t[where].Text = "ON";
-                    t[close].Kind = Kind.Deleted;
-                }
-                Delete(t, asWord, alias);
+                t[where].Text = "ON";
+                t[close].Kind = Kind.Deleted;
+                t[alias].Kind = Kind.Deleted;
             }
         }
 
@@ -352,7 +277,6 @@ namespace SqlServerOnSqlite
             if (table < 0 || Name(t[table]) == null) return;
             var k = Next(t, table);
             string alias = null;
-            if (k >= 0 && Is(t[k], "as")) k = Next(t, k);
             if (k >= 0 && t[k].Kind == Kind.Ident && !JoinWords.Any(w => Is(t[k], w)))
             {
                 alias = t[k].Text;
@@ -412,12 +336,12 @@ namespace SqlServerOnSqlite
             return t.Count;
         }
 
-        /// <summary>CREATE TABLE / ALTER TABLE written for SQL Server.</summary>
+        /// <summary>CREATE TABLE written for SQL Server.</summary>
         private static void Ddl(List<Token> t)
         {
             var first = Next(t, -1);
             var second = first >= 0 ? Next(t, first) : -1;
-            if (second < 0 || !(Is(t[first], "create") || Is(t[first], "alter")) || !Is(t[second], "table")) return;
+            if (second < 0 || !Is(t[first], "create") || !Is(t[second], "table")) return;
 
             // nvarchar(max), varbinary(max): SQLite's types have no length.
             for (int i = second; i < t.Count; i++)
@@ -433,8 +357,8 @@ namespace SqlServerOnSqlite
                 if (Is(t[i], "identity"))
                 {
                     var type = Prev(t, i);
-                    if (type >= 0 && IntegerTypes.Any(x => Is(t[type], x))) t[type].Text = "INTEGER";
-                    Delete(t, i, n >= 0 && IsPunct(t[n], "(") ? Close(t, n) : i);
+                    if (type >= 0 && Is(t[type], "bigint")) t[type].Text = "INTEGER";
+                    Delete(t, i, Close(t, n));
                     for (int k = i + 1, depth = 0; k < t.Count; k++)
                     {
                         if (IsPunct(t[k], "(")) depth++;
@@ -444,14 +368,14 @@ namespace SqlServerOnSqlite
                     }
                     continue;
                 }
-                if (Is(t[i], "clustered") || Is(t[i], "nonclustered"))
+                if (Is(t[i], "clustered"))
                 {
                     t[i].Kind = Kind.Deleted;
                     continue;
                 }
                 // Text compares without regard to case, as under SQL Server's default collation.
                 var p = Prev(t, i);
-                if (TextTypes.Any(x => Is(t[i], x)) && p >= 0 && (t[p].Kind == Kind.Ident || t[p].Kind == Kind.Bracket || t[p].Kind == Kind.Quoted))
+                if (Is(t[i], "nvarchar") && p >= 0 && (t[p].Kind == Kind.Ident || t[p].Kind == Kind.Bracket || t[p].Kind == Kind.Quoted))
                 {
                     var last = n >= 0 && IsPunct(t[n], "(") ? Close(t, n) : i;
                     t[last].Text += " COLLATE NOCASE";

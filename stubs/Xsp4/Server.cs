@@ -59,28 +59,7 @@ namespace Xsp4
         {
             try
             {
-                var request = context.Request;
-                var data = new RequestData
-                {
-                    Verb = request.HttpMethod,
-                    RawUrl = request.RawUrl,
-                    Protocol = "HTTP/" + request.ProtocolVersion,
-                    LocalAddress = request.LocalEndPoint.Address.ToString(),
-                    LocalPort = request.LocalEndPoint.Port,
-                    RemoteAddress = request.RemoteEndPoint.Address.ToString(),
-                    RemotePort = request.RemoteEndPoint.Port,
-                };
-                foreach (string name in request.Headers.AllKeys)
-                {
-                    data.Headers.Add(new[] { name, request.Headers[name] });
-                }
-                using (var body = new MemoryStream())
-                {
-                    request.InputStream.CopyTo(body);
-                    data.Body = body.ToArray();
-                }
-
-                var answer = _host.Process(data);
+                var answer = _host.Process(RequestData.From(context.Request));
 
                 var response = context.Response;
                 response.StatusCode = answer.Status;
@@ -124,6 +103,31 @@ namespace Xsp4
         public int RemotePort;
         public List<string[]> Headers = new List<string[]>();
         public byte[] Body;
+
+        /// <summary>A copy of the listener's request, body read whole (it crosses into the application's domain).</summary>
+        public static RequestData From(HttpListenerRequest request)
+        {
+            var data = new RequestData
+            {
+                Verb = request.HttpMethod,
+                RawUrl = request.RawUrl,
+                Protocol = "HTTP/" + request.ProtocolVersion,
+                LocalAddress = request.LocalEndPoint.Address.ToString(),
+                LocalPort = request.LocalEndPoint.Port,
+                RemoteAddress = request.RemoteEndPoint.Address.ToString(),
+                RemotePort = request.RemoteEndPoint.Port,
+            };
+            foreach (string name in request.Headers.AllKeys)
+            {
+                data.Headers.Add(new[] { name, request.Headers[name] });
+            }
+            using (var body = new MemoryStream())
+            {
+                request.InputStream.CopyTo(body);
+                data.Body = body.ToArray();
+            }
+            return data;
+        }
     }
 
     [Serializable]

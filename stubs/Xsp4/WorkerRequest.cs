@@ -1,5 +1,6 @@
 // Stand-in for Mono's xsp4 web server: the HttpWorkerRequest that gives ASP.NET one request taken
-// by the listener and gathers the answer it writes.
+// by the listener and gathers the answer it writes. The OWIN host stand-in builds its requests'
+// HttpContext on it too.
 using System;
 using System.IO;
 using System.Linq;

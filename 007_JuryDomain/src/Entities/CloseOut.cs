@@ -176,23 +176,14 @@ namespace Jury.Domain.Entities
 
         /// <summary>
         /// A new close-out starts open: neither the cashier nor the supervisor has reconciled it,
-        /// which is how the open close-out of a cashier is found again. The amounts start at 0.
-        /// The defaults go through the setters, so the new object starts Dirty.
+        /// which is how the open close-out of a cashier is found again. The defaults go through
+        /// the setters, so the new object starts Dirty.
         /// </summary>
         public static CloseOut CreateNew()
         {
             var newObject = new CloseOut();
             newObject.CashierReconciled = false;
             newObject.SupervisorReconciled = false;
-            newObject.StartingCash = 0;
-            newObject.EndingCash = 0;
-            newObject.TotalCash = 0;
-            newObject.SystemCash = 0;
-            newObject.CashOverShort = 0;
-            newObject.CheckCount = 0;
-            newObject.TotalChecks = 0;
-            newObject.SystemChecks = 0;
-            newObject.ChecksOverShort = 0;
             return newObject;
         }
 

@@ -11,7 +11,7 @@ namespace Jury.Domain.Entities
         /// </summary>
         public static string ErrorDesc(DPVLookupResult.DPVError error)
         {
-            if (error == null || !error.HasError || error.Type.IsEmpty())
+            if (!error.HasError || error.Type.IsEmpty())
             {
                 return "";
             }

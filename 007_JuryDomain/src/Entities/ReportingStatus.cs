@@ -39,7 +39,7 @@ namespace Jury.Domain.Entities
                 return PanelReportingStatus.Excused;
             }
 
-            var panelJurorStatus = ProgramControl(panelJurorStatuses?.FirstOrDefault(t => panelJuror != null && t.Id == panelJuror.PanelJurorStatusId.GetValueOrDefault())?.ProgramControl);
+            var panelJurorStatus = (panelJurorStatuses?.FirstOrDefault(t => panelJuror != null && t.Id == panelJuror.PanelJurorStatusId.GetValueOrDefault())?.ProgramControl).NullSafeTrimToUpper();
             if (NotRequiredPanelJurorStatus.Contains(panelJurorStatus))
             {
                 return PanelReportingStatus.NotRequired;
@@ -53,7 +53,7 @@ namespace Jury.Domain.Entities
                 return PanelReportingStatus.Passed;
             }
 
-            var panelStatus = ProgramControl(panelStatuses?.FirstOrDefault(t => t.Id == panel.PanelStatusId.GetValueOrDefault())?.ProgramControl);
+            var panelStatus = (panelStatuses?.FirstOrDefault(t => t.Id == panel.PanelStatusId.GetValueOrDefault())?.ProgramControl).NullSafeTrimToUpper();
             switch (panelStatus)
             {
                 case "SEATED":
@@ -141,11 +141,6 @@ namespace Jury.Domain.Entities
                 day = day.AddDays(-1);
             }
             return day.Add(officeCloseTime.Value);
-        }
-
-        private static string ProgramControl(string programControl)
-        {
-            return (programControl ?? "").Trim().ToUpper();
         }
 
         private static string ListName(PanelReportingSource source)

@@ -33,7 +33,7 @@ namespace Jury.Domain.Entities
             /// </summary>
             public Setting GetPref(string key)
             {
-                return _settings.FirstOrDefault(t => t.SettingKey.NullSafeTrim().ToLower() == key.NullSafeTrim().ToLower());
+                return _settings.FirstOrDefault(t => t.SettingKey.CompareValue() == key.CompareValue());
             }
 
             /// <summary>
@@ -46,7 +46,7 @@ namespace Jury.Domain.Entities
 
             private bool GetBool(string key)
             {
-                switch (GetPreference(key).NullSafeTrim().ToLower())
+                switch (GetPreference(key).CompareValue())
                 {
                     case "true":
                     case "1":

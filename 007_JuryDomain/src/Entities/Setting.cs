@@ -32,16 +32,6 @@ namespace Jury.Domain.Entities
         private bool? _reallyDirty;
         #endregion
 
-        /// <summary>
-        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
-        /// </summary>
-        public Setting CopyWithoutIDs()
-        {
-            var clone = Copy();
-            clone.Id = 0;
-            return clone;
-        }
-
         #region Implementation of INotifyPropertyChanged
 
         public event PropertyChangedEventHandler PropertyChanged;

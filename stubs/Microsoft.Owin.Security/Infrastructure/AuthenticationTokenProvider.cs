@@ -16,12 +16,10 @@ namespace Microsoft.Owin.Security.Infrastructure
     {
         protected BaseContext(IOwinContext context)
         {
-            OwinContext = context;
+            Response = context.Response;
         }
 
-        public IOwinContext OwinContext { get; }
-        public IOwinRequest Request => OwinContext.Request;
-        public IOwinResponse Response => OwinContext.Response;
+        public IOwinResponse Response { get; }
     }
 
     /// <summary>Asks the provider for the token of a ticket; the token stays null when the provider sets none.</summary>

@@ -5,14 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Security.Claims;
-using System.Security.Principal;
 using System.Threading.Tasks;
 
 namespace Microsoft.Owin.Security
 {
     public interface IAuthenticationManager
     {
-        ClaimsPrincipal User { get; set; }
+        ClaimsPrincipal User { get; }
         Task<AuthenticateResult> AuthenticateAsync(string authenticationType);
     }
 
@@ -34,7 +33,6 @@ namespace Microsoft.Owin.Security
                 var user = _context.Request.User;
                 return user == null ? null : user as ClaimsPrincipal ?? new ClaimsPrincipal(user);
             }
-            set { _context.Request.User = value; }
         }
 
         /// <summary>Asks the authentication middleware of the given type; null when none of them knows the request.</summary>
@@ -47,14 +45,12 @@ namespace Microsoft.Owin.Security
 
     public class AuthenticateResult
     {
-        public AuthenticateResult(IIdentity identity, AuthenticationProperties properties)
+        public AuthenticateResult(ClaimsIdentity identity)
         {
-            Identity = identity as ClaimsIdentity ?? (identity == null ? null : new ClaimsIdentity(identity));
-            Properties = properties;
+            Identity = identity;
         }
 
         public ClaimsIdentity Identity { get; }
-        public AuthenticationProperties Properties { get; }
     }
 
     /// <summary>Name/value pairs that travel with a ticket; the issue and expiry times are kept among them.</summary>

@@ -3,15 +3,13 @@ namespace MultipartDataMediaFormatter.Infrastructure
 {
     public class HttpFile
     {
-        public HttpFile(string fileName, string mediaType, byte[] buffer)
+        public HttpFile(string fileName, byte[] buffer)
         {
             FileName = fileName;
-            MediaType = mediaType;
             Buffer = buffer;
         }
 
-        public string FileName { get; set; }
-        public string MediaType { get; set; }
-        public byte[] Buffer { get; set; }
+        public string FileName { get; }
+        public byte[] Buffer { get; }
     }
 }

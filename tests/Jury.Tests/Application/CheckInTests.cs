@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Jury.Tests.Application
 {
+    [Collection("ServiceLocator")]
     public class CheckInTests : IDisposable
     {
         private readonly AppDatabase _db = new AppDatabase();

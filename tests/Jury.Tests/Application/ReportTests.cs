@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Jury.Tests.Application
 {
+    [Collection("ServiceLocator")]
     public class ReportTests : IDisposable
     {
         private readonly AppDatabase _db = new AppDatabase();

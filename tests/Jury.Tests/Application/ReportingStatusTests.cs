@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Jury.Tests.Application
 {
+    [Collection("ServiceLocator")]
     public class ReportingStatusTests : IDisposable
     {
         private readonly AppDatabase _db = new AppDatabase();

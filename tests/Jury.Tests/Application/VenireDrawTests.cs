@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Jury.Tests.Application
 {
+    [Collection("ServiceLocator")]
     public class VenireDrawTests : IDisposable
     {
         private readonly AppDatabase _db = new AppDatabase();

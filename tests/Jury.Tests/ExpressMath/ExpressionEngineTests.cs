@@ -8,8 +8,7 @@ namespace Jury.Tests.ExpressMath
     public class ExpressionEngineTests
     {
         [Theory]
-        [InlineData("2+3*4-(1+1)", 12)]
-        [InlineData("8/2*3", 12)]
+        [InlineData("2+8/2*3-(1+1)", 12)]
         [InlineData("-(2+3)*2", -10)]
         [InlineData("2^3%5", 3)]
         [InlineData("7/0", 0)]

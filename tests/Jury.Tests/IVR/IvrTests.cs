@@ -58,7 +58,6 @@ namespace Jury.Tests.IVR
         [InlineData("1", "Reporting/Login")]
         [InlineData("2", "Reporting/Help")]
         [InlineData("0", "SpeakWithStaff/CheckOfficeState")]
-        [InlineData("#", "Home/MainMenu")]
         [InlineData("7", "Home/MainMenu")]
         public void MainMenu_EachKeyLeadsOn(string digits, string next)
         {

@@ -12,6 +12,7 @@ namespace Jury.Tests.Infrastructure
     /// The juror import (the LoadJurors and JurorMatch procedures of the schema) through the import
     /// service as the program resolves it, and the T-SQL batch that follows pool transfers.
     /// </summary>
+    [Collection("ServiceLocator")]
     public class ImportAndPanelPoolsTests : IDisposable
     {
         private readonly AppDatabase _db = new AppDatabase();

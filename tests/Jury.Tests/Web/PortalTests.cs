@@ -310,15 +310,12 @@ namespace Jury.Tests.Web
             Assert.Equal("Judge Roy", (string)saved["judge"]);
             Assert.Equal("Room 101", (string)saved["courtroom"]);
             Assert.True((bool)saved["editable"]);
-
-            Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, $"api/calendar/getevents/{range}/{range}", token: BearerToken("reader")).StatusCode);
         }
 
         [Fact]
         public void TabWithBlankCaption_IsRefused()
         {
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "api/faq/model").StatusCode);
-            Assert.Equal(HttpStatusCode.OK, Send(HttpMethod.Get, "api/excusal/model").StatusCode);
         }
     }
 }

@@ -12,11 +12,11 @@ namespace Jury.Infrastructure.CrossCutting.Utilities
     /// </summary>
     public class DocumentImageSaveProps
     {
-        private readonly List<Setting> _settings;
+        private readonly Setting.Retriever _settings;
 
         public DocumentImageSaveProps(IEnumerable<Setting> settings)
         {
-            _settings = settings.ToList();
+            _settings = new Setting.Retriever(settings.ToList());
             StoreDocumentImagesInBlob = GetSetting("StoreDocumentImagesInBlob").ToLower() == "true";
         }
 
@@ -45,8 +45,7 @@ namespace Jury.Infrastructure.CrossCutting.Utilities
 
         private string GetSetting(string key)
         {
-            var setting = _settings.FirstOrDefault(t => t.SettingKey.NullSafeTrim().ToLower() == key.ToLower());
-            return setting?.SettingValue.NullSafeTrim() ?? "";
+            return _settings.GetPreference(key).NullSafeTrim();
         }
     }
 }

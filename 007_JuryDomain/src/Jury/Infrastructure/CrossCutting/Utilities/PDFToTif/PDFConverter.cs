@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using Jury.Infrastructure.CrossCutting.Utilities.ImageManipulation;
 using UglyToad.PdfPig;
 using UglyToad.PdfPig.Content;
-using UglyToad.PdfPig.Tokens;
 
 namespace Jury.Infrastructure.CrossCutting.Utilities.PDFToTif
 {

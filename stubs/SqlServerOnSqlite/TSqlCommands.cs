@@ -1,37 +1,20 @@
-// Stand-in for SQL Server: the Entity Framework command interceptor that hands SQLite the
-// program's T-SQL rewritten by TSqlRewriter, just before each command runs (batches and
-// procedures are left whole for TSqlBatch).
+// Stand-in for SQL Server: hands SQLite the program's T-SQL rewritten by TSqlRewriter, just before
+// each command of the stand-in's provider runs (batches and procedures are left whole for TSqlBatch).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data.Common;
-using System.Data.Entity.Infrastructure.Interception;
 using System.Runtime.CompilerServices;
 
 namespace SqlServerOnSqlite
 {
-    public class TSqlCommandInterceptor : DbCommandInterceptor
+    internal static class TSqlCommands
     {
         // Date column names per database, read from the schema when first needed.
         private static readonly ConcurrentDictionary<string, ISet<string>> DateColumns = new ConcurrentDictionary<string, ISet<string>>();
 
-        public override void NonQueryExecuting(DbCommand command, DbCommandInterceptionContext<int> interceptionContext)
-        {
-            Rewrite(command);
-        }
-
-        public override void ReaderExecuting(DbCommand command, DbCommandInterceptionContext<DbDataReader> interceptionContext)
-        {
-            Rewrite(command);
-        }
-
-        public override void ScalarExecuting(DbCommand command, DbCommandInterceptionContext<object> interceptionContext)
-        {
-            Rewrite(command);
-        }
-
-        // The text each command was last rewritten to, so that a command rewritten here is not
-        // rewritten again when it runs; commands made outside Entity Framework are rewritten then.
+        // The text each command was last rewritten to, so that a command run again is not
+        // rewritten again.
         private static readonly ConditionalWeakTable<DbCommand, string> Rewritten = new ConditionalWeakTable<DbCommand, string>();
 
         // Marks a text left whole for TSqlBatch, which runs it statement by statement.
