@@ -173,6 +173,97 @@ namespace Jury.Domain.Entities
             return image;
         }
 
+        IImage IImages.CreateNewImage()
+        {
+            return this.CreateNewImage();
+        }
+
+        /// <summary>
+        /// Adds an empty image in the place of the given one; it and every later image move one
+        /// place on. Inserting pages one after another before the same image keeps their order.
+        /// With no image given, the new one goes after the last.
+        /// </summary>
+        public IImage InsertNewImage(IImage image)
+        {
+            if (image == null) return this.CreateNewImage();
+
+            int sequence = image.ImageSequence.GetValueOrDefault();
+            foreach (var later in this.DocumentImages.Where(t => t.ImageSequence >= sequence))
+            {
+                later.ImageSequence++;
+            }
+            var inserted = new DocumentImage();
+            inserted.DocumentId = this.Id;
+            inserted.ImageSequence = sequence;
+            this.DocumentImages.Add(inserted);
+            return inserted;
+        }
+
+        /// <summary>
+        /// Takes the image out of the document and closes the gap in the numbering; the save
+        /// deletes its row.
+        /// </summary>
+        public void RemoveImage(IImage image)
+        {
+            var removed = image as DocumentImage;
+            if (removed == null || !this.DocumentImages.Remove(removed)) return;
+
+            foreach (var later in this.DocumentImages.Where(t => t.ImageSequence > removed.ImageSequence))
+            {
+                later.ImageSequence--;
+            }
+        }
+
+        public void RemoveAllImages()
+        {
+            this.DocumentImages.Clear();
+        }
+
+        /// <summary>
+        /// Swaps the image with the next one; the last image stays where it is.
+        /// </summary>
+        public void MoveUp(IImage image)
+        {
+            SwapWith(image, 1);
+        }
+
+        /// <summary>
+        /// Swaps the image with the previous one; the first image stays where it is.
+        /// </summary>
+        public void MoveDown(IImage image)
+        {
+            SwapWith(image, -1);
+        }
+
+        private void SwapWith(IImage image, int step)
+        {
+            if (image == null) return;
+            int sequence = image.ImageSequence.GetValueOrDefault();
+            var other = this.DocumentImages.FirstOrDefault(t => t.ImageSequence == sequence + step);
+            if (other == null) return;
+            other.ImageSequence = sequence;
+            image.ImageSequence = sequence + step;
+        }
+
+        /// <summary>
+        /// The pool of the document's pool juror, set by the screens that link the document to a
+        /// pool. Not a stored column, and setting it does not mark the document Dirty.
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long PoolId { get; set; }
+
+        /// <summary>
+        /// Tells bindings that the document's links changed: PoolId, which raises nothing when
+        /// set, PoolJurorId and PaymentBatchId.
+        /// </summary>
+        public void OnPoolJurorIdChanged()
+        {
+            if (PropertyChanged == null) return;
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolJurorId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PaymentBatchId"));
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

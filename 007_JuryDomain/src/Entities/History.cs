@@ -179,6 +179,18 @@ namespace Jury.Domain.Entities
         [System.Runtime.Serialization.DataMemberAttribute()]
         public long PoolId { get; set; }
 
+        /// <summary>
+        /// Tells bindings that the entry's links changed: PoolId, which raises nothing when set,
+        /// PoolJurorId and PaymentBatchId.
+        /// </summary>
+        public void OnPoolJurorIdChanged()
+        {
+            if (PropertyChanged == null) return;
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolJurorId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PaymentBatchId"));
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -168,6 +168,25 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// The pool of the note's pool juror, set by the screens that link the note to a pool. Not
+        /// a stored column, and setting it does not mark the note Dirty.
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long PoolId { get; set; }
+
+        /// <summary>
+        /// Tells bindings that the note's links changed: PoolId, which raises nothing when set,
+        /// PoolJurorId and PaymentBatchId.
+        /// </summary>
+        public void OnPoolJurorIdChanged()
+        {
+            if (PropertyChanged == null) return;
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PoolJurorId"));
+            PropertyChanged(this, new PropertyChangedEventArgs("PaymentBatchId"));
+        }
+
+        /// <summary>
         /// ExcuseStatus as an ExcuseStatusType; an unset status reads as NA. Not a stored column.
         /// </summary>
         [System.Runtime.Serialization.IgnoreDataMemberAttribute()]

@@ -159,19 +159,278 @@ namespace Jury.Domain.Entities
         [System.Runtime.Serialization.DataMemberAttribute()]
         public long FilterReportByJurorID { get; set; }
 
+        private ReportParameter GetParameter(string name)
+        {
+            return this.ReportParameters.FirstOrDefault(t => t.Parameter.CompareValue() == name);
+        }
+
+        private bool HasParameter(string name)
+        {
+            return GetParameter(name) != null;
+        }
+
+        /// <summary>
+        /// Whether the report has the parameter and a value is given for it.
+        /// </summary>
+        private bool ParameterIsSet(string name)
+        {
+            var parameter = GetParameter(name);
+            return parameter != null && parameter.HasValue;
+        }
+
+        /// <summary>
+        /// The parameter's value, trimmed; empty when the report has no such parameter.
+        /// </summary>
+        private string GetParameterValue(string name)
+        {
+            var parameter = GetParameter(name);
+            return parameter == null ? "" : parameter.ParamValue.NullSafeTrim();
+        }
+
+        /// <summary>
+        /// The parameter's value as an id; 0 when the report has no such parameter or the value is
+        /// not one number.
+        /// </summary>
+        private long GetParameterId(string name)
+        {
+            long value = 0;
+            long.TryParse(GetParameterValue(name), out value);
+            return value;
+        }
+
         /// <summary>
         /// The payment batch the report runs for: the value of its "paymentid" parameter, or 0
         /// when it has none or the value is not a number.
         /// </summary>
         public long PaymentParameter
         {
+            get { return GetParameterId("paymentid"); }
+        }
+
+        public bool HasPaymentParameter { get { return HasParameter("paymentid"); } }
+
+        public bool PaymentParameterSet { get { return ParameterIsSet("paymentid"); } }
+
+        /// <summary>
+        /// The pool the report runs for (its "poolid" parameter); setting it fills that parameter,
+        /// when the report has one. Not serialized: the parameter carries the value.
+        /// </summary>
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
+        [System.Xml.Serialization.XmlIgnore]
+        public long PoolParameter
+        {
+            get { return GetParameterId("poolid"); }
+            set
+            {
+                var parameter = GetParameter("poolid");
+                if (parameter != null) parameter.ParamValue = value.ToString();
+            }
+        }
+
+        public bool HasPoolParameter { get { return HasParameter("poolid"); } }
+
+        public bool PoolParameterSet { get { return ParameterIsSet("poolid"); } }
+
+        public long PanelParameter { get { return GetParameterId("panelid"); } }
+
+        public bool HasPanelParameter { get { return HasParameter("panelid"); } }
+
+        public bool PanelParameterSet { get { return ParameterIsSet("panelid"); } }
+
+        /// <summary>
+        /// The one juror the report runs for; 0 when its "jurorid" parameter is empty or holds a
+        /// list of jurors.
+        /// </summary>
+        public long JurorParameter { get { return GetParameterId("jurorid"); } }
+
+        /// <summary>
+        /// Reports with a "jurorid" parameter can be run for the jurors selected on a screen.
+        /// </summary>
+        public bool HasJurorParameter { get { return HasParameter("jurorid"); } }
+
+        public bool JurorParameterSet { get { return ParameterIsSet("jurorid"); } }
+
+        /// <summary>
+        /// The jurors given to this run in the "jurorid" parameter: one id, or the comma list the
+        /// screens pass for their selected jurors (the runner turns it into "IN (...)"). Empty when
+        /// none is given.
+        /// </summary>
+        public string MemoryJurorIds { get { return GetParameterValue("jurorid"); } }
+
+        public string EmailSubjectParameter { get { return GetParameterValue("emailsubject"); } }
+
+        public bool EmailSubjectParameterSet { get { return ParameterIsSet("emailsubject"); } }
+
+        public string EmailBodyParameter { get { return GetParameterValue("emailbody"); } }
+
+        public bool EmailBodyParameterSet { get { return ParameterIsSet("emailbody"); } }
+
+        public string TextMessageParameter { get { return GetParameterValue("textmessage"); } }
+
+        public bool TextMessageParameterSet { get { return ParameterIsSet("textmessage"); } }
+
+        /// <summary>The folder a search report's rows are exported to (its "exportpath" parameter).</summary>
+        public string ExportPathParameter { get { return GetParameterValue("exportpath"); } }
+
+        /// <summary>The file name, without extension, for the export (its "exportfile" parameter).</summary>
+        public string ExportFileParameter { get { return GetParameterValue("exportfile"); } }
+
+        /// <summary>
+        /// Whether the report can run: every required parameter has a value (a signature
+        /// parameter is marked as set when signed).
+        /// </summary>
+        public bool ParametersAreSet
+        {
+            get { return this.ReportParameters.All(t => !t.Required.GetValueOrDefault() || t.HasValue); }
+        }
+
+        /// <summary>
+        /// What the report's "Select" picks: the first of payment batch, panel, pool and juror
+        /// that it has a parameter for, None when it has none of them.
+        /// </summary>
+        public ReportParamType ReportParamType
+        {
             get
             {
-                var parameter = this.ReportParameters.FirstOrDefault(t => t.Parameter.CompareValue() == "paymentid");
-                long value = 0;
-                if (parameter != null) long.TryParse(parameter.ParamValue.NullSafeTrim(), out value);
-                return value;
+                foreach (var type in new[] { Entities.ReportParamType.Payment, Entities.ReportParamType.Panel, Entities.ReportParamType.Pool, Entities.ReportParamType.Juror })
+                {
+                    if (this.ReportParameters.Any(t => t.ReportParamType == type)) return type;
+                }
+                return Entities.ReportParamType.None;
             }
+        }
+
+        /// <summary>
+        /// Tells the parameter lists to filter the parameters again (ReportParameter.Visible).
+        /// </summary>
+        public void RaiseParamsVisible()
+        {
+            foreach (var parameter in this.ReportParameters) parameter.RaiseVisible();
+        }
+
+        /// <summary>
+        /// The screen a report belongs to, from ReportGroup: its print menu lists the report.
+        /// </summary>
+        private bool IsGroup(string group)
+        {
+            return this.ReportGroup.CompareValue() == group;
+        }
+
+        public bool IsAttendanceGroup { get { return IsGroup("attendance"); } }
+
+        public bool IsCashGroup { get { return IsGroup("cash"); } }
+
+        public bool IsCheckInGroup { get { return IsGroup("checkin"); } }
+
+        public bool IsCloseOutGroup { get { return IsGroup("closeout"); } }
+
+        public bool IsJurorGroup { get { return IsGroup("juror"); } }
+
+        public bool IsOutstandingPoolPaymentGroup { get { return IsGroup("outstandingpoolpayment"); } }
+
+        public bool IsPanelGroup { get { return IsGroup("panel"); } }
+
+        public bool IsPaymentGroup { get { return IsGroup("payment"); } }
+
+        public bool IsPoolGroup { get { return IsGroup("pool"); } }
+
+        /// <summary>
+        /// The description without its heading: only the text after the first colon, so
+        /// "Letters: Summons" gives "Summons". A description without a colon is kept whole.
+        /// </summary>
+        public string SimpleDescription
+        {
+            get
+            {
+                string description = this.Description.NullSafeTrim();
+                int colon = description.IndexOf(":");
+                return colon < 0 ? description : description.Substring(colon + 1).NullSafeTrim();
+            }
+        }
+
+        /// <summary>
+        /// Code and Description as one label: "R1 - Roster".
+        /// </summary>
+        public string CodeAndDescription
+        {
+            get { return this.Code + " - " + this.Description; }
+        }
+
+        /// <summary>
+        /// The file name an exported report is saved under: its Code, with each character
+        /// Windows forbids in file names made an underscore.
+        /// </summary>
+        public string FileSafeDescription
+        {
+            get { return FileSafe(this.Code); }
+        }
+
+        /// <summary>
+        /// SimpleDescription made safe as a file name, e.g. for the PDF attached to an e-mail.
+        /// </summary>
+        public string SimpleFileSafeDescription
+        {
+            get { return FileSafe(this.SimpleDescription); }
+        }
+
+        private static string FileSafe(string value)
+        {
+            string returnValue = value ?? "";
+            foreach (var forbidden in new[] { "\\", "/", ":", "*", "?", "<", ">", "|", "\"" })
+            {
+                returnValue = returnValue.Replace(forbidden, "_");
+            }
+            return returnValue;
+        }
+
+        private bool _selected;
+
+        /// <summary>
+        /// Ticked in the export list. Not a stored column; setting it raises PropertyChanged but
+        /// does not mark the report Dirty.
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool Selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
+            }
+        }
+
+        /// <summary>
+        /// A copy that saves as a new report with copies of the parameters: every Id and ReportId
+        /// is cleared.
+        /// </summary>
+        public Report CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var parameter in clone.ReportParameters)
+            {
+                parameter.Id = 0;
+                parameter.ReportId = 0;
+            }
+            return clone;
+        }
+
+        /// <summary>
+        /// Marks the report Dirty and raises PropertyChanged for ReportText, so the report text
+        /// editor's change is written by the next save.
+        /// </summary>
+        public void OnReportTextChange()
+        {
+            this.OnPropertyChanged("ReportText");
+        }
+
+        /// <summary>
+        /// Search reports have no layout file; their rows are shown in a grid.
+        /// </summary>
+        public bool IsSearchGridReport()
+        {
+            return this.ReportType.CompareValue() == "search";
         }
 
         public bool IsCrystalReport()

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.ComponentModel;
 using System.Linq;
@@ -194,6 +195,60 @@ namespace Jury.Domain.Entities
         public string ImageBase64
         {
             get { return this.ImageBytes == null ? null : Convert.ToBase64String(this.ImageBytes); }
+        }
+
+        /// <summary>
+        /// The rows of the parameter's list, run from ComboListValue and kept as the serialized
+        /// data table, so the list is read once per report. Neither stored nor sent with the
+        /// report.
+        /// </summary>
+        [System.Runtime.Serialization.IgnoreDataMemberAttribute()]
+        [System.Xml.Serialization.XmlIgnore]
+        public List<byte> ComboListData { get; set; }
+
+        /// <summary>
+        /// Shown among the report's parameters: those given a prompt. The e-mail and text
+        /// parameters are added without one and stay hidden.
+        /// </summary>
+        public bool Visible
+        {
+            get { return !this.Prompt.IsEmpty(); }
+        }
+
+        internal void RaiseVisible()
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Visible"));
+        }
+
+        /// <summary>
+        /// What the parameter picks, by its name: jurorid a juror, poolid a pool, panelid a panel,
+        /// paymentid a payment batch; null for any other parameter.
+        /// </summary>
+        public ReportParamType? ReportParamType
+        {
+            get
+            {
+                switch (this.Parameter.CompareValue())
+                {
+                    case "jurorid": return Entities.ReportParamType.Juror;
+                    case "poolid": return Entities.ReportParamType.Pool;
+                    case "panelid": return Entities.ReportParamType.Panel;
+                    case "paymentid": return Entities.ReportParamType.Payment;
+                    default: return null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A copy that saves as a new parameter: Id and ReportId are cleared, and the value entered
+        /// for a run is not copied.
+        /// </summary>
+        public ReportParameter CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            clone.ReportId = 0;
+            return clone;
         }
 
         /// <summary>

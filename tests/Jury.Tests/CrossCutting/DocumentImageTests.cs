@@ -6,6 +6,7 @@ using System.Linq;
 using Jury.Domain.Entities;
 using Jury.Infrastructure.CrossCutting.Utilities;
 using Jury.Infrastructure.CrossCutting.Utilities.ImageManipulation;
+using Jury.Infrastructure.CrossCutting.Utilities.Imaging;
 using Xunit;
 
 namespace Jury.Tests.CrossCutting
@@ -44,6 +45,37 @@ namespace Jury.Tests.CrossCutting
             Assert.Equal(new int?[] { 1, 2 }, images.Select(t => t.ImageSequence));
             AssertPage(images[0].TempImageBytes, 200, Color.Red);
             AssertPage(images[1].TempImageBytes, 80, Color.Blue);
+        }
+
+        /// <summary>
+        /// The image viewer's page tools, as it calls them: pages inserted one by one before the
+        /// current page keep their order, a page moved up swaps with the next, and removing a
+        /// page closes the gap, so pages stay numbered 1..n.
+        /// </summary>
+        [Fact]
+        public void Page_tools_keep_the_pages_in_order_numbered_from_one()
+        {
+            var juror = new Juror();
+            var tiff = Tiff.FromSinglePagesToMultiPage(new List<byte[]> { Png(10, 10, Color.Red), Png(20, 10, Color.Green), Png(30, 10, Color.Blue) });
+            juror.AddDocumentImage("Summons", 0, tiff, ".tif", new DocumentImageSaveProps(new List<Setting>()));
+            IImages document = juror.Documents.Single();
+            var saveProps = new DocumentImageSaveProps(new List<Setting>());
+            System.Func<IImage, int> width = image => { using (var page = new Bitmap(new MemoryStream(((DocumentImage)image).TempImageBytes))) return page.Width; };
+            System.Func<IEnumerable<int>> pages = () => document.Images.OrderBy(t => t.ImageSequence).Select(width).ToList();
+
+            var green = document.Images.Single(t => t.ImageSequence == 2);
+            foreach (var newPage in new[] { Png(40, 10, Color.White), Png(50, 10, Color.Black) })
+            {
+                document.InsertNewImage(green).SetImageBytes(newPage, saveProps);
+            }
+            Assert.Equal(new[] { 10, 40, 50, 20, 30 }, pages());
+
+            document.MoveUp(document.Images.Single(t => t.ImageSequence == 1));
+            document.RemoveImage(green);
+            document.MoveDown(document.Images.Single(t => t.ImageSequence == 3));
+
+            Assert.Equal(new[] { 40, 50, 10, 30 }, pages());
+            Assert.Equal(new int?[] { 1, 2, 3, 4 }, document.Images.Select(t => t.ImageSequence).OrderBy(t => t));
         }
 
         [Fact]

@@ -28,10 +28,12 @@ namespace Jury.Infrastructure.Model
         /// <summary>Settable members that are not columns, per entity.</summary>
         private static readonly Dictionary<Type, string[]> NotColumns = new Dictionary<Type, string[]>
         {
-            { typeof(ReportParameter), new[] { "ParamValue", "ImageBytes", "AllSelect" } },
+            { typeof(ReportParameter), new[] { "ParamValue", "ImageBytes", "AllSelect", "ComboListData" } },
             { typeof(DocumentImage), new[] { "TempImageBytes", "IsImageDirty" } },
-            { typeof(Report), new[] { "FilterReportByJurorID" } },
+            { typeof(Report), new[] { "FilterReportByJurorID", "PoolParameter", "Selected" } },
             { typeof(History), new[] { "PoolId" } },
+            { typeof(Document), new[] { "PoolId" } },
+            { typeof(Note), new[] { "PoolId" } },
             { typeof(Juror), new[] { "LoadedPoolID", "PostPonedDate", "NotifyBy", "MatchScore" } },
             { typeof(Panel), new[] { "DrawAdditionalJurorCount", "DrawFillInGaps" } },
             { typeof(Pool), new[] { "Deleting", "DrawAdditionalJurorCount", "LoadFullJurors", "OnlyPullQualifiedJurorsForServicePool", "EnableMasterAndServicePools" } },

@@ -6,5 +6,11 @@ namespace Jury.Infrastructure.CrossCutting.Utilities.Imaging
     public interface IImage
     {
         int? ImageSequence { get; set; }
+
+        /// <summary>Set when the juror web portal should not show this page.</summary>
+        bool? HideFromWeb { get; set; }
+
+        /// <summary>Takes new bytes for this page, stored as the save properties say.</summary>
+        void SetImageBytes(byte[] bytes, DocumentImageSaveProps saveProps);
     }
 }
