@@ -21,7 +21,8 @@ namespace Jury.Tests.Web
 {
     /// <summary>
     /// The juror portal (Jury.Web) as a client meets it: started by the stand-in host as its own
-    /// process, over https on 127.0.0.1, on a fresh database that the fixture fills first.
+    /// process, over https on 127.0.0.1, on a fresh database that the fixture fills first, its mail going to
+    /// the SMTP stand-in.
     /// </summary>
     public class PortalTests : IClassFixture<PortalTests.Portal>
     {
@@ -29,12 +30,15 @@ namespace Jury.Tests.Web
         {
             public readonly string Folder = Path.Combine(Path.GetTempPath(), "jury-web-" + Guid.NewGuid().ToString("N"));
             public readonly HttpClient Client;
+            public readonly SmtpServer.SmtpServer Smtp;
             public long JudgeId, CourtRoomId, QuestionId, JurorId, ExcusalJurorId;
             private readonly Process _host;
 
             public Portal()
             {
                 Directory.CreateDirectory(Folder);
+                Smtp = new SmtpServer.SmtpServer(0, Path.Combine(Folder, "mail"));
+                Smtp.Start();
                 Fill("Data Source=" + Path.Combine(Folder, "jury.db"));
 
                 Run("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout key.pem -out cert.pem -days 2 -subj /CN=127.0.0.1");
@@ -107,14 +111,18 @@ namespace Jury.Tests.Web
                     ["WebAttendanceButtonText"] = "Attendance",
                     ["WebCalendarButtonText"] = "Calendar",
                     ["ReportsShare"] = Folder + Path.DirectorySeparatorChar,
-                    ["ReportsPath"] = ""
+                    ["ReportsPath"] = "",
+                    ["SMTPServer"] = "127.0.0.1",
+                    ["SMTPPort"] = Smtp.Port.ToString(),
+                    ["SMTPFromEmailAddress"] = "jury@court.test",
+                    ["CaseEventModifyAlertEmailList"] = "alerts@court.test,chief@court.test"
                 };
                 foreach (var setting in settings)
                 {
                     db.Settings.Add(new Setting { SettingKey = setting.Key, SettingValue = setting.Value });
                 }
 
-                var clerk = db.Users.Add(new User { UserName = "clerk", PasswordHash = "secret", FullName = "Court Clerk", Active = true });
+                var clerk = db.Users.Add(new User { UserName = "clerk", PasswordHash = "secret", FullName = "Court Clerk", Email = "clerk@court.test", Active = true });
                 db.Users.Add(new User { UserName = "reader", PasswordHash = "secret", FullName = "Reader", Active = true });
                 var role = db.Roles.Add(new Role { RoleName = "Web", Active = true });
                 var rights = new[] { RightConstants.ManageAttendance, RightConstants.AllowCalendarModification }
@@ -157,6 +165,7 @@ namespace Jury.Tests.Web
             {
                 try { if (!_host.HasExited) _host.Kill(); } catch (InvalidOperationException) { }
                 _host.WaitForExit(10000);
+                Smtp.Dispose();
                 System.Data.SQLite.SQLiteConnection.ClearAllPools();
                 try { Directory.Delete(Folder, true); } catch (IOException) { }
             }
@@ -310,6 +319,22 @@ namespace Jury.Tests.Web
             Assert.Equal("Judge Roy", (string)saved["judge"]);
             Assert.Equal("Room 101", (string)saved["courtroom"]);
             Assert.True((bool)saved["editable"]);
+        }
+
+        [Fact]
+        public void CalendarChange_IsMailedToTheJudgesUsersAndEveryAddressOfTheAlertList()
+        {
+            var save = Send(HttpMethod.Post, "api/calendar/saveevent", new
+            {
+                id = 0, judgeid = _portal.JudgeId, courtroomid = _portal.CourtRoomId, start = DateTime.Today.AddDays(8),
+                eventtype = "Trial", description = "Jury trial", casenumber = "CV-ALERT", requested = 6
+            }, BearerToken("clerk"));
+            Assert.Equal(HttpStatusCode.NoContent, save.StatusCode);
+
+            var mail = Directory.GetFiles(_portal.Smtp.MailFolder).Select(File.ReadAllText).Single(t => t.Contains("CV-ALERT"));
+            Assert.Contains("X-Receiver: clerk@court.test\r\n", mail);
+            Assert.Contains("X-Receiver: alerts@court.test\r\n", mail);
+            Assert.Contains("X-Receiver: chief@court.test\r\n", mail);
         }
 
         [Fact]

@@ -4,7 +4,8 @@ using System.Net.Mail;
 namespace Jury.Infrastructure.CrossCutting.Utilities.EMail
 {
     /// <summary>
-    /// Sends one mail to one recipient over SMTP, at once; a failure is thrown to the caller.
+    /// Sends one mail over SMTP, at once; a failure is thrown to the caller. email is one address, sent
+    /// to under name, or a comma-separated list of addresses, each of which gets the mail.
     /// An empty fromEmailAddress / fromEmailName takes the sender from the settings.
     /// </summary>
     public static class EmailClient
@@ -19,9 +20,17 @@ namespace Jury.Infrastructure.CrossCutting.Utilities.EMail
             string fromAddress = string.IsNullOrWhiteSpace(fromEmailAddress) ? settings.FromEmailAddress : fromEmailAddress;
             string fromName = string.IsNullOrWhiteSpace(fromEmailName) ? settings.FromEmailName : fromEmailName;
 
-            using (var message = new MailMessage(new MailAddress(fromAddress, fromName), new MailAddress(email, name)))
+            using (var message = new MailMessage { From = new MailAddress(fromAddress, fromName) })
             using (var client = settings.Port > 0 ? new SmtpClient(settings.Server, settings.Port) : new SmtpClient(settings.Server))
             {
+                if (email.Contains(","))
+                {
+                    message.To.Add(email);
+                }
+                else
+                {
+                    message.To.Add(new MailAddress(email, name));
+                }
                 message.Subject = subject;
                 message.Body = body;
                 message.IsBodyHtml = isBodyHtml;
