@@ -150,9 +150,12 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// A new entry dated now (local time), the time it is written.
+        /// </summary>
         public static History CreateNew()
         {
-            return new History();
+            return new History { ActivityDate = DateTime.Now };
         }
 
         /// <summary>
