@@ -57,6 +57,9 @@ namespace OwinHost
             // What System.Web reads as the application's physical and virtual root (HttpRuntime.AppDomainAppPath/AppDomainAppVirtualPath).
             domain.SetData(".appPath", applicationBase + Path.DirectorySeparatorChar);
             domain.SetData(".appVPath", "/");
+            // Marks the domain as a hosted ASP.NET application (as ApplicationHost.CreateApplicationHost does): once
+            // System.Web answers ConfigurationManager, it reads the Web.config in the application's folder, appSettings too.
+            domain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
             var server = (Server)domain.CreateInstanceFromAndUnwrap(typeof(Server).Assembly.Location, typeof(Server).FullName);
             server.Run(options);
             return 0;
