@@ -16,6 +16,8 @@ namespace Xsp4
         private readonly RequestData _request;
         private readonly string _path;
         private readonly string _query;
+        private readonly string _filePath;
+        private readonly string _pathInfo;
         private readonly MemoryStream _body = new MemoryStream();
 
         public readonly ResponseData Response = new ResponseData();
@@ -28,6 +30,12 @@ namespace Xsp4
             var mark = request.RawUrl.IndexOf('?');
             _path = mark < 0 ? request.RawUrl : request.RawUrl.Substring(0, mark);
             _query = mark < 0 ? "" : request.RawUrl.Substring(mark + 1);
+            // As xsp4 splits a path: what follows a segment with an extension (page.asmx/more) is path info,
+            // the rest names the file, so a static file in a subfolder is found where it lies.
+            var dot = _path.LastIndexOf('.');
+            var slash = dot < 0 ? -1 : _path.IndexOf('/', dot);
+            _filePath = slash < 0 ? _path : _path.Substring(0, slash);
+            _pathInfo = slash < 0 ? "" : _path.Substring(slash);
         }
 
         private static string PagePath(string rawUrl)
@@ -47,6 +55,9 @@ namespace Xsp4
         public override string GetRawUrl() { return _request.RawUrl; }
         public override string GetUriPath() { return _path; }
         public override string GetQueryString() { return _query; }
+        public override string GetFilePath() { return _filePath; }
+        public override string GetPathInfo() { return _pathInfo; }
+        public override string GetFilePathTranslated() { return Path.Combine(GetAppPathTranslated(), _filePath.TrimStart('/').Replace('/', Path.DirectorySeparatorChar)); }
         public override byte[] GetQueryStringRawBytes() { return Encoding.UTF8.GetBytes(_query); }
         public override string GetLocalAddress() { return _request.LocalAddress; }
         public override int GetLocalPort() { return _request.LocalPort; }
