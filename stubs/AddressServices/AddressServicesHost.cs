@@ -1,6 +1,7 @@
 // Stand-in for the outside address services' hosts: opens the address-validation service at
 // <baseAddress>AddressValidation3 and the change-of-address service at <baseAddress>DOTSNCOALive,
-// both as SOAP 1.1 (BasicHttpBinding), the binding the clients of NCOALookup build.
+// both as SOAP 1.1 (BasicHttpBinding), the binding the clients of NCOALookup build. A moves file (see
+// MoveList) gives the change-of-address service the moves it answers.
 using System;
 using System.ServiceModel;
 
@@ -11,14 +12,14 @@ namespace AddressServices
         private readonly ServiceHost _addressValidation;
         private readonly ServiceHost _ncoa;
 
-        public AddressServicesHost(string baseAddress, string licenseKey)
+        public AddressServicesHost(string baseAddress, string licenseKey, string movesFile = null)
         {
             if (!baseAddress.EndsWith("/")) baseAddress += "/";
             AddressValidationEndpoint = baseAddress + "AddressValidation3";
             NCOAEndpoint = baseAddress + "DOTSNCOALive";
             _addressValidation = new ServiceHost(new AddressValidation3Service(licenseKey));
             _addressValidation.AddServiceEndpoint(typeof(IAddressValidation3Service), Binding(), AddressValidationEndpoint);
-            _ncoa = new ServiceHost(new DOTSNCOALiveService(licenseKey));
+            _ncoa = new ServiceHost(new DOTSNCOALiveService(licenseKey, string.IsNullOrEmpty(movesFile) ? null : new MoveList(movesFile)));
             _ncoa.AddServiceEndpoint(typeof(IDOTSNCOALiveService), Binding(), NCOAEndpoint);
         }
 

@@ -1,8 +1,9 @@
 // Stand-in for the outside change-of-address service (DOTSNCOALiveSoap), RunNCOALive: refuses the
 // batch with an error element for a missing or unknown licence key, a missing or malformed job id,
 // no addresses or more than 500, and an address with an error element when its name, street or
-// ZIP/city-state is missing. It holds no move data: every other address comes back in standard form
-// with no change of address found, the standard address being the one to mail to.
+// ZIP/city-state is missing. Every other address comes back in standard form; an address of the moves it
+// was given at start (MoveList) comes back with its forwarding address (COA found, return code A, status 8),
+// any other with no change of address found, the standard address being the one to mail to.
 using System.Linq;
 using System.ServiceModel;
 using System.Text.RegularExpressions;
@@ -14,10 +15,12 @@ namespace AddressServices
     public class DOTSNCOALiveService : IDOTSNCOALiveService
     {
         private readonly string _licenseKey;
+        private readonly MoveList _moves;
 
-        public DOTSNCOALiveService(string licenseKey)
+        public DOTSNCOALiveService(string licenseKey, MoveList moves = null)
         {
             _licenseKey = licenseKey;
+            _moves = moves;
         }
 
         public RunNCOALiveResponse RunNCOALive(RunNCOALiveRequest request)
@@ -42,7 +45,7 @@ namespace AddressServices
             return new RunNCOALiveResponse(new RunNCOALiveResponseBody(response));
         }
 
-        private static NCOAResult Lookup(NCOAAddress input, string jobId)
+        private NCOAResult Lookup(NCOAAddress input, string jobId)
         {
             var result = new NCOAResult { NameIn = input.Name, RawInputAddress = input, JobId = jobId };
             if (AddressStandardizer.IsEmpty(input.Name))
@@ -58,12 +61,12 @@ namespace AddressServices
                 if (state == null || zip == null)
                     result.Error = Error("Domain Specific", "4", "6", "A reliable address candidate was not found.");
                 else
-                    NoMoveFound(result, input, state, zip);
+                    Answer(result, input, state, zip);
             }
             return result;
         }
 
-        private static void NoMoveFound(NCOAResult result, NCOAAddress input, string state, string zip)
+        private void Answer(NCOAResult result, NCOAAddress input, string state, string zip)
         {
             string address = AddressStandardizer.Line(input.Address);
             string address2 = AddressStandardizer.Line(input.Address2);
@@ -82,6 +85,19 @@ namespace AddressServices
                 NCOAReturnCodeDesc = "No COA match was found with given input name, address and matching logic."
             };
             result.Diagnostics = new Diagnostics { StatusCode = "7", StatusDescription = "Address matched and is deliverable" };
+            var move = _moves?.Find(input.Address, input.Address2, zip);
+            if (move != null)
+            {
+                result.NCOAMatch.Address = move.Address;
+                result.NCOAMatch.Address2 = move.Address2;
+                result.NCOAMatch.City = move.City;
+                result.NCOAMatch.State = move.State;
+                result.NCOAMatch.Zip = move.Zip;
+                result.NCOAMatch.COAFound = "Y";
+                result.NCOAMatch.NCOAReturnCode = "A";
+                result.NCOAMatch.NCOAReturnCodeDesc = "COA match was found with a forwarding address.";
+                result.Diagnostics = new Diagnostics { StatusCode = "8", StatusDescription = "Address matched, COA forwarding address found" };
+            }
         }
 
         private static Error Error(string type, string typeCode, string descCode, string desc)

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using AddressServices;
 using Jury.Domain.Entities;
 using Jury.Infrastructure.CrossCutting.Utilities.Texting;
 using Jury.Infrastructure.Model;
@@ -185,6 +186,49 @@ namespace Jury.Tests.Service
                 Assert.Equal("TEXT SENT: " + Path.GetFileNameWithoutExtension(file), history.Description);
             }
             Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy"), SettingValue("TextReportingStatusLastRunDate"));
+        }
+
+        [Fact]
+        public void DoWork_NCOACheck_GivesAJurorAtAListedAddressTheNewAddress()
+        {
+            var moves = Path.Combine(_folder, "moves.txt");
+            File.WriteAllText(moves, DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd") + " | 12 Elm Street Apt 4 | 62701 | 9 Oak Avenue | | Chicago | IL | 60601\n");
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            var baseAddress = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+            port.Stop();
+            var poolJuror = AddPoolJuror(DateTime.Today.AddDays(14), new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" });
+            using (var db = Db())
+            {
+                // Fewer than a batch of addresses go out only once the week's job has begun.
+                db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
+                db.Save();
+            }
+
+            using (var host = new AddressServicesHost(baseAddress, "StandInKey", moves))
+            {
+                host.Open();
+                AddSettings(
+                    "RunServiceNCOACheck", "true",
+                    "NCOACheckLastRunDate", "",
+                    "NCOAStartingPoolID", poolJuror.PoolId.ToString(),
+                    "NCOALookupEndpoint", "directconnect",
+                    "NCOAEndpoint", host.NCOAEndpoint,
+                    "NCOALicenseKey", "StandInKey",
+                    "NCOAJobKey", "JURY",
+                    "NCOAAddressMovedStatusCodes", "8",
+                    "NCOANoAddressChangeStatusCodes", "7");
+
+                ServiceLocator.JuryWindowsService.DoWork();
+            }
+
+            using (var db = Db())
+            {
+                var juror = db.Jurors.Single();
+                Assert.Equal(new[] { "9 OAK AVE", "", "CHICAGO", "IL", "60601" }, new[] { juror.Address1, juror.Address2, juror.City, juror.State, juror.Zip });
+                Assert.Contains(db.Histories.Where(t => t.JurorId == juror.Id).Select(t => t.Description).ToList(), t => t == "NCOA Forwarding Address Found");
+                Assert.Equal("9 OAK AVE", db.AddressChecks.Single(t => t.JurorID == juror.Id).NCOAMatchAddress1);
+            }
         }
 
         [Fact]
