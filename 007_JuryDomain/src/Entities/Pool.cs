@@ -218,8 +218,9 @@ namespace Jury.Domain.Entities
 
         /// <summary>
         /// The random seeds of the draw, read from Seeds (comma-separated) or else from Seed1 to
-        /// Seed4.
+        /// Seed4. Left out of the XML: Seeds and Seed1 to Seed4 cross, and this is read from them.
         /// </summary>
+        [IgnoreDataMember]
         public uint[] SeedList
         {
             get { return ParseSeeds(this.Seeds, this.Seed1, this.Seed2, this.Seed3, this.Seed4); }
