@@ -773,6 +773,80 @@ namespace Jury.MainModuleService {
             return System.Threading.Tasks.Task.FromResult(this.GetMaxJurorNumberForPool(securityToken, userName, pool));
         }
         
+        public System.Collections.Generic.List<Jury.Domain.Entities.Audit> GetAuditsByTableNameAndIds(string securityToken, string userName, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> tables) {
+            return this.VenireService(securityToken, userName).GetAuditsByTableNameAndIds(tables);
+        }
+        
+        public System.Threading.Tasks.Task<System.Collections.Generic.List<Jury.Domain.Entities.Audit>> GetAuditsByTableNameAndIdsAsync(string securityToken, string userName, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> tables) {
+            return System.Threading.Tasks.Task.FromResult(this.GetAuditsByTableNameAndIds(securityToken, userName, tables));
+        }
+        
+        public Jury.Domain.Entities.Pool UpdateJurorMiles(string securityToken, string userName, Jury.Domain.Entities.Pool pool) {
+            return this.VenireService(securityToken, userName).UpdateJurorMiles(pool);
+        }
+        
+        public System.Threading.Tasks.Task<Jury.Domain.Entities.Pool> UpdateJurorMilesAsync(string securityToken, string userName, Jury.Domain.Entities.Pool pool) {
+            return System.Threading.Tasks.Task.FromResult(this.UpdateJurorMiles(securityToken, userName, pool));
+        }
+        
+        public void UpdateCheckoutInfoOnJuror(string securityToken, string userName, Jury.Domain.Entities.PoolAttendanceJuror pj) {
+            this.VenireService(securityToken, userName).UpdateCheckoutInfoOnJuror(pj);
+        }
+        
+        public System.Threading.Tasks.Task UpdateCheckoutInfoOnJurorAsync(string securityToken, string userName, Jury.Domain.Entities.PoolAttendanceJuror pj) {
+            this.UpdateCheckoutInfoOnJuror(securityToken, userName, pj);
+            return System.Threading.Tasks.Task.FromResult<object>(null);
+        }
+        
+        public System.Collections.Generic.List<Jury.Domain.Entities.PoolJuror> GetPoolJurorsFromDebitCardId(string securityToken, string userName, string debitcardid) {
+            return this.VenireService(securityToken, userName).GetPoolJurorsFromDebitCardId(debitcardid);
+        }
+        
+        public System.Threading.Tasks.Task<System.Collections.Generic.List<Jury.Domain.Entities.PoolJuror>> GetPoolJurorsFromDebitCardIdAsync(string securityToken, string userName, string debitcardid) {
+            return System.Threading.Tasks.Task.FromResult(this.GetPoolJurorsFromDebitCardId(securityToken, userName, debitcardid));
+        }
+        
+        public bool JurorOnPanelOrRecentlyCheckedIn(string securityToken, string userName, Jury.Domain.Entities.PoolJuror pj) {
+            return this.VenireService(securityToken, userName).JurorOnPanelOrRecentlyCheckedIn(pj);
+        }
+        
+        public System.Threading.Tasks.Task<bool> JurorOnPanelOrRecentlyCheckedInAsync(string securityToken, string userName, Jury.Domain.Entities.PoolJuror pj) {
+            return System.Threading.Tasks.Task.FromResult(this.JurorOnPanelOrRecentlyCheckedIn(securityToken, userName, pj));
+        }
+        
+        public bool IsPoolInJurorsJurisdictionAndDistrict(string securityToken, string userName, Jury.Domain.Entities.Pool pool, Jury.Domain.Entities.Juror juror) {
+            return this.VenireService(securityToken, userName).IsPoolInJurorsJurisdictionAndDistrict(pool, juror);
+        }
+        
+        public System.Threading.Tasks.Task<bool> IsPoolInJurorsJurisdictionAndDistrictAsync(string securityToken, string userName, Jury.Domain.Entities.Pool pool, Jury.Domain.Entities.Juror juror) {
+            return System.Threading.Tasks.Task.FromResult(this.IsPoolInJurorsJurisdictionAndDistrict(securityToken, userName, pool, juror));
+        }
+        
+        public long GetPoolTypeFromPoolJurorID(string securityToken, string userName, long poolJurorId) {
+            return this.VenireService(securityToken, userName).GetPoolTypeFromPoolJurorID(poolJurorId);
+        }
+        
+        public System.Threading.Tasks.Task<long> GetPoolTypeFromPoolJurorIDAsync(string securityToken, string userName, long poolJurorId) {
+            return System.Threading.Tasks.Task.FromResult(this.GetPoolTypeFromPoolJurorID(securityToken, userName, poolJurorId));
+        }
+        
+        public Jury.Domain.Entities.Pool GetPoolForPanel(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, Jury.Domain.Entities.Panel panel) {
+            return this.PanelManagementService(securityToken, userName).GetPool(Id, loadLevel, panel);
+        }
+        
+        public System.Threading.Tasks.Task<Jury.Domain.Entities.Pool> GetPoolForPanelAsync(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, Jury.Domain.Entities.Panel panel) {
+            return System.Threading.Tasks.Task.FromResult(this.GetPoolForPanel(securityToken, userName, Id, loadLevel, panel));
+        }
+        
+        public void ImportQuestionnaire(string securityToken, string userName, Jury.Domain.DTOs.QuestionnaireDTO dto) {
+            this.QuestionnaireManagementService(securityToken, userName).ImportQuestionnaire(dto);
+        }
+        
+        public System.Threading.Tasks.Task ImportQuestionnaireAsync(string securityToken, string userName, Jury.Domain.DTOs.QuestionnaireDTO dto) {
+            this.ImportQuestionnaire(securityToken, userName, dto);
+            return System.Threading.Tasks.Task.FromResult<object>(null);
+        }
+        
         public System.Collections.Generic.List<long> GetCheckedInJurorIds(string securityToken, string userName, Jury.Domain.Entities.Panel panel, Jury.Domain.Entities.PanelAttendance pa) {
             return this.VenireService(securityToken, userName).GetCheckedInJurorIds(panel, pa);
         }

@@ -361,6 +361,96 @@ public partial class MainModuleServiceClient : ClientBase<IMainModuleService>, I
         return Channel.GetMaxJurorNumberForPoolAsync(securityToken, userName, pool);
     }
 
+    public List<Audit> GetAuditsByTableNameAndIds(string securityToken, string userName, Dictionary<string, List<long>> tables)
+    {
+        return Channel.GetAuditsByTableNameAndIds(securityToken, userName, tables);
+    }
+
+    public Task<List<Audit>> GetAuditsByTableNameAndIdsAsync(string securityToken, string userName, Dictionary<string, List<long>> tables)
+    {
+        return Channel.GetAuditsByTableNameAndIdsAsync(securityToken, userName, tables);
+    }
+
+    public Pool UpdateJurorMiles(string securityToken, string userName, Pool pool)
+    {
+        return Channel.UpdateJurorMiles(securityToken, userName, pool);
+    }
+
+    public Task<Pool> UpdateJurorMilesAsync(string securityToken, string userName, Pool pool)
+    {
+        return Channel.UpdateJurorMilesAsync(securityToken, userName, pool);
+    }
+
+    public void UpdateCheckoutInfoOnJuror(string securityToken, string userName, PoolAttendanceJuror pj)
+    {
+        Channel.UpdateCheckoutInfoOnJuror(securityToken, userName, pj);
+    }
+
+    public Task UpdateCheckoutInfoOnJurorAsync(string securityToken, string userName, PoolAttendanceJuror pj)
+    {
+        return Channel.UpdateCheckoutInfoOnJurorAsync(securityToken, userName, pj);
+    }
+
+    public List<PoolJuror> GetPoolJurorsFromDebitCardId(string securityToken, string userName, string debitcardid)
+    {
+        return Channel.GetPoolJurorsFromDebitCardId(securityToken, userName, debitcardid);
+    }
+
+    public Task<List<PoolJuror>> GetPoolJurorsFromDebitCardIdAsync(string securityToken, string userName, string debitcardid)
+    {
+        return Channel.GetPoolJurorsFromDebitCardIdAsync(securityToken, userName, debitcardid);
+    }
+
+    public bool JurorOnPanelOrRecentlyCheckedIn(string securityToken, string userName, PoolJuror pj)
+    {
+        return Channel.JurorOnPanelOrRecentlyCheckedIn(securityToken, userName, pj);
+    }
+
+    public Task<bool> JurorOnPanelOrRecentlyCheckedInAsync(string securityToken, string userName, PoolJuror pj)
+    {
+        return Channel.JurorOnPanelOrRecentlyCheckedInAsync(securityToken, userName, pj);
+    }
+
+    public bool IsPoolInJurorsJurisdictionAndDistrict(string securityToken, string userName, Pool pool, Juror juror)
+    {
+        return Channel.IsPoolInJurorsJurisdictionAndDistrict(securityToken, userName, pool, juror);
+    }
+
+    public Task<bool> IsPoolInJurorsJurisdictionAndDistrictAsync(string securityToken, string userName, Pool pool, Juror juror)
+    {
+        return Channel.IsPoolInJurorsJurisdictionAndDistrictAsync(securityToken, userName, pool, juror);
+    }
+
+    public long GetPoolTypeFromPoolJurorID(string securityToken, string userName, long poolJurorId)
+    {
+        return Channel.GetPoolTypeFromPoolJurorID(securityToken, userName, poolJurorId);
+    }
+
+    public Task<long> GetPoolTypeFromPoolJurorIDAsync(string securityToken, string userName, long poolJurorId)
+    {
+        return Channel.GetPoolTypeFromPoolJurorIDAsync(securityToken, userName, poolJurorId);
+    }
+
+    public Pool GetPoolForPanel(string securityToken, string userName, long Id, PoolLoadLevel loadLevel, Panel panel)
+    {
+        return Channel.GetPoolForPanel(securityToken, userName, Id, loadLevel, panel);
+    }
+
+    public Task<Pool> GetPoolForPanelAsync(string securityToken, string userName, long Id, PoolLoadLevel loadLevel, Panel panel)
+    {
+        return Channel.GetPoolForPanelAsync(securityToken, userName, Id, loadLevel, panel);
+    }
+
+    public void ImportQuestionnaire(string securityToken, string userName, QuestionnaireDTO dto)
+    {
+        Channel.ImportQuestionnaire(securityToken, userName, dto);
+    }
+
+    public Task ImportQuestionnaireAsync(string securityToken, string userName, QuestionnaireDTO dto)
+    {
+        return Channel.ImportQuestionnaireAsync(securityToken, userName, dto);
+    }
+
     /// <summary>
     /// Both panel and pa are serialized in full for this query. Sending large object graphs here
     /// makes every call bigger.

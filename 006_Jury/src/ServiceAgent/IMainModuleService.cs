@@ -569,6 +569,60 @@ namespace Jury.ServiceAgent {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetMaxJurorNumberForPool", ReplyAction="http://tempuri.org/IMainModuleService/GetMaxJurorNumberForPoolResponse")]
         System.Threading.Tasks.Task<int> GetMaxJurorNumberForPoolAsync(string securityToken, string userName, Jury.Domain.Entities.Pool pool);
         
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetAuditsByTableNameAndIds", ReplyAction="http://tempuri.org/IMainModuleService/GetAuditsByTableNameAndIdsResponse")]
+        System.Collections.Generic.List<Jury.Domain.Entities.Audit> GetAuditsByTableNameAndIds(string securityToken, string userName, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> tables);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetAuditsByTableNameAndIds", ReplyAction="http://tempuri.org/IMainModuleService/GetAuditsByTableNameAndIdsResponse")]
+        System.Threading.Tasks.Task<System.Collections.Generic.List<Jury.Domain.Entities.Audit>> GetAuditsByTableNameAndIdsAsync(string securityToken, string userName, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<long>> tables);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/UpdateJurorMiles", ReplyAction="http://tempuri.org/IMainModuleService/UpdateJurorMilesResponse")]
+        Jury.Domain.Entities.Pool UpdateJurorMiles(string securityToken, string userName, Jury.Domain.Entities.Pool pool);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/UpdateJurorMiles", ReplyAction="http://tempuri.org/IMainModuleService/UpdateJurorMilesResponse")]
+        System.Threading.Tasks.Task<Jury.Domain.Entities.Pool> UpdateJurorMilesAsync(string securityToken, string userName, Jury.Domain.Entities.Pool pool);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/UpdateCheckoutInfoOnJuror", ReplyAction="http://tempuri.org/IMainModuleService/UpdateCheckoutInfoOnJurorResponse")]
+        void UpdateCheckoutInfoOnJuror(string securityToken, string userName, Jury.Domain.Entities.PoolAttendanceJuror pj);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/UpdateCheckoutInfoOnJuror", ReplyAction="http://tempuri.org/IMainModuleService/UpdateCheckoutInfoOnJurorResponse")]
+        System.Threading.Tasks.Task UpdateCheckoutInfoOnJurorAsync(string securityToken, string userName, Jury.Domain.Entities.PoolAttendanceJuror pj);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolJurorsFromDebitCardId", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolJurorsFromDebitCardIdResponse")]
+        System.Collections.Generic.List<Jury.Domain.Entities.PoolJuror> GetPoolJurorsFromDebitCardId(string securityToken, string userName, string debitcardid);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolJurorsFromDebitCardId", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolJurorsFromDebitCardIdResponse")]
+        System.Threading.Tasks.Task<System.Collections.Generic.List<Jury.Domain.Entities.PoolJuror>> GetPoolJurorsFromDebitCardIdAsync(string securityToken, string userName, string debitcardid);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/JurorOnPanelOrRecentlyCheckedIn", ReplyAction="http://tempuri.org/IMainModuleService/JurorOnPanelOrRecentlyCheckedInResponse")]
+        bool JurorOnPanelOrRecentlyCheckedIn(string securityToken, string userName, Jury.Domain.Entities.PoolJuror pj);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/JurorOnPanelOrRecentlyCheckedIn", ReplyAction="http://tempuri.org/IMainModuleService/JurorOnPanelOrRecentlyCheckedInResponse")]
+        System.Threading.Tasks.Task<bool> JurorOnPanelOrRecentlyCheckedInAsync(string securityToken, string userName, Jury.Domain.Entities.PoolJuror pj);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/IsPoolInJurorsJurisdictionAndDistrict", ReplyAction="http://tempuri.org/IMainModuleService/IsPoolInJurorsJurisdictionAndDistrictResponse")]
+        bool IsPoolInJurorsJurisdictionAndDistrict(string securityToken, string userName, Jury.Domain.Entities.Pool pool, Jury.Domain.Entities.Juror juror);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/IsPoolInJurorsJurisdictionAndDistrict", ReplyAction="http://tempuri.org/IMainModuleService/IsPoolInJurorsJurisdictionAndDistrictResponse")]
+        System.Threading.Tasks.Task<bool> IsPoolInJurorsJurisdictionAndDistrictAsync(string securityToken, string userName, Jury.Domain.Entities.Pool pool, Jury.Domain.Entities.Juror juror);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolTypeFromPoolJurorID", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolTypeFromPoolJurorIDResponse")]
+        long GetPoolTypeFromPoolJurorID(string securityToken, string userName, long poolJurorId);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolTypeFromPoolJurorID", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolTypeFromPoolJurorIDResponse")]
+        System.Threading.Tasks.Task<long> GetPoolTypeFromPoolJurorIDAsync(string securityToken, string userName, long poolJurorId);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolForPanel", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolForPanelResponse")]
+        Jury.Domain.Entities.Pool GetPoolForPanel(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, Jury.Domain.Entities.Panel panel);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolForPanel", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolForPanelResponse")]
+        System.Threading.Tasks.Task<Jury.Domain.Entities.Pool> GetPoolForPanelAsync(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, Jury.Domain.Entities.Panel panel);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/ImportQuestionnaire", ReplyAction="http://tempuri.org/IMainModuleService/ImportQuestionnaireResponse")]
+        void ImportQuestionnaire(string securityToken, string userName, Jury.Domain.DTOs.QuestionnaireDTO dto);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/ImportQuestionnaire", ReplyAction="http://tempuri.org/IMainModuleService/ImportQuestionnaireResponse")]
+        System.Threading.Tasks.Task ImportQuestionnaireAsync(string securityToken, string userName, Jury.Domain.DTOs.QuestionnaireDTO dto);
+        
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetCheckedInJurorIds", ReplyAction="http://tempuri.org/IMainModuleService/GetCheckedInJurorIdsResponse")]
         System.Collections.Generic.List<long> GetCheckedInJurorIds(string securityToken, string userName, Jury.Domain.Entities.Panel panel, Jury.Domain.Entities.PanelAttendance pa);
         

@@ -58,7 +58,7 @@ namespace Jury.ServiceAgent.Providers
         {
            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-           
+           service.RenumberPoolJurors(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pool);
         }
 
         /// <summary>
@@ -70,6 +70,55 @@ namespace Jury.ServiceAgent.Providers
            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
            return service.GetMaxJurorNumberForPool(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pool);
+        }
+
+        public List<Audit> GetAuditsByTableNameAndIds(Dictionary<string, List<long>> tables)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.GetAuditsByTableNameAndIds(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, tables);
+        }
+
+        public Pool UpdateJurorMiles(Pool pool)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.UpdateJurorMiles(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pool);
+        }
+
+        public void UpdateCheckoutInfoOnJuror(PoolAttendanceJuror pj)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            service.UpdateCheckoutInfoOnJuror(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pj);
+        }
+
+        public List<PoolJuror> GetPoolJurorsFromDebitCardId(string debitcardid)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.GetPoolJurorsFromDebitCardId(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, debitcardid);
+        }
+
+        public bool JurorOnPanelOrRecentlyCheckedIn(PoolJuror pj)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.JurorOnPanelOrRecentlyCheckedIn(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pj);
+        }
+
+        public bool IsPoolInJurorsJurisdictionAndDistrict(Pool pool, Juror juror)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.IsPoolInJurorsJurisdictionAndDistrict(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, pool, juror);
+        }
+
+        public long GetPoolTypeFromPoolJurorID(long poolJurorId)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.GetPoolTypeFromPoolJurorID(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, poolJurorId);
         }
 
         /// <summary>
@@ -469,6 +518,24 @@ namespace Jury.ServiceAgent.Providers
             IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
             return service.GetPool(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, Id, loadLevel);
+        }
+
+        /// <summary>
+        /// GetPool with the panel whose jurors alone set the juror statuses; it calls the
+        /// GetPoolForPanel operation, as a contract cannot overload GetPool.
+        /// </summary>
+        public Pool GetPool(long Id, PoolLoadLevel loadLevel, Panel panel)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            return service.GetPoolForPanel(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, Id, loadLevel, panel);
+        }
+
+        public void ImportQuestionnaire(Jury.Domain.DTOs.QuestionnaireDTO dto)
+        {
+            IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
+            service.ImportQuestionnaire(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, dto);
         }
 
         #endregion
