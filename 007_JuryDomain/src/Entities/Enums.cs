@@ -9,7 +9,11 @@ namespace Jury.Domain.Entities
     DontAddJurorsWithAnyExcuse = 0,
     DontAddJurorsWithNonPaidExcuse = 1,
     AddJurorsWithExcuse = 2,
-    ManuallyAddAllJurors = 3
+    ManuallyAddAllJurors = 3,
+    /// <summary>
+    /// The attendance screen's name: excuses are settled at payment, so staff pick who attended.
+    /// </summary>
+    ExcuseOnPay = ManuallyAddAllJurors
   }
 
   public enum CaseEventAppovedType
@@ -27,21 +31,36 @@ namespace Jury.Domain.Entities
   {
     None = 0,
     Warning = 1,
-    Prevent = 2
+    Prevent = 2,
+    // The check-in screen's and the kiosk's names for the same levels.
+    Warn = Warning,
+    Reject = Prevent,
+    Soft = Warning,
+    Hard = Prevent
   }
 
   public enum CheckInExcuseCheckType
   {
     None = 0,
     Warning = 1,
-    Prevent = 2
+    Prevent = 2,
+    // The check-in screen's and the kiosk's names for the same levels.
+    Warn = Warning,
+    Reject = Prevent,
+    Soft = Warning,
+    Hard = Prevent
   }
 
   public enum CheckInMovedToCheckType
   {
     None = 0,
     Warning = 1,
-    Prevent = 2
+    Prevent = 2,
+    // The check-in screen's and the kiosk's names for the same levels.
+    Warn = Warning,
+    Reject = Prevent,
+    Soft = Warning,
+    Hard = Prevent
   }
 
   public enum EmailMessages
@@ -77,7 +96,17 @@ namespace Jury.Domain.Entities
     ExcuseEmail,
     ExcuseEmailWithHistory,
     PostponeEmail,
-    PostponeEmailWithHistory
+    PostponeEmailWithHistory,
+    // The excusal screen's notices: subject, then body ("...Notification").
+    ExcuseApprovedReschedulePending,
+    ExcuseApprovedReschedulePendingNotification,
+    ExcuseApprovedRescheduleCompleted,
+    ExcuseApprovedRescheduleCompletedNotification,
+    ExcuseDeniedReschedulePending,
+    ExcuseDeniedReschedulePendingNotification,
+    ExcuseCleared,
+    ExcuseClearedNotification,
+    ExcuseRescheduleApprovedPartial
   }
 
   public enum ExcuseStatusType
@@ -89,7 +118,8 @@ namespace Jury.Domain.Entities
     /// <summary>
     /// A submitted excuse waits in the excuse queue.
     /// </summary>
-    Queue = Submitted
+    Queue = Submitted,
+    None = NA
   }
 
   /// <summary>
@@ -128,7 +158,10 @@ namespace Jury.Domain.Entities
   {
     Clear,
     Approve,
-    Deny
+    Deny,
+    Cleared = Clear,
+    Approved = Approve,
+    Denied = Deny
   }
 
   public enum JurorNotificationLevel
@@ -155,7 +188,14 @@ namespace Jury.Domain.Entities
     FirstName,
     DLNumber,
     ID,
-    DOB
+    DOB,
+    JurorID = ID,
+    ById = ID,
+    DL = DLNumber,
+    /// <summary>
+    /// The search matches the start of the last name, as LastName does.
+    /// </summary>
+    LastNameEquals = LastName
   }
 
   /// <summary>
@@ -363,7 +403,82 @@ namespace Jury.Domain.Entities
     [WebRight] ManageWeb,
     [WebRight] ManageAttendance,
     [WebRight] Settings,
-    [WebRight] AllowCalendarModification
+    [WebRight] AllowCalendarModification,
+    // The desktop screens' rights. A check looks the Right row up by the member's name
+    // (ToString), and an alias's ToString may give any name of its value, so each name the screens
+    // check is a member of its own.
+    ViewOther,
+    VenirePermission,
+    CheckInPermission,
+    PanelPermission,
+    ExcusalPermission,
+    PaymentPermission,
+    ImportPermission,
+    ReportPermission,
+    PreferencesPermission,
+    AdminPermission,
+    User,
+    Rights,
+    Roles,
+    ADMINISTRATION_ROLES,
+    Administration_Roles,
+    ReadOnlyAccess_AdministrativeAccess,
+    FeeMaintenance,
+    GLNumber,
+    Juror,
+    JurorMaintenance,
+    Judges,
+    CourtRoomMaintenance,
+    JurorStatusMaintenance,
+    PanelStatusMaintenance,
+    VenireStatusMaintenance,
+    PanelJurorStatusMaintenance,
+    Admin_PoolTypesMaintenance,
+    Admin_PanelTypesMaintenance,
+    Admin_LookupLists,
+    QuestionnaireMaintenance,
+    ChangeImage,
+    UploadCountyLogo,
+    UploadSignature,
+    Attendance,
+    Admin_DocumentTypesMaintenance,
+    PoolModifyAfterJurors,
+    ReplaceAllImages,
+    AdminDeleteDocument,
+    PoolAdd,
+    PoolDelete,
+    PoolEdit,
+    ChangePoolNumbers,
+    PoolGroupEdit,
+    ChangeGroupNumber,
+    IssueCheck,
+    IssueChecks,
+    IssuePaySingle,
+    IssueCash,
+    IssueCashSingle,
+    OverridePaymentManage,
+    UnVoidCheck,
+    OverrideCashPayment,
+    UnVoidCash,
+    System_Admin,
+    CashierJSPPayment,
+    ChiefCashier,
+    AddCustomJurorHistory,
+    AccessJurorInquiryAddCustomJuryHistory,
+    JurorHistory_Activity,
+    Juror_Add,
+    CaseEvents,
+    ApprovePaymentChecks,
+    OMR_Summons,
+    GeneratePayment,
+    BarscanStatusUpdate,
+    Juror_EditDateOfDeath,
+    CreateCheckBatches,
+    AssignPaymentChecks,
+    IssueDebitCard,
+    DebitCards,
+    OverrideDebitCardPayment,
+    UnVoidDebitCard
   }
 
   public enum ReportParamType
@@ -406,6 +521,12 @@ namespace Jury.Domain.Entities
     ReportUnsure,
     DontReport,
     ExcuseText,
-    PostponeText
+    PostponeText,
+    // The excusal screen's notices.
+    ExcuseApproved,
+    ExcuseApprovedReschedulePending,
+    ExcuseDenied,
+    ExcuseCleared,
+    ExcuseRescheduleApprovedPartial
   }
 }

@@ -11,6 +11,14 @@ namespace Jury.Domain.Entities
         FENRIZA,
         FloridaDeath,
         FENRIZA2,
-        Florida2025
+        Florida2025,
+        // The import screen's names, each for the layout its reader class handles.
+        None = Unknown,
+        FloridaDriverlicenseIdList = Florida,
+        FloridaFileLayout = FloridaAlt,
+        Standard = FENRIZA,
+        FloridaDeathDoc = FloridaDeath,
+        Standard2 = FENRIZA2,
+        FloridaDriverlicenseIdList2025 = Florida2025
     }
 }

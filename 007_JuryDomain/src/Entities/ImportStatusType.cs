@@ -10,6 +10,10 @@ namespace Jury.Domain.Entities
     Felon,
     Death,
     Deceased = Death,
-    CurrentAndReturning = Regular
+    CurrentAndReturning = Regular,
+    /// <summary>
+    /// The import screen's name for a regular load.
+    /// </summary>
+    None = Regular
   }
 }
