@@ -69,6 +69,18 @@ namespace Jury.ServiceAgent
 
 
         public static JuryConnections Connections { get { return ConnectionSingleton.Instance.Connections; } }
+
+        /// <summary>
+        /// Start-up of a program: builds the container, registering every connection of the
+        /// connection file, so a faulty file shows at once rather than at the first service call.
+        /// </summary>
+        public static class Bootstrapper
+        {
+            public static void InitializeIoc()
+            {
+                var container = IOC.IoCFactory.Instance.CurrentContainer;
+            }
+        }
         /// <summary>
         /// A new provider object is built on every read. The choice between WCF and direct
         /// therefore follows the active connection at the moment of the call, and a provider is

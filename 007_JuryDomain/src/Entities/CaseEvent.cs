@@ -163,19 +163,34 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// An unset Approved reads as not approved.
+        /// A new event, neither cancelled nor approved.
         /// </summary>
-        public bool IsApproved
+        public static CaseEvent CreateNew()
         {
-            get { return this.Approved.GetValueOrDefault(); }
+            var newObject = new CaseEvent();
+            newObject.Cancelled = false;
+            newObject.Approved = false;
+            return newObject;
         }
 
         /// <summary>
-        /// An unset Cancelled reads as not cancelled.
+        /// An unset Approved reads as not approved; setting it sets Approved.
         /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool IsApproved
+        {
+            get { return this.Approved.GetValueOrDefault(); }
+            set { this.Approved = value; }
+        }
+
+        /// <summary>
+        /// An unset Cancelled reads as not cancelled; setting it sets Cancelled.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsCancelled
         {
             get { return this.Cancelled.GetValueOrDefault(); }
+            set { this.Cancelled = value; }
         }
 
         #region Properties

@@ -169,6 +169,64 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static Fee CreateNew()
+        {
+            var newObject = new Fee();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row; its disbursement lines become new rows of the copy too.
+        /// </summary>
+        public Fee CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var child in clone.FeeDisbursements)
+            {
+                child.Id = 0;
+                child.FeeId = null;
+            }
+            return clone;
+        }
+
+        private bool _selected;
+        /// <summary>
+        /// Ticked in a pick list. Not stored; raises PropertyChanged without setting Dirty.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
+            }
+        }
+
+        /// <summary>
+        /// The export file's name: Code with the characters Windows forbids in file names made
+        /// underscores, as FeeDTO builds it.
+        /// </summary>
+        public string FileSafeDescription
+        {
+            get { return new DTOs.FeeDTO { Code = this.Code }.FileSafeDescription; }
+        }
+
+        /// <summary>
+        /// Raises the event of the disbursement lines, whose GL accounts show in the fee screen,
+        /// without setting Dirty.
+        /// </summary>
+        public void OnGLChange()
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("FeeDisbursements"));
+        }
+
+        /// <summary>
         /// True when a disbursement line is calculated from pool adjusted days: a variable such as
         /// PoolFullAdjustedDays or PoolAdjustedDays, or one of the pool-and-panel totals
         /// (FullAdjustedDays, PartialAdjustedDays, AdjustedDays).

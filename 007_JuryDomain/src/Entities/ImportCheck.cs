@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace Jury.Domain.Entities
 {
@@ -9,6 +10,48 @@ namespace Jury.Domain.Entities
     /// </summary>
     public class ImportCheck
     {
+        public ImportCheck()
+        {
+        }
+
+        /// <summary>
+        /// Reads one line of the printed-check file: voucher number, check number, payment date
+        /// and, optionally, payment batch id, separated by commas (values may be quoted). The
+        /// check number splits as the check-number prompt splits it: "AB001234" gives prefix "AB"
+        /// and sequence 1234.
+        /// </summary>
+        public ImportCheck(string line)
+        {
+            ImportedValues = line;
+            string[] values = (line ?? "").Split(',').Select(t => t.Trim().Trim('"').Trim()).ToArray();
+            VoucherNumber = values[0];
+            if (values.Length > 1)
+            {
+                string checkNumber = values[1];
+                CheckNumberPrefix = new string(checkNumber.TakeWhile(c => !char.IsDigit(c)).ToArray());
+                long sequence;
+                if (long.TryParse(checkNumber.Substring(CheckNumberPrefix.Length), out sequence))
+                {
+                    CheckNumberSequence = sequence;
+                }
+            }
+            if (values.Length > 2) PaymentDate = values[2];
+            if (values.Length > 3) PaymentBatchID = values[3];
+        }
+
+        /// <summary>
+        /// The line as read, to report a voucher that was not found.
+        /// </summary>
+        public string ImportedValues { get; set; }
+
+        /// <summary>
+        /// A line whose first value is not a voucher number, such as the column titles.
+        /// </summary>
+        public bool IsHeaderRow
+        {
+            get { return VoucherNumberValue == 0; }
+        }
+
         public string VoucherNumber { get; set; }
 
         public string PaymentBatchID { get; set; }

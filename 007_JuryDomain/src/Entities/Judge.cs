@@ -142,6 +142,31 @@ namespace Jury.Domain.Entities
             JudgeUsers = new ObservableCollection<JudgeUser>();
         }
 
+        /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static Judge CreateNew()
+        {
+            var newObject = new Judge();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row; its user links become new rows of the copy too.
+        /// </summary>
+        public Judge CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var child in clone.JudgeUsers)
+            {
+                child.Id = 0;
+                child.JudgeId = 0;
+            }
+            return clone;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -182,6 +182,63 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// A staged juror from a line of the standard (FENRIZA 2) layout, values trimmed.
+        /// </summary>
+        public static JurorStage CreateNew(FENRIZAFormat2 line)
+        {
+            var stage = new JurorStage();
+            stage.Active = true;
+            stage.FirstName = line.FirstName.NullSafeTrim();
+            stage.MiddleName = line.MiddleName.NullSafeTrim();
+            stage.LastName = line.LastName.NullSafeTrim();
+            stage.Suffix = line.Suffix.NullSafeTrim();
+            stage.Address1 = line.Address.NullSafeTrim();
+            stage.Address2 = line.Address2.NullSafeTrim();
+            stage.City = line.City.NullSafeTrim();
+            stage.State = line.State.NullSafeTrim();
+            stage.Zip = line.Zip.NullSafeTrim();
+            stage.ResidentialAddress1 = line.ResidentialAddress.NullSafeTrim();
+            stage.ResidentialAddress2 = line.ResidentialAddress2.NullSafeTrim();
+            stage.ResidentialCity = line.ResidentialCity.NullSafeTrim();
+            stage.ResidentialState = line.ResidentialState.NullSafeTrim();
+            stage.ResidentialZip = line.ResidentialZip.NullSafeTrim();
+            stage.DOB = line.DateofBirth;
+            stage.Race = line.Race.NullSafeTrim();
+            stage.Gender = line.Sex.NullSafeTrim();
+            stage.DLNumber = line.DLNumber.NullSafeTrim();
+            stage.SSN = line.SSN.NullSafeTrim();
+            stage.VoterCrossRefNum = line.VoterID.NullSafeTrim();
+            stage.DataSource = line.DataSource.NullSafeTrim();
+            stage.District = line.District.NullSafeTrim();
+            stage.Phone = line.Phone.NullSafeTrim();
+            stage.Email = line.EMail.NullSafeTrim();
+            return stage;
+        }
+
+        /// <summary>
+        /// A staged juror from a record of the 2025 driver's license list, values trimmed.
+        /// </summary>
+        public static JurorStage CreateNew(FloridaDLFormat2025 record)
+        {
+            var stage = new JurorStage();
+            stage.Active = true;
+            stage.FirstName = record.FirstName.NullSafeTrim();
+            stage.MiddleName = record.MiddleName.NullSafeTrim();
+            stage.LastName = record.LastName.NullSafeTrim();
+            stage.Suffix = record.Suffix.NullSafeTrim();
+            stage.Address1 = record.Street.NullSafeTrim();
+            stage.City = record.City.NullSafeTrim();
+            stage.State = record.StateCode.NullSafeTrim();
+            stage.Zip = record.Postal.NullSafeTrim();
+            stage.DOB = record.DateofBirth;
+            stage.Race = record.Race.NullSafeTrim();
+            stage.Gender = record.Sex.NullSafeTrim();
+            stage.DLNumber = record.DLNumber.NullSafeTrim();
+            stage.SSN = record.SSN.NullSafeTrim();
+            return stage;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -1,3 +1,7 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
 namespace Jury.Domain.Entities
 {
     /// <summary>
@@ -6,7 +10,24 @@ namespace Jury.Domain.Entities
     /// </summary>
     public class JuryConnection
     {
+        private string _connectionPassword;
+        private bool _connectionPasswordEncrypted;
+
         #region From the connection file
+        /// <summary>
+        /// The name the logon screen lists and remembers the connection by.
+        /// </summary>
+        public string FriendlyConnectionName { get; set; }
+
+        /// <summary>
+        /// The strip along the bottom of the main window that marks the connection (for example a
+        /// test database): its colour (none hides it), its text colour, and its text (the friendly
+        /// name when blank).
+        /// </summary>
+        public string BottomBarColor { get; set; }
+        public string BottomBarTextColor { get; set; }
+        public string BottomBarText { get; set; }
+
         /// <summary>
         /// Names the connection's registrations in the IoC container. With no ConnectionServer it
         /// is also the connection string handed to the DbContext.
@@ -20,13 +41,38 @@ namespace Jury.Domain.Entities
         public string ConnectionServer { get; set; }
         public string ConnectionDatabase { get; set; }
         public string ConnectionUserID { get; set; }
-        public string ConnectionPassword { get; set; }
+        public string ConnectionPassword
+        {
+            get { return _connectionPassword; }
+            set { _connectionPassword = value; _connectionPasswordEncrypted = false; }
+        }
         public bool ConnectionIntegratedSecurity { get; set; }
 
         /// <summary>
-        /// The password as the database login takes it. The file holds it as written.
+        /// The password as the database login takes it: ConnectionPassword as written, or
+        /// decrypted once EncryptPasswordIfNeeded has encrypted it.
         /// </summary>
-        public string ConnectionPasswordDecrypted { get { return ConnectionPassword; } }
+        public string ConnectionPasswordDecrypted
+        {
+            get
+            {
+                if (!_connectionPasswordEncrypted) return _connectionPassword;
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(_connectionPassword), null, DataProtectionScope.CurrentUser));
+            }
+        }
+
+        /// <summary>
+        /// Replaces a plain ConnectionPassword by its encryption for the current Windows user, so
+        /// the connection no longer carries the database password in clear (the logon hands the
+        /// connection on, to the application server too). Does nothing when there is no password
+        /// or it is encrypted already.
+        /// </summary>
+        public void EncryptPasswordIfNeeded()
+        {
+            if (_connectionPasswordEncrypted || string.IsNullOrEmpty(_connectionPassword)) return;
+            _connectionPassword = Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(_connectionPassword), null, DataProtectionScope.CurrentUser));
+            _connectionPasswordEncrypted = true;
+        }
 
         /// <summary>
         /// True to reach the services through the WCF endpoint instead of in-process.
@@ -59,6 +105,25 @@ namespace Jury.Domain.Entities
         public bool LoginAttempResult { get; set; }
         public string WCF_ClientVersion { get; set; }
         public string MinWinVersion { get; set; }
+
+        /// <summary>
+        /// Why the client refused a logon the services accepted (for example a version below
+        /// MinWinVersion).
+        /// </summary>
+        public string LoginFailureReason { get; set; }
         #endregion
+
+        /// <summary>
+        /// Shows which database (or application server) the connection reaches and who is logged
+        /// on through it.
+        /// </summary>
+        public void ShowConnectionInfo()
+        {
+            var info = "Connection: " + FriendlyConnectionName + Environment.NewLine +
+                       (WCFConnection ? "Application server: " + WCF_EndPoint
+                                      : "Server: " + (ConnectionServer ?? ConnectionKey) + Environment.NewLine + "Database: " + ConnectionDatabase) + Environment.NewLine +
+                       "User: " + UserName;
+            System.Windows.Forms.MessageBox.Show(info, "Connection");
+        }
     }
 }

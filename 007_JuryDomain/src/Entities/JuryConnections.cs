@@ -69,5 +69,13 @@ namespace Jury.Domain.Entities
         {
             return Connections.FirstOrDefault();
         }
+
+        /// <summary>
+        /// The connection with this friendly name (case and surrounding spaces aside), or null.
+        /// </summary>
+        public JuryConnection GetByFriendlyName(string name)
+        {
+            return Connections.FirstOrDefault(t => t.FriendlyConnectionName.CompareValue() == name.CompareValue());
+        }
     }
 }

@@ -116,6 +116,35 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static PanelJurorStatus CreateNew()
+        {
+            var newObject = new PanelJurorStatus();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public PanelJurorStatus CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
+        /// <summary>
+        /// The status a panel juror without one gets when returned to the pool: ProgramControl
+        /// RETURNTOPOOL, in any case, in Items; null when Items is not loaded or has none.
+        /// </summary>
+        public static PanelJurorStatus GetReturnToPoolItem
+        {
+            get { return Items == null ? null : Items.FirstOrDefault(t => t.ProgramControl.CompareValue() == "returntopool"); }
+        }
+
+        /// <summary>
         /// Static and shared by every caller in the process, like JurorStatus.Items. The
         /// PanelJuror status checks look statuses up here, so it must be loaded first.
         /// </summary>

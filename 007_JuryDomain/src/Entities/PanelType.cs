@@ -116,6 +116,31 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static PanelType CreateNew()
+        {
+            var newObject = new PanelType();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public PanelType CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
+        /// <summary>
+        /// Static and shared by every caller in the process, like PanelJurorStatus.Items.
+        /// </summary>
+        public static System.Collections.Generic.List<PanelType> Items { get; set; }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

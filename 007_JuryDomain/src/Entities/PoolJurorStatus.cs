@@ -114,6 +114,16 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static PoolJurorStatus CreateNew()
+        {
+            var newObject = new PoolJurorStatus();
+            newObject.Active = true;
+            return newObject;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -171,6 +171,26 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static PoolType CreateNew()
+        {
+            var newObject = new PoolType();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public PoolType CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
+        /// <summary>
         /// True when the pool type has its own deferral days (day letters such as "mwf"), which
         /// then replace the AllowedDeferredDays setting.
         /// </summary>

@@ -119,6 +119,45 @@ namespace Jury.Domain.Entities
             this.QuestionnaireItems = new ObservableCollection<QuestionnaireItem>();
         }
 
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row; its items become new rows of the copy too.
+        /// </summary>
+        public Questionnaire CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var child in clone.QuestionnaireItems)
+            {
+                child.Id = 0;
+                child.QuestionnaireId = 0;
+            }
+            return clone;
+        }
+
+        private bool _selected;
+        /// <summary>
+        /// Ticked in a pick list. Not stored; raises PropertyChanged without setting Dirty.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
+            }
+        }
+
+        /// <summary>
+        /// The export file's name: Name with each character Windows forbids in file names made an
+        /// underscore, as FeeDTO does for fees.
+        /// </summary>
+        public string FileSafeDescription
+        {
+            get { return string.Concat((this.Name ?? "").Select(c => "\\/:*?<>|\"".IndexOf(c) < 0 ? c : '_')); }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

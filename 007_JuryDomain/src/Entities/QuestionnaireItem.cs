@@ -123,6 +123,16 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// Resets only Id; the link to its parent and the other values stay.
+        /// </summary>
+        public QuestionnaireItem CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
+        /// <summary>
         /// The parent questionnaire (by QuestionnaireId). Left out of the XML so the graph has no
         /// cycle.
         /// </summary>

@@ -143,6 +143,41 @@ namespace Jury.Domain.Entities
             RoleUsers = new ObservableCollection<RoleUser>();
         }
 
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row; its right and user links become new rows of the copy too.
+        /// </summary>
+        public Role CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var child in clone.RoleRights)
+            {
+                child.Id = 0;
+                child.RoleId = 0;
+            }
+            foreach (var child in clone.RoleUsers)
+            {
+                child.Id = 0;
+                child.RoleId = 0;
+            }
+            return clone;
+        }
+
+        private bool _selected;
+        /// <summary>
+        /// Ticked in a pick list. Not stored; raises PropertyChanged without setting Dirty.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
+            }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -138,6 +138,16 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// Resets only Id; the link to its parent and the other values stay.
+        /// </summary>
+        public RoleRight CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

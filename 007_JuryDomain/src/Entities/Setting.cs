@@ -146,6 +146,16 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public Setting CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

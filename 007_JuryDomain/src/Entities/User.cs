@@ -152,6 +152,64 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// Active is set through its setter, so the new object starts Dirty.
+        /// </summary>
+        public static User CreateNew()
+        {
+            var newObject = new User();
+            newObject.Active = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row; its preferences become new rows of the copy too.
+        /// </summary>
+        public User CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            foreach (var child in clone.UserPreferences)
+            {
+                child.Id = 0;
+                child.UserId = 0;
+            }
+            return clone;
+        }
+
+        private bool _selected;
+        /// <summary>
+        /// Ticked in a pick list. Not stored; raises PropertyChanged without setting Dirty.
+        /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool Selected
+        {
+            get { return _selected; }
+            set
+            {
+                _selected = value;
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Selected"));
+            }
+        }
+
+        /// <summary>
+        /// The name shown in user lists: "Full Name (username)".
+        /// </summary>
+        public string NameInfo
+        {
+            get { return FullName.NullSafeTrim() + " (" + UserName.NullSafeTrim() + ")"; }
+        }
+
+        /// <summary>
+        /// Stores a new password as the logon checks it: as written for a jury user, salted and
+        /// hashed for a mobile user (one with an AgentId). Surrounding spaces are dropped, as the
+        /// logon drops them.
+        /// </summary>
+        public void ChangePassword(string newPassword)
+        {
+            PasswordHash = AgentId.GetValueOrDefault() == 0 ? newPassword.NullSafeTrim() : Jury.Infrastructure.CrossCutting.Utilities.Password.PasswordHash.CreateHash(newPassword.NullSafeTrim());
+        }
+
+        /// <summary>
         /// The users loaded by the client, shared by every caller in the process; may be null.
         /// </summary>
         public static List<User> Items { get; set; }

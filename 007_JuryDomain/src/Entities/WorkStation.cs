@@ -213,6 +213,19 @@ namespace Jury.Domain.Entities
                 workStation.WorkstationName = computerName;
             }
 
+            UpdateInfo(workStation);
+            return workStation;
+        }
+
+        /// <summary>
+        /// Refreshes the network login and the system details that .NET reports; a record without
+        /// a name gets the computer name.
+        /// </summary>
+        public static void UpdateInfo(WorkStation workStation)
+        {
+            if (workStation.WorkstationName.IsEmpty())
+                workStation.WorkstationName = OSVersionInfo.ComputerName();
+
             OperatingSystem os = Environment.OSVersion;
             workStation.NetworkDomain = Environment.UserDomainName;
             workStation.NetworkLogin = OSVersionInfo.NetworkLogin();
@@ -224,7 +237,6 @@ namespace Jury.Domain.Entities
             workStation.NETFrameWorkVersion = Environment.Version.ToString();
             workStation.InstallPath = AppDomain.CurrentDomain.BaseDirectory;
             workStation.ApplicationMemoryUsage = (Process.GetCurrentProcess().WorkingSet64 / (1024 * 1024)).ToString() + " MB";
-            return workStation;
         }
 
         #region Properties

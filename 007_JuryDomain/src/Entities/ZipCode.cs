@@ -144,6 +144,25 @@ namespace Jury.Domain.Entities
             InstanceID = Guid.NewGuid();
         }
 
+        /// <summary>
+        /// A plain new ZIP code; it has no Active flag.
+        /// </summary>
+        public static ZipCode CreateNew()
+        {
+            var newObject = new ZipCode();
+            return newObject;
+        }
+
+        /// <summary>
+        /// Id 0 lets the copy be stored as a new row. That assignment also marks the copy Dirty.
+        /// </summary>
+        public ZipCode CopyWithoutIDs()
+        {
+            var clone = Copy();
+            clone.Id = 0;
+            return clone;
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

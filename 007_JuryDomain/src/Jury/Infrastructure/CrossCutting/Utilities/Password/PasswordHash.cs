@@ -9,6 +9,24 @@ namespace Jury.Infrastructure.CrossCutting.Utilities.Password
     /// </summary>
     public static class PasswordHash
     {
+        /// <summary>
+        /// A new hash in the form ValidatePassword reads: a random 24-byte salt, 1000 iterations,
+        /// a 24-byte hash.
+        /// </summary>
+        public static string CreateHash(string password)
+        {
+            byte[] salt = new byte[24];
+            using (var random = new RNGCryptoServiceProvider())
+            {
+                random.GetBytes(salt);
+            }
+            const int iterations = 1000;
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, salt, iterations))
+            {
+                return iterations + ":" + Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(24));
+            }
+        }
+
         public static bool ValidatePassword(string password, string correctHash)
         {
             string[] parts = correctHash.Split(':');
