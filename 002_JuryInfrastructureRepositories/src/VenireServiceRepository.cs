@@ -503,8 +503,14 @@ namespace Jury.Infrastructure.Repositories
             _dbContext.Save();
         }
 
+        /// <summary>
+        /// Writes the day's checkout time onto the attendance row and, as the last checkout, onto
+        /// its pool juror.
+        /// </summary>
         public void UpdateCheckoutInfoOnJuror(PoolAttendanceJuror pj)
         {
+            _dbContext.DataBase.ExecuteSqlCommand("UPDATE PoolAttendanceJuror SET CheckoutDate = @checkoutDate WHERE Id = @id",
+                new SqlParameter("@checkoutDate", (object)pj.CheckoutDate ?? DBNull.Value), new SqlParameter("@id", pj.Id));
             _dbContext.DataBase.ExecuteSqlCommand("UPDATE PoolJuror SET CheckoutDate = @checkoutDate WHERE Id = @id",
                 new SqlParameter("@checkoutDate", (object)pj.CheckoutDate ?? DBNull.Value), new SqlParameter("@id", pj.PoolJurorId.GetValueOrDefault()));
         }

@@ -2583,28 +2583,12 @@ namespace Jury.Application
                 }
             }
             /// <summary>
-            /// Returns true when the juror sits on any panel whose payment is on hold. The empty
-            /// branches let an unseated juror, or an unseated and dismissed juror, pass that panel,
-            /// depending on the filter options, and the search goes on to the next panel.
+            /// Returns true when the juror sits on any panel whose payment is on hold (the rule
+            /// Pool.GetPoolJurorsForPayment uses).
             /// </summary>
             public bool IsJurorSeatedOnSkipPaymentPanel(OutstandingPaymentFilter filter, List<Panel> Panels, PoolJuror pj)
             {
-                foreach (Panel panel in Panels.Where(t => t.HoldPayment == true))
-                {
-                    PanelJuror panelJuror = panel.PanelJurors.FirstOrDefault(t => t.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault());
-                    if (panelJuror != null && panelJuror.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault())
-                    {
-                        if (filter.SkipJurorsSeatedOnSkipPaymentPanel && !panelJuror.IsSeated)
-                        {
-                        }
-                        else if (filter.SkipJurorsSeatedAndNotDismissedOnSkipPaymentPanel && !panelJuror.IsSeated && !panelJuror.NotDismissed)
-                        {
-                        }
-                        else
-                            return true;
-                    }
-                }
-                return false;
+                return Pool.IsJurorSeatedOnSkipPaymentPanel(filter, Panels, pj);
             }
 
             public PoolAttendanceJuror GetPoolAttendanceJuror(PoolAttendance poolAttendance, PoolJuror poolJuror, bool paid)

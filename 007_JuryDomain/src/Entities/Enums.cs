@@ -235,14 +235,31 @@ namespace Jury.Domain.Entities
     VoidUCFChecks = VoidUnclaimedFundsCheck,
     UnvoidUCFChecks = UnVoidUnclaimedFundsCheck,
     FetchAttendanceFees = LoadCommonAttendanceRecords,
-    FundDebitCards = FundDebitCard
+    FundDebitCards = FundDebitCard,
+    // The names the desktop client's payment screens use for the same operations.
+    DetermineIfSavesNeededVenireCourtMileage = UpdateAttendanceDates,
+    Open = LoadCommonAttendanceRecords,
+    Delete = DeleteBatch,
+    AssginingChecks = AssignCheckNumbers,
+    PostingDebitCards = FundDebitCard,
+    VoidPayment = VoidChecks,
+    Unvoid = UnVoidChecks,
+    UnclaimedFunds = CreateUnclaimedFundsCheck,
+    VoidCheck = VoidUnclaimedFundsCheck,
+    UnVoidUCF = UnVoidUnclaimedFundsCheck
   }
 
+  /// <summary>
+  /// The values of PaymentBatch.PaymentType: 0 check, 1 cash, 2 debit card.
+  /// </summary>
   public enum PaymentBatchType
   {
     Check,
     Cash,
-    DebitCard
+    DebitCard,
+    CHECK = Check,
+    CASH = Cash,
+    DEBITCARD = DebitCard
   }
 
   public enum PoolLoadLevel

@@ -27,6 +27,26 @@ namespace Jury.Domain.Entities
         public long PanelID { get; set; }
 
         /// <summary>
+        /// The pool, panel or juror searched for, as the screen names it; a batch made from the
+        /// search takes it as its description, and PoolID and PanelID as its pool and panel.
+        /// </summary>
+        public long PoolID { get; set; }
+
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Which of how many pools is being read, for the progress messages.
+        /// </summary>
+        public int MessagePos { get; set; }
+
+        public int MessageCnt { get; set; }
+
+        /// <summary>
+        /// Hold the pay of the jurors on a panel whose payments are held (Panel.HoldPayment).
+        /// </summary>
+        public bool SkipJurorsOnSkipPaymentPanel { get; set; }
+
+        /// <summary>
         /// On a panel whose payments are held, skip the jurors who were seated.
         /// </summary>
         public bool SkipJurorsSeatedOnSkipPaymentPanel { get; set; }

@@ -242,6 +242,14 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual Pool Pool { get; set; }
 
+        /// <summary>
+        /// The panel's payments are held (HoldPayment).
+        /// </summary>
+        public bool HoldPay
+        {
+            get { return this.HoldPayment.GetValueOrDefault(); }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -201,6 +201,12 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual Panel Panel { get; set; }
 
+        /// <summary>
+        /// The pool juror does not want to receive payment (PoolJuror.DoesNotWantToReceivePayment),
+        /// copied here for the panel screens.
+        /// </summary>
+        public bool WaivePay { get; set; }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

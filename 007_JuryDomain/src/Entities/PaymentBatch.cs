@@ -140,6 +140,7 @@ namespace Jury.Domain.Entities
         {
             InstanceID = Guid.NewGuid();
             this.PaymentChecks = new ObservableCollection<PaymentCheck>();
+            this.Pools = new List<Pool>();
             this.PoolAttendanceJurorsToUpdate = new List<PoolAttendanceJuror>();
             this.PanelAttendanceJurorsToUpdate = new List<PanelAttendanceJuror>();
         }
@@ -298,6 +299,194 @@ namespace Jury.Domain.Entities
                 }
             }
         }
+
+        #region Payment screens
+
+        /// <summary>
+        /// A new PENDING batch of the given type (cash is posted by SavePayments) with one check
+        /// per pool juror who has an amount to pay, numbered from voucherNumber on when it is above
+        /// 0. The filter gives the description, pool and panel; the pools are kept in Pools.
+        /// </summary>
+        public static PaymentBatch CreateNew(List<Pool> pools, List<PoolJuror> poolJurors, long voucherNumber, OutstandingPaymentFilter filter, PaymentBatchType paymentType)
+        {
+            var batch = new PaymentBatch();
+            batch.BatchDate = DateTime.Now;
+            batch.Status = "PENDING";
+            batch.PaymentType = (int)paymentType;
+            batch.Unclaimedfunds = false;
+            if (filter != null)
+            {
+                batch.Description = filter.Description;
+                if (filter.PoolID > 0) batch.PoolId = filter.PoolID;
+                if (filter.PanelID > 0) batch.PanelId = filter.PanelID;
+            }
+            batch.Pools = pools ?? new List<Pool>();
+            foreach (PoolJuror poolJuror in poolJurors.Where(t => t.Amount > 0))
+            {
+                PaymentCheck.CreateNew(batch, poolJuror, voucherNumber);
+                if (voucherNumber > 0) voucherNumber++;
+            }
+            batch.TotalAmount = batch.PaymentChecks.Sum(t => t.Amount.GetValueOrDefault());
+            batch.PaymentBatchOperation = PaymentBatchOperation.SavePayments;
+            return batch;
+        }
+
+        /// <summary>
+        /// A new PENDING check batch paying the total of the unclaimed checks on one check to the
+        /// unclaimed-funds juror; CreateUnclaimedFundsCheck then moves the checks onto it.
+        /// </summary>
+        public static PaymentBatch CreateNewUnclaimedFundsBatch(List<UnclaimedCheck> unclaimedChecks, Juror unclaimedFundsJuror, long voucherNumber)
+        {
+            var batch = new PaymentBatch();
+            batch.BatchDate = DateTime.Now;
+            batch.Status = "PENDING";
+            batch.PaymentType = (int)PaymentBatchType.Check;
+            batch.Unclaimedfunds = true;
+            batch.Description = "Unclaimed Funds";
+            batch.UnclaimedChecksParm = new UnclaimedProcessParm { UnClaimedFundsJuror = unclaimedFundsJuror, UnclaimedChecks = unclaimedChecks };
+            batch.TotalAmount = unclaimedChecks.Sum(t => t.Amount.GetValueOrDefault());
+            PaymentCheck.CreateNewUnclaimedFundsCheck(batch, voucherNumber);
+            batch.PaymentBatchOperation = PaymentBatchOperation.CreateUnclaimedFundsCheck;
+            return batch;
+        }
+
+        /// <summary>
+        /// The pools the batch pays, as CreateNew was given them; empty for a batch loaded by id.
+        /// </summary>
+        public List<Pool> Pools { get; set; }
+
+        /// <summary>
+        /// The batch's own pool (PoolId) when it is among Pools, else the first of Pools.
+        /// </summary>
+        public Pool FirstPool
+        {
+            get
+            {
+                if (this.Pools == null) return null;
+                return this.Pools.FirstOrDefault(t => t.Id == this.PoolId.GetValueOrDefault()) ?? this.Pools.FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Points each check at its pool juror in Pools (by PoolJurorId), so the checks and the
+        /// screen's juror lists share one object; a check whose juror is not there keeps its own.
+        /// </summary>
+        public void SetPoolJurorsOnChecks()
+        {
+            if (this.Pools == null) return;
+            foreach (PaymentCheck check in this.PaymentChecks)
+            {
+                PoolJuror poolJuror = this.Pools.Where(t => t.PoolJurors != null).SelectMany(t => t.PoolJurors).FirstOrDefault(t => t.Id > 0 && t.Id == check.PoolJurorId.GetValueOrDefault());
+                if (poolJuror == null || object.ReferenceEquals(poolJuror, check.PoolJuror)) continue;
+                check.PoolJuror = poolJuror;
+                check.OnPoolJurorChanged();
+            }
+        }
+
+        public PaymentBatchType BatchPaymentType
+        {
+            get { return (PaymentBatchType)this.PaymentType.GetValueOrDefault(); }
+        }
+
+        public bool IsCheck
+        {
+            get { return this.BatchPaymentType == PaymentBatchType.Check; }
+        }
+
+        public bool IsDebitCard
+        {
+            get { return this.BatchPaymentType == PaymentBatchType.DebitCard; }
+        }
+
+        public bool IsUCF
+        {
+            get { return this.Unclaimedfunds == true; }
+        }
+
+        public bool IsNotUCF
+        {
+            get { return !this.IsUCF; }
+        }
+
+        // Status is PENDING, APPROVED, POSTED (check numbers assigned), CASH, DEBITCARD (funded)
+        // or VOIDED.
+        public bool IsPending
+        {
+            get { return this.Status.CompareValue() == "pending"; }
+        }
+
+        public bool IsApproved
+        {
+            get { return this.Status.CompareValue() == "approved"; }
+        }
+
+        public bool IsPosted
+        {
+            get { return this.Status.CompareValue() == "posted"; }
+        }
+
+        public bool IsCashPosted
+        {
+            get { return this.Status.CompareValue() == "cash"; }
+        }
+
+        public bool IsDebitCardPosted
+        {
+            get { return this.Status.CompareValue() == "debitcard"; }
+        }
+
+        /// <summary>
+        /// Every check that is not voided has a number (a funded debit card gets 1).
+        /// </summary>
+        public bool AllCheckNumbersAssigned
+        {
+            get { return this.PaymentChecks.All(t => t.IsVoided || t.CheckNumber.GetValueOrDefault() > 0); }
+        }
+
+        public bool HasVoidedCheck
+        {
+            get { return this.PaymentChecks.Any(t => t.IsVoided); }
+        }
+
+        public string TotalAmountFormatted
+        {
+            get { return this.TotalAmount.GetValueOrDefault().ToString("c"); }
+        }
+
+        /// <summary>
+        /// Set by the cash screen on the batch it has just issued.
+        /// </summary>
+        public bool PaymentJustIssued { get; set; }
+
+        /// <summary>
+        /// The On...Changed methods raise the events of the values derived from Status or from the
+        /// checks, without setting Dirty.
+        /// </summary>
+        public void OnStatusChanged()
+        {
+            RaiseDerived("Status", "IsPending", "IsApproved", "IsPosted", "IsCashPosted", "IsDebitCardPosted", "AllCheckNumbersAssigned");
+        }
+
+        public void OnVoidedChecksChanged()
+        {
+            RaiseDerived("PaymentChecks", "HasVoidedCheck", "AllCheckNumbersAssigned");
+        }
+
+        public void OnExcludedChecksChanged()
+        {
+            RaiseDerived("PaymentChecks");
+        }
+
+        private void RaiseDerived(params string[] propertyNames)
+        {
+            if (PropertyChanged == null) return;
+            foreach (string name in propertyNames)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(name));
+            }
+        }
+
+        #endregion
 
         #region Properties
 

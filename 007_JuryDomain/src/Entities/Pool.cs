@@ -346,6 +346,125 @@ namespace Jury.Domain.Entities
             return this.Panels.Any(t => t.Id == panelId && t.PanelJurors.Any(x => x.JurorId.GetValueOrDefault() == jurorId));
         }
 
+        #region Payments
+
+        /// <summary>
+        /// The pool jurors to work out payment for (the filter's juror only, when it names one),
+        /// leaving out those excused without pay. Each gets the pool's start date and its
+        /// attendance days: its rows in PoolAttendances and, through its juror, in the loaded
+        /// Panels. An unpaid day is left out when the juror is already paid for that date
+        /// elsewhere, as the two look-ups (juror id, date) tell; a juror without days is left out.
+        /// With SkipJurorsOnSkipPaymentPanel the filter marks a juror held on a panel whose
+        /// payments are held (HasPanelOnHold).
+        /// </summary>
+        public List<PoolJuror> GetPoolJurorsForPayment(OutstandingPaymentFilter filter, Func<long, DateTime, bool> isPaidPanelAttendance, Func<long, DateTime, bool> isPaidPoolAttendance)
+        {
+            var result = new List<PoolJuror>();
+            List<PoolJuror> poolJurors = this.PoolJurors.Where(t => filter.JurorID == 0 || t.JurorId.GetValueOrDefault() == filter.JurorID).ToList();
+            int count = 0;
+            foreach (PoolJuror poolJuror in poolJurors)
+            {
+                count++;
+                if (count % 50 == 0)
+                {
+                    filter.RaiseMessage(string.Format("Stage 3 - Get Item #: {0} of {1} - Juror {2} of {3}", filter.MessagePos, filter.MessageCnt, count, poolJurors.Count));
+                }
+                if (poolJuror.ExcusedNotPaid.GetValueOrDefault()) continue;
+
+                long jurorId = poolJuror.JurorId.GetValueOrDefault();
+                var days = new ObservableCollection<CommonAttendance>();
+                foreach (PoolAttendance attendance in this.PoolAttendances)
+                {
+                    foreach (PoolAttendanceJuror row in attendance.PoolAttendanceJurors.Where(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id))
+                    {
+                        days.Add(new CommonAttendance(row, attendance));
+                    }
+                }
+                foreach (Panel panel in this.Panels ?? new List<Panel>())
+                {
+                    foreach (PanelJuror panelJuror in panel.PanelJurors.Where(t => t.JurorId.GetValueOrDefault() == jurorId))
+                    {
+                        foreach (PanelAttendance attendance in panel.PanelAttendances)
+                        {
+                            foreach (PanelAttendanceJuror row in attendance.PanelAttendanceJurors.Where(t => t.PanelJurorId.GetValueOrDefault() == panelJuror.Id))
+                            {
+                                days.Add(new CommonAttendance(row, attendance));
+                            }
+                        }
+                    }
+                }
+                foreach (CommonAttendance day in days.Where(t => !t.IsPaid).ToList())
+                {
+                    DateTime date = day.AttendanceDate.GetValueOrDefault();
+                    if ((isPaidPoolAttendance != null && isPaidPoolAttendance(jurorId, date)) || (isPaidPanelAttendance != null && isPaidPanelAttendance(jurorId, date)))
+                    {
+                        days.Remove(day);
+                    }
+                }
+                if (days.Count == 0) continue;
+
+                poolJuror.PoolStartDate = this.StartDate;
+                poolJuror.CommonAttendances = days;
+                poolJuror.HasPanelOnHold = filter.SkipJurorsOnSkipPaymentPanel && this.Panels != null && IsJurorSeatedOnSkipPaymentPanel(filter, this.Panels, poolJuror);
+                result.Add(poolJuror);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Returns true when the juror sits on any panel whose payment is on hold. The empty
+        /// branches let an unseated juror, or an unseated and dismissed juror, pass that panel,
+        /// depending on the filter options, and the search goes on to the next panel.
+        /// </summary>
+        public static bool IsJurorSeatedOnSkipPaymentPanel(OutstandingPaymentFilter filter, List<Panel> Panels, PoolJuror pj)
+        {
+            foreach (Panel panel in Panels.Where(t => t.HoldPayment == true))
+            {
+                PanelJuror panelJuror = panel.PanelJurors.FirstOrDefault(t => t.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault());
+                if (panelJuror != null && panelJuror.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault())
+                {
+                    if (filter.SkipJurorsSeatedOnSkipPaymentPanel && !panelJuror.IsSeated)
+                    {
+                    }
+                    else if (filter.SkipJurorsSeatedAndNotDismissedOnSkipPaymentPanel && !panelJuror.IsSeated && !panelJuror.NotDismissed)
+                    {
+                    }
+                    else
+                        return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// A day paid on one side, pool or panel, is paid on the other too: an unpaid attendance
+        /// row of a juror gets the payment check of the juror's paid row of the other kind on the
+        /// same date (in the loaded Panels). Changes the rows in memory only.
+        /// </summary>
+        public void CheckToAddPaymentChecksForAlreadyPaidDates()
+        {
+            if (this.Panels == null) return;
+            foreach (PoolJuror poolJuror in this.PoolJurors)
+            {
+                var poolRows = this.PoolAttendances.SelectMany(pa => pa.PoolAttendanceJurors.Where(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id).Select(t => new { Date = pa.AttendanceDate.GetValueOrDefault().Date, Row = t })).ToList();
+                var panelRows = this.Panels.SelectMany(p => p.PanelJurors.Where(t => t.JurorId.GetValueOrDefault() == poolJuror.JurorId.GetValueOrDefault())
+                                                    .SelectMany(pj => p.PanelAttendances.SelectMany(pa => pa.PanelAttendanceJurors.Where(t => t.PanelJurorId.GetValueOrDefault() == pj.Id).Select(t => new { Date = pa.AttendanceDate.GetValueOrDefault().Date, Row = t })))).ToList();
+
+                foreach (var pool in poolRows.Where(t => !t.Row.IsPaid))
+                {
+                    var paid = panelRows.FirstOrDefault(t => t.Row.IsPaid && t.Date == pool.Date);
+                    if (paid != null) pool.Row.PaymentCheckId = paid.Row.PaymentCheckId;
+                }
+                foreach (var panel in panelRows.Where(t => !t.Row.IsPaid))
+                {
+                    var paid = poolRows.FirstOrDefault(t => t.Row.IsPaid && t.Date == panel.Date);
+                    if (paid != null) panel.Row.PaymentCheckId = paid.Row.PaymentCheckId;
+                }
+            }
+        }
+
+        #endregion
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -140,6 +140,14 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual Pool Pool { get; set; }
 
+        /// <summary>
+        /// Paid when any juror's row of the day is on a payment check.
+        /// </summary>
+        public bool IsPaid
+        {
+            get { return this.PoolAttendanceJurors.Any(t => t.IsPaid); }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -594,6 +594,132 @@ namespace Jury.Domain.Entities
 
         #endregion
 
+        #region Payments
+
+        /// <summary>
+        /// The attendance day the check-in screen shows, shared by every pool juror: IsPaid,
+        /// OverridePay and CheckoutDatePerDay read and write the juror's row of that day (the row
+        /// travels with its day, so they are left out of the XML).
+        /// </summary>
+        public static PoolAttendance PoolAttendanceForCheckOutDate { get; set; }
+
+        private bool _overridePay;
+        private DateTime? _checkoutDatePerDay;
+
+        /// <summary>
+        /// Whether the day shown belongs to this juror's pool; the juror's row of that day (null
+        /// when the juror has none).
+        /// </summary>
+        private bool DayShownIsOfThisPool
+        {
+            get { return PoolAttendanceForCheckOutDate != null && this.PoolId.GetValueOrDefault() > 0 && PoolAttendanceForCheckOutDate.PoolId.GetValueOrDefault() == this.PoolId.GetValueOrDefault(); }
+        }
+
+        private PoolAttendanceJuror DayShownAttendanceJuror
+        {
+            get
+            {
+                if (!DayShownIsOfThisPool || this.Id == 0) return null;
+                return PoolAttendanceForCheckOutDate.PoolAttendanceJurors.FirstOrDefault(t => t.PoolJurorId.GetValueOrDefault() == this.Id);
+            }
+        }
+
+        /// <summary>
+        /// Paid for the day shown: the juror's row of that day is on a payment check, or holds -1
+        /// (paid outside the court's payments). Without a day of this pool shown, paid for any day
+        /// of the loaded Pool. Always read from the rows; a value set is dropped (clear the row's
+        /// check instead).
+        /// </summary>
+        [IgnoreDataMember]
+        public bool IsPaid
+        {
+            get
+            {
+                if (DayShownIsOfThisPool)
+                {
+                    PoolAttendanceJuror row = DayShownAttendanceJuror;
+                    return row != null && row.PaymentCheckId.GetValueOrDefault() != 0;
+                }
+                if (this.Pool == null || this.Id == 0) return false;
+                return this.Pool.PoolAttendances.Any(pa => pa.PoolAttendanceJurors.Any(t => t.PoolJurorId.GetValueOrDefault() == this.Id && t.PaymentCheckId.GetValueOrDefault() != 0));
+            }
+            set { }
+        }
+
+        public bool IsNotCheckedInOrIsPaid
+        {
+            get { return !this.IsCheckedIn || this.IsPaid; }
+        }
+
+        /// <summary>
+        /// The day shown counts as an override-pay day (its row's OverridePay); kept on the juror
+        /// until the juror has a row that day.
+        /// </summary>
+        [IgnoreDataMember]
+        public bool OverridePay
+        {
+            get
+            {
+                PoolAttendanceJuror row = DayShownAttendanceJuror;
+                return row != null ? row.OverridePay.GetValueOrDefault() : this._overridePay;
+            }
+            set
+            {
+                this._overridePay = value;
+                PoolAttendanceJuror row = DayShownAttendanceJuror;
+                if (row != null) row.OverridePay = value;
+            }
+        }
+
+        /// <summary>
+        /// When the juror left on the day shown (its row's CheckoutDate); setting it also makes it
+        /// the juror's last CheckoutDate.
+        /// </summary>
+        [IgnoreDataMember]
+        public DateTime? CheckoutDatePerDay
+        {
+            get
+            {
+                PoolAttendanceJuror row = DayShownAttendanceJuror;
+                return row != null ? row.CheckoutDate : this._checkoutDatePerDay;
+            }
+            set
+            {
+                this._checkoutDatePerDay = value;
+                this.CheckoutDate = value;
+                PoolAttendanceJuror row = DayShownAttendanceJuror;
+                if (row != null) row.CheckoutDate = value;
+            }
+        }
+
+        /// <summary>
+        /// The name a payment is made out to, first name first: "John Allen Smith Jr".
+        /// </summary>
+        public string PaymentName
+        {
+            get
+            {
+                if (this.Juror == null) return "";
+                return string.Join(" ", new[] { this.Juror.FirstName, this.Juror.MiddleName, this.Juror.LastName, this.Juror.Suffix }.Where(t => !t.IsEmpty()).Select(t => t.NullSafeTrim()));
+            }
+        }
+
+        /// <summary>
+        /// The organisation the juror's pay is donated to (GLNumber.Items by DonatePayToId); "" when
+        /// there is none or the list is not loaded.
+        /// </summary>
+        public string DonateName
+        {
+            get
+            {
+                if (this.DonatePayToId.GetValueOrDefault() == 0 || GLNumber.Items == null) return "";
+                GLNumber organisation = GLNumber.Items.FirstOrDefault(t => t.Id == this.DonatePayToId.GetValueOrDefault());
+                return organisation == null ? "" : organisation.DonationName.NullSafeTrim();
+            }
+        }
+
+        #endregion
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -26,14 +26,20 @@ namespace Jury.Domain.Entities
         public int DaysSinceCheckIssued { get; set; }
 
         /// <summary>
-        /// History text for the check, e.g. "Check # 1001 Voucher # 55 Amount: $12.50 (Payment
-        /// ID: 7)"; numbers of 0 are left out.
+        /// Put before the history text of a check moved to unclaimed funds (the UCFVoidPrefix
+        /// setting), e.g. "UCF".
+        /// </summary>
+        public static string UCFVoidPrefix { get; set; }
+
+        /// <summary>
+        /// History text for the check after UCFVoidPrefix, e.g. "UCF Check # 1001 Voucher # 55
+        /// Amount: $12.50 (Payment ID: 7)"; numbers of 0 and an empty prefix are left out.
         /// </summary>
         public string InfoAndPrefix
         {
             get
             {
-                var result = "";
+                var result = UCFVoidPrefix.IsEmpty() ? "" : UCFVoidPrefix.NullSafeTrim() + " ";
                 if (CheckNumber > 0)
                 {
                     result += "Check # " + CheckNumber.ToString() + " ";
