@@ -57,6 +57,11 @@ namespace Jury.Infrastructure.Model
         public LockingEntities(string connectionString)
             : base(connectionString)
         {
+            // Entities are plain objects that services hand each other, save through another
+            // context and send over WCF: no proxies, and a navigation holds only what a
+            // repository included or a service filled in.
+            Configuration.ProxyCreationEnabled = false;
+            Configuration.LazyLoadingEnabled = false;
             NeedToSaveAudits = new List<Audit>();
         }
 
@@ -84,6 +89,13 @@ namespace Jury.Infrastructure.Model
             modelBuilder.Entity<Note>().Ignore(t => t.ExcuseStatusState);
             modelBuilder.Entity<Panel>().Ignore(t => t.PoolGroupForDraw).Ignore(t => t.PoolAttendanceForDraw);
             modelBuilder.Entity<PoolJuror>().Ignore(t => t.CommonAttendances);
+            // The services fill these by hand (the juror of a pool or panel juror, the pool of a
+            // panel, the panels of a pool); as relations, saving one would add the other again
+            // and loading rows would fill them in behind the code's back.
+            modelBuilder.Entity<PoolJuror>().Ignore(t => t.Juror);
+            modelBuilder.Entity<PanelJuror>().Ignore(t => t.Juror);
+            modelBuilder.Entity<Panel>().Ignore(t => t.Pool);
+            modelBuilder.Entity<Pool>().Ignore(t => t.Panels);
             modelBuilder.Entity<PaymentBatch>().Ignore(t => t.PaymentBatchOperation).Ignore(t => t.UnclaimedChecksParm)
                 .Ignore(t => t.PoolAttendanceJurorsToUpdate).Ignore(t => t.PanelAttendanceJurorsToUpdate);
 
