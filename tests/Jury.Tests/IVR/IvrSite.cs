@@ -142,7 +142,7 @@ namespace Jury.Tests.IVR
         }
 
         /// <summary>A juror in a pool starting on the appearance day, in its reporting group 1.</summary>
-        private static long AddJurorInPool(LockingEntities db, DateTime appearance)
+        public static long AddJurorInPool(LockingEntities db, DateTime appearance)
         {
             var juror = new Juror { FirstName = "Ann", LastName = "Lee", DOB = new DateTime(1980, 6, 15), Active = true };
             var pool = new Pool { Description = "Petit", StartDate = appearance.Date, EndDate = appearance.Date.AddDays(4) };

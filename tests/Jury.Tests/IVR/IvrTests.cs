@@ -127,6 +127,42 @@ namespace Jury.Tests.IVR
             Assert.Null(_site.Context().Jurors.Single(t => t.Id == _site.TooLateJurorId).JurorStatusId);
         }
 
+        /// <summary>
+        /// With AutoMoveRescheduleJurorsWhenPoolExists, a juror postponed to the day a pool starts
+        /// is moved into that pool under its next juror number.
+        /// </summary>
+        [Fact]
+        public void Postpone_ToTheStartOfAnExistingPool_MovesTheJurorThere()
+        {
+            var date = DateTime.Today.AddDays(28);
+            var db = _site.Context();
+            var jurorId = IvrSite.AddJurorInPool(db, _site.OnCallAppearance);
+            var otherId = IvrSite.AddJurorInPool(db, date);
+            var poolId = db.PoolJurors.Single(t => t.JurorId == otherId).PoolId;
+            db.Settings.Add(new Jury.Domain.Entities.Setting { SettingKey = "AutoMoveRescheduleJurorsWhenPoolExists", SettingValue = "true" });
+            db.Save();
+            try
+            {
+                var call = new Call(_site);
+                call.Post("Reporting/LoginConfirm", "Digits", jurorId.ToString());
+                call.Post("Reporting/OnCallResponse", "Digits", "3");
+                call.Post("Reporting/CanPostponeResponse", "Digits", date.ToString("MMdd"));
+                AssertMenu(call.Post("Reporting/PostponeValidDateResponse", "Digits", "1"), "Reporting/PerformPostponementResponse", "Your jury service has been postponed.");
+            }
+            finally
+            {
+                _site.SetSetting("AutoMoveRescheduleJurorsWhenPoolExists", "false");
+            }
+
+            var rows = _site.Context().PoolJurors.Where(t => t.JurorId == jurorId).OrderBy(t => t.Id).ToList();
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(new bool?[] { false, true }, rows.Select(t => t.Active));
+            Assert.Equal(poolId, rows[0].MovedToPoolId);
+            Assert.Equal(poolId, rows[1].PoolId);
+            Assert.Equal(2, rows[1].JurorNumber);
+            Assert.Single(_site.Context().Histories.Where(t => t.JurorId == jurorId && t.Description == "Juror Moved Pools"));
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

@@ -213,6 +213,8 @@ namespace Jury.Tests.Service
                 var juror = db.Jurors.Single();
                 Assert.Equal(statusId, juror.JurorStatusId);
                 Assert.Equal(appearance.AddDays(1), juror.PostPonedDate);
+                Assert.Equal(appearance, juror.ExcuseStartDate);
+                Assert.StartsWith("FAILED TO APPEAR - Start: " + appearance.ToString("MM/dd/yyyy"), db.Histories.Single(t => t.Description == "Juror Excused").Notes);
                 Assert.Equal(statusId, db.PoolJurors.Single().PoolJurorStatusId);
             }
             Assert.Equal(DateTime.Today.AddDays(-7).ToString("MM/dd/yyyy"), SettingValue("FTACheckLastRunDate"));

@@ -29,7 +29,8 @@ namespace Jury.Tests.Web
         {
             public readonly string Folder = Path.Combine(Path.GetTempPath(), "jury-web-" + Guid.NewGuid().ToString("N"));
             public readonly HttpClient Client;
-            public long JudgeId, CourtRoomId, QuestionId, JurorId, ExcusalJurorId;
+            public long JudgeId, CourtRoomId, QuestionId, JurorId, ExcusalJurorId, PostponeJurorId, LaterPoolId;
+            public readonly DateTime LaterPoolStart = DateTime.Today.AddDays(21);
             private readonly Process _host;
 
             public Portal()
@@ -107,7 +108,13 @@ namespace Jury.Tests.Web
                     ["WebAttendanceButtonText"] = "Attendance",
                     ["WebCalendarButtonText"] = "Calendar",
                     ["ReportsShare"] = Folder + Path.DirectorySeparatorChar,
-                    ["ReportsPath"] = ""
+                    ["ReportsPath"] = "",
+                    ["AutoMoveRescheduleJurorsWhenPoolExists"] = "true",
+                    ["RescheduleSelectedOnlyDayPriorToPool"] = "true",
+                    ["AllowedDeferredDays"] = "nmtwrfs",
+                    ["MinPostponeWeeks"] = "2",
+                    ["MaxPostponeMonths"] = "6",
+                    ["MaxPostponeCount"] = "2"
                 };
                 foreach (var setting in settings)
                 {
@@ -120,11 +127,13 @@ namespace Jury.Tests.Web
                 var rights = new[] { RightConstants.ManageAttendance, RightConstants.AllowCalendarModification }
                     .Select(r => db.Rights.Add(new Right { RightName = r.ToString() })).ToList();
                 db.JurorStatuses.Add(new JurorStatus { Description = "Medical", ProgramControl = "MEDICAL", Active = true, ShowOnWeb = true, WebGroupDescription = "Medical", WebItemDescription = "Medical reason" });
+                db.JurorStatuses.Add(new JurorStatus { Description = "Postponed", ProgramControl = "postponed", Reschedule = true, Active = true, ShowOnWeb = true, WebGroupDescription = "Postpone", WebItemDescription = "Another date" });
                 var judge = db.Judges.Add(new Judge { Code = "J1", JudgeName = "Judge Roy", Active = true });
                 var room = db.CourtRooms.Add(new CourtRoom { Code = "101", Description = "Room 101", Active = true });
                 var questionnaire = db.Questionnaires.Add(new Questionnaire { Name = "Q", Description = "Juror questionnaire" });
                 var juror = db.Jurors.Add(new Juror { FirstName = "Ann", LastName = "Lee", Active = true });
                 var excusalJuror = db.Jurors.Add(new Juror { FirstName = "Bob", LastName = "Ray", Active = true });
+                var postponeJuror = db.Jurors.Add(new Juror { FirstName = "Cy", LastName = "Fox", Active = true });
                 var report = db.Reports.Add(new Report { Code = "JurorAttendance", Description = "Juror attendance", ReportType = "SSRS", ProgramControl = "JURORATTENDANCE", Active = true, ReportText = "select FirstName, LastName from Juror where Id = @jurorid" });
                 db.Save();
 
@@ -135,11 +144,14 @@ namespace Jury.Tests.Web
                 db.ReportParameters.Add(new ReportParameter { ReportId = report.Id, Parameter = "JURORID", Required = true });
                 var tomorrow = DateTime.Today.AddDays(1);
                 var pool = db.Pools.Add(new Pool { Description = "Pool", StartDate = tomorrow, EndDate = tomorrow.AddDays(5), QuestionnaireId = questionnaire.Id });
+                var laterPool = db.Pools.Add(new Pool { Description = "Later", StartDate = LaterPoolStart, EndDate = LaterPoolStart.AddDays(5) });
                 db.Save();
 
                 db.PoolGroups.Add(new PoolGroup { PoolId = pool.Id, GroupNumber = 1, AppearanceDate = tomorrow.AddHours(8) });
                 db.PoolJurors.Add(new PoolJuror { PoolId = pool.Id, JurorId = juror.Id, JurorNumber = 1, GroupNumber = 1, Active = true });
                 db.PoolJurors.Add(new PoolJuror { PoolId = pool.Id, JurorId = excusalJuror.Id, JurorNumber = 2, GroupNumber = 1, Active = true });
+                db.PoolJurors.Add(new PoolJuror { PoolId = pool.Id, JurorId = postponeJuror.Id, JurorNumber = 3, GroupNumber = 1, Active = true });
+                db.PoolJurors.Add(new PoolJuror { PoolId = laterPool.Id, JurorNumber = 4, Active = true });
                 db.Save();
 
                 // The attendance certificate's layout: its data set and parameter.
@@ -151,6 +163,8 @@ namespace Jury.Tests.Web
                 QuestionId = question.Id;
                 JurorId = juror.Id;
                 ExcusalJurorId = excusalJuror.Id;
+                PostponeJurorId = postponeJuror.Id;
+                LaterPoolId = laterPool.Id;
             }
 
             public void Dispose()
@@ -255,6 +269,29 @@ namespace Jury.Tests.Web
             Assert.StartsWith("Successfully submitted the request", result);
             Assert.Contains("Broken leg", result);
             Assert.Equal("Excusal Pending Review", Post("api/excusal/getExcusalStatus", bob));
+        }
+
+        /// <summary>
+        /// With AutoMoveRescheduleJurorsWhenPoolExists, a juror postponing to the day a pool starts
+        /// is moved into that pool under its next juror number.
+        /// </summary>
+        [Fact]
+        public void PostponeRequest_ToTheStartOfAnExistingPool_MovesTheJurorThere()
+        {
+            var result = Post("api/excusalRequest/submitExcusalRequest", new
+            {
+                firstname = "Cy", lastname = "Fox", jurorid = _portal.PostponeJurorId, selected = "Postpone",
+                extraInfo = JsonConvert.SerializeObject(new Dictionary<string, string> { ["Postpone[DATE]"] = _portal.LaterPoolStart.ToString("yyyy-MM-dd") })
+            });
+            Assert.StartsWith("Successfully postponed to", result);
+
+            var db = new LockingEntities("Data Source=" + Path.Combine(_portal.Folder, "jury.db"));
+            var rows = db.PoolJurors.Where(t => t.JurorId == _portal.PostponeJurorId).OrderBy(t => t.Id).ToList();
+            Assert.Equal(new bool?[] { false, true }, rows.Select(t => t.Active));
+            Assert.Equal(_portal.LaterPoolId, rows[0].MovedToPoolId);
+            Assert.Equal(_portal.LaterPoolId, rows[1].PoolId);
+            Assert.Equal(5, rows[1].JurorNumber);
+            Assert.Single(db.Histories.Where(t => t.JurorId == _portal.PostponeJurorId && t.Description == "Juror Moved Pools"));
         }
 
         [Fact]
