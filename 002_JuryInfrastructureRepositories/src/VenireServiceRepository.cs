@@ -43,12 +43,33 @@ namespace Jury.Infrastructure.Repositories
 
         public List<Pool> SearchPools(PoolSearchFilter filter)
         {
-            var endDate = filter.EndDate.Date.AddDays(1);
-            var query = filter.SearchStartDateInsteadofCreateDate
-                ? _dbContext.Pools.Where(t => t.StartDate >= filter.StartDate && t.StartDate < endDate)
-                : _dbContext.Pools.Where(t => t.CreateDate >= filter.StartDate && t.CreateDate < endDate);
-            if (filter.PoolTypeId > 0) query = query.Where(t => t.PoolTypeId == filter.PoolTypeId);
-            if (filter.MasterPoolID > 0) query = query.Where(t => t.MasterPoolId == filter.MasterPoolID);
+            IQueryable<Pool> query = _dbContext.Pools;
+            if (filter.SimpleLoadPoolId > 0)
+            {
+                query = query.Where(t => t.Id == filter.SimpleLoadPoolId);
+            }
+            else
+            {
+                var startDate = filter.StartDate;
+                var endDate = filter.EndDate.Date.AddDays(1);
+                if (startDate > DateTime.MinValue)
+                {
+                    query = filter.SearchStartDateInsteadofCreateDate ? query.Where(t => t.StartDate >= startDate) : query.Where(t => t.CreateDate >= startDate);
+                }
+                if (filter.EndDate > DateTime.MinValue)
+                {
+                    query = filter.SearchStartDateInsteadofCreateDate ? query.Where(t => t.StartDate < endDate) : query.Where(t => t.CreateDate < endDate);
+                }
+                if (filter.PoolTypeId > 0) query = query.Where(t => t.PoolTypeId == filter.PoolTypeId);
+                if (filter.MasterPoolID > 0) query = query.Where(t => t.MasterPoolId == filter.MasterPoolID);
+                if (filter.SearchMasterPoolsOnly) query = query.Where(t => t.MasterPoolId == null || t.MasterPoolId == 0);
+                if (filter.JurorID > 0)
+                {
+                    var jurorRows = _dbContext.PoolJurors.Where(pj => pj.JurorId == filter.JurorID);
+                    if (filter.ShowOnlyPoolsJurorsHasNotMoved) jurorRows = jurorRows.Where(pj => pj.MovedToPoolId == null || pj.MovedToPoolId == 0);
+                    query = query.Where(t => jurorRows.Any(pj => pj.PoolId == t.Id));
+                }
+            }
             var pools = query.AsNoTracking().OrderBy(t => t.StartDate).ToList();
             pools.ForEach(t => t.Dirty = false);
             return pools;

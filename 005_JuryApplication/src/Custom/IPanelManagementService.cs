@@ -5,7 +5,7 @@ namespace Jury.Application.Custom
 {
     /// <summary>
     /// Panel contract. GetPool has three overloads, each taking a PoolLoadLevel that controls load
-    /// depth.
+    /// depth; without one the pool comes with its jurors and their status.
     /// </summary>
     public interface IPanelManagementService
     {
@@ -13,7 +13,7 @@ namespace Jury.Application.Custom
         Panel DrawJurors(Panel panel);
         Panel LoadJurors(Panel panel);
         List<Panel> SearchPanels(PanelSearchFilter filter);
-        Pool GetPool(long Id, PoolLoadLevel loadLevel);
+        Pool GetPool(long Id, PoolLoadLevel loadLevel = PoolLoadLevel.LoadJurors);
         Pool GetPool(long Id, PoolLoadLevel loadLevel, Panel panel);
         Pool GetPoolForJuror(long Id, long jurorId, PoolLoadLevel loadLevel);
         List<Pool> GetPoolsByPaymentBatch(PaymentBatch paymentBatch, PoolLoadLevel loadLevel);

@@ -251,7 +251,22 @@ namespace Jury.Domain.Entities
     WithJurorStatus,
     WithPanels,
     LoadJurors = WithJurorStatus,
-    LoadJurorsAndPanels = WithPanels
+    LoadJurorsAndPanels = WithPanels,
+    /// <summary>
+    /// The pool with its jurors, and where else each juror serves (PoolJuror.JurorStatus).
+    /// </summary>
+    LoadPoolJurorsOnly = WithJurorStatus,
+    Detail = WithJurorStatus,
+    Full = WithJurorStatus,
+    /// <summary>
+    /// The pool with its jurors, nothing more.
+    /// </summary>
+    Light = Basic,
+    Shallow = Basic,
+    ExcludeAll = Basic,
+    Empty = Basic,
+    PoolOnly = Basic,
+    SummaryOnly = Basic
   }
 
   /// <summary>

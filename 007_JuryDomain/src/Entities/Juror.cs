@@ -655,14 +655,14 @@ namespace Jury.Domain.Entities
         /// The entry is appended at the end, which the "last entry" lookups depend on. ActivityDate
         /// is local time.
         /// </summary>
-        public History AddHistory(long userID, string description, string notes, long poolJurorID, long paymentBatchID = 0, long jurorStatusID = 0)
+        public History AddHistory(long userID, string description, string notes, long pooljurorid, long paymentBatchID = 0, long jurorStatusID = 0)
         {
             var jh = History.CreateNew();
             jh.ActivityDate = DateTime.Now;
             jh.ActivityUserId = userID;
             jh.Description = description;
             jh.Notes = notes;
-            jh.PoolJurorId = poolJurorID;
+            jh.PoolJurorId = pooljurorid;
             jh.PaymentBatchId = paymentBatchID;
             jh.JurorStatusId = jurorStatusID;
             this.Histories.Add(jh);

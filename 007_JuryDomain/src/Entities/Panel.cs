@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Security.Cryptography;
 
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
 
@@ -241,6 +243,147 @@ namespace Jury.Domain.Entities
         /// </summary>
         [IgnoreDataMember]
         public virtual Pool Pool { get; set; }
+
+        /// <summary>
+        /// A new panel, not yet saved.
+        /// </summary>
+        public static Panel CreateNew()
+        {
+            return new Panel();
+        }
+
+        /// <summary>
+        /// Takes the seeds for the next draw (from the random service or typed in).
+        /// </summary>
+        public void Seed(Seeds seeds)
+        {
+            this.Seeds = seeds.SeedList;
+        }
+
+        /// <summary>
+        /// The panel's jurors by seat, only the seated ones when seatedOnly is set.
+        /// </summary>
+        public ObservableCollection<PanelJuror> GetPanelJurors(bool seatedOnly)
+        {
+            return new ObservableCollection<PanelJuror>(this.PanelJurors.Where(t => !seatedOnly || t.IsSeated).OrderBy(t => t.Seat.GetValueOrDefault()));
+        }
+
+        /// <summary>
+        /// The jurors still holding a seat (seated, pending or without a status), as a draw counts
+        /// them, take seats 1, 2, ... in their seat order; the released jurors follow them.
+        /// </summary>
+        public void ReOrderJurors()
+        {
+            this.Reseat(this.PanelJurors.Where(HoldsSeat).OrderBy(t => t.Seat.GetValueOrDefault()).ToList());
+        }
+
+        /// <summary>
+        /// As ReOrderJurors, with the jurors holding a seat put in random order first.
+        /// </summary>
+        public void ShuffleJurors()
+        {
+            List<PanelJuror> jurors = this.PanelJurors.Where(HoldsSeat).ToList();
+            using (var random = RandomNumberGenerator.Create())
+            {
+                byte[] bytes = new byte[4];
+                for (int i = jurors.Count - 1; i > 0; i--)
+                {
+                    random.GetBytes(bytes);
+                    int j = (int)(BitConverter.ToUInt32(bytes, 0) % (uint)(i + 1));
+                    PanelJuror swap = jurors[i];
+                    jurors[i] = jurors[j];
+                    jurors[j] = swap;
+                }
+            }
+            this.Reseat(jurors);
+        }
+
+        private static bool HoldsSeat(PanelJuror panelJuror)
+        {
+            return panelJuror.IsSeated || panelJuror.StatusNotSet || panelJuror.IsPending;
+        }
+
+        private void Reseat(List<PanelJuror> holdingSeats)
+        {
+            int seat = 0;
+            foreach (PanelJuror panelJuror in holdingSeats.Concat(this.PanelJurors.Where(t => !HoldsSeat(t)).OrderBy(t => t.Seat.GetValueOrDefault())))
+            {
+                seat++;
+                if (panelJuror.Seat != seat) panelJuror.Seat = seat;
+            }
+        }
+
+        /// <summary>
+        /// Raises the event of the jurors, which the panel's counts are made from, without setting
+        /// Dirty.
+        /// </summary>
+        public void OnMetricsChanged()
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs("PanelJurors"));
+            }
+        }
+
+        /// <summary>
+        /// Shows on each panel juror its row in the pool: the pool and pool juror ids, whether the
+        /// row is active, the debit card and whether the questionnaire came back.
+        /// </summary>
+        public void SetPoolNumbersOnJurors(Pool pool)
+        {
+            foreach (PanelJuror panelJuror in this.PanelJurors)
+            {
+                if (panelJuror.Panel == null) panelJuror.Panel = this;
+                panelJuror.SetPoolNumbers(pool, pool.GetPoolJurorByPanelJuror(panelJuror));
+            }
+        }
+
+        /// <summary>
+        /// Marks the panel jurors whose juror is among the checked-in juror ids.
+        /// </summary>
+        public void UpdateCheckedInStatus(List<long> checkedInJurorIds)
+        {
+            foreach (PanelJuror panelJuror in this.PanelJurors)
+            {
+                panelJuror.IsCheckedId = checkedInJurorIds != null && checkedInJurorIds.Contains(panelJuror.JurorId.GetValueOrDefault());
+            }
+        }
+
+        /// <summary>
+        /// Copies the excused flags of each panel juror's pool row, which a new attendance day
+        /// reads when it decides whom to add.
+        /// </summary>
+        public void UpdateExcuseStatusFromPool(Pool pool)
+        {
+            foreach (PanelJuror panelJuror in this.PanelJurors)
+            {
+                PoolJuror poolJuror = pool.GetPoolJurorByPanelJuror(panelJuror);
+                panelJuror.ExcusedInPool = poolJuror != null && poolJuror.Excused.GetValueOrDefault();
+                panelJuror.ExcusedNotPaidInPool = poolJuror != null && poolJuror.ExcusedNotPaid.GetValueOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The earliest attendance day, or null without any.
+        /// </summary>
+        public DateTime? GetFirstAttendanceDate()
+        {
+            return this.PanelAttendances.Where(t => t.AttendanceDate.HasValue).Select(t => t.AttendanceDate).Min();
+        }
+
+        /// <summary>
+        /// Links every attendance row to its panel juror (by PanelJurorId).
+        /// </summary>
+        public void SetPanelJurorOnAtendanceJurors()
+        {
+            foreach (PanelAttendance panelAttendance in this.PanelAttendances)
+            {
+                foreach (PanelAttendanceJuror row in panelAttendance.PanelAttendanceJurors)
+                {
+                    row.PanelJuror = this.PanelJurors.FirstOrDefault(t => t.Id == row.PanelJurorId.GetValueOrDefault());
+                }
+            }
+        }
 
         #region Properties
 

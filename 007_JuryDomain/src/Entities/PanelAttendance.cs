@@ -135,6 +135,27 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
+        /// A new attendance day added to the panel, with a row for each juror still on the panel
+        /// (only the seated ones when seatedOnly is set). The excuse type leaves out jurors excused
+        /// in the pool (Panel.UpdateExcuseStatusFromPool sets that): all of them, or those whose
+        /// excuse is not paid; AddJurorsWithExcuse adds them, and any other type adds nobody (the
+        /// jurors are then picked by hand).
+        /// </summary>
+        public static PanelAttendance CreateNew(Panel panel, DateTime attendanceDate, bool partialDay, bool seatedOnly, AttendanceExcuseType excuseType, Pool pool)
+        {
+            PanelAttendance newObject = CreateNew(panel, attendanceDate, partialDay);
+            bool addJurors = excuseType == AttendanceExcuseType.DontAddJurorsWithAnyExcuse || excuseType == AttendanceExcuseType.DontAddJurorsWithNonPaidExcuse || excuseType == AttendanceExcuseType.AddJurorsWithExcuse;
+            foreach (PanelJuror panelJuror in panel.PanelJurors.Where(t => addJurors && t.NotDismissed && (!seatedOnly || t.IsSeated)))
+            {
+                if (excuseType == AttendanceExcuseType.DontAddJurorsWithAnyExcuse && panelJuror.ExcusedInPool) continue;
+                if (excuseType == AttendanceExcuseType.DontAddJurorsWithNonPaidExcuse && panelJuror.ExcusedNotPaidInPool) continue;
+                PanelAttendanceJuror.CreateNew(newObject, panelJuror, partialDay, pool == null ? null : pool.GetPoolJurorByPanelJuror(panelJuror));
+            }
+            panel.PanelAttendances.Add(newObject);
+            return newObject;
+        }
+
+        /// <summary>
         /// The parent panel (by PanelId). Left out of the XML so a panel graph has no cycle.
         /// </summary>
         [IgnoreDataMember]

@@ -158,6 +158,48 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual PanelAttendance PanelAttendance { get; set; }
 
+        /// <summary>
+        /// The panel juror's row of the day, seated as the juror is now and with the pool juror's
+        /// miles: the one already in the day's list (given the partial-day state), or a new one
+        /// added to that list.
+        /// </summary>
+        public static PanelAttendanceJuror CreateNew(PanelAttendance panelAttendance, PanelJuror panelJuror, bool partialDay, PoolJuror poolJuror)
+        {
+            PanelAttendanceJuror newObject = panelAttendance.PanelAttendanceJurors.FirstOrDefault(t => t.PanelJurorId.GetValueOrDefault() == panelJuror.Id);
+            if (newObject == null)
+            {
+                newObject = new PanelAttendanceJuror();
+                newObject.PanelAttendanceId = panelAttendance.Id;
+                newObject.PanelJurorId = panelJuror.Id;
+                newObject.Seated = panelJuror.IsSeated;
+                if (poolJuror != null) newObject.Miles = poolJuror.MilesAway;
+                panelAttendance.PanelAttendanceJurors.Add(newObject);
+            }
+            newObject.PartialDay = partialDay;
+            newObject.PanelJuror = panelJuror;
+            return newObject;
+        }
+
+        private PanelJuror _panelJuror;
+
+        /// <summary>
+        /// The panel juror of the row (by PanelJurorId): the one given to CreateNew or set by
+        /// Panel.SetPanelJurorOnAtendanceJurors, else found in the day's panel when that is loaded.
+        /// </summary>
+        [IgnoreDataMember]
+        public PanelJuror PanelJuror
+        {
+            get
+            {
+                if (_panelJuror == null && this.PanelAttendance != null && this.PanelAttendance.Panel != null)
+                {
+                    _panelJuror = this.PanelAttendance.Panel.PanelJurors.FirstOrDefault(t => t.Id == this.PanelJurorId.GetValueOrDefault());
+                }
+                return _panelJuror;
+            }
+            set { _panelJuror = value; }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

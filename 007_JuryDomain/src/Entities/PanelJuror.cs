@@ -201,6 +201,97 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual Panel Panel { get; set; }
 
+        #region From the pool
+        private long _poolID;
+        private long _poolJurorID;
+
+        /// <summary>
+        /// The pool and the pool juror row of the juror, set by Panel.SetPoolNumbersOnJurors.
+        /// </summary>
+        public long PoolID
+        {
+            get { return _poolID; }
+        }
+
+        public long PoolJurorID
+        {
+            get { return _poolJurorID; }
+        }
+
+        /// <summary>
+        /// Copies of the pool row's Active, DebitCardID and QuestionnaireReturned, for the screens;
+        /// a screen that changes the pool row sets them too.
+        /// </summary>
+        public bool ActiveInPool { get; set; }
+        public string DebitCardID { get; set; }
+        public bool QuestionnaireReturned { get; set; }
+
+        /// <summary>
+        /// Where else the juror serves, e.g. "Panel: 40 (SEATED)", as PoolJuror.JurorStatus.
+        /// </summary>
+        public string JurorStatus { get; set; }
+
+        /// <summary>
+        /// Checked in to the pool on the day of the panel attendance being filled
+        /// (Panel.UpdateCheckedInStatus).
+        /// </summary>
+        public bool IsCheckedId { get; set; }
+
+        /// <summary>
+        /// The pool row's excused flags, copied by Panel.UpdateExcuseStatusFromPool.
+        /// </summary>
+        internal bool ExcusedInPool;
+        internal bool ExcusedNotPaidInPool;
+
+        internal void SetPoolNumbers(Pool pool, PoolJuror poolJuror)
+        {
+            _poolID = pool.Id;
+            _poolJurorID = poolJuror == null ? 0 : poolJuror.Id;
+            this.ActiveInPool = poolJuror != null && poolJuror.Active.GetValueOrDefault();
+            this.DebitCardID = poolJuror == null ? null : poolJuror.DebitCardID;
+            this.QuestionnaireReturned = poolJuror != null && poolJuror.QuestionnaireReturned.GetValueOrDefault();
+            this.OnPoolNumbersChanged();
+        }
+
+        /// <summary>
+        /// Raises the events of the values taken from the pool without setting Dirty.
+        /// </summary>
+        public void OnPoolNumbersChanged()
+        {
+            if (PropertyChanged != null)
+            {
+                foreach (string name in new[] { "PoolID", "PoolJurorID", "ActiveInPool", "DebitCardID", "QuestionnaireReturned" })
+                {
+                    PropertyChanged(this, new PropertyChangedEventArgs(name));
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// The first panel in JurorStatus on which the juror is seated; 0 for none.
+        /// </summary>
+        public long GetFirstSeatedPanelID()
+        {
+            return PoolJuror.GetFirstIdInStatus(this.JurorStatus, "Panel", true);
+        }
+
+        /// <summary>
+        /// Gives the juror's unpaid attendance rows of the panel the juror's seated state.
+        /// </summary>
+        public void SynchSeatedStatusToAttendance()
+        {
+            if (this.Panel == null) return;
+            bool seated = this.IsSeated;
+            foreach (PanelAttendance panelAttendance in this.Panel.PanelAttendances)
+            {
+                foreach (PanelAttendanceJuror row in panelAttendance.PanelAttendanceJurors.Where(t => t.PanelJurorId.GetValueOrDefault() == this.Id && !t.IsPaid))
+                {
+                    if (row.Seated != seated) row.Seated = seated;
+                }
+            }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

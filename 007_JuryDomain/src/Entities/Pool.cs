@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
 
@@ -288,7 +289,8 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// The pool jurors a panel may draw from: active and not excused, in the given group
         /// (all groups when the group is null or has no number) and, when onlyCheckedIn is set,
-        /// recorded on the given attendance day (or checked in, when no day is given).
+        /// recorded on the given attendance day (or checked in, when no day or the ALL item is
+        /// given).
         /// </summary>
         public ObservableCollection<PoolJuror> GetPoolJurorsForDraw(PoolGroup poolGroup, PoolAttendance poolAttendance, bool onlyCheckedIn)
         {
@@ -300,7 +302,7 @@ namespace Jury.Domain.Entities
                 if (poolGroup != null && poolGroup.GroupNumber.HasValue && poolJuror.GroupNumber.GetValueOrDefault() != poolGroup.GroupNumber.GetValueOrDefault()) continue;
                 if (onlyCheckedIn)
                 {
-                    if (poolAttendance != null)
+                    if (poolAttendance != null && !poolAttendance.ALL)
                     {
                         if (!poolAttendance.PoolAttendanceJurors.Any(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id)) continue;
                     }
@@ -344,6 +346,239 @@ namespace Jury.Domain.Entities
         {
             if (this.Panels == null) return false;
             return this.Panels.Any(t => t.Id == panelId && t.PanelJurors.Any(x => x.JurorId.GetValueOrDefault() == jurorId));
+        }
+
+        /// <summary>
+        /// A new pool, not yet saved.
+        /// </summary>
+        public static Pool CreateNew()
+        {
+            return new Pool();
+        }
+
+        /// <summary>
+        /// Takes the seeds for the next draw (from the random service or typed in).
+        /// </summary>
+        public void Seed(Seeds seeds)
+        {
+            this.Seeds = seeds.SeedList;
+        }
+
+        /// <summary>
+        /// The master pool a service pool draws from, when a screen has loaded it.
+        /// </summary>
+        [IgnoreDataMember]
+        public Pool MasterPool { get; set; }
+
+        /// <summary>
+        /// One line about the pool, e.g. "Pool 12 JANUARY TERM (1/8/2024 - 1/12/2024) Jurors: 300,
+        /// Available for Service: 240".
+        /// </summary>
+        public string SimpleInfo
+        {
+            get
+            {
+                return "Pool " + this.Id + " " + this.Description.NullSafeTrim() +
+                       " (" + this.StartDate.GetValueOrDefault().ToString("M/d/yyyy") + " - " + this.EndDate.GetValueOrDefault().ToString("M/d/yyyy") + ")" +
+                       " Jurors: " + this.PoolJurors.Count + ", Available for Service: " + this.MetricAvailableForService;
+            }
+        }
+
+        /// <summary>
+        /// Gives every pool juror the pool's own service dates (a service pool's dates, for its
+        /// master pool).
+        /// </summary>
+        public void UpdatePoolStartEndDates(Pool pool)
+        {
+            foreach (PoolJuror poolJuror in this.PoolJurors)
+            {
+                poolJuror.PoolStartDate = pool.StartDate;
+                poolJuror.PoolEndDate = pool.EndDate;
+            }
+        }
+
+        #region Metrics
+        /// <summary>
+        /// The group, attendance day and setting the screen's panel metrics are counted for.
+        /// </summary>
+        [IgnoreDataMember]
+        public PoolGroup SelectedGroupForMetric { get; set; }
+        [IgnoreDataMember]
+        public PoolAttendance SelectedAttendanceForMetric { get; set; }
+        [IgnoreDataMember]
+        public bool AllowNonCheckedInJurorsOnPanelForMetric { get; set; }
+
+        /// <summary>
+        /// The jurors a draw for a new panel can take: those the draw takes from (active, not
+        /// excused, checked in on the selected day unless non-checked-in jurors are allowed) that
+        /// also pass the draw's qualification. In all groups, or in the selected group.
+        /// </summary>
+        public int MetricJurorsAvailableForNewPanel
+        {
+            get { return this.GetPoolJurorsForDraw(null, this.SelectedAttendanceForMetric, !this.AllowNonCheckedInJurorsOnPanelForMetric).Count(t => t.IsJurorQualified()); }
+        }
+
+        public int MetricGroupJurorsAvailableForNewPanel
+        {
+            get { return this.GetPoolJurorsForDraw(this.SelectedGroupForMetric, this.SelectedAttendanceForMetric, !this.AllowNonCheckedInJurorsOnPanelForMetric).Count(t => t.IsJurorQualified()); }
+        }
+
+        /// <summary>
+        /// Jurors marked excused (the stored flag, not worked out again).
+        /// </summary>
+        public int MetricJurorsExcused
+        {
+            get { return this.PoolJurors.Count(t => t.Excused.GetValueOrDefault()); }
+        }
+
+        /// <summary>
+        /// For a master pool: the jurors a service pool draw can still take, active and qualified
+        /// for the service dates; only those returned and qualified when the setting says so.
+        /// </summary>
+        public int MetricAvailableForService
+        {
+            get
+            {
+                bool onlyQualified = this.EnableMasterAndServicePools && this.OnlyPullQualifiedJurorsForServicePool;
+                return this.PoolJurors.Count(t => t.IsJurorQualified() && (!onlyQualified || t.ReturnedAndQualified.GetValueOrDefault()));
+            }
+        }
+
+        /// <summary>
+        /// Raises the events of the metrics without setting Dirty.
+        /// </summary>
+        public void OnMetricsChanged()
+        {
+            if (PropertyChanged != null)
+            {
+                foreach (string name in new[] { "MetricJurorsAvailableForNewPanel", "MetricGroupJurorsAvailableForNewPanel", "MetricJurorsExcused", "MetricAvailableForService", "SimpleInfo" })
+                {
+                    PropertyChanged(this, new PropertyChangedEventArgs(name));
+                }
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// The check-in list: the jurors of the group (all groups for null or the ALL item), only
+        /// the checked-in ones when checkedInOnly is set. Given a day (not the ALL item), each
+        /// juror's IsCheckedIn is first set to whether that day lists the juror, so the list and
+        /// the kiosk show that day's check-ins.
+        /// </summary>
+        public ObservableCollection<PoolJuror> GetPoolJurors(PoolGroup poolGroup, PoolAttendance poolAttendance, bool checkedInOnly)
+        {
+            var result = new ObservableCollection<PoolJuror>();
+            foreach (PoolJuror poolJuror in this.PoolJurors)
+            {
+                if (poolAttendance != null && !poolAttendance.ALL)
+                {
+                    bool checkedIn = poolAttendance.GetPoolAttendanceJuror(poolJuror) != null;
+                    if (poolJuror.IsCheckedIn != checkedIn) poolJuror.IsCheckedIn = checkedIn;
+                }
+                if (poolGroup != null && !poolGroup.ALL && poolJuror.GroupNumber.GetValueOrDefault() != poolGroup.GroupNumber.GetValueOrDefault()) continue;
+                if (checkedInOnly && !poolJuror.IsCheckedIn) continue;
+                result.Add(poolJuror);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The pool juror's row of the attendance day with the given paid state, or null.
+        /// </summary>
+        public PoolAttendanceJuror GetPoolAttendanceJuror(PoolAttendance poolAttendance, PoolJuror poolJuror, bool paid)
+        {
+            return poolAttendance.PoolAttendanceJurors.FirstOrDefault(t => t.IsPaid == paid && t.PoolJurorId.GetValueOrDefault() == poolJuror.Id);
+        }
+
+        /// <summary>
+        /// The number of pool jurors in the group.
+        /// </summary>
+        public int GroupCount(int groupNumber)
+        {
+            return this.PoolJurors.Count(t => t.GroupNumber.GetValueOrDefault() == groupNumber);
+        }
+
+        /// <summary>
+        /// Group 1 appears on the pool's start date.
+        /// </summary>
+        public void UpdateFirstGroupAppearenceDate()
+        {
+            PoolGroup first = this.PoolGroups.FirstOrDefault(t => t.GroupNumber.GetValueOrDefault() == 1);
+            if (first != null && this.StartDate.HasValue && first.AppearanceDate != this.StartDate)
+            {
+                first.AppearanceDate = this.StartDate;
+            }
+        }
+
+        /// <summary>
+        /// Counts each group's jurors into PoolGroup.JurorCount.
+        /// </summary>
+        public void UpdatePoolGroupCounts()
+        {
+            foreach (PoolGroup poolGroup in this.PoolGroups)
+            {
+                poolGroup.SetJurorCount(this.GroupCount(poolGroup.GroupNumber.GetValueOrDefault()));
+            }
+        }
+
+        /// <summary>
+        /// Finds a scanned or typed juror in this pool: a number is the pool juror id printed in the
+        /// bar code; otherwise, or when no pool juror has that id, a driver's license number.
+        /// </summary>
+        public PoolJuror GetJurorByBarCodeORDLNumber(string lookup)
+        {
+            long id;
+            if (long.TryParse(lookup.NullSafeTrim(), out id) && id > 0)
+            {
+                PoolJuror poolJuror = this.PoolJurors.FirstOrDefault(t => t.Id == id);
+                if (poolJuror != null) return poolJuror;
+            }
+            return this.GetJurorByDLNumber(lookup);
+        }
+
+        /// <summary>
+        /// As GetJurorByBarCodeORDLNumber, with the juror id in place of the bar code.
+        /// </summary>
+        public PoolJuror GetJurorByJurorIdORDLNumber(string lookup)
+        {
+            long id;
+            if (long.TryParse(lookup.NullSafeTrim(), out id) && id > 0)
+            {
+                PoolJuror poolJuror = FirstNotMoved(this.PoolJurors.Where(t => t.JurorId.GetValueOrDefault() == id));
+                if (poolJuror != null) return poolJuror;
+            }
+            return this.GetJurorByDLNumber(lookup);
+        }
+
+        private PoolJuror GetJurorByDLNumber(string lookup)
+        {
+            string dlNumber = GetDLPart(lookup);
+            if (dlNumber.IsEmpty()) dlNumber = lookup.NullSafeTrim();
+            if (dlNumber.IsEmpty()) return null;
+            return FirstNotMoved(this.PoolJurors.Where(t => t.Juror != null && t.Juror.DLNumber.CompareValue() == dlNumber.CompareValue()));
+        }
+
+        /// <summary>
+        /// A juror's row still in this pool before one moved out, an active one first.
+        /// </summary>
+        private static PoolJuror FirstNotMoved(IEnumerable<PoolJuror> poolJurors)
+        {
+            return poolJurors.OrderBy(t => t.MovedToPoolId.GetValueOrDefault() > 0).ThenByDescending(t => t.Active.GetValueOrDefault()).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The license number in a scanned or swiped driver's license: the DAQ element of the
+        /// license's bar code ("...DLDAQD123456789012\n..."), or on the magnetic stripe's second
+        /// track the digits between the six-digit issuer number and '=' (";6360101234567=2512...").
+        /// "" for anything else, such as a typed number.
+        /// </summary>
+        public static string GetDLPart(string lookup)
+        {
+            string text = lookup ?? "";
+            Match barCode = Regex.Match(text, @"(?:^|[\r\n\u001e]|DL)DAQ([^\r\n\u001e\u001d]+)");
+            if (barCode.Success) return barCode.Groups[1].Value.Trim();
+            Match track2 = Regex.Match(text, @";\d{6}(\d+)=");
+            return track2.Success ? track2.Groups[1].Value : "";
         }
 
         #region Properties

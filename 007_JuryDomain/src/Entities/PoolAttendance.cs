@@ -134,6 +134,56 @@ namespace Jury.Domain.Entities
             return newObject;
         }
 
+        private bool _all;
+
+        /// <summary>
+        /// The entry that stands for every attendance day in a screen's list of days; it has no
+        /// date.
+        /// </summary>
+        public bool ALL
+        {
+            get { return _all; }
+        }
+
+        public static PoolAttendance GetItemForAllPoolAttendance()
+        {
+            var newObject = new PoolAttendance();
+            newObject._all = true;
+            return newObject;
+        }
+
+        /// <summary>
+        /// The pool juror's row of this day, or null when the juror is not checked in that day.
+        /// </summary>
+        public PoolAttendanceJuror GetPoolAttendanceJuror(PoolJuror poolJuror)
+        {
+            return this.PoolAttendanceJurors.FirstOrDefault(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id);
+        }
+
+        /// <summary>
+        /// Takes the pool juror's rows out of this day's list (not out of the database).
+        /// </summary>
+        public void RemovePoolAttendanceJuror(PoolJuror poolJuror)
+        {
+            foreach (PoolAttendanceJuror item in this.PoolAttendanceJurors.Where(t => t.PoolJurorId.GetValueOrDefault() == poolJuror.Id).ToList())
+            {
+                this.PoolAttendanceJurors.Remove(item);
+            }
+        }
+
+        /// <summary>
+        /// Raises the events of the day's date and partial-day state without setting Dirty, for
+        /// the lists that show the day.
+        /// </summary>
+        public void OnInfoChanged()
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs("AttendanceDate"));
+                PropertyChanged(this, new PropertyChangedEventArgs("PartialDay"));
+            }
+        }
+
         /// <summary>
         /// The parent pool (by PoolId). Left out of the XML so a pool graph has no cycle.
         /// </summary>

@@ -158,6 +158,46 @@ namespace Jury.Domain.Entities
         [IgnoreDataMember]
         public virtual PoolAttendance PoolAttendance { get; set; }
 
+        /// <summary>
+        /// The pool juror's row of the day, with the juror's miles: the one already in the day's
+        /// list (given the partial-day state), or a new one added to that list.
+        /// </summary>
+        public static PoolAttendanceJuror CreateNew(PoolAttendance poolAttendance, PoolJuror poolJuror, bool partialDay)
+        {
+            PoolAttendanceJuror newObject = poolAttendance.GetPoolAttendanceJuror(poolJuror);
+            if (newObject == null)
+            {
+                newObject = new PoolAttendanceJuror();
+                newObject.PoolAttendanceId = poolAttendance.Id;
+                newObject.PoolJurorId = poolJuror.Id;
+                newObject.Miles = poolJuror.MilesAway;
+                poolAttendance.PoolAttendanceJurors.Add(newObject);
+            }
+            newObject.PartialDay = partialDay;
+            newObject.PoolJuror = poolJuror;
+            return newObject;
+        }
+
+        private PoolJuror _poolJuror;
+
+        /// <summary>
+        /// The pool juror of the row (by PoolJurorId): the one given to CreateNew, else found in
+        /// the day's pool when that is loaded.
+        /// </summary>
+        [IgnoreDataMember]
+        public PoolJuror PoolJuror
+        {
+            get
+            {
+                if (_poolJuror == null && this.PoolAttendance != null && this.PoolAttendance.Pool != null)
+                {
+                    _poolJuror = this.PoolAttendance.Pool.PoolJurors.FirstOrDefault(t => t.Id == this.PoolJurorId.GetValueOrDefault());
+                }
+                return _poolJuror;
+            }
+            set { _poolJuror = value; }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

@@ -141,6 +141,53 @@ namespace Jury.Domain.Entities
             return date;
         }
 
+        /// <summary>
+        /// A new group, not yet saved; the caller sets its number.
+        /// </summary>
+        public static PoolGroup CreateNew()
+        {
+            var newObject = new PoolGroup();
+            newObject.CalledOffByPhone = false;
+            return newObject;
+        }
+
+        private bool _all;
+
+        /// <summary>
+        /// The entry that stands for every group in a screen's list of groups; it has no number.
+        /// </summary>
+        public bool ALL
+        {
+            get { return _all; }
+        }
+
+        public static PoolGroup GetItemForAllPoolGroup()
+        {
+            var newObject = new PoolGroup();
+            newObject._all = true;
+            newObject._description = "ALL";
+            return newObject;
+        }
+
+        private int _jurorCount;
+
+        /// <summary>
+        /// The group's juror count, as Pool.UpdatePoolGroupCounts last counted it.
+        /// </summary>
+        public int JurorCount
+        {
+            get { return _jurorCount; }
+        }
+
+        internal void SetJurorCount(int count)
+        {
+            _jurorCount = count;
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs("JurorCount"));
+            }
+        }
+
         #region Properties
 
         [System.Runtime.Serialization.DataMemberAttribute()]

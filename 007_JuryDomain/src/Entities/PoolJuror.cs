@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text.RegularExpressions;
 
 using ExpressMath;
 using Jury.Infrastructure.CrossCutting.Utilities.Serializer;
@@ -267,6 +268,7 @@ namespace Jury.Domain.Entities
         public bool IsCheckedIn
         {
             get { return this.CheckedIn.GetValueOrDefault(); }
+            set { this.CheckedIn = value; }
         }
 
         private DateTime? ServiceStartDate
@@ -292,11 +294,13 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The juror's current status id (0 without a juror or status).
+        /// The juror's current status id (0 without a juror or status); setting it sets the
+        /// juror's status (0 clears it).
         /// </summary>
         public long StatusId
         {
             get { return this.Juror == null ? 0 : this.Juror.JurorStatusId.GetValueOrDefault(); }
+            set { if (this.Juror != null) this.Juror.JurorStatusId = value == 0 ? (long?)null : value; }
         }
 
         /// <summary>
@@ -363,6 +367,112 @@ namespace Jury.Domain.Entities
                 PropertyChanged(this, new PropertyChangedEventArgs("IsExcusedAndNotPaid"));
                 PropertyChanged(this, new PropertyChangedEventArgs("ExcuseDescription"));
             }
+        }
+
+        /// <summary>
+        /// A program that never saves questionnaire responses with its pool jurors sets this once
+        /// at start; every pool juror then skips them.
+        /// </summary>
+        public static bool SkipAllJurorsSaveQuestionnaireResponses { get; set; }
+
+        public bool IsNotCheckedIn
+        {
+            get { return !this.IsCheckedIn; }
+        }
+
+        /// <summary>
+        /// The descriptions of the pools the juror moved from and to, for the screens.
+        /// </summary>
+        public string MovedFromToPoolDesc { get; set; }
+        public string MovedToPoolDesc { get; set; }
+
+        /// <summary>
+        /// No excuse of the juror touches the service dates (PoolStartDate/PoolEndDate, else the
+        /// pool's), and the juror is not excused permanently.
+        /// </summary>
+        public bool IsJurorFullyInDateRange
+        {
+            get
+            {
+                if (this.Juror == null) return true;
+                if (this.Juror.ExcusePermanently.GetValueOrDefault()) return false;
+                return this.Juror.IsInDateRange(this.ServiceStartDate, this.ServiceEndDate);
+            }
+        }
+
+        /// <summary>
+        /// Gives the juror's row of the attendance day that day's partial-day state.
+        /// </summary>
+        public void UpdatePartialDayStatus(PoolAttendance poolAttendance)
+        {
+            if (poolAttendance == null) return;
+            PoolAttendanceJuror row = poolAttendance.GetPoolAttendanceJuror(this);
+            if (row != null && row.PartialDay.GetValueOrDefault() != poolAttendance.PartialDay.GetValueOrDefault())
+            {
+                row.PartialDay = poolAttendance.PartialDay.GetValueOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The first panel in JurorStatus on which the juror is seated, and the first other pool
+        /// in it; 0 for none.
+        /// </summary>
+        public long GetFirstSeatedPanelID()
+        {
+            return GetFirstIdInStatus(this.JurorStatus, "Panel", true);
+        }
+
+        public long GetFirstSeatedPoolID()
+        {
+            return GetFirstIdInStatus(this.JurorStatus, "Pool", false);
+        }
+
+        /// <summary>
+        /// Reads a status text such as "Pool: 12 JANUARY, Panel: 40 CIVIL (SEATED)": the id of the
+        /// first "Pool:" or "Panel:" entry, seated ones only when asked; 0 for none.
+        /// </summary>
+        internal static long GetFirstIdInStatus(string status, string kind, bool seatedOnly)
+        {
+            MatchCollection entries = Regex.Matches(status ?? "", @"(Pool|Panel): (\d+)");
+            for (int i = 0; i < entries.Count; i++)
+            {
+                if (entries[i].Groups[1].Value != kind) continue;
+                int end = i + 1 < entries.Count ? entries[i + 1].Index : status.Length;
+                if (seatedOnly && !status.Substring(entries[i].Index, end - entries[i].Index).Contains("(SEATED)")) continue;
+                return long.Parse(entries[i].Groups[2].Value);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Raise the events of what the screens show of the juror, without setting Dirty, after
+        /// the Juror was replaced or its age, documents or way of notice changed.
+        /// </summary>
+        public void OnJurorChanged()
+        {
+            if (PropertyChanged != null)
+            {
+                foreach (string name in new[] { "Juror", "StatusId", "LineAddressAndDL", "LineAddressLessAddress2", "ResidentialLineAddressLessAddress2" })
+                {
+                    PropertyChanged(this, new PropertyChangedEventArgs(name));
+                }
+            }
+            this.OnIsExcusedChanged();
+        }
+
+        public void OnAgeChanged()
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Juror"));
+        }
+
+        public void OnDocumentStateChanged()
+        {
+            if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("Juror"));
+        }
+
+        public void OnNotifyByChanged()
+        {
+            if (this.Juror != null) this.Juror.OnNotifyByChanged();
         }
 
         /// <summary>
@@ -914,8 +1024,14 @@ namespace Jury.Domain.Entities
         [System.Runtime.Serialization.DataMemberAttribute()]
         public virtual ObservableCollection<QuestionnaireResponse> QuestionnaireResponses { get; set; }
 
+        private bool _skipSaveQuestionnaireResponses;
+
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool SkipSaveQuestionnaireResponses { get; set; }
+        public bool SkipSaveQuestionnaireResponses
+        {
+            get { return _skipSaveQuestionnaireResponses || SkipAllJurorsSaveQuestionnaireResponses; }
+            set { _skipSaveQuestionnaireResponses = value; }
+        }
 
         [System.Runtime.Serialization.DataMemberAttribute()]
         public bool Dirty

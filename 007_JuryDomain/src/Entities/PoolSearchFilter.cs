@@ -22,5 +22,23 @@ namespace Jury.Domain.Entities
         /// Finds the service pools drawn from this master pool.
         /// </summary>
         public long MasterPoolID { get; set; }
+
+        /// <summary>
+        /// Only master pools (pools without a master pool of their own).
+        /// </summary>
+        public bool SearchMasterPoolsOnly { get; set; }
+
+        /// <summary>
+        /// Only the pools the juror is in; with ShowOnlyPoolsJurorsHasNotMoved, not those the
+        /// juror was moved out of.
+        /// </summary>
+        public long JurorID { get; set; }
+
+        public bool ShowOnlyPoolsJurorsHasNotMoved { get; set; }
+
+        /// <summary>
+        /// Just this one pool, whatever the other criteria.
+        /// </summary>
+        public long SimpleLoadPoolId { get; set; }
     }
 }

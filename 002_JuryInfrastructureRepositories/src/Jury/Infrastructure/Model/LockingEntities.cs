@@ -34,7 +34,8 @@ namespace Jury.Infrastructure.Model
             { typeof(History), new[] { "PoolId" } },
             { typeof(Juror), new[] { "LoadedPoolID", "PostPonedDate", "NotifyBy", "MatchScore" } },
             { typeof(Panel), new[] { "DrawAdditionalJurorCount", "DrawFillInGaps" } },
-            { typeof(Pool), new[] { "Deleting", "DrawAdditionalJurorCount", "LoadFullJurors", "OnlyPullQualifiedJurorsForServicePool", "EnableMasterAndServicePools" } },
+            { typeof(Pool), new[] { "Deleting", "DrawAdditionalJurorCount", "LoadFullJurors", "OnlyPullQualifiedJurorsForServicePool", "EnableMasterAndServicePools", "AllowNonCheckedInJurorsOnPanelForMetric" } },
+            { typeof(PanelJuror), new[] { "ActiveInPool", "DebitCardID", "QuestionnaireReturned", "JurorStatus", "IsCheckedId" } },
             { typeof(PaymentBatch), new[] { "BatchOperationUserId", "MaxCheckNumberFromSearch", "MaxVoucherNumberFromSearch" } },
             { typeof(PaymentCheck), new[] { "PoolJuror", "IsCash", "FullCheckNumber", "VoidInfo", "IsSelectedForVoid", "ShouldUnVoid", "FailedUVCheck",
                 "PoolDays", "PoolAdjustedDays", "PanelDays", "PanelAdjustedDays", "FullDays", "FullAdjustedDays", "PartialDays", "PartialAdjustedDays", "Days", "AdjustedDays",
@@ -49,7 +50,8 @@ namespace Jury.Infrastructure.Model
                 "PanelPartialDaysSeatedPaid", "PanelPartialDaysNotSeatedPaid", "PanelPartialAdjustedDaysSeatedPaid", "PanelPartialAdjustedDaysNotSeatedPaid",
                 "Miles", "MilesPaid", "Parking", "ParkingPaid", "Meals", "MealsPaid", "Lodging", "LodgingPaid", "MiscFee", "MiscFeePaid",
                 "MilesAmount", "MilesAmountPaid", "ServiceAmount", "ServiceAmountPaid", "Amount", "CalcLog",
-                "PerdayTemp0", "PerdayTemp15", "PerdayTemp30", "PerdayTempUse0", "PerdayTempUse15", "PerdayTempUse30" } },
+                "PerdayTemp0", "PerdayTemp15", "PerdayTemp30", "PerdayTempUse0", "PerdayTempUse15", "PerdayTempUse30",
+                "IsCheckedIn", "StatusId", "MovedFromToPoolDesc", "MovedToPoolDesc" } },
         };
 
         private readonly List<TransactionScope> _rolledBack = new List<TransactionScope>();
@@ -84,6 +86,9 @@ namespace Jury.Infrastructure.Model
             modelBuilder.Entity<Note>().Ignore(t => t.ExcuseStatusState);
             modelBuilder.Entity<Panel>().Ignore(t => t.PoolGroupForDraw).Ignore(t => t.PoolAttendanceForDraw);
             modelBuilder.Entity<PoolJuror>().Ignore(t => t.CommonAttendances);
+            modelBuilder.Entity<Pool>().Ignore(t => t.MasterPool).Ignore(t => t.SelectedGroupForMetric).Ignore(t => t.SelectedAttendanceForMetric);
+            modelBuilder.Entity<PoolAttendanceJuror>().Ignore(t => t.PoolJuror);
+            modelBuilder.Entity<PanelAttendanceJuror>().Ignore(t => t.PanelJuror);
             modelBuilder.Entity<PaymentBatch>().Ignore(t => t.PaymentBatchOperation).Ignore(t => t.UnclaimedChecksParm)
                 .Ignore(t => t.PoolAttendanceJurorsToUpdate).Ignore(t => t.PanelAttendanceJurorsToUpdate);
 

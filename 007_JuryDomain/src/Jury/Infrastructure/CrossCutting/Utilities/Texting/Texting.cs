@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -41,23 +42,27 @@ namespace Jury.Infrastructure.CrossCutting.Utilities.Texting
 
         /// <summary>
         /// Sends and returns the message SID, by which later status callbacks find the message.
+        /// Optionally with pictures (their URLs) and a URL that Twilio tells the delivery status.
         /// </summary>
-        public static string SendText(string phone, string message)
+        public static string SendText(string phone, string message, string[] mediaUrl = null, string statusCallback = null)
         {
-            return MessageResource.Create(CreateOptions(phone, message), _client).Sid;
+            return MessageResource.Create(CreateOptions(phone, message, mediaUrl, statusCallback), _client).Sid;
         }
 
         /// <summary>
         /// Starts the send and returns at once; the result is not waited for.
         /// </summary>
-        public static Task<MessageResource> SendTextAsync(string phone, string message)
+        public static Task<MessageResource> SendTextAsync(string phone, string message, string[] mediaUrl = null, string statusCallback = null)
         {
-            return MessageResource.CreateAsync(CreateOptions(phone, message), _client);
+            return MessageResource.CreateAsync(CreateOptions(phone, message, mediaUrl, statusCallback), _client);
         }
 
-        private static CreateMessageOptions CreateOptions(string phone, string message)
+        private static CreateMessageOptions CreateOptions(string phone, string message, string[] mediaUrl, string statusCallback)
         {
-            return new CreateMessageOptions(new PhoneNumber(phone)) { From = new PhoneNumber(_fromNumber), Body = message };
+            var options = new CreateMessageOptions(new PhoneNumber(phone)) { From = new PhoneNumber(_fromNumber), Body = message };
+            if (mediaUrl != null) options.MediaUrl = mediaUrl.Select(t => new Uri(t)).ToList();
+            if (!string.IsNullOrWhiteSpace(statusCallback)) options.StatusCallback = new Uri(statusCallback);
+            return options;
         }
 
         /// <summary>
