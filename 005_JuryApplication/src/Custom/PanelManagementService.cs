@@ -630,7 +630,7 @@ namespace Jury.Application.Custom
             // Gathers the ids of pool jurors already on any panel of this pool. Each panel is
             // reloaded by id rather than taken from the search results, so its juror list is
             // current. The flag is set if any such pool juror is still active.
-            foreach (Panel sPanel in source.Panels)
+            foreach (Panel sPanel in source.Panels.ToList())
             {
                 foreach (PanelJuror sourcePanelJuror in _panelService.ById(sPanel.Id).PanelJurors)
                 {

@@ -265,6 +265,10 @@ namespace Jury.Domain.Entities
         /// </summary>
         public DateTime? LastCheckInTime { get; set; }
 
+        /// <summary>
+        /// CheckedIn as a plain flag (left out of the XML, CheckedIn travels).
+        /// </summary>
+        [IgnoreDataMember]
         public bool IsCheckedIn
         {
             get { return this.CheckedIn.GetValueOrDefault(); }
@@ -295,8 +299,9 @@ namespace Jury.Domain.Entities
 
         /// <summary>
         /// The juror's current status id (0 without a juror or status); setting it sets the
-        /// juror's status (0 clears it).
+        /// juror's status (0 clears it). Left out of the XML; the juror's status travels.
         /// </summary>
+        [IgnoreDataMember]
         public long StatusId
         {
             get { return this.Juror == null ? 0 : this.Juror.JurorStatusId.GetValueOrDefault(); }

@@ -12,9 +12,12 @@ namespace Jury.Domain.Entities
         public string SeedList { get; set; }
 
         /// <summary>
-        /// Set when no true random seeds could be had, so the user is asked for them.
+        /// No seeds could be had (the random service made none), so the user is asked for them.
         /// </summary>
-        public bool FailedToSeed { get; set; }
+        public bool FailedToSeed
+        {
+            get { return this.SeedCount() == 0; }
+        }
 
         /// <summary>
         /// The number of seeds in SeedList.

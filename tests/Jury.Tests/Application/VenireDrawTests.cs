@@ -37,9 +37,16 @@ namespace Jury.Tests.Application
 
         private long[] Draw(string seeds, int size, bool pullPostponed = false)
         {
+            return Draw(new Seeds { SeedList = seeds }, size, pullPostponed);
+        }
+
+        private long[] Draw(Seeds seeds, int size, bool pullPostponed = false)
+        {
             var poolService = _db.Resolve<IPoolService>();
             poolService.Init(1);
-            var pool = poolService.ModifyAndUpdateDBCopy(new Pool { Description = "Seeds " + seeds, Seeds = seeds, Size = size, StartDate = DateTime.Today.AddDays(7), EndDate = DateTime.Today.AddDays(8), PullFromReScheduledJurors = pullPostponed, CreateDate = DateTime.Now });
+            var pool = new Pool { Description = "Seeds " + seeds.SeedList, Size = size, StartDate = DateTime.Today.AddDays(7), EndDate = DateTime.Today.AddDays(8), PullFromReScheduledJurors = pullPostponed, CreateDate = DateTime.Now };
+            pool.Seed(seeds);
+            pool = poolService.ModifyAndUpdateDBCopy(pool);
 
             var venire = _db.Resolve<IVenireService>();
             venire.Init(1);
@@ -63,6 +70,21 @@ namespace Jury.Tests.Application
             Assert.Equal(6, first.Distinct().Count());
             Assert.Equal(first, again);
             Assert.NotEqual(first, other);
+        }
+
+        /// <summary>
+        /// Seeds typed in when the random service has none are four random bytes (0 to 255) each,
+        /// as a random number site lists them; an incomplete last four is left out.
+        /// </summary>
+        [Fact]
+        public void DrawJurors_TypedSeedsAreFourRandomBytesEach()
+        {
+            AddJurors(40, i => true);
+            var typed = new Seeds();
+            typed.SetSeedList("1 2 3 4\t5 6 7 8\r\n9");
+
+            Assert.Equal(2, typed.SeedCount());
+            Assert.Equal(Draw("16909060,84281096", 6), Draw(typed, 6));
         }
 
         /// <summary>
@@ -103,6 +125,48 @@ namespace Jury.Tests.Application
             Assert.Equal(3, drawn.Distinct().Count());
             Assert.Equal(new[] { postponed[0], postponed[1] }, drawn.Take(2).OrderBy(t => t).ToArray());
             Assert.DoesNotContain(postponed[2], drawn);
+        }
+
+        /// <summary>
+        /// The pool searches of the screens: criteria left at their defaults are left out (a
+        /// master pool's service pools, with no dates), master pools only, the pools of a juror
+        /// (not those the juror was moved out of, when asked), one pool by id.
+        /// </summary>
+        [Fact]
+        public void SearchPools_ByMasterPoolJurorOrId()
+        {
+            long master, old, movedFrom, movedTo, jurorId;
+            using (var context = _db.Context())
+            {
+                var juror = Juror.CreateNew();
+                juror.FirstName = "Moved";
+                juror.LastName = "Test";
+                juror.CreateDate = DateTime.Now;
+                context.Jurors.Add(juror);
+                var masterPool = new Pool { Description = "Master", StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                var oldPool = new Pool { Description = "Old master", StartDate = DateTime.Today.AddYears(-2), CreateDate = DateTime.Now.AddYears(-2) };
+                context.Pools.Add(masterPool);
+                context.Pools.Add(oldPool);
+                context.Save();
+                var fromPool = new Pool { Description = "Service 1", MasterPoolId = masterPool.Id, StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                var toPool = new Pool { Description = "Service 2", MasterPoolId = masterPool.Id, StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                context.Pools.Add(fromPool);
+                context.Pools.Add(toPool);
+                context.Save();
+                context.PoolJurors.Add(new PoolJuror { PoolId = fromPool.Id, JurorId = juror.Id, MovedToPoolId = toPool.Id, CreateDate = DateTime.Now });
+                context.PoolJurors.Add(new PoolJuror { PoolId = toPool.Id, JurorId = juror.Id, MovedFromPoolId = fromPool.Id, CreateDate = DateTime.Now });
+                context.Save();
+                master = masterPool.Id; old = oldPool.Id; movedFrom = fromPool.Id; movedTo = toPool.Id; jurorId = juror.Id;
+            }
+            var venire = _db.Resolve<IVenireService>();
+            venire.Init(1);
+            Func<PoolSearchFilter, long[]> search = filter => venire.SearchPools(filter).Select(t => t.Id).OrderBy(t => t).ToArray();
+
+            Assert.Equal(new[] { movedFrom, movedTo }, search(new PoolSearchFilter { MasterPoolID = master }));
+            Assert.Equal(new[] { master }, search(new PoolSearchFilter { SearchMasterPoolsOnly = true, StartDate = DateTime.Now.AddYears(-1) }));
+            Assert.Equal(new[] { movedFrom, movedTo }, search(new PoolSearchFilter { JurorID = jurorId }));
+            Assert.Equal(new[] { movedTo }, search(new PoolSearchFilter { JurorID = jurorId, ShowOnlyPoolsJurorsHasNotMoved = true }));
+            Assert.Equal(new[] { old }, search(new PoolSearchFilter { SimpleLoadPoolId = old, StartDate = DateTime.Today }));
         }
 
         [Fact]

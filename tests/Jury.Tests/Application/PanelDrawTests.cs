@@ -1,0 +1,111 @@
+using System;
+using System.Linq;
+using Jury.Application.Custom;
+using Jury.Application.CRUD;
+using Jury.Domain.Entities;
+using Xunit;
+
+namespace Jury.Tests.Application
+{
+    [Collection("ServiceLocator")]
+    public class PanelDrawTests : IDisposable
+    {
+        private readonly AppDatabase _db = new AppDatabase();
+
+        public void Dispose() { _db.Dispose(); }
+
+        /// <summary>
+        /// The panel screen's job: the pool's metrics count the jurors a new panel can take (checked
+        /// in on the chosen day, active, not excused for the service dates; in all groups or in the
+        /// chosen one), a draw of that many for all groups takes exactly them, and the metric then
+        /// drops to nothing.
+        /// </summary>
+        [Fact]
+        public void DrawJurors_TakesTheJurorsTheMetricsCountForANewPanel()
+        {
+            DateTime day = DateTime.Today;
+            long poolId;
+            long[] jurorIds = new long[8];
+            using (var context = _db.Context())
+            {
+                var excuse = new JurorStatus { Code = "MED", Description = "Medical", AvailableForService = false, Active = true, CreateDate = DateTime.Now };
+                context.JurorStatuses.Add(excuse);
+                var pool = new Pool { Description = "Week", StartDate = day, EndDate = day.AddDays(1), CreateDate = DateTime.Now };
+                context.Pools.Add(pool);
+                context.Save();
+                context.PoolGroups.Add(new PoolGroup { PoolId = pool.Id, GroupNumber = 1, AppearanceDate = day, CreateDate = DateTime.Now });
+                context.PoolGroups.Add(new PoolGroup { PoolId = pool.Id, GroupNumber = 2, AppearanceDate = day, CreateDate = DateTime.Now });
+                var attendance = new PoolAttendance { PoolId = pool.Id, AttendanceDate = day, PartialDay = false, CreateDate = DateTime.Now };
+                context.PoolAttendances.Add(attendance);
+                context.Save();
+                for (int i = 1; i <= 8; i++)
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = "Juror" + i;
+                    juror.LastName = "Test";
+                    juror.Active = true;
+                    juror.CreateDate = DateTime.Now;
+                    if (i == 3)
+                    {
+                        // Excused over the service dates.
+                        juror.JurorStatusId = excuse.Id;
+                        juror.ExcuseStartDate = day.AddDays(-1);
+                        juror.ExcuseEndDate = day.AddDays(5);
+                    }
+                    context.Jurors.Add(juror);
+                    context.Save();
+                    jurorIds[i - 1] = juror.Id;
+                    var poolJuror = PoolJuror.CreateNew(juror);
+                    poolJuror.PoolId = pool.Id;
+                    poolJuror.JurorNumber = i;
+                    poolJuror.GroupNumber = i <= 4 ? 1 : 2;
+                    poolJuror.Active = i != 8; // already on a panel
+                    poolJuror.CreateDate = DateTime.Now;
+                    context.PoolJurors.Add(poolJuror);
+                    context.Save();
+                    if (i != 4 && i != 7) // 4 and 7 did not check in
+                    {
+                        context.PoolAttendanceJurors.Add(new PoolAttendanceJuror { PoolAttendanceId = attendance.Id, PoolJurorId = poolJuror.Id, PartialDay = false, CreateDate = DateTime.Now });
+                    }
+                }
+                context.Save();
+                poolId = pool.Id;
+            }
+
+            var panels = _db.Resolve<IPanelManagementService>();
+            panels.Init(2);
+            Pool pool1 = OpenForMetrics(panels, poolId);
+            Assert.Equal(4, pool1.MetricJurorsAvailableForNewPanel);
+            Assert.Equal(2, pool1.MetricGroupJurorsAvailableForNewPanel);
+
+            var panelService = _db.Resolve<IPanelService>();
+            panelService.Init(2);
+            Panel panel = Panel.CreateNew();
+            panel.PoolId = poolId;
+            panel.Description = "Civil";
+            panel.Size = pool1.MetricJurorsAvailableForNewPanel;
+            panel.StartDate = day;
+            panel.CreateDate = DateTime.Now;
+            panel = panelService.ModifyAndUpdateDBCopy(panel);
+            var seeds = new Seeds();
+            seeds.SetSeedList("10 20 30 40 50 60 70 80");
+            panel.Seed(seeds);
+            panel.PoolGroupForDraw = PoolGroup.GetItemForAllPoolGroup();
+            panel.PoolAttendanceForDraw = pool1.PoolAttendances.Single();
+            panel = panels.DrawJurors(panel);
+
+            Assert.Equal(new[] { jurorIds[0], jurorIds[1], jurorIds[4], jurorIds[5] }, panel.PanelJurors.Select(t => t.JurorId.Value).OrderBy(t => t));
+            Assert.Equal(Enumerable.Range(1, 4), panel.PanelJurors.Select(t => t.Seat.Value).OrderBy(t => t));
+            Assert.Equal(0, OpenForMetrics(panels, poolId).MetricJurorsAvailableForNewPanel);
+        }
+
+        private static Pool OpenForMetrics(IPanelManagementService panels, long poolId)
+        {
+            Pool pool = panels.GetPool(poolId, PoolLoadLevel.Full);
+            pool.SelectedAttendanceForMetric = pool.PoolAttendances.Single();
+            pool.SelectedGroupForMetric = pool.PoolGroups.Single(t => t.GroupNumber == 2);
+            pool.AllowNonCheckedInJurorsOnPanelForMetric = false;
+            return pool;
+        }
+    }
+}
