@@ -419,8 +419,8 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The first panel in JurorStatus on which the juror is seated, and the first other pool
-        /// in it; 0 for none.
+        /// The first panel in JurorStatus on which the juror is seated, and the first pool named
+        /// there; 0 for none.
         /// </summary>
         public long GetFirstSeatedPanelID()
         {

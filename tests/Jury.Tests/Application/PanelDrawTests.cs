@@ -99,6 +99,45 @@ namespace Jury.Tests.Application
             Assert.Equal(0, OpenForMetrics(panels, poolId).MetricJurorsAvailableForNewPanel);
         }
 
+        /// <summary>
+        /// A new panel attendance day records the jurors still on the panel (only the seated ones
+        /// when asked) with their pool row's miles, leaving out those excused in the pool as the
+        /// excuse type says; a type of adding by hand records nobody.
+        /// </summary>
+        [Fact]
+        public void NewPanelAttendanceDay_RecordsThePanelJurorsAsTheExcuseTypeSays()
+        {
+            var statuses = PanelJurorStatus.Items;
+            PanelJurorStatus.Items = new[] { "SEATED", "PENDING", "EXCUSED" }.Select((code, i) => new PanelJurorStatus { Id = i + 1, ProgramControl = code }).ToList();
+            try
+            {
+                var pool = Pool.CreateNew();
+                var panel = Panel.CreateNew();
+                bool?[] excused = { false, true, true, false }, excusedNotPaid = { false, false, true, false };
+                long[] status = { 1, 1, 2, 3 }; // seated, seated, pending, excused from the panel
+                for (int i = 0; i < 4; i++)
+                {
+                    pool.PoolJurors.Add(new PoolJuror { Id = 100 + i, JurorId = i + 1, Active = false, Excused = excused[i], ExcusedNotPaid = excusedNotPaid[i], MilesAway = 10 * (i + 1) });
+                    panel.PanelJurors.Add(new PanelJuror { Id = 200 + i, JurorId = i + 1, PanelJurorStatusId = status[i] });
+                }
+                panel.UpdateExcuseStatusFromPool(pool);
+                Func<bool, AttendanceExcuseType, long[]> recorded = (seatedOnly, type) =>
+                    PanelAttendance.CreateNew(panel, DateTime.Today, false, seatedOnly, type, pool).PanelAttendanceJurors.Select(t => t.PanelJurorId.Value).ToArray();
+
+                Assert.Equal(new long[] { 200, 201, 202 }, recorded(false, AttendanceExcuseType.AddJurorsWithExcuse));
+                Assert.Equal(new long[] { 200, 201 }, recorded(false, AttendanceExcuseType.DontAddJurorsWithNonPaidExcuse));
+                Assert.Equal(new long[] { 200 }, recorded(true, AttendanceExcuseType.DontAddJurorsWithAnyExcuse));
+                Assert.Empty(recorded(false, AttendanceExcuseType.ManuallyAddAllJurors));
+                Assert.Equal(4, panel.PanelAttendances.Count);
+                PanelAttendanceJuror first = panel.PanelAttendances[0].PanelAttendanceJurors[0];
+                Assert.Equal(new object[] { 10, true }, new object[] { first.Miles, first.Seated });
+            }
+            finally
+            {
+                PanelJurorStatus.Items = statuses;
+            }
+        }
+
         private static Pool OpenForMetrics(IPanelManagementService panels, long poolId)
         {
             Pool pool = panels.GetPool(poolId, PoolLoadLevel.Full);
