@@ -1,7 +1,7 @@
 using Accusoft.BarcodeXpressSdk;
 using CrystalDecisions.CrystalReports.Engine;
 using Jury.Domain.Entities;
-using Jury.Domain.Entities.Setting;
+using static Jury.Domain.Entities.Setting;
 using Jury.Infrastructure.CrossCutting.Utilities.EMail;
 using Jury.Infrastructure.CrossCutting.Utilities.Logging;
 using Jury.Infrastructure.CrossCutting.Utilities.Texting;
