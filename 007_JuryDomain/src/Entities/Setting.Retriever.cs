@@ -87,7 +87,12 @@ namespace Jury.Domain.Entities
             /// </summary>
             private TimeSpan? GetTime(string key)
             {
-                var text = GetPreference(key).NullSafeTrim();
+                return ParseTime(GetPreference(key));
+            }
+
+            private static TimeSpan? ParseTime(string text)
+            {
+                text = text.NullSafeTrim();
                 if (text.IsEmpty())
                 {
                     return null;
@@ -106,6 +111,16 @@ namespace Jury.Domain.Entities
             }
 
             /// <summary>
+            /// The member stored by number or by name; the member numbered 0 when missing or unknown.
+            /// </summary>
+            private T GetEnum<T>(string key) where T : struct
+            {
+                T value;
+                Enum.TryParse(GetPreference(key).NullSafeTrim(), true, out value);
+                return value;
+            }
+
+            /// <summary>
             /// "5:00 PM" style; empty when the time is not set.
             /// </summary>
             private static string FormatTime(TimeSpan? time)
@@ -118,21 +133,52 @@ namespace Jury.Domain.Entities
             }
 
             #region Switches
+            public bool AllowCashPayments => GetBool(nameof(AllowCashPayments));
             public bool AllowDigitalPayments => GetBool(nameof(AllowDigitalPayments));
             public bool AllowIVRPostponements => GetBool(nameof(AllowIVRPostponements));
+            public bool AllowJurorsToMailChecksToAltAddress => GetBool(nameof(AllowJurorsToMailChecksToAltAddress));
+            public bool AllowMultipleExcuseDates => GetBool(nameof(AllowMultipleExcuseDates));
             public bool AllowNonCheckedInJurorsOnPanel => GetBool(nameof(AllowNonCheckedInJurorsOnPanel));
+            public bool AllowPartialDayAttendance => GetBool(nameof(AllowPartialDayAttendance));
+            public bool AllowPayWithDebitCard => GetBool(nameof(AllowPayWithDebitCard));
+            public bool AutoImageCashReceipt => GetBool(nameof(AutoImageCashReceipt));
+            public bool AutoImageExcusalLetter => GetBool(nameof(AutoImageExcusalLetter));
             public bool AutoMoveRescheduleJurorsWhenPoolExists => GetBool(nameof(AutoMoveRescheduleJurorsWhenPoolExists));
+            public bool AutoPrintCashReceipt => GetBool(nameof(AutoPrintCashReceipt));
+            public bool AutoPrintExcusalLetter => GetBool(nameof(AutoPrintExcusalLetter));
+            public bool BarCodeStatusUpdateUseIndivJurorPoolDates => GetBool(nameof(BarCodeStatusUpdateUseIndivJurorPoolDates));
+            public bool ByPassSynchingSeatedJurorAttendance => GetBool(nameof(ByPassSynchingSeatedJurorAttendance));
+            public bool CheckinLookupUseJurorId => GetBool(nameof(CheckinLookupUseJurorId));
             public bool ClearJurorExcuseWhenAddedToPool => GetBool(nameof(ClearJurorExcuseWhenAddedToPool));
+            public bool ConfirmDigitalPaymentBatch => GetBool(nameof(ConfirmDigitalPaymentBatch));
             public bool DPVLookupActive => GetBool(nameof(DPVLookupActive));
+            public bool DateLastServedUpdatedCheckedInORCalledOffJurors => GetBool(nameof(DateLastServedUpdatedCheckedInORCalledOffJurors));
+            public bool DateLastServedUpdatedForSeatedJurors => GetBool(nameof(DateLastServedUpdatedForSeatedJurors));
+            public bool DefaultHideExcusedJurors => GetBool(nameof(DefaultHideExcusedJurors));
+            public bool DefaultHideInAcitveJurors => GetBool(nameof(DefaultHideInAcitveJurors));
+            public bool DefaultHideNonCheckedInJurors => GetBool(nameof(DefaultHideNonCheckedInJurors));
+            public bool DefaultJurorStatusPermForBarCodeStatusUpdate => GetBool(nameof(DefaultJurorStatusPermForBarCodeStatusUpdate));
+            public bool DefaultPartialDayPanel => GetBool(nameof(DefaultPartialDayPanel));
+            public bool DefaultPartialDayPool => GetBool(nameof(DefaultPartialDayPool));
+            public bool DefaultPoolReschedulesOn => GetBool(nameof(DefaultPoolReschedulesOn));
+            public bool EnableCheckinKiosk => GetBool(nameof(EnableCheckinKiosk));
             public bool EnableMasterAndServicePools => GetBool(nameof(EnableMasterAndServicePools));
             public bool FTACheckForceEndDateToFriday => GetBool(nameof(FTACheckForceEndDateToFriday));
             public bool FindCurrentPoolJurorUsingPoolStartDate => GetBool(nameof(FindCurrentPoolJurorUsingPoolStartDate));
+            public bool HideCalledOffJurors => GetBool(nameof(HideCalledOffJurors));
+            public bool HideCountyLabel => GetBool(nameof(HideCountyLabel));
+            public bool HideLastServedDate => GetBool(nameof(HideLastServedDate));
+            public bool HideLastSummonedDate => GetBool(nameof(HideLastSummonedDate));
+            public bool HoldPanelPayForSeatedAndNotDismissedJurorsOnly => GetBool(nameof(HoldPanelPayForSeatedAndNotDismissedJurorsOnly));
+            public bool HoldPanelPayForSeatedJurorsOnly => GetBool(nameof(HoldPanelPayForSeatedJurorsOnly));
             public bool ImportantLogging => GetBool(nameof(ImportantLogging));
             public bool IncludeFTAsInPostponeCount => GetBool(nameof(IncludeFTAsInPostponeCount));
+            public bool IncludeTimeOnPanelDates => GetBool(nameof(IncludeTimeOnPanelDates));
             public bool JurorExistsOnPoolCheck => GetBool(nameof(JurorExistsOnPoolCheck));
             public bool JurorIDsContainLargeGaps => GetBool(nameof(JurorIDsContainLargeGaps));
             public bool JurorsFromSameHouseholdCheck => GetBool(nameof(JurorsFromSameHouseholdCheck));
             public bool KeepPostponementsInSamePoolType => GetBool(nameof(KeepPostponementsInSamePoolType));
+            public bool LimitPaymentSearchToChecksOnly => GetBool(nameof(LimitPaymentSearchToChecksOnly));
             public bool LoadPoolAndPanelScreensFaster => GetBool(nameof(LoadPoolAndPanelScreensFaster));
             public bool NCOABadAddressPermanent => GetBool(nameof(NCOABadAddressPermanent));
             public bool NoLogging => GetBool(nameof(NoLogging));
@@ -140,19 +186,87 @@ namespace Jury.Domain.Entities
             public bool NotifyJurorReportingStatus => GetBool(nameof(NotifyJurorReportingStatus));
             public bool OneStepSummoning => GetBool(nameof(OneStepSummoning));
             public bool OnlyPullQualifiedJurorsForServicePool => GetBool(nameof(OnlyPullQualifiedJurorsForServicePool));
+            public bool OnlySearchCashPaymentsForCurrentPool => GetBool(nameof(OnlySearchCashPaymentsForCurrentPool));
+            public bool PanelOptionShowMoveToOtherPanel => GetBool(nameof(PanelOptionShowMoveToOtherPanel));
+            public bool PanelOptionShowRecycle => GetBool(nameof(PanelOptionShowRecycle));
+            public bool PanelOptionShowRelease => GetBool(nameof(PanelOptionShowRelease));
+            public bool PanelOptionShowRemoveFromPanel => GetBool(nameof(PanelOptionShowRemoveFromPanel));
+            public bool PanelOptionShowSetStatus => GetBool(nameof(PanelOptionShowSetStatus));
+            public bool PromptForCaseEventWhenCreatingPanel => GetBool(nameof(PromptForCaseEventWhenCreatingPanel));
+            public bool PromptForEmployerPaidAtCheckin => GetBool(nameof(PromptForEmployerPaidAtCheckin));
+            public bool PromptToNotifyJurorsForExcusals => GetBool(nameof(PromptToNotifyJurorsForExcusals));
             public bool RecaptchaRequired => GetBool(nameof(RecaptchaRequired));
+            public bool RequirePaymentBatchApproval => GetBool(nameof(RequirePaymentBatchApproval));
             public bool RescheduleSelectedOnlyDayPriorToPool => GetBool(nameof(RescheduleSelectedOnlyDayPriorToPool));
             public bool RunServiceCheckForFTAs => GetBool(nameof(RunServiceCheckForFTAs));
             public bool RunServiceNCOACheck => GetBool(nameof(RunServiceNCOACheck));
             public bool RunServiceNotifications => GetBool(nameof(RunServiceNotifications));
             public bool SKipFillinginactivePanelJurorSeatsAtEndOfPanel => GetBool(nameof(SKipFillinginactivePanelJurorSeatsAtEndOfPanel));
             public bool SendEmailsUsingService => GetBool(nameof(SendEmailsUsingService));
+            public bool ShowAddJurorManual => GetBool(nameof(ShowAddJurorManual));
+            public bool ShowAdditionalPanelFields => GetBool(nameof(ShowAdditionalPanelFields));
+            public bool ShowAgeInGrids => GetBool(nameof(ShowAgeInGrids));
+            public bool ShowAltKioskView => GetBool(nameof(ShowAltKioskView));
+            public bool ShowBarCodeColumn => GetBool(nameof(ShowBarCodeColumn));
+            public bool ShowBarcodeStatusUpdate => GetBool(nameof(ShowBarcodeStatusUpdate));
+            public bool ShowBig2KioskView => GetBool(nameof(ShowBig2KioskView));
+            public bool ShowBig3KioskView => GetBool(nameof(ShowBig3KioskView));
+            public bool ShowBigKioskView => GetBool(nameof(ShowBigKioskView));
+            public bool ShowCaseEvents => GetBool(nameof(ShowCaseEvents));
+            public bool ShowCashedCheckColumn => GetBool(nameof(ShowCashedCheckColumn));
+            public bool ShowCheckoutDate => GetBool(nameof(ShowCheckoutDate));
+            public bool ShowCreateRandomGroups => GetBool(nameof(ShowCreateRandomGroups));
+            public bool ShowDonatePay => GetBool(nameof(ShowDonatePay));
+            public bool ShowDonatePayTo => GetBool(nameof(ShowDonatePayTo));
+            public bool ShowEmployerPaid => GetBool(nameof(ShowEmployerPaid));
+            public bool ShowEmployerPaidDays => GetBool(nameof(ShowEmployerPaidDays));
+            public bool ShowEmployerPaidInPoolWorkspace => GetBool(nameof(ShowEmployerPaidInPoolWorkspace));
+            public bool ShowExtraPaymentFieldsForPools => GetBool(nameof(ShowExtraPaymentFieldsForPools));
+            public bool ShowFailedToAppearCount => GetBool(nameof(ShowFailedToAppearCount));
+            public bool ShowHoldPanelPayOption => GetBool(nameof(ShowHoldPanelPayOption));
+            public bool ShowImageExcusalLetterOption => GetBool(nameof(ShowImageExcusalLetterOption));
+            public bool ShowJuorExcusedByColumnInPoolWorkspace => GetBool(nameof(ShowJuorExcusedByColumnInPoolWorkspace));
+            public bool ShowJurisdiction => GetBool(nameof(ShowJurisdiction));
+            public bool ShowJurorIdentifiesAsHispanic => GetBool(nameof(ShowJurorIdentifiesAsHispanic));
+            public bool ShowJurorOccupation => GetBool(nameof(ShowJurorOccupation));
+            public bool ShowKioskDonatePay => GetBool(nameof(ShowKioskDonatePay));
+            public bool ShowKioskDonatePayList => GetBool(nameof(ShowKioskDonatePayList));
+            public bool ShowKioskEmployeerPays => GetBool(nameof(ShowKioskEmployeerPays));
+            public bool ShowKioskEmployeerPaysList => GetBool(nameof(ShowKioskEmployeerPaysList));
+            public bool ShowKioskInCompleteQuestionnaireScreen => GetBool(nameof(ShowKioskInCompleteQuestionnaireScreen));
+            public bool ShowKioskOptionEmailPhone => GetBool(nameof(ShowKioskOptionEmailPhone));
+            public bool ShowLodging => GetBool(nameof(ShowLodging));
+            public bool ShowMeals => GetBool(nameof(ShowMeals));
+            public bool ShowMiles => GetBool(nameof(ShowMiles));
+            public bool ShowMilesInPoolWorkspace => GetBool(nameof(ShowMilesInPoolWorkspace));
+            public bool ShowMiscFee => GetBool(nameof(ShowMiscFee));
+            public bool ShowNotifyByColumninPoolAndPanelGrids => GetBool(nameof(ShowNotifyByColumninPoolAndPanelGrids));
+            public bool ShowOMRSummonsWorkspace => GetBool(nameof(ShowOMRSummonsWorkspace));
+            public bool ShowOnlineCheckin => GetBool(nameof(ShowOnlineCheckin));
+            public bool ShowOptionToWaivePayment => GetBool(nameof(ShowOptionToWaivePayment));
+            public bool ShowOverridePayOption => GetBool(nameof(ShowOverridePayOption));
             public bool ShowPanelDescriptionInGrid => GetBool(nameof(ShowPanelDescriptionInGrid));
+            public bool ShowPanelManualAddJurors => GetBool(nameof(ShowPanelManualAddJurors));
+            public bool ShowParking => GetBool(nameof(ShowParking));
             public bool ShowPoolDescriptionInGrid => GetBool(nameof(ShowPoolDescriptionInGrid));
+            public bool ShowPostPonedCount => GetBool(nameof(ShowPostPonedCount));
+            public bool ShowQuestionnaireReturned => GetBool(nameof(ShowQuestionnaireReturned));
             public bool ShowResidentialAddressFields => GetBool(nameof(ShowResidentialAddressFields));
+            public bool ShowUnclaimedFunds => GetBool(nameof(ShowUnclaimedFunds));
+            public bool ShowUpdateMiles => GetBool(nameof(ShowUpdateMiles));
+            public bool ShowVoucher => GetBool(nameof(ShowVoucher));
+            public bool ShowVoucherLastUsedNumber => GetBool(nameof(ShowVoucherLastUsedNumber));
+            public bool ShowWaivePayInPoolWorkspace => GetBool(nameof(ShowWaivePayInPoolWorkspace));
+            public bool SkipDebitCardReadIfEmployeerPaid => GetBool(nameof(SkipDebitCardReadIfEmployeerPaid));
+            public bool SkipKioskPayQuestionsIfJurorAnsweredPreviously => GetBool(nameof(SkipKioskPayQuestionsIfJurorAnsweredPreviously));
+            public bool SkipPanelDateRestrictions => GetBool(nameof(SkipPanelDateRestrictions));
+            public bool SystemGeneratesCheckNumber => GetBool(nameof(SystemGeneratesCheckNumber));
             public bool TextingLookupByJurorID => GetBool(nameof(TextingLookupByJurorID));
+            public bool UpdateTextStatus => GetBool(nameof(UpdateTextStatus));
             public bool UseAltCheckhistoryWording => GetBool(nameof(UseAltCheckhistoryWording));
+            public bool UseAltCrystalPrintDialog => GetBool(nameof(UseAltCrystalPrintDialog));
             public bool UseJurorSelectionDate => GetBool(nameof(UseJurorSelectionDate));
+            public bool UserEntersCheckNumber => GetBool(nameof(UserEntersCheckNumber));
             public bool WebQuestionnairePhoneNumberAddress => GetBool(nameof(WebQuestionnairePhoneNumberAddress));
             public bool WebRequireEmailAddress => GetBool(nameof(WebRequireEmailAddress));
             public bool WebResubmitQuestionnaire => GetBool(nameof(WebResubmitQuestionnaire));
@@ -161,12 +275,25 @@ namespace Jury.Domain.Entities
             #endregion
 
             #region Numbers
+            public int CheckinReportFirstRunDelay => GetInt(nameof(CheckinReportFirstRunDelay));
             public int DaysBeforePanelDateExcuseRequestAllowed => GetInt(nameof(DaysBeforePanelDateExcuseRequestAllowed));
             public int DaysBeforePoolDateExcuseRequestAllowed => GetInt(nameof(DaysBeforePoolDateExcuseRequestAllowed));
             public int DefaultEmployerPaidDays => GetInt(nameof(DefaultEmployerPaidDays));
+            public int DefaultPanelSearchMonths => GetInt(nameof(DefaultPanelSearchMonths));
+            public int DefaultPanelSeatedJurorsOnly => GetInt(nameof(DefaultPanelSeatedJurorsOnly));
+            public int DefaultPaymentSearchMonths => GetInt(nameof(DefaultPaymentSearchMonths));
+            public int DefaultPoolSearchMonths => GetInt(nameof(DefaultPoolSearchMonths));
             public int FTACheckDaysBuffer => GetInt(nameof(FTACheckDaysBuffer));
             public int FTACheckDaysToRun => GetInt(nameof(FTACheckDaysToRun));
+            public int FailedToAppearPrevMonths => GetInt(nameof(FailedToAppearPrevMonths));
             public int JurorAgeThatCanBeExcused => GetInt(nameof(JurorAgeThatCanBeExcused));
+            public int JurorReportLogging => GetInt(nameof(JurorReportLogging));
+            public int JurorRoomScreenCyclesToRefresh => GetInt(nameof(JurorRoomScreenCyclesToRefresh));
+            public int JurorRoomScreenGridRowCount => GetInt(nameof(JurorRoomScreenGridRowCount));
+            public int JurorRoomScreenPagingDelaySconds => GetInt(nameof(JurorRoomScreenPagingDelaySconds));
+            public int JurorStageListLimit => GetInt(nameof(JurorStageListLimit));
+            public int KioskImageHeight => GetInt(nameof(KioskImageHeight));
+            public int KioskImageWidth => GetInt(nameof(KioskImageWidth));
             public int MatchPoint_DLNumber => GetInt(nameof(MatchPoint_DLNumber));
             public int MatchPoint_DOB => GetInt(nameof(MatchPoint_DOB));
             public int MatchPoint_Gender => GetInt(nameof(MatchPoint_Gender));
@@ -188,6 +315,7 @@ namespace Jury.Domain.Entities
             public int NCOACheckInterval => GetInt(nameof(NCOACheckInterval));
             public int NotificationsCheckInterval => GetInt(nameof(NotificationsCheckInterval));
             public int PanelAttendanceMonthsCheck => GetInt(nameof(PanelAttendanceMonthsCheck));
+            public int PanelAttendanceWarningCount => GetInt(nameof(PanelAttendanceWarningCount));
             public int PanelSeatedAttendanceMonthsCheck => GetInt(nameof(PanelSeatedAttendanceMonthsCheck));
             public int PaymentSearchLevelLimit => GetInt(nameof(PaymentSearchLevelLimit));
             public int PoolAttendanceMonthsCheck => GetInt(nameof(PoolAttendanceMonthsCheck));
@@ -195,13 +323,17 @@ namespace Jury.Domain.Entities
             public int PoolSummonedMonthsCheck => GetInt(nameof(PoolSummonedMonthsCheck));
             public int PostponePrevMonths => GetInt(nameof(PostponePrevMonths));
             public int RandomSeeds => GetInt(nameof(RandomSeeds));
+            public int ReportGridPrintPreview => GetInt(nameof(ReportGridPrintPreview));
             public int TextReportingStatusNumDaysAhead => GetInt(nameof(TextReportingStatusNumDaysAhead));
             public int WebNotificationOption => GetInt(nameof(WebNotificationOption));
             #endregion
 
             #region Ids
+            public long DefaultJurorStatusForBarCodeStatusUpdate => GetLong(nameof(DefaultJurorStatusForBarCodeStatusUpdate));
             public long DefaultJurorStatusID => GetLong(nameof(DefaultJurorStatusID));
             public long DefaultPanelJurorStatusID => GetLong(nameof(DefaultPanelJurorStatusID));
+            public long DefaultPanelTypeId => GetLong(nameof(DefaultPanelTypeId));
+            public long DefaultPoolTypeID => GetLong(nameof(DefaultPoolTypeID));
             public long NCOAStartingPoolID => GetLong(nameof(NCOAStartingPoolID));
             #endregion
 
@@ -215,9 +347,17 @@ namespace Jury.Domain.Entities
 
             #region Text
             public string CaseEventModifyAlertEmailList => GetPreference(nameof(CaseEventModifyAlertEmailList));
+            public string CheckInAutoReport => GetPreference(nameof(CheckInAutoReport));
+            public string CheckinMessage => GetPreference(nameof(CheckinMessage));
+            public string CheckinOnlineMessage => GetPreference(nameof(CheckinOnlineMessage));
+            public string CountyClerk => GetPreference(nameof(CountyClerk));
             public string CountyFullAddressLine => GetPreference(nameof(CountyFullAddressLine));
             public string CountyName => GetPreference(nameof(CountyName));
             public string CountyPhone => GetPreference(nameof(CountyPhone));
+            public string CountyTitle => GetPreference(nameof(CountyTitle));
+            public string CustomLabel1 => GetPreference(nameof(CustomLabel1));
+            public string CustomLabel2 => GetPreference(nameof(CustomLabel2));
+            public string CustomLabel3 => GetPreference(nameof(CustomLabel3));
             public string DPVEndpoint => GetPreference(nameof(DPVEndpoint));
             public string DPVJobKey => GetPreference(nameof(DPVJobKey));
             public string DPVLicenseKey => GetPreference(nameof(DPVLicenseKey));
@@ -236,9 +376,21 @@ namespace Jury.Domain.Entities
             public string ExcusalRequestCutOffMessage => GetPreference(nameof(ExcusalRequestCutOffMessage));
             public string GoogleAPIKey => GetPreference(nameof(GoogleAPIKey));
             public string HomeParkingInformation => GetPreference(nameof(HomeParkingInformation));
+            public string IVRServiceURL => GetPreference(nameof(IVRServiceURL));
             public string JurorMapAddress => GetPreference(nameof(JurorMapAddress));
             public string JurorMapAddressDefaultStart => GetPreference(nameof(JurorMapAddressDefaultStart));
             public string JurorWebReport => GetPreference(nameof(JurorWebReport));
+            public string KioskCheckInAutoReport => GetPreference(nameof(KioskCheckInAutoReport));
+            public string KioskCheckInAutoReport2 => GetPreference(nameof(KioskCheckInAutoReport2));
+            public string KioskDonatePayText => GetPreference(nameof(KioskDonatePayText));
+            public string KioskFont => GetPreference(nameof(KioskFont));
+            public string KioskInCompleteQuestionnaireVerbiageLine1 => GetPreference(nameof(KioskInCompleteQuestionnaireVerbiageLine1));
+            public string KioskInCompleteQuestionnaireVerbiageLine2 => GetPreference(nameof(KioskInCompleteQuestionnaireVerbiageLine2));
+            public string KioskInCompleteQuestionnaireVerbiageLine3 => GetPreference(nameof(KioskInCompleteQuestionnaireVerbiageLine3));
+            public string KioskJurorForeColor => GetPreference(nameof(KioskJurorForeColor));
+            public string KioskPanelBackColor => GetPreference(nameof(KioskPanelBackColor));
+            public string KioskPanelForeColor => GetPreference(nameof(KioskPanelForeColor));
+            public string KioskWindowBackColor => GetPreference(nameof(KioskWindowBackColor));
             public string NCOAAddressMovedStatusCodes => GetPreference(nameof(NCOAAddressMovedStatusCodes));
             public string NCOABadAddressErrorCodes => GetPreference(nameof(NCOABadAddressErrorCodes));
             public string NCOAEndpoint => GetPreference(nameof(NCOAEndpoint));
@@ -246,18 +398,23 @@ namespace Jury.Domain.Entities
             public string NCOALicenseKey => GetPreference(nameof(NCOALicenseKey));
             public string NCOALookupEndpoint => GetPreference(nameof(NCOALookupEndpoint));
             public string NCOANoAddressChangeStatusCodes => GetPreference(nameof(NCOANoAddressChangeStatusCodes));
+            public string OMRBounds => GetPreference(nameof(OMRBounds));
+            public string OMRBoxSize => GetPreference(nameof(OMRBoxSize));
             public string OfficeSameDayReportingTime => GetPreference(nameof(OfficeSameDayReportingTime));
             public string RecaptchaSecretKey => GetPreference(nameof(RecaptchaSecretKey));
             public string RecaptchaSiteKey => GetPreference(nameof(RecaptchaSiteKey));
+            public string ReconcileFileSummaryPath => GetPreference(nameof(ReconcileFileSummaryPath));
             public string ReportingCancelledMessage => GetPreference(nameof(ReportingCancelledMessage));
             public string ReportingCheckBackMessage => GetPreference(nameof(ReportingCheckBackMessage));
             public string ReportingRequiredMessage => GetPreference(nameof(ReportingRequiredMessage));
+            public string SMTPServer => GetPreference(nameof(SMTPServer));
             public string TextingPassword => GetPreference(nameof(TextingPassword));
             public string TextingPhoneNumber => GetPreference(nameof(TextingPhoneNumber));
             public string TextingSubAccountID => GetPreference(nameof(TextingSubAccountID));
             public string TextingUserName => GetPreference(nameof(TextingUserName));
             public string TextingVoice => GetPreference(nameof(TextingVoice));
             public string TextingVoiceLanguage => GetPreference(nameof(TextingVoiceLanguage));
+            public string UCFVoidPrefix => GetPreference(nameof(UCFVoidPrefix));
             public string WebAttendanceButtonText => GetPreference(nameof(WebAttendanceButtonText));
             public string WebAttendancePageBody => GetPreference(nameof(WebAttendancePageBody));
             public string WebAttendancePageHeading => GetPreference(nameof(WebAttendancePageHeading));
@@ -310,6 +467,11 @@ namespace Jury.Domain.Entities
             public string WebSubscriptionButtonText => GetPreference(nameof(WebSubscriptionButtonText));
             public string WebSubscriptionPageBody => GetPreference(nameof(WebSubscriptionPageBody));
             public string WebSubscriptionPageHeading => GetPreference(nameof(WebSubscriptionPageHeading));
+            // Empty rather than null when missing: their readers take the text apart.
+            public string BankReconcileAccountNumbers => GetPreference(nameof(BankReconcileAccountNumbers)).NullSafeTrim();
+            public string CheckAssignOrder => GetPreference(nameof(CheckAssignOrder)).NullSafeTrim();
+            public string CheckinNotMeMessage => GetPreference(nameof(CheckinNotMeMessage)).NullSafeTrim();
+            public string OCRBlackList => GetPreference(nameof(OCRBlackList)).NullSafeTrim();
             #endregion
 
             #region Office hours
@@ -331,6 +493,17 @@ namespace Jury.Domain.Entities
             /// How long after a panel's start time it still counts as under way.
             /// </summary>
             public TimeSpan? PanelGraceTimeValue => GetTime("PanelGraceTime");
+            /// <summary>
+            /// A case event's block on the calendar: it starts at the open time and lasts until
+            /// the close time, in hours.
+            /// </summary>
+            public double OfficeOpenHours => OfficeOpenTimeValue.GetValueOrDefault().TotalHours;
+            public double OfficeCloseLessOpenHours => (OfficeCloseTimeValue.GetValueOrDefault() - OfficeOpenTimeValue.GetValueOrDefault()).TotalHours;
+            /// <summary>
+            /// Times of day at which a check-in station restarts as the kiosk, separated by bars
+            /// or commas, e.g. "4:00|12:30 PM"; unreadable times are skipped.
+            /// </summary>
+            public List<TimeSpan> KioskRestartTimeSpans => GetPreference(nameof(KioskRestartTimeSpans)).NullSafeTrim().Split(new[] { '|', ',' }, StringSplitOptions.RemoveEmptyEntries).Select(ParseTime).Where(t => t.HasValue).Select(t => t.Value).ToList();
             #endregion
 
             #region Postponement and selection
@@ -414,6 +587,45 @@ namespace Jury.Domain.Entities
 
             public int WebJurorValidation => (int)WebJurorValidationMethod;
 
+            public AttendanceExcuseType AttendanceExcuseTypeEnum => GetEnum<AttendanceExcuseType>("AttendanceExcuseType");
+            public CheckInCalledOffGroupCheckType CheckInCalledOffGroupValidationType => GetEnum<CheckInCalledOffGroupCheckType>(nameof(CheckInCalledOffGroupValidation));
+            /// <summary>
+            /// The same setting as a number; above 0 the called-off check is on.
+            /// </summary>
+            public int CheckInCalledOffGroupValidation => (int)CheckInCalledOffGroupValidationType;
+            public CheckInExcuseCheckType CheckInExcuseValidationType => GetEnum<CheckInExcuseCheckType>(nameof(CheckInExcuseValidationType));
+            public CheckInMovedToCheckType CheckInMovedToValidationType => GetEnum<CheckInMovedToCheckType>(nameof(CheckInMovedToValidationType));
+
+            /// <summary>
+            /// The county logo, stored base64 in CountyLogo by the preferences screen; null when
+            /// blank or unreadable.
+            /// </summary>
+            public byte[] GetCountyLogoBytes()
+            {
+                var text = GetPreference("CountyLogo").NullSafeTrim();
+                if (text.IsEmpty())
+                {
+                    return null;
+                }
+                try
+                {
+                    return Convert.FromBase64String(text);
+                }
+                catch (FormatException)
+                {
+                    return null;
+                }
+            }
+
+            /// <summary>
+            /// The week number of "yyyyww" pool and panel descriptions: weeks start on Sunday and
+            /// week 1 holds January 1, as the job numbers of the address checks count them.
+            /// </summary>
+            public int GetWeekOfYear(DateTime date)
+            {
+                return CultureInfo.CurrentCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstDay, DayOfWeek.Sunday);
+            }
+
             /// <summary>
             /// The mail server settings, read from the SMTP* keys.
             /// </summary>
@@ -421,7 +633,7 @@ namespace Jury.Domain.Entities
             {
                 return new SMTPSettings
                 {
-                    Server = GetPreference("SMTPServer"),
+                    Server = SMTPServer,
                     Port = GetInt("SMTPPort"),
                     EnableSSL = GetBool("SMTPEnableSSL"),
                     UserName = GetPreference("SMTPUserName"),
