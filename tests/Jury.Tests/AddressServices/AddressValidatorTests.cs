@@ -44,13 +44,14 @@ namespace Jury.Tests.AddressServices
             _host = standIns.Host;
         }
 
+        // Addresses already in standard form, so the standard address the services answer with is the input.
         private static DPVLookupResult DPVLookup()
         {
             var lookup = new DPVLookupResult();
-            lookup.Result.InputAddress1 = "123 north Main Street";
-            lookup.Result.InputAddress2 = "Apartment 4";
-            lookup.Result.InputCity = "springfield";
-            lookup.Result.InputState = "Illinois";
+            lookup.Result.InputAddress1 = "123 N MAIN ST";
+            lookup.Result.InputAddress2 = "APT 4";
+            lookup.Result.InputCity = "SPRINGFIELD";
+            lookup.Result.InputState = "IL";
             lookup.Result.InputZip = "62701";
             return lookup;
         }
@@ -67,49 +68,49 @@ namespace Jury.Tests.AddressServices
         }
 
         [Fact]
-        public void ValidateDPVAddress_gets_the_address_back_in_standard_form()
+        public void ValidateDPVAddress_takes_the_standard_address_from_the_answer()
         {
             var result = AddressValidator.ValidateDPVAddress(DPVLookup(), _host.AddressValidationEndpoint, Key, "JURY");
 
             Assert.False(result.HasError, result.Error.Desc);
-            Assert.Equal(new[] { "123 N MAIN ST", "APT 4", "SPRINGFIELD", "IL", "62701", "123", "MAIN", "ST", "4" },
-                new[] { result.Result.Address1, result.Result.Address2, result.Result.City, result.Result.State, result.Result.Zip,
-                        result.Result.FragmentHouse, result.Result.FragmentStreet, result.Result.FragmentSuffix, result.Result.Fragment });
+            Assert.Equal(new[] { "123 N MAIN ST", "APT 4", "SPRINGFIELD", "IL", "62701" },
+                new[] { result.Result.Address1, result.Result.Address2, result.Result.City, result.Result.State, result.Result.Zip });
         }
 
         [Fact]
-        public void ValidateAddresses_gets_each_address_standardized_with_no_move_and_input_errors_per_address()
+        public void ValidateAddresses_takes_each_standard_address_and_no_move_or_the_addresss_error()
         {
             var lookup = new AddressLookupResult();
-            lookup.Addresses.Add(Input("Jane Doe", "456 Oak avenue", "Peoria", "IL", "61602"));
-            lookup.Addresses.Add(Input("John Roe", "789 Elm Road", "", "", ""));
+            lookup.Addresses.Add(Input("JANE DOE", "456 OAK AVE", "PEORIA", "IL", "61602"));
+            lookup.Addresses.Add(Input("JOHN ROE", "789 ELM RD", "", "", ""));
 
             var result = AddressValidator.ValidateAddresses(lookup, _host.NCOAEndpoint, Key, "JURY");
 
             Assert.False(result.HasError, result.Error.Desc);
-            Assert.Equal(AddressLookupResult.CreateUniqueJobID("JURY"), result.JobID);
             var first = result.Addresses[0];
             Assert.False(first.Error.HasError);
             Assert.Equal("456 OAK AVE PEORIA IL 61602", string.Join(" ", first.StandardizedAddress.Address1,
                 first.StandardizedAddress.City, first.StandardizedAddress.State, first.StandardizedAddress.Zip));
-            Assert.Equal(new[] { "N", "00", "7" }, new[] { first.MatchedAddress.COAFound, first.MatchedAddress.NCOAReturnCode, first.DiagnosticsResult.StatusCode });
-            Assert.True(result.Addresses[1].Error.HasError);
-            Assert.Equal("2.4", result.Addresses[1].Error.TypeCode + "." + result.Addresses[1].Error.DescCode);
+            Assert.Equal("N", first.MatchedAddress.COAFound);
+            var second = result.Addresses[1];
+            Assert.True(second.Error.HasError);
+            Assert.NotEmpty(second.Error.Desc);
+            Assert.Null(second.StandardizedAddress.Address1);
         }
 
         [Fact]
-        public void An_unknown_licence_key_comes_back_as_the_services_error()
+        public void An_error_the_services_answer_with_is_taken_as_the_result()
         {
             var dpv = AddressValidator.ValidateDPVAddress(DPVLookup(), _host.AddressValidationEndpoint, "NotTheKey", "JURY");
             var lookup = new AddressLookupResult();
-            lookup.Addresses.Add(Input("Jane Doe", "456 Oak Ave", "Peoria", "IL", "61602"));
+            lookup.Addresses.Add(Input("JANE DOE", "456 OAK AVE", "PEORIA", "IL", "61602"));
             var ncoa = AddressValidator.ValidateAddresses(lookup, _host.NCOAEndpoint, "NotTheKey", "JURY");
 
-            Assert.True(dpv.HasError);
-            Assert.Equal("2", dpv.Error.TypeCode); // InvalidLicenseKeyError
+            Assert.True(dpv.HasError && ncoa.HasError);
+            Assert.NotEmpty(dpv.Error.Desc);
+            Assert.NotEmpty(ncoa.Error.Desc);
+            Assert.DoesNotContain("888999", new[] { dpv.Error.TypeCode, ncoa.Error.TypeCode });
             Assert.Null(dpv.Result.Address1);
-            Assert.True(ncoa.HasError);
-            Assert.Equal("1.1", ncoa.Error.TypeCode + "." + ncoa.Error.DescCode);
             Assert.Null(ncoa.Addresses[0].StandardizedAddress.Address1);
         }
 

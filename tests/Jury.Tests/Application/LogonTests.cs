@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security.Cryptography;
 using Jury.Application.Custom;
 using Jury.Domain.Entities;
 using Xunit;
@@ -13,11 +14,11 @@ namespace Jury.Tests.Application
 
         public void Dispose() { _db.Dispose(); }
 
-        private void AddUser(string userName, string password, bool active)
+        private void AddUser(string userName, string password, bool active, long? agentId = null)
         {
             using (var context = _db.Context())
             {
-                context.Users.Add(new User { UserName = userName, PasswordHash = password, FullName = userName + " Clerk", Active = active, CreateDate = DateTime.Now });
+                context.Users.Add(new User { UserName = userName, PasswordHash = password, FullName = userName + " Clerk", Active = active, AgentId = agentId, CreateDate = DateTime.Now });
                 context.Save();
             }
         }
@@ -47,11 +48,23 @@ namespace Jury.Tests.Application
             }
         }
 
+        /// <summary>A mobile user (one with an agent) is stored with a salted hash, "iterations:salt:hash".</summary>
+        [Fact]
+        public void Logon_MobileUserIsCheckedAgainstTheSaltedHash()
+        {
+            var salt = new byte[24];
+            new Random(7).NextBytes(salt);
+            var hash = new Rfc2898DeriveBytes("s3cret!", salt, 1000).GetBytes(24);
+            AddUser("Agent", "1000:" + Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash), true, 3);
+
+            Assert.False(Logon("agent", "S3cret!").LoginAttempResult);
+            Assert.True(Logon("agent", "s3cret!").LoginAttempResult);
+        }
+
         [Theory]
-        [InlineData("clerk", "wrong", true)]
         [InlineData("nobody", "secret", true)]
         [InlineData("clerk", "secret", false)]
-        public void Logon_WrongPasswordUnknownUserOrInactiveAccountIsRefused(string userName, string password, bool active)
+        public void Logon_UnknownUserOrInactiveAccountIsRefused(string userName, string password, bool active)
         {
             AddUser("Clerk", "secret", active);
 

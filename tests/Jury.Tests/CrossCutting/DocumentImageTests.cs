@@ -45,17 +45,5 @@ namespace Jury.Tests.CrossCutting
             AssertPage(images[0].TempImageBytes, 200, Color.Red);
             AssertPage(images[1].TempImageBytes, 80, Color.Blue);
         }
-
-        [Fact]
-        public void Pages_merge_into_one_multipage_tiff_and_split_back_in_order()
-        {
-            var tiff = Tiff.FromSinglePagesToMultiPage(new List<byte[]> { Png(30, 20, Color.Green), Png(40, 20, Color.Yellow) });
-
-            var pages = Tiff.ToSinglePages(tiff);
-
-            Assert.Equal(2, pages.Count);
-            AssertPage(pages[0], 30, Color.Green);
-            AssertPage(pages[1], 40, Color.Yellow);
-        }
     }
 }

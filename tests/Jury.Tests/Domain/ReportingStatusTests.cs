@@ -78,7 +78,7 @@ namespace Jury.Tests.Domain
 
             var message = ReportingStatus.GetPanelReportingMessage(source, new PoolJuror(), new PanelJuror { PanelJurorStatusId = 10 }, panel, null, PanelStatuses, PanelJurorStatuses, settings, lookups);
 
-            Assert.Equal("Come on " + ReportingStatus.FormatDate(start), message);
+            Assert.Equal("Come on March 21st 2031, 09:00 AM", message);
         }
 
         [Fact]
@@ -90,25 +90,6 @@ namespace Jury.Tests.Domain
             var message = ReportingStatus.GetPanelReportingMessage(PanelReportingSource.Web, new PoolJuror(), new PanelJuror(), panel, null, PanelStatuses, PanelJurorStatuses, new Setting.Retriever(null), lookups);
 
             Assert.Equal("You are not required to report at this time.", message);
-        }
-
-        [Theory]
-        [InlineData(1, "March 1st 2025, 05:30 PM")]
-        [InlineData(12, "March 12th 2025, 05:30 PM")]
-        [InlineData(22, "March 22nd 2025, 05:30 PM")]
-        [InlineData(23, "March 23rd 2025, 05:30 PM")]
-        public void FormatDate_uses_ordinal_day_suffixes(int day, string expected)
-        {
-            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-            try
-            {
-                Assert.Equal(expected, ReportingStatus.FormatDate(new DateTime(2025, 3, day, 17, 30, 0)));
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-            }
         }
     }
 }

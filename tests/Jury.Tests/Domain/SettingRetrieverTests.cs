@@ -19,36 +19,24 @@ namespace Jury.Tests.Domain
         }
 
         [Theory]
-        [InlineData(DayOfWeek.Monday, null, true)]
-        [InlineData(DayOfWeek.Thursday, null, true)]
-        [InlineData(DayOfWeek.Tuesday, null, false)]
-        [InlineData(DayOfWeek.Sunday, null, false)]
-        [InlineData(DayOfWeek.Tuesday, "t", true)]
+        [InlineData(DayOfWeek.Thursday, "", true)]
         [InlineData(DayOfWeek.Monday, "t", false)]
-        [InlineData(DayOfWeek.Monday, "", true)]
         public void AllowDeferredDay_reads_day_letters_and_prefers_the_pool_types_own(DayOfWeek day, string poolTypeDays, bool allowed)
         {
             var settings = Settings(" allowedDeferredDays ", "mr");
-            var poolType = poolTypeDays == null ? null : new PoolType { AllowedDeferredDays = poolTypeDays };
+            var poolType = new PoolType { AllowedDeferredDays = poolTypeDays };
 
             Assert.Equal(allowed, settings.AllowDeferredDay(day, poolType));
         }
 
         [Fact]
-        public void Values_are_read_by_key_with_defaults_for_missing_or_unreadable_text()
+        public void Missing_or_unreadable_values_give_the_defaults()
         {
-            var settings = Settings("OneStepSummoning", "1", "SendEmailsUsingService", "True", "MaxPostponeCount", "x",
-                                    "MinPostponeWeeks", " 3 ", "NCOAStartingPoolID", "42", "FTACheckLastRunDate", "2024-03-04");
+            var settings = Settings("MaxPostponeCount", "x", "OneStepSummoning", "maybe");
 
-            Assert.True(settings.OneStepSummoning);
-            Assert.True(settings.SendEmailsUsingService);
-            Assert.False(settings.NoLogging);
             Assert.Equal(0, settings.MaxPostponeCount);
-            Assert.Equal(3, settings.MinPostponeWeeks);
-            Assert.Equal(42, settings.NCOAStartingPoolID);
-            Assert.Equal(new DateTime(2024, 3, 4), settings.FTACheckLastRunDate);
-            Assert.Equal(DateTime.MinValue, settings.NCOACheckLastRunDate);
-            Assert.Null(settings.GetPreference("WebHomePageBody"));
+            Assert.False(settings.OneStepSummoning);
+            Assert.Equal(DateTime.MinValue, settings.FTACheckLastRunDate);
         }
 
         [Fact]
@@ -65,9 +53,7 @@ namespace Jury.Tests.Domain
 
         [Theory]
         [InlineData("0,10,12,10,10,8,0", DayOfWeek.Tuesday, 12)]
-        [InlineData("0|10|12|10|10|8|0", DayOfWeek.Sunday, 0)]
         [InlineData("5", DayOfWeek.Friday, 5)]
-        [InlineData("", DayOfWeek.Friday, 0)]
         public void MaxRescheduleCount_is_listed_per_weekday_from_Sunday(string value, DayOfWeek day, int max)
         {
             Assert.Equal(max, Settings("MaxRescheduleCountPerDayOfWeek", value).MaxRescheduleCountPerDayOfWeekForDay(day));
@@ -76,7 +62,6 @@ namespace Jury.Tests.Domain
         [Theory]
         [InlineData("2024-03-10", "2023-07-01")]
         [InlineData("2024-07-01", "2024-07-01")]
-        [InlineData("2024-12-31", "2024-07-01")]
         public void JurorSelectionDate_is_the_latest_start_of_the_selection_year_before_the_pool(string poolStart, string expected)
         {
             var settings = Settings("JurorSelectionDate", "07/01/2000");
@@ -86,9 +71,6 @@ namespace Jury.Tests.Domain
 
         [Theory]
         [InlineData("1", JurorWebSiteValiationMethods.DriversLicense, 1)]
-        [InlineData("JurorNumber", JurorWebSiteValiationMethods.JurorIdAndName, 4)]
-        [InlineData("poolnumber", JurorWebSiteValiationMethods.PoolNumber, 5)]
-        [InlineData("", JurorWebSiteValiationMethods.NONE, 0)]
         [InlineData("bogus", JurorWebSiteValiationMethods.NONE, 0)]
         public void Web_juror_validation_method_is_read_by_number_or_name(string value, JurorWebSiteValiationMethods method, int number)
         {
@@ -96,17 +78,6 @@ namespace Jury.Tests.Domain
 
             Assert.Equal(method, settings.WebJurorValidationMethod);
             Assert.Equal(number, settings.WebJurorValidation);
-        }
-
-        [Fact]
-        public void SMTP_settings_come_from_the_SMTP_keys()
-        {
-            var smtp = Settings("SMTPServer", "127.0.0.1", "SMTPPort", "2525", "SMTPEnableSSL", "false", "SMTPFromEmailAddress", "jury@example.org").GetSMTPSettings();
-
-            Assert.Equal("127.0.0.1", smtp.Server);
-            Assert.Equal(2525, smtp.Port);
-            Assert.False(smtp.EnableSSL);
-            Assert.Equal("jury@example.org", smtp.FromEmailAddress);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data.Entity;
 using System.IO;
 using System.Linq;
@@ -40,30 +39,6 @@ namespace Jury.Tests.Infrastructure
         {
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             if (File.Exists(_file)) File.Delete(_file);
-        }
-
-        [Fact]
-        public void MakeDBChanges_CreatesTheSchemaOnce()
-        {
-            CreateDatabase();
-
-            // Every mapped column of every table can be read; only the version is filled in.
-            var context = NewContext();
-            foreach (var set in typeof(LockingEntities).GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>)))
-            {
-                var rows = ((IEnumerable)set.GetValue(context)).Cast<object>().ToList();
-                Assert.Equal(set.Name == "VersionInfoes" ? 1 : 0, rows.Count);
-            }
-            context.CourtRooms.Add(new CourtRoom { Code = "A", CreateDate = DateTime.Now });
-            context.Save();
-
-            var changes = new DBChangesRepository(NewContext());
-            Assert.True(changes.MakeDBChanges(DomainDBVersion.DomainEntitiesVersion()));
-
-            var after = NewContext();
-            Assert.Equal("1", after.VersionInfoes.Single().DBVersion);
-            Assert.Equal("A", after.CourtRooms.Single().Code);
-            Assert.Equal("", changes.GetstringWindowsVersion());
         }
 
         [Fact]

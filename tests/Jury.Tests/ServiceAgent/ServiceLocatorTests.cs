@@ -1,7 +1,10 @@
 using System;
+using System.Collections;
+using System.Data.Entity;
 using System.IO;
 using System.Linq;
 using Jury.Domain.Entities;
+using Jury.Infrastructure.Model;
 using Jury.ServiceAgent;
 using Xunit;
 
@@ -41,6 +44,12 @@ namespace Jury.Tests.ServiceAgent
             ServiceLocator.LogonService.PerformDBUpdates();
 
             Assert.True(File.Exists(Path.Combine(_folder, "jury.db")));
+            // Every mapped column of every table can be read; only the version is filled in.
+            var context = new LockingEntities(ConnectionSingleton.Instance.ActiveConnection.ConnectionKey);
+            foreach (var set in typeof(LockingEntities).GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(DbSet<>)))
+            {
+                Assert.Equal(set.Name == "VersionInfoes" ? 1 : 0, ((IEnumerable)set.GetValue(context)).Cast<object>().Count());
+            }
             var version = Assert.Single(ServiceLocator.VersionInfoService.GetAll());
             Assert.Equal(DomainDBVersion.DomainEntitiesVersion().ToString(), version.DBVersion);
         }
