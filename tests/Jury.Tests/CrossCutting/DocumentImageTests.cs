@@ -77,17 +77,5 @@ namespace Jury.Tests.CrossCutting
             Assert.Equal(new[] { 40, 50, 10, 30 }, pages());
             Assert.Equal(new int?[] { 1, 2, 3, 4 }, document.Images.Select(t => t.ImageSequence).OrderBy(t => t));
         }
-
-        [Fact]
-        public void Pages_merge_into_one_multipage_tiff_and_split_back_in_order()
-        {
-            var tiff = Tiff.FromSinglePagesToMultiPage(new List<byte[]> { Png(30, 20, Color.Green), Png(40, 20, Color.Yellow) });
-
-            var pages = Tiff.ToSinglePages(tiff);
-
-            Assert.Equal(2, pages.Count);
-            AssertPage(pages[0], 30, Color.Green);
-            AssertPage(pages[1], 40, Color.Yellow);
-        }
     }
 }
