@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.Data.Entity.Core.Objects;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Description;
@@ -39,23 +38,22 @@ namespace Jury.MainModuleService
             foreach (OperationDescription operation in endpoint.Contract.Operations)
             {
                 operation.Behaviors.Remove<DataContractSerializerOperationBehavior>();
-                operation.Behaviors.Add(new ProxySerializerBehavior(operation));
+                operation.Behaviors.Add(new SerializerBehavior(operation));
             }
             return host;
         }
 
         /// <summary>
-        /// Entities come from Entity Framework as its lazy-loading proxies; they go out as the entity
-        /// types. (Mono's formatter takes the serializer from this CreateSerializer overload, not from the
-        /// behavior's DataContractResolver.)
+        /// Lets a message carry an object graph of any size, as the binding's quotas do. (Mono's formatter
+        /// takes the serializer from this CreateSerializer overload, not from the behavior's settings.)
         /// </summary>
-        private class ProxySerializerBehavior : DataContractSerializerOperationBehavior
+        private class SerializerBehavior : DataContractSerializerOperationBehavior
         {
-            public ProxySerializerBehavior(OperationDescription operation) : base(operation) { }
+            public SerializerBehavior(OperationDescription operation) : base(operation) { }
 
             public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
             {
-                return new DataContractSerializer(type, name, ns, knownTypes, Int32.MaxValue, false, false, null, new ProxyDataContractResolver());
+                return new DataContractSerializer(type, name, ns, knownTypes, Int32.MaxValue, false, false, null);
             }
         }
 
