@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.ServiceModel;
+using GoogleDistanceMatrix;
+using Jury.Domain.DTOs;
 using Jury.Domain.Entities;
+using Jury.Infrastructure.Google;
 using Jury.Infrastructure.Model;
 using Jury.Infrastructure.Repositories;
 using Jury.ServiceAgent;
@@ -31,21 +35,18 @@ namespace Jury.Tests.Wcf
             {
                 Directory.CreateDirectory(_folder);
                 AppDomain.CurrentDomain.SetData("DataDirectory", _folder);
-                var key = ServiceLocator.Connections.GetDefaultConnection().ConnectionKey;
-                Assert.True(new DBChangesRepository(new LockingEntities(key)).MakeDBChanges(DomainDBVersion.DomainEntitiesVersion()));
-                var context = new LockingEntities(key);
+                Assert.True(new DBChangesRepository(new LockingEntities(Key)).MakeDBChanges(DomainDBVersion.DomainEntitiesVersion()));
+                var context = new LockingEntities(Key);
                 var user = new User { UserName = "admin", PasswordHash = "secret", FullName = "Ada Admin", Active = true, CreateDate = DateTime.Now };
                 context.Users.Add(user);
+                context.Settings.Add(new Setting { SettingKey = "RandomSeeds", SettingValue = "4", CreateDate = DateTime.Now });
                 context.Pools.Add(new Pool { Description = "March", StartDate = new DateTime(2026, 3, 2), CreateDate = DateTime.Now });
                 context.Pools.Add(new Pool { Description = "April", StartDate = new DateTime(2026, 4, 6), CreateDate = DateTime.Now });
                 context.Pools.Add(new Pool { Description = "June", StartDate = new DateTime(2026, 6, 1), CreateDate = DateTime.Now });
                 context.Save();
                 UserId = user.Id;
 
-                var port = new TcpListener(IPAddress.Loopback, 0);
-                port.Start();
-                EndPoint = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/MainModuleService.svc";
-                port.Stop();
+                EndPoint = "http://127.0.0.1:" + FreePort() + "/MainModuleService.svc";
                 _host = Jury.MainModuleService.Program.CreateHost(EndPoint);
                 _host.Open();
             }
@@ -74,7 +75,7 @@ namespace Jury.Tests.Wcf
 
         private JuryConnection Logon(bool wcf, string password = "secret")
         {
-            return ServiceLocator.Logon(new JuryConnection { ConnectionKey = ServiceLocator.Connections.GetDefaultConnection().ConnectionKey, WCFConnection = wcf, WCF_EndPoint = _server.EndPoint, UserName = "admin", Password = password });
+            return ServiceLocator.Logon(new JuryConnection { ConnectionKey = Key, WCFConnection = wcf, WCF_EndPoint = _server.EndPoint, UserName = "admin", Password = password });
         }
 
         [Fact]
@@ -125,6 +126,180 @@ namespace Jury.Tests.Wcf
             // ...and the version check wraps it after its retries.
             var wrapped = Assert.Throws<Exception>(() => ServiceLocator.WCFVersion());
             Assert.IsAssignableFrom<FaultException>(wrapped.InnerException);
+        }
+
+        private static string Key { get { return ServiceLocator.Connections.GetDefaultConnection().ConnectionKey; } }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static Juror AddJuror(LockingEntities context, string name, string zip, string district)
+        {
+            var juror = Juror.CreateNew();
+            juror.FirstName = name;
+            juror.LastName = "Test";
+            juror.Address1 = "5 Elm St";
+            juror.City = "Springfield";
+            juror.State = "FL";
+            juror.Zip = zip;
+            juror.District = district;
+            juror.Active = true;
+            juror.CreateDate = DateTime.Now;
+            context.Jurors.Add(juror);
+            context.Save();
+            return juror;
+        }
+
+        /// <summary>
+        /// A pool and a panel drawn with given seeds take the same jurors on both connections and
+        /// come back with their seeds; a draw the server seeds comes back, and is found again, with
+        /// the seeds it stored.
+        /// </summary>
+        [Fact]
+        public void Draws_WithSeeds_GiveWhatTheDirectConnectionGives()
+        {
+            using (var context = new LockingEntities(Key))
+            {
+                for (int i = 1; i <= 30; i++) AddJuror(context, "Draw" + i, "32801", "");
+            }
+            DateTime start = DateTime.Today.AddDays(7);
+            var drawn = new List<string>[2];
+            foreach (bool wcf in new[] { false, true })
+            {
+                Assert.True(Logon(wcf).LoginAttempResult);
+                var answer = drawn[wcf ? 1 : 0] = new List<string>();
+
+                var pool = ServiceLocator.VenireService.DrawJurors(ServiceLocator.PoolService.ModifyAndUpdateDBCopy(new Pool { Description = "Seeded", Seeds = "11,22,33,44", Size = 6, StartDate = start, EndDate = start, CreateDate = DateTime.Now }));
+                using (var context = new LockingEntities(Key))
+                {
+                    answer.Add(string.Join(",", pool.SeedList) + ": " + string.Join(",", context.PoolJurors.Where(t => t.PoolId == pool.Id).OrderBy(t => t.JurorNumber).Select(t => t.JurorId)));
+                    // The drawn jurors are checked in, so a panel can be drawn from them.
+                    context.PoolJurors.Where(t => t.PoolId == pool.Id).ToList().ForEach(t => t.CheckedIn = true);
+                    context.Save();
+                }
+                var unseeded = ServiceLocator.VenireService.DrawJurors(ServiceLocator.PoolService.ModifyAndUpdateDBCopy(new Pool { Description = "Unseeded", Size = 6, StartDate = start, EndDate = start, CreateDate = DateTime.Now }));
+                Assert.Equal(4, unseeded.SeedList.Length);
+                Assert.Equal(unseeded.Seeds, ServiceLocator.PoolService.ById(unseeded.Id).Seeds);
+                Assert.Contains(ServiceLocator.VenireService.SearchPools(new PoolSearchFilter { StartDate = start, EndDate = start, SearchStartDateInsteadofCreateDate = true }), t => t.Id == unseeded.Id);
+
+                var panel = ServiceLocator.PanelManagementService.DrawJurors(ServiceLocator.PanelService.Add(new Panel { Description = "Seeded", PoolId = pool.Id, Size = 3, Seeds = "5,6,7,8", StartDate = start, EndDate = start, CreateDate = DateTime.Now }));
+                answer.Add(string.Join(",", panel.SeedList) + ": " + string.Join(",", panel.PanelJurors.OrderBy(t => t.Seat).Select(t => t.Seat + " " + t.JurorId)));
+                var unseededPanel = ServiceLocator.PanelManagementService.DrawJurors(ServiceLocator.PanelService.Add(new Panel { Description = "Unseeded", PoolId = pool.Id, Size = 2, StartDate = start, EndDate = start, CreateDate = DateTime.Now }));
+                Assert.Equal(4, unseededPanel.SeedList.Length);
+                Assert.Equal(unseededPanel.Seeds, ServiceLocator.PanelService.ById(unseededPanel.Id).Seeds);
+            }
+
+            Assert.StartsWith("11,22,33,44: ", drawn[0][0]);
+            Assert.Equal(6, drawn[0][0].Split(':')[1].Split(',').Distinct().Count());
+            Assert.Equal(3, drawn[0][1].Split(':')[1].Split(',').Length);
+            Assert.Equal(drawn[0], drawn[1]);
+        }
+
+        /// <summary>
+        /// The desktop client's members that had no operation (and RenumberPoolJurors, which had
+        /// one but was not called) answer and write over WCF what they do on a direct connection.
+        /// </summary>
+        [Fact]
+        public void DesktopMembers_GiveWhatTheDirectConnectionGives()
+        {
+            long poolId, typeId, poolJurorA, poolJurorB, jurorA;
+            using (var context = new LockingEntities(Key))
+            {
+                context.Settings.Add(new Setting { SettingKey = "GoogleAPIKey", SettingValue = "local", CreateDate = DateTime.Now });
+                context.Settings.Add(new Setting { SettingKey = "CountyFullAddressLine", SettingValue = "1 Court Sq, Springfield, FL 32810", CreateDate = DateTime.Now });
+                var type = new PoolType { Description = "Criminal", District = "North", Active = true, CreateDate = DateTime.Now };
+                context.PoolTypes.Add(type);
+                context.Save();
+                var pool = new Pool { Description = "Members", PoolTypeId = type.Id, StartDate = DateTime.Today, EndDate = DateTime.Today, CreateDate = DateTime.Now };
+                context.Pools.Add(pool);
+                context.Save();
+                var attendance = new PoolAttendance { PoolId = pool.Id, AttendanceDate = DateTime.Today, PartialDay = false, CreateDate = DateTime.Now };
+                context.PoolAttendances.Add(attendance);
+                var a = PoolJuror.CreateNew(AddJuror(context, "North", "32801", "north"));
+                var b = PoolJuror.CreateNew(AddJuror(context, "South", "32805", "south"));
+                foreach (var poolJuror in new[] { a, b })
+                {
+                    poolJuror.PoolId = pool.Id;
+                    poolJuror.CreateDate = DateTime.Now;
+                    context.PoolJurors.Add(poolJuror);
+                }
+                a.CheckedIn = true;
+                a.DebitCardID = "card-5";
+                context.Save();
+                context.PoolAttendanceJurors.Add(new PoolAttendanceJuror { PoolAttendanceId = attendance.Id, PoolJurorId = a.Id, PartialDay = false, CreateDate = DateTime.Now });
+                context.Audits.Add(new Audit { TableName = "PoolJuror", TableId = a.Id, FieldName = "JurorNumber", Action = "U", OldValue = "1", NewValue = "5", CreateDate = DateTime.Now });
+                context.Audits.Add(new Audit { TableName = "PoolJuror", TableId = b.Id, FieldName = "JurorNumber", Action = "U", OldValue = "2", NewValue = "9", CreateDate = DateTime.Now });
+                context.Save();
+                poolId = pool.Id; typeId = type.Id; poolJurorA = a.Id; poolJurorB = b.Id; jurorA = a.JurorId.Value;
+            }
+
+            var answers = new List<string>[2];
+            using (var maps = new DistanceMatrixServer("http://127.0.0.1:" + FreePort() + "/"))
+            {
+                maps.Start();
+                GoogleDistanceMatrixAPI.APIURL = maps.BaseAddress + "maps/api/distancematrix/xml";
+                foreach (bool wcf in new[] { false, true })
+                {
+                    using (var context = new LockingEntities(Key))
+                    {
+                        foreach (var poolJuror in context.PoolJurors.Where(t => t.PoolId == poolId).ToList())
+                        {
+                            poolJuror.JurorNumber = poolJuror.Id == poolJurorA ? 5 : 9;
+                            poolJuror.MilesAway = null;
+                            poolJuror.CheckoutDate = null;
+                        }
+                        context.PoolAttendanceJurors.Single(t => t.PoolJurorId == poolJurorA).Miles = null;
+                        context.Save();
+                    }
+                    Assert.True(Logon(wcf).LoginAttempResult);
+                    var venire = ServiceLocator.VenireService;
+                    var answer = answers[wcf ? 1 : 0] = new List<string>();
+
+                    var panel = new Panel { Id = 77 };
+                    panel.PanelJurors.Add(new PanelJuror { JurorId = jurorA });
+                    var pool = ServiceLocator.PanelManagementService.GetPool(poolId, PoolLoadLevel.LoadJurors, panel);
+                    var a = pool.PoolJurors.Single(t => t.Id == poolJurorA);
+                    var b = pool.PoolJurors.Single(t => t.Id == poolJurorB);
+                    answer.Add(a.JurorNumber + " " + a.JurorStatus + "; " + b.JurorNumber + " " + b.JurorStatus);
+
+                    pool = venire.UpdateJurorMiles(pool);
+                    venire.RenumberPoolJurors(pool);
+                    var checkout = DateTime.Today.AddHours(16);
+                    venire.UpdateCheckoutInfoOnJuror(new PoolAttendanceJuror { PoolJurorId = poolJurorA, CheckoutDate = checkout });
+                    using (var context = new LockingEntities(Key))
+                    {
+                        var stored = context.PoolJurors.Where(t => t.PoolId == poolId).OrderBy(t => t.Id).ToList();
+                        answer.Add(string.Join(",", stored.Select(t => t.JurorNumber)));
+                        answer.Add(pool.PoolJurors.Single(t => t.Id == poolJurorA).MilesAway + " " + stored[0].MilesAway + " " + context.PoolAttendanceJurors.Single(t => t.PoolJurorId == poolJurorA).Miles);
+                        answer.Add((stored[0].CheckoutDate == checkout) + " " + stored[1].CheckoutDate);
+                    }
+
+                    answer.Add(string.Join(",", venire.GetPoolJurorsFromDebitCardId("card-5").Select(t => t.Id == poolJurorA)));
+                    answer.Add(venire.JurorOnPanelOrRecentlyCheckedIn(a) + " " + venire.JurorOnPanelOrRecentlyCheckedIn(b));
+                    answer.Add(venire.IsPoolInJurorsJurisdictionAndDistrict(pool, a.Juror) + " " + venire.IsPoolInJurorsJurisdictionAndDistrict(pool, b.Juror));
+                    answer.Add((venire.GetPoolTypeFromPoolJurorID(poolJurorB) == typeId).ToString());
+                    var tables = new Dictionary<string, List<long>> { { "PoolJuror", new List<long> { poolJurorB } } };
+                    answer.Add(string.Join(",", venire.GetAuditsByTableNameAndIds(tables).Select(t => t.FieldName + " " + t.NewValue)));
+
+                    string name = "Intake " + (wcf ? "WCF" : "direct");
+                    var dto = new QuestionnaireDTO { Name = name, Description = "At check-in", CreateDate = DateTime.Now };
+                    dto.QuestionnaireItems.Add(new QuestionnaireItemDTO { Question = "Employer?", DataType = "Text", Order = 1, CreateDate = DateTime.Now });
+                    ServiceLocator.QuestionnaireManagementService.ImportQuestionnaire(dto);
+                    using (var context = new LockingEntities(Key))
+                    {
+                        answer.Add(string.Join(",", context.QuestionnaireItems.Where(t => t.Questionnaire.Name == name).Select(t => t.Question)));
+                    }
+                }
+            }
+
+            Assert.Equal(new[] { "5 Panel: 77; 9 ", "1,2", "18 18 18", "True ", "True", "True False", "True False", "True", "JurorNumber 9", "Employer?" }, answers[0]);
+            Assert.Equal(answers[0], answers[1]);
         }
     }
 }
