@@ -176,7 +176,6 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// An unset Approved reads as not approved; setting it sets Approved.
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsApproved
         {
             get { return this.Approved.GetValueOrDefault(); }
@@ -186,7 +185,6 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// An unset Cancelled reads as not cancelled; setting it sets Cancelled.
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool IsCancelled
         {
             get { return this.Cancelled.GetValueOrDefault(); }

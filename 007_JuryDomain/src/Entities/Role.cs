@@ -167,7 +167,6 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// Ticked in a pick list. Not stored; raises PropertyChanged without setting Dirty.
         /// </summary>
-        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public bool Selected
         {
             get { return _selected; }
