@@ -150,11 +150,11 @@ namespace Jury.Domain.Entities
 
         /// <summary>
         /// The export file's name: Name with each character Windows forbids in file names made an
-        /// underscore, as FeeDTO does for fees.
+        /// underscore, as FeeDTO makes it for fees.
         /// </summary>
         public string FileSafeDescription
         {
-            get { return string.Concat((this.Name ?? "").Select(c => "\\/:*?<>|\"".IndexOf(c) < 0 ? c : '_')); }
+            get { return new DTOs.FeeDTO { Code = this.Name ?? "" }.FileSafeDescription; }
         }
 
         #region Properties

@@ -375,12 +375,7 @@ namespace Jury.Domain.Entities
 
         private static string FileSafe(string value)
         {
-            string returnValue = value ?? "";
-            foreach (var forbidden in new[] { "\\", "/", ":", "*", "?", "<", ">", "|", "\"" })
-            {
-                returnValue = returnValue.Replace(forbidden, "_");
-            }
-            return returnValue;
+            return new DTOs.FeeDTO { Code = value ?? "" }.FileSafeDescription;
         }
 
         private bool _selected;
