@@ -808,15 +808,12 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The name a payment is made out to, first name first: "John Allen Smith Jr".
+        /// The name a payment is made out to, first name first (the juror's Name_FMLS): "John Allen
+        /// Smith Jr".
         /// </summary>
         public string PaymentName
         {
-            get
-            {
-                if (this.Juror == null) return "";
-                return string.Join(" ", new[] { this.Juror.FirstName, this.Juror.MiddleName, this.Juror.LastName, this.Juror.Suffix }.Where(t => !t.IsEmpty()).Select(t => t.NullSafeTrim()));
-            }
+            get { return this.Juror == null ? "" : this.Juror.Name_FMLS.Trim(); }
         }
 
         /// <summary>
