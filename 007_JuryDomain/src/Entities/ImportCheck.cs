@@ -17,7 +17,7 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// Reads one line of the printed-check file: voucher number, check number, payment date
         /// and, optionally, payment batch id, separated by commas (values may be quoted). The
-        /// check number splits as the check-number prompt splits it: "AB001234" gives prefix "AB"
+        /// check number splits as a check's FullCheckNumber does: "AB001234" gives prefix "AB"
         /// and sequence 1234.
         /// </summary>
         public ImportCheck(string line)
@@ -27,13 +27,9 @@ namespace Jury.Domain.Entities
             VoucherNumber = values[0];
             if (values.Length > 1)
             {
-                string checkNumber = values[1];
-                CheckNumberPrefix = new string(checkNumber.TakeWhile(c => !char.IsDigit(c)).ToArray());
-                long sequence;
-                if (long.TryParse(checkNumber.Substring(CheckNumberPrefix.Length), out sequence))
-                {
-                    CheckNumberSequence = sequence;
-                }
+                var printed = new PaymentCheck { FullCheckNumber = values[1] };
+                CheckNumberPrefix = printed.CheckPreFix;
+                CheckNumberSequence = printed.CheckNumber;
             }
             if (values.Length > 2) PaymentDate = values[2];
             if (values.Length > 3) PaymentBatchID = values[3];
