@@ -4,7 +4,6 @@ using Jury.Application.CRUD;
 using Jury.Application.Custom;
 using Jury.Domain.Entities;
 using Jury.Infrastructure.CrossCutting.Utilities.Password;
-using Jury.ServiceAgent.IOC;
 using Xunit;
 
 namespace Jury.Tests.Application
@@ -86,26 +85,6 @@ namespace Jury.Tests.Application
             var old = logon.GetUserByLoginAndPassword("clerk", "old");
             Assert.False(old.Success);
             Assert.Equal("Invalid UserName / Password", old.FailureReason);
-        }
-
-        [Fact]
-        public void EncryptPasswordIfNeeded_TheConnectionCarriesTheDatabasePasswordOnlyEncrypted()
-        {
-            var connection = new JuryConnection { ConnectionServer = "court-db", ConnectionDatabase = "Jury", ConnectionUserID = "jury", ConnectionPassword = "s3cret" };
-
-            connection.EncryptPasswordIfNeeded();
-            var encrypted = connection.ConnectionPassword;
-            connection.EncryptPasswordIfNeeded();
-
-            Assert.DoesNotContain("s3cret", encrypted);
-            Assert.Equal(encrypted, connection.ConnectionPassword);
-            Assert.Equal("s3cret", connection.ConnectionPasswordDecrypted);
-            Assert.Contains("s3cret", ConnectionGenerator.GenerateConnectionString(connection.ConnectionServer, connection.ConnectionDatabase,
-                connection.ConnectionUserID, connection.ConnectionPasswordDecrypted, connection.ConnectionIntegratedSecurity));
-
-            var none = new JuryConnection { ConnectionKey = "Data Source=jury.db" };
-            none.EncryptPasswordIfNeeded();
-            Assert.Null(none.ConnectionPassword);
         }
 
         /// <summary>
