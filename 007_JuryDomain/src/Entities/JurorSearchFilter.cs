@@ -5,8 +5,8 @@ namespace Jury.Domain.Entities
     /// <summary>
     /// Juror search criteria: the text typed (SearchText), how to read it (SearchType) and a
     /// scanned barcode. BarcodeID (a pool juror id) wins over the name, DOB and DL number search;
-    /// IDSearchOnly looks up the juror id in SearchText alone. The search always also matches the
-    /// text against the start of the driver's license number, and a numeric text as a juror id.
+    /// IDSearchOnly looks up the juror id in SearchText alone. Outside a DOB search the text also
+    /// matches the start of the driver's license number, and a numeric text also a juror id.
     /// </summary>
     public class JurorSearchFilter
     {
