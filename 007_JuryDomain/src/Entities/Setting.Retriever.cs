@@ -572,18 +572,7 @@ namespace Jury.Domain.Entities
             /// How jurors identify themselves on the web site, stored as the number or the name of
             /// a JurorWebSiteValiationMethods member.
             /// </summary>
-            public JurorWebSiteValiationMethods WebJurorValidationMethod
-            {
-                get
-                {
-                    JurorWebSiteValiationMethods method;
-                    if (Enum.TryParse(GetPreference(nameof(WebJurorValidation)).NullSafeTrim(), true, out method))
-                    {
-                        return method;
-                    }
-                    return JurorWebSiteValiationMethods.NONE;
-                }
-            }
+            public JurorWebSiteValiationMethods WebJurorValidationMethod => GetEnum<JurorWebSiteValiationMethods>(nameof(WebJurorValidation));
 
             public int WebJurorValidation => (int)WebJurorValidationMethod;
 
