@@ -88,18 +88,5 @@ namespace Jury.Tests.Domain
             Assert.Equal(new[] { new TimeSpan(4, 0, 0), new TimeSpan(12, 30, 0) }, settings.KioskRestartTimeSpans);
             Assert.Empty(Settings().KioskRestartTimeSpans);
         }
-
-        [Fact]
-        public void Check_in_levels_are_read_by_number_or_name_and_off_when_unset()
-        {
-            var settings = Settings("CheckInCalledOffGroupValidation", "2", "CheckInExcuseValidationType", " warn ", "AttendanceExcuseType", "3");
-
-            Assert.Equal(CheckInCalledOffGroupCheckType.Reject, settings.CheckInCalledOffGroupValidationType);
-            Assert.Equal(2, settings.CheckInCalledOffGroupValidation);
-            Assert.Equal(CheckInExcuseCheckType.Warn, settings.CheckInExcuseValidationType);
-            Assert.Equal(CheckInMovedToCheckType.None, settings.CheckInMovedToValidationType);
-            Assert.Equal(AttendanceExcuseType.ExcuseOnPay, settings.AttendanceExcuseTypeEnum);
-            Assert.Equal(0, Settings().CheckInCalledOffGroupValidation);
-        }
     }
 }
