@@ -5,9 +5,10 @@ using System.ComponentModel;
 namespace Jury.Domain.Entities
 {
     /// <summary>
-    /// Read-only view over one attendance: either a pool juror with its pool attendance, or a panel
-    /// juror with its panel attendance. The constructors never set both pairs. The parameterless
-    /// constructor wraps nothing, so every property returns its default.
+    /// View over one attendance: either a pool juror with its pool attendance, or a panel juror
+    /// with its panel attendance. The constructors never set both pairs. The parameterless
+    /// constructor wraps nothing, so every property returns its default. The wrapped records are
+    /// what it carries on the wire.
     /// </summary>
     public class CommonAttendance
         : INotifyPropertyChanged
@@ -52,10 +53,10 @@ namespace Jury.Domain.Entities
         public bool IsPoolAttendance { get { if (_poolAttendanceJuror != null) { return true; } return false; } }
         public bool IsPanelAttendance { get { if (_panelAttendanceJuror != null) { return true; } return false; } }
 
-        public PoolAttendanceJuror PoolAttendJuror { get { return _poolAttendanceJuror; } }
-        public PoolAttendance PoolAttend { get { return _poolAttendance; } }
-        public PanelAttendanceJuror PanelAttendJuror { get { return _panelAttendanceJuror; } }
-        public PanelAttendance PanelAttend { get { return _panelAttendance; } }
+        public PoolAttendanceJuror PoolAttendJuror { get { return _poolAttendanceJuror; } set { _poolAttendanceJuror = value; } }
+        public PoolAttendance PoolAttend { get { return _poolAttendance; } set { _poolAttendance = value; } }
+        public PanelAttendanceJuror PanelAttendJuror { get { return _panelAttendanceJuror; } set { _panelAttendanceJuror = value; } }
+        public PanelAttendance PanelAttend { get { return _panelAttendance; } set { _panelAttendance = value; } }
 
         /// <summary>
         /// Every setter below discards its value; reads always come from the wrapped records. Null

@@ -553,7 +553,6 @@ namespace Jury.Domain.Entities
         /// <summary>
         /// The attendance days being paid, pool and panel, while a payment is worked out.
         /// </summary>
-        [IgnoreDataMember]
         public ObservableCollection<CommonAttendance> CommonAttendances { get; set; }
 
         /// <summary>

@@ -301,5 +301,80 @@ namespace Jury.Tests.Wcf
             Assert.Equal(new[] { "5 Panel: 77; 9 ", "1,2", "18 18 18", "True ", "True", "True False", "True False", "True", "JurorNumber 9", "Employer?" }, answers[0]);
             Assert.Equal(answers[0], answers[1]);
         }
+
+        /// <summary>
+        /// The payment screen's calculation step (the pool's payable jurors, then the venire
+        /// service's calculation) gives the same jurors, days and amounts over WCF as on a direct
+        /// connection, and the batch made from them writes its checks.
+        /// </summary>
+        [Fact]
+        public void PaymentCalculation_GivesWhatTheDirectConnectionGives()
+        {
+            DateTime day = DateTime.Today.AddDays(-1);
+            var poolIds = new long[2];
+            using (var context = new LockingEntities(Key))
+            {
+                var fee = new Fee { Code = "PAY", Description = "Juror pay", Active = true, CreateDate = DateTime.Now };
+                fee.FeeDisbursements.Add(new FeeDisbursement { VariableName = "PoolFullDays", VariableType = FeeDisbursementVariableType.Decimal, CreateDate = DateTime.Now });
+                fee.FeeDisbursements.Add(new FeeDisbursement { VariableName = "Total", FormulaFunction = "{PoolFullDays}*15", VariableType = FeeDisbursementVariableType.Decimal, AddToTotal = true, Disburse = true, CreateDate = DateTime.Now });
+                context.Fees.Add(fee);
+                context.Save();
+                var type = new PoolType { Description = "Paid", Active = true, FeeId = fee.Id, CreateDate = DateTime.Now };
+                context.PoolTypes.Add(type);
+                context.Save();
+                for (int i = 0; i < 2; i++)
+                {
+                    var pool = new Pool { Description = "Payment " + i, PoolTypeId = type.Id, StartDate = day, EndDate = day, CreateDate = DateTime.Now };
+                    context.Pools.Add(pool);
+                    context.Save();
+                    var attendance = new PoolAttendance { PoolId = pool.Id, AttendanceDate = day, PartialDay = false, CreateDate = DateTime.Now };
+                    foreach (string name in new[] { "Paid" + i + "a", "Paid" + i + "b" })
+                    {
+                        var poolJuror = PoolJuror.CreateNew(AddJuror(context, name, "32801", ""));
+                        poolJuror.PoolId = pool.Id;
+                        poolJuror.CheckedIn = true;
+                        poolJuror.CreateDate = DateTime.Now;
+                        context.PoolJurors.Add(poolJuror);
+                        context.Save();
+                        attendance.PoolAttendanceJurors.Add(new PoolAttendanceJuror { PoolJurorId = poolJuror.Id, PartialDay = false, CreateDate = DateTime.Now });
+                    }
+                    context.PoolAttendances.Add(attendance);
+                    context.Save();
+                    poolIds[i] = pool.Id;
+                }
+            }
+
+            var answers = new List<string>[2];
+            foreach (bool wcf in new[] { false, true })
+            {
+                Assert.True(Logon(wcf).LoginAttempResult);
+                ServiceLocator.FeeCalculationService.Refresh();
+                var venire = ServiceLocator.VenireService;
+                var answer = answers[wcf ? 1 : 0] = new List<string>();
+                long poolId = poolIds[wcf ? 1 : 0];
+                var filter = new OutstandingPaymentFilter { StartDate = day.AddDays(-1), EndDate = DateTime.Today };
+                var pool = ServiceLocator.PanelManagementService.GetPool(poolId, PoolLoadLevel.LoadJurors, false);
+                var listed = pool.GetPoolJurorsForPayment(filter, venire.JurorIsPaidPanelAttendance, venire.JurorIsPaidPoolAttendance);
+                var calculated = venire.GetPoolJurorsForPayment(new PaymentCalculationParams
+                {
+                    Pools = new List<Pool> { pool },
+                    PoolJurors = listed,
+                    Filter = filter,
+                }).PoolJurors;
+                answer.Add(string.Join(",", calculated.OrderBy(t => t.Id).Select(t => t.PoolFullDays + " " + t.Amount + " " + string.Join("/", t.CommonAttendances.Select(c => c.AttendanceDate)))));
+
+                ServiceLocator.PaymentService.ProcessPaymentBatch(PaymentBatch.CreateNew(new List<Pool> { pool }, calculated, 0, filter, PaymentBatchType.CHECK));
+                using (var context = new LockingEntities(Key))
+                {
+                    var jurors = context.PoolJurors.Where(t => t.PoolId == poolId).Select(t => t.Id).ToList();
+                    var checks = context.PaymentChecks.Where(t => jurors.Contains(t.PoolJurorId.Value)).ToList();
+                    answer.Add(string.Join(",", checks.Select(t => t.Amount)));
+                    answer.Add(string.Join(",", context.PoolAttendanceJurors.Where(t => jurors.Contains(t.PoolJurorId.Value)).ToList().Select(t => checks.Any(c => c.Id == t.PaymentCheckId))));
+                }
+            }
+
+            Assert.Equal(new[] { "1 15 " + day + ",1 15 " + day, "15,15", "True,True" }, answers[0]);
+            Assert.Equal(answers[0], answers[1]);
+        }
     }
 }
