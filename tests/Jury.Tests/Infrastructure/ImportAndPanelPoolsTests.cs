@@ -65,14 +65,26 @@ namespace Jury.Tests.Infrastructure
             var missing = AddJuror("Bob", "Ray", "ADDED");
             var byHand = AddJuror("Cy", "Hand", "CREATED");
 
+            // A file in each layout, read as the import screen reads it: the first line gives the
+            // layout, each line goes to its reader (header rows skipped) and is staged.
+            Func<string, string> row = s => s + new string('|', 23 - s.Count(c => c == '|'));
+            var files = new[]
+            {
+                new[] { row("First Name|Middle Name|Last Name"), row(" ann ||LEE||9 Elm St||Springfield|||1980-03-15||||||DMV|North"), row("Dee||Fox||4 Pine Rd|||||1990-01-02||||||DMV") },
+                new[] { "M123456789012" + "Eve".PadRight(32) + "Moss".PadRight(21) + "7 Bay Ln".PadRight(61) + "12251975".PadRight(38) }
+            };
+            Assert.Equal(FileFormat.None, FileFormatDector.GetFormat("First Name,Last Name"));
+
             var import = _db.Resolve<IImportService>();
             import.Init(5);
             import.DeleteAllJurorStages();
-            import.AddToJurorStage(new[]
+            foreach (var file in files)
             {
-                new JurorStage { FirstName = " ann ", LastName = "LEE", DOB = Birth, Address1 = "9 Elm St", City = "Springfield", District = "North", DataSource = "DMV" },
-                new JurorStage { FirstName = "Dee", LastName = "Fox", DOB = new DateTime(1990, 1, 2), Address1 = "4 Pine Rd", DataSource = "DMV" }
-            }.ToList());
+                var format = FileFormatDector.GetFormat(file[0]);
+                import.AddToJurorStage(format == FileFormat.Standard2
+                    ? file.Select(l => new FENRIZAFormat2(l, 0)).Where(r => !r.IsHeaderRow).Select(r => JurorStage.CreateNew(r)).ToList()
+                    : file.Where(l => format == FileFormat.FloridaDriverlicenseIdList2025).Select(l => JurorStage.CreateNew(new FloridaDLFormat2025(l, 0))).ToList());
+            }
             import.ImportJurors(new ImportSubmission { ImportType = ImportStatusType.Regular, RemoveJurorsNotLoaded = true });
 
             using (var context = _db.Context())
@@ -89,6 +101,7 @@ namespace Jury.Tests.Infrastructure
                 Assert.Equal("ADDED", dee.LoadStatus);
                 Assert.True(dee.Active);
                 Assert.Equal("DMV", context.Histories.Single(t => t.JurorId == dee.Id && t.Description == "Added By Import").Notes);
+                Assert.Equal(new DateTime(1975, 12, 25), context.Jurors.Single(t => t.FirstName == "Eve" && t.LastName == "Moss" && t.Address1 == "7 Bay Ln").DOB);
 
                 var bob = context.Jurors.Single(t => t.Id == missing);
                 Assert.Equal("REMOVED", bob.LoadStatus);
@@ -98,10 +111,10 @@ namespace Jury.Tests.Infrastructure
                 var cy = context.Jurors.Single(t => t.Id == byHand);
                 Assert.Equal("CREATED", cy.LoadStatus);
                 Assert.True(cy.Active);
-                Assert.Equal(4, context.Jurors.Count());
+                Assert.Equal(5, context.Jurors.Count());
 
                 var log = context.LogInfoes.Where(t => t.LogSource == "IMPORT").OrderBy(t => t.Id).Select(t => t.LogMessage).ToList();
-                Assert.Equal(new[] { "Import Started", "Updated 1 Jurors", "Added 1 Jurors", "Removed 1 Jurors", "Import Finished" }, log);
+                Assert.Equal(new[] { "Import Started", "Updated 1 Jurors", "Added 2 Jurors", "Removed 1 Jurors", "Import Finished" }, log);
             }
         }
 
