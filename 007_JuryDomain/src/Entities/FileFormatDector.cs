@@ -10,8 +10,6 @@ namespace Jury.Domain.Entities
     {
         public static FileFormat GetFormat(string line)
         {
-            if (line == null) return FileFormat.None;
-
             // FENRIZAFormat2 reads a line that one of its delimiters splits into 24 columns or
             // more; its header row is such a line too.
             if (new[] { '|', ',', '\t' }.Any(d => line.Split(d).Length >= 24))
