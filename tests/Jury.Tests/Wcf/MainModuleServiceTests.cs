@@ -354,11 +354,10 @@ namespace Jury.Tests.Wcf
                 long poolId = poolIds[wcf ? 1 : 0];
                 var filter = new OutstandingPaymentFilter { StartDate = day.AddDays(-1), EndDate = DateTime.Today };
                 var pool = ServiceLocator.PanelManagementService.GetPool(poolId, PoolLoadLevel.LoadJurors, false);
-                var listed = pool.GetPoolJurorsForPayment(filter, venire.JurorIsPaidPanelAttendance, venire.JurorIsPaidPoolAttendance);
                 var calculated = venire.GetPoolJurorsForPayment(new PaymentCalculationParams
                 {
                     Pools = new List<Pool> { pool },
-                    PoolJurors = listed,
+                    PoolJurors = pool.GetPoolJurorsForPayment(filter, venire.JurorIsPaidPanelAttendance, venire.JurorIsPaidPoolAttendance),
                     Filter = filter,
                 }).PoolJurors;
                 answer.Add(string.Join(",", calculated.OrderBy(t => t.Id).Select(t => t.PoolFullDays + " " + t.Amount + " " + string.Join("/", t.CommonAttendances.Select(c => c.AttendanceDate)))));
