@@ -856,6 +856,8 @@ namespace Jury.MainModuleService {
         }
         
         public Jury.Domain.Entities.PaymentCalculationParams GetPoolJurorsForPayment(string securityToken, string userName, Jury.Domain.Entities.PaymentCalculationParams parms) {
+            // The calculation reads FeeCalculation's fees, pool types and settings, which the service's Init loads.
+            this.FeeCalculationService(securityToken, userName);
             return this.VenireService(securityToken, userName).GetPoolJurorsForPayment(parms);
         }
         

@@ -348,7 +348,15 @@ namespace Jury.Tests.Wcf
             foreach (bool wcf in new[] { false, true })
             {
                 Assert.True(Logon(wcf).LoginAttempResult);
-                ServiceLocator.FeeCalculationService.Refresh();
+                if (wcf)
+                {
+                    // As on a server that has just started: the fee calculation holds nothing yet.
+                    FeeCalculation.Fees = null;
+                    FeeCalculation.PoolTypes = null;
+                    FeeCalculation.Settings = null;
+                }
+                else
+                    ServiceLocator.FeeCalculationService.Refresh();
                 var venire = ServiceLocator.VenireService;
                 var answer = answers[wcf ? 1 : 0] = new List<string>();
                 long poolId = poolIds[wcf ? 1 : 0];
