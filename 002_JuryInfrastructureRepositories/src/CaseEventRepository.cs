@@ -79,6 +79,7 @@ namespace Jury.Infrastructure.Repositories
     
             }
             
+            var oldCaseEvent = entity.DBSynch ?? currentCaseEvent;
             // A true ReallyDirty forces the save even if Dirty is false; a false one blocks it
             // even if Dirty is true.
             if ((!entity.ReallyDirty.HasValue && entity.Dirty) || (entity.ReallyDirty.HasValue && entity.ReallyDirty.Value))
@@ -110,7 +111,7 @@ namespace Jury.Infrastructure.Repositories
                             ModifyByUserId = _loggedinUserId,
                             ModifyDate = lastModifyDate,
                             NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType())),
-                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(currentCaseEvent, ObjectContext.GetObjectType(currentCaseEvent.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(currentCaseEvent.GetType())),
+                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(oldCaseEvent, ObjectContext.GetObjectType(oldCaseEvent.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(oldCaseEvent.GetType())),
                         };
                         _dbContext.Audits.Add(auditLog);
                     }
