@@ -61,6 +61,7 @@ namespace Jury.Infrastructure.Repositories
             // Otherwise the tracked or freshly loaded row is used, which avoids a duplicate-key
             // attach error.
             CourtRoom original = entity.DBSynch;
+            CourtRoom oldState = original;
             if (original == null)
             {
                 original = _dbContext.CourtRooms.First(t => t.Id == entity.Id);
@@ -73,6 +74,7 @@ namespace Jury.Infrastructure.Repositories
             {
                 original = _dbContext.CourtRooms.First(t => t.Id == entity.Id);
             }
+            if (oldState == null) oldState = original;
             // A non-null ReallyDirty decides on its own. Dirty counts only while ReallyDirty is
             // null.
             if ((!entity.ReallyDirty.HasValue && entity.Dirty) || (entity.ReallyDirty.HasValue && entity.ReallyDirty.Value))
@@ -98,7 +100,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentDateTime,
                         NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType())),
-                        OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(original, ObjectContext.GetObjectType(original.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(original.GetType()))
+                        OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(oldState, ObjectContext.GetObjectType(oldState.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(oldState.GetType()))
                     };
                     _dbContext.Audits.Add(audit);
                 }
