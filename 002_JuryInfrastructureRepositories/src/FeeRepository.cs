@@ -117,7 +117,7 @@ public class FeeRepository :IFeeRepository
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentTime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(currentDBRecord, ObjectContext.GetObjectType(currentDBRecord.GetType()).Name, TypeAccessor.Create(currentDBRecord.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? currentDBRecord, ObjectContext.GetObjectType((entity.DBSynch ?? currentDBRecord).GetType()).Name, TypeAccessor.Create((entity.DBSynch ?? currentDBRecord).GetType()))
                     };
 
                     _dbContext.Audits.Add(audit);
