@@ -55,8 +55,8 @@ namespace Jury.Infrastructure.Repositories
             else
             {
                 // The context can track only one instance per key. If a row with this Id is
-                // already tracked, attaching the stored copy would fail, so the tracked instance
-                // is used as the old values instead.
+                // already tracked, attaching the stored copy would fail, so the changes are copied
+                // onto the tracked instance instead.
                 if (!_dbContext.Jurisdictions.Local.Any(e => e.Id == entity.Id))
                 {
                     _dbContext.Jurisdictions.Attach(dbCopyentity);
@@ -108,9 +108,10 @@ namespace Jury.Infrastructure.Repositories
 
                     // The old values are serialized before SetValues runs, so OldValue holds the
                     // values from before this change.
-                    auditRecord.OldValue = FastSerialize.SerializeObject(dbCopyentity
-                                                        , ObjectContext.GetObjectType(dbCopyentity.GetType()).Name
-                                                        , TypeAccessor.Create(dbCopyentity.GetType()));
+                    var oldCopyentity = entity.DBSynch ?? dbCopyentity;
+                    auditRecord.OldValue = FastSerialize.SerializeObject(oldCopyentity
+                                                        , ObjectContext.GetObjectType(oldCopyentity.GetType()).Name
+                                                        , TypeAccessor.Create(oldCopyentity.GetType()));
 
                     _dbContext.Audits.Add(auditRecord);
                 }
