@@ -629,6 +629,9 @@ namespace Jury.Infrastructure.Repositories
 					poolids.Add(pj.PoolId.GetValueOrDefault());
 			}
 
+			if (ids.Count == 0)
+				return 0;
+
 			strids = string.Join(",", ids);
 			strpoolids = string.Join(",", poolids);
 			
