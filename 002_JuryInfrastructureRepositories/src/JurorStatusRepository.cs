@@ -100,7 +100,8 @@ namespace Jury.Infrastructure.Repositories
 					// Both values are serialized before SetValues below, so OldValue still holds
 					// the previous data.
 					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-					audit.OldValue = FastSerialize.SerializeObject(dbValues, ObjectContext.GetObjectType(dbValues.GetType()).Name, TypeAccessor.Create(dbValues.GetType()));
+					var oldValues = entity.DBSynch ?? dbValues;
+					audit.OldValue = FastSerialize.SerializeObject(oldValues, ObjectContext.GetObjectType(oldValues.GetType()).Name, TypeAccessor.Create(oldValues.GetType()));
 					_dbContext.Audits.Add(audit);
 				}
 				_dbContext.Entry(dbValues).CurrentValues.SetValues(entity);
