@@ -380,7 +380,7 @@ namespace Jury.Infrastructure.DebitCard
                 request.Timeout = 360000; //set to 6 minutes                                               
                 // The body is encoded once, and ContentLength comes from these bytes, so the
                 // declared length matches exactly what is written.
-                byte[] bytes = Encoding.GetEncoding(1252).GetBytes(item);
+                byte[] bytes = Encoding.UTF8.GetBytes(item);
 
                 // HttpWebRequest needs ContentLength and the headers set before GetRequestStream
                 // is called.
@@ -447,7 +447,7 @@ namespace Jury.Infrastructure.DebitCard
                 request.KeepAlive = false;
                 request.AllowAutoRedirect = false;
                 request.Timeout = 360000; //set to 6 minutes                                               
-                byte[] bytes = Encoding.GetEncoding(1252).GetBytes(item);
+                byte[] bytes = Encoding.UTF8.GetBytes(item);
 
                 request.ContentLength = bytes.Length;
                 request.Method = "POST";
