@@ -109,7 +109,8 @@ namespace Jury.Infrastructure.Repositories
                     audit.NewValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity,ObjectContext.GetObjectType(entity.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType()));
                     // OldValue must be serialized before SetValues below overwrites dbCopy, or old
                     // and new would match.
-                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(dbCopy,ObjectContext.GetObjectType(dbCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbCopy.GetType()));
+                    var oldCopy = entity.DBSynch ?? dbCopy;
+                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(oldCopy,ObjectContext.GetObjectType(oldCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(oldCopy.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
