@@ -113,8 +113,9 @@ namespace Jury.Infrastructure.Repositories
                     // OldValue must be serialized before SetValues below copies the incoming
                     // values onto dbEntity. Otherwise the old and new audit values would be
                     // identical.
-                    au.OldValue = FastSerialize.SerializeObject(dbEntity,
-                        ObjectContext.GetObjectType(dbEntity.GetType()).Name, TypeAccessor.Create(dbEntity.GetType()));
+                    PanelJuror oldEntity = entity.DBSynch ?? dbEntity;
+                    au.OldValue = FastSerialize.SerializeObject(oldEntity,
+                        ObjectContext.GetObjectType(oldEntity.GetType()).Name, TypeAccessor.Create(oldEntity.GetType()));
                     _dbContext.Audits.Add(au);
                 }
 
@@ -130,6 +131,11 @@ namespace Jury.Infrastructure.Repositories
                 // A copy is taken so that removing responses inside the loop does not change the
                 // list being walked.
                 IList<QuestionnaireResponse> dbQuestionnaireResponses = dbEntity.QuestionnaireResponses.ToList();
+                // A juror already tracked is the edited instance itself, so the responses it no
+                // longer holds are found through its snapshot.
+                if (dbEntity == entity && entity.DBSynch != null)
+                    foreach (QuestionnaireResponse stored in entity.DBSynch.QuestionnaireResponses.Where(r => !dbQuestionnaireResponses.Any(i => i.Id == r.Id)).ToList())
+                        dbQuestionnaireResponses.Add(_dbContext.QuestionnaireResponses.Find(stored.Id));
 
                 //Delete children
                 foreach (QuestionnaireResponse QuestionnaireResponseInDB in dbQuestionnaireResponses)
@@ -177,9 +183,10 @@ namespace Jury.Infrastructure.Repositories
                                 ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name,
                                 TypeAccessor.Create(QuestionnaireResponse.GetType()));
 
-                            au.OldValue = FastSerialize.SerializeObject(QuestionnaireResponseInDB,
-                                ObjectContext.GetObjectType(QuestionnaireResponseInDB.GetType()).Name,
-                                TypeAccessor.Create(QuestionnaireResponseInDB.GetType()));
+                            QuestionnaireResponse oldResponse = entity.DBSynch?.QuestionnaireResponses.FirstOrDefault(r => r.Id == QuestionnaireResponseInDB.Id) ?? QuestionnaireResponseInDB;
+                            au.OldValue = FastSerialize.SerializeObject(oldResponse,
+                                ObjectContext.GetObjectType(oldResponse.GetType()).Name,
+                                TypeAccessor.Create(oldResponse.GetType()));
                             _dbContext.Audits.Add(au);
                         }
 
