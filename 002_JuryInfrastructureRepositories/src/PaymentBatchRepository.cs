@@ -70,6 +70,8 @@ namespace Jury.Infrastructure.Repositories
             // DBSynch is the snapshot from ById, including its checks; it is the basis for diffing
             // the child list below.
             PaymentBatch PaymentBatchInDB = entity.DBSynch;
+            PaymentBatch oldBatch = null;
+            List<PaymentCheck> storedChecks = null;
 
             if (PaymentBatchInDB == null)
                 PaymentBatchInDB = _dbContext.PaymentBatches.Include(t=>t.PaymentChecks).First(t => t.Id == entity.Id);
@@ -78,6 +80,14 @@ namespace Jury.Infrastructure.Repositories
                 // Attach only an untracked snapshot; a second instance with the same key would
                 // throw.
                 _dbContext.PaymentBatches.Attach(PaymentBatchInDB);
+            }
+            else if (ReferenceEquals(_dbContext.PaymentBatches.Local.First(e => e.Id == entity.Id), entity))
+            {
+                // The tracked instance already holds the new values; it stays the target, and the
+                // snapshot tells the old values and which checks were stored, for the diff below.
+                oldBatch = PaymentBatchInDB;
+                storedChecks = _dbContext.PaymentChecks.Local.Where(c => oldBatch.PaymentChecks.Any(s => s.Id == c.Id)).ToList();
+                PaymentBatchInDB = entity;
             }
             else
             {
@@ -107,7 +117,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = this._loggedinUserId,
                         ModifyDate = auditDateTime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(PaymentBatchInDB, ObjectContext.GetObjectType(PaymentBatchInDB.GetType()).Name, TypeAccessor.Create(PaymentBatchInDB.GetType()))
+                        OldValue = FastSerialize.SerializeObject(oldBatch ?? PaymentBatchInDB, ObjectContext.GetObjectType(PaymentBatchInDB.GetType()).Name, TypeAccessor.Create(PaymentBatchInDB.GetType()))
                     };
                     _dbContext.Audits.Add(newAudit);
                 }
@@ -122,7 +132,7 @@ namespace Jury.Infrastructure.Repositories
             {
                 // Snapshot to a list because Remove below changes the tracked collection during
                 // the loop.
-                var PaymentChecksInDB = PaymentBatchInDB.PaymentChecks.ToList();
+                var PaymentChecksInDB = storedChecks ?? PaymentBatchInDB.PaymentChecks.ToList();
                 foreach (var PaymentCheckInDB in PaymentChecksInDB)
                 {
                     // SingleOrDefault throws if the incoming list holds two checks with the same
@@ -154,7 +164,7 @@ namespace Jury.Infrastructure.Repositories
                                 ModifyByUserId = this._loggedinUserId,
                                 ModifyDate = auditDateTime,
                                 NewValue = FastSerialize.SerializeObject(PaymentCheck, ObjectContext.GetObjectType(PaymentCheck.GetType()).Name, TypeAccessor.Create(PaymentCheck.GetType())),
-                                OldValue = FastSerialize.SerializeObject(PaymentCheckInDB, ObjectContext.GetObjectType(PaymentCheckInDB.GetType()).Name, TypeAccessor.Create(PaymentCheckInDB.GetType()))
+                                OldValue = FastSerialize.SerializeObject(oldBatch?.PaymentChecks.First(s => s.Id == PaymentCheck.Id) ?? PaymentCheckInDB, ObjectContext.GetObjectType(PaymentCheckInDB.GetType()).Name, TypeAccessor.Create(PaymentCheckInDB.GetType()))
                             };
                             _dbContext.Audits.Add(newAudit);
                         }
@@ -220,7 +230,7 @@ namespace Jury.Infrastructure.Repositories
 
                         // Adding through the tracked batch's collection lets EF insert the check
                         // and link it to this batch.
-                        PaymentBatchInDB.PaymentChecks.Add(PaymentCheck);
+                        if (!ReferenceEquals(PaymentBatchInDB, entity)) PaymentBatchInDB.PaymentChecks.Add(PaymentCheck);
                     }
                 }
             }
