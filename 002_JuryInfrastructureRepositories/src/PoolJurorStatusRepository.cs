@@ -54,6 +54,7 @@ namespace Jury.Infrastructure.Repositories
             // When DBSynch is null, the row is loaded from the database, and First throws if no
             // row has this Id.
             PoolJurorStatus dbEntity = entity.DBSynch ?? _dbContext.PoolJurorStatuses.First(t => t.Id == entity.Id);
+            PoolJurorStatus oldEntity = dbEntity;
             
             // DBSynch is used as the original-value copy. It is attached only when the context
             // does not already track an entity with this Id, because EF6 throws when a second
@@ -101,7 +102,7 @@ namespace Jury.Infrastructure.Repositories
                     // OldValue must be serialized before SetValues on the next lines copies the
                     // new values onto dbEntity. Otherwise the audit would show the new values
                     // twice.
-                    auditRecord.OldValue = FastSerialize.SerializeObject(dbEntity, ObjectContext.GetObjectType(dbEntity.GetType()).Name, TypeAccessor.Create(dbEntity.GetType()));
+                    auditRecord.OldValue = FastSerialize.SerializeObject(oldEntity, ObjectContext.GetObjectType(oldEntity.GetType()).Name, TypeAccessor.Create(oldEntity.GetType()));
                     _dbContext.Audits.Add(auditRecord);
                 }
 
