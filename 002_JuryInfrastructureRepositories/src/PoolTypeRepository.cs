@@ -104,7 +104,8 @@ namespace Jury.Infrastructure.Repositories
           newAudit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
           // The old value is serialized before SetValues below copies the new values onto orig, so
           // the audit keeps the values from before the change.
-          newAudit.OldValue = FastSerialize.SerializeObject(orig, ObjectContext.GetObjectType(orig.GetType()).Name, TypeAccessor.Create(orig.GetType()));
+          PoolType old = entity.DBSynch ?? orig;
+          newAudit.OldValue = FastSerialize.SerializeObject(old, ObjectContext.GetObjectType(old.GetType()).Name, TypeAccessor.Create(old.GetType()));
           _dbContext.Audits.Add(newAudit);
         }
 
