@@ -72,7 +72,7 @@ namespace Jury.Infrastructure.Repositories
       else
       {
         // A tracked instance already exists, so that instance receives the new values and the
-        // snapshot is ignored.
+        // snapshot only supplies the old values for the audit.
         orig = _dbContext.QuestionnaireItems.First(t => t.Id == entity.Id);
       }
 
@@ -103,7 +103,8 @@ namespace Jury.Infrastructure.Repositories
           newAudit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
           // This is serialized before SetValues overwrites orig, so the audit keeps the values as
           // they were before the change.
-          newAudit.OldValue = FastSerialize.SerializeObject(orig, ObjectContext.GetObjectType(orig.GetType()).Name, TypeAccessor.Create(orig.GetType()));
+          QuestionnaireItem oldValues = entity.DBSynch ?? orig;
+          newAudit.OldValue = FastSerialize.SerializeObject(oldValues, ObjectContext.GetObjectType(oldValues.GetType()).Name, TypeAccessor.Create(oldValues.GetType()));
           _dbContext.Audits.Add(newAudit);
         }
 
