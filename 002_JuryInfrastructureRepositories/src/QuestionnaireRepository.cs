@@ -85,6 +85,7 @@ namespace Jury.Infrastructure.Repositories
             {
                 _dbContext.Questionnaires.Attach(DBEntity);
             }
+            var OldEntity = entity.DBSynch ?? DBEntity;
 
             // ReallyDirty, when it has a value, overrides Dirty. With ReallyDirty null the Dirty
             // flag decides.
@@ -117,7 +118,7 @@ namespace Jury.Infrastructure.Repositories
                     AuditEntity.ModifyByUserId = _loggedinUserId;
                     AuditEntity.ModifyDate = CurrentDateTime;
                     AuditEntity.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    AuditEntity.OldValue = FastSerialize.SerializeObject(DBEntity, ObjectContext.GetObjectType(DBEntity.GetType()).Name, TypeAccessor.Create(DBEntity.GetType()));
+                    AuditEntity.OldValue = FastSerialize.SerializeObject(OldEntity, ObjectContext.GetObjectType(OldEntity.GetType()).Name, TypeAccessor.Create(OldEntity.GetType()));
                     _dbContext.Audits.Add(AuditEntity);
                 }
 
