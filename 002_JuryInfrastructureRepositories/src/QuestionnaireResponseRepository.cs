@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
                     AuditEntity.ModifyByUserId = _loggedinUserId;
                     AuditEntity.ModifyDate = CurrentDateTime;
                     AuditEntity.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    AuditEntity.OldValue = FastSerialize.SerializeObject(DBEntity, ObjectContext.GetObjectType(DBEntity.GetType()).Name, TypeAccessor.Create(DBEntity.GetType()));
+                    AuditEntity.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? DBEntity, ObjectContext.GetObjectType(DBEntity.GetType()).Name, TypeAccessor.Create(DBEntity.GetType()));
                     _dbContext.Audits.Add(AuditEntity);
                 }
 
