@@ -51,11 +51,11 @@ namespace Jury.Infrastructure.Repositories
                     {
                         var jurorIds = string.Join(",", parameter.ParamValue.Split(',').Select(v => v.Trim())
                             .Where(v => { long n; return long.TryParse(v, out n); }));
-                        strSQLWithParams = strSQLWithParams.ToLower().Replace("=@" + parameter.Parameter.ToLower(),
+                        strSQLWithParams = ReplaceWhole(strSQLWithParams.ToLower(), "=@" + parameter.Parameter.ToLower(),
                             " IN (" + jurorIds + ")");
-                        strSQLWithParams = strSQLWithParams.ToLower().Replace("= @" + parameter.Parameter.ToLower(),
+                        strSQLWithParams = ReplaceWhole(strSQLWithParams.ToLower(), "= @" + parameter.Parameter.ToLower(),
                             " IN (" + jurorIds + ")");
-                        strSQLWithParams = strSQLWithParams.ToLower().Replace("=  @" + parameter.Parameter.ToLower(),
+                        strSQLWithParams = ReplaceWhole(strSQLWithParams.ToLower(), "=  @" + parameter.Parameter.ToLower(),
                             " IN (" + jurorIds + ")");
                     }
 
@@ -65,17 +65,17 @@ namespace Jury.Infrastructure.Repositories
                 else
                 {
                     string searchValue = "'@" + parameter.Parameter.ToLower();
-                    int idx = strSQLWithParams.ToLower().IndexOf(searchValue);
+                    int idx = IndexOfWhole(strSQLWithParams.ToLower(), searchValue);
                     while (idx > -1)
                     {
                         strSQLWithParams = strSQLWithParams.ToLower().Left(idx) + "'" +
                                            parameter.GetDefaultEmptyValue() + "' or 1=1 or '1'='" +
                                            strSQLWithParams.ToLower().Substring(idx + searchValue.Length);
-                        idx = strSQLWithParams.IndexOf(searchValue);
+                        idx = IndexOfWhole(strSQLWithParams, searchValue);
                     }
 
                     searchValue = "@" + parameter.Parameter.ToLower();
-                    idx = strSQLWithParams.ToLower().IndexOf(searchValue);
+                    idx = IndexOfWhole(strSQLWithParams.ToLower(), searchValue);
                     bool isClosing = false;
                     if (idx > 10)
                     {
@@ -93,7 +93,7 @@ namespace Jury.Infrastructure.Repositories
                     }
                     else
                     {
-                        strSQLWithParams = strSQLWithParams.ToLower().Replace("@" + parameter.Parameter.ToLower(),
+                        strSQLWithParams = ReplaceWhole(strSQLWithParams.ToLower(), "@" + parameter.Parameter.ToLower(),
                             parameter.GetDefaultEmptyValue() + " OR 1=1 ");
                     }
                 }
@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
 
             if (report.FilterReportByJurorID > 0)
             {
-                strSQLWithParams = strSQLWithParams.Replace("where",
+                strSQLWithParams = AddJurorFilter(strSQLWithParams,
                     "where j.Id = " + report.FilterReportByJurorID + " AND ");
             }
 
@@ -137,13 +137,65 @@ namespace Jury.Infrastructure.Repositories
                     if (sql[i] == '\'') quoteCount++;
                 }
 
+                int end = idx + placeholder.Length;
+                bool isWhole = end >= sql.Length || !IsIdentifierChar(sql[end]);
                 result.Append(sql, start, idx - start);
-                result.Append(quoteCount % 2 == 1 ? literal : FormatUnquotedValue(value));
-                start = idx + placeholder.Length;
+                result.Append(!isWhole ? placeholder : quoteCount % 2 == 1 ? literal : FormatUnquotedValue(value));
+                start = end;
             }
 
             result.Append(sql, start, sql.Length - start);
             return result.ToString();
+        }
+
+        private static bool IsIdentifierChar(char c)
+        {
+            return char.IsLetterOrDigit(c) || c == '_';
+        }
+
+        private static int IndexOfWhole(string sql, string placeholder, int start = 0)
+        {
+            int idx = sql.IndexOf(placeholder, start, StringComparison.Ordinal);
+            while (idx > -1 && idx + placeholder.Length < sql.Length && IsIdentifierChar(sql[idx + placeholder.Length]))
+                idx = sql.IndexOf(placeholder, idx + 1, StringComparison.Ordinal);
+            return idx;
+        }
+
+        private static string ReplaceWhole(string sql, string placeholder, string replacement)
+        {
+            for (int idx = IndexOfWhole(sql, placeholder); idx > -1; idx = IndexOfWhole(sql, placeholder, idx + replacement.Length))
+                sql = sql.Substring(0, idx) + replacement + sql.Substring(idx + placeholder.Length);
+            return sql;
+        }
+
+        private static string AddJurorFilter(string sql, string condition)
+        {
+            var result = new StringBuilder();
+            bool found = false;
+            int depth = 0;
+            bool inQuote = false;
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (c == '\'') inQuote = !inQuote;
+                else if (!inQuote && c == '(') depth++;
+                else if (!inQuote && c == ')') depth--;
+                else if (!inQuote && depth == 0 && string.CompareOrdinal(sql, i, "where", 0, 5) == 0
+                         && (i == 0 || !IsIdentifierChar(sql[i - 1]))
+                         && (i + 5 >= sql.Length || !IsIdentifierChar(sql[i + 5])))
+                {
+                    result.Append(condition);
+                    found = true;
+                    i += 4;
+                    continue;
+                }
+
+                result.Append(c);
+            }
+
+            // With no WHERE at the top level the juror's alias lies in a subquery, so every WHERE
+            // takes the filter as before.
+            return found ? result.ToString() : sql.Replace("where", condition);
         }
 
         private static string FormatUnquotedValue(string value)
