@@ -57,8 +57,8 @@ namespace Jury.Infrastructure.Repositories
 
             //تغییر رکورد به یک رکورد دیگر موجود بر روی سرور و به منظو حفظ خواص رکوردهای نال می بایست این مورد رعایت شود.
             var temp = entity.DBSynch;
-            // temp is the baseline for the audit's old values. With no DBSynch copy, the row is
-            // read from the database.
+            // The DBSynch copy, or temp when there is none, is the baseline for the audit's old
+            // values. With no DBSynch copy, the row is read from the database.
             if (temp == null)
             {
                 temp = _dbContext.ZipCodes.First(t => t.Id == entity.Id);
@@ -109,7 +109,8 @@ namespace Jury.Infrastructure.Repositories
                     eventEntity.ModifyByUserId = _loggedinUserId;
                     eventEntity.ModifyDate = currentDate;
                     eventEntity.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    eventEntity.OldValue = FastSerialize.SerializeObject(temp, ObjectContext.GetObjectType(temp.GetType()).Name, TypeAccessor.Create(temp.GetType()));
+                    var oldEntity = entity.DBSynch ?? temp;
+                    eventEntity.OldValue = FastSerialize.SerializeObject(oldEntity, ObjectContext.GetObjectType(oldEntity.GetType()).Name, TypeAccessor.Create(oldEntity.GetType()));
                     _dbContext.Audits.Add(eventEntity);
                 }
 
