@@ -63,6 +63,7 @@ namespace Jury.WPF.ImageViewer
             recEngine.OutputManager.WriteDirectText(recPageResult, recTextPath);
 
             recPageResult.Dispose();
+            recEngine.Dispose();
 
             // Text is read back before the temporary file is removed.
             string tex = System.IO.File.ReadAllText(recTextPath);
