@@ -546,7 +546,7 @@ namespace Jury.WPF.ImageViewer
                       heightDiff > widthDiff)
                     {
                         img.Height = printDialog.PrintableAreaHeight;
-                        img.Width = (printDialog.PrintableAreaWidth * hDivW);
+                        img.Width = (printDialog.PrintableAreaHeight * hDivW);
                     }
                     else
                     {
@@ -718,13 +718,18 @@ namespace Jury.WPF.ImageViewer
                 imGearPageView.Display.Page == null)
                 return;
             ImGearARTPage page = this._aRTPage;
+            var hiddenMarks = new System.Collections.Generic.List<ART.ImGearARTMark>();
             foreach (ART.ImGearARTMark mark in page)
             {
                 if (mark.Type == ART.ImGearARTMarkType.Rectangle &&
                     mark.Visible == false)
                 {
-                    page.MarkRemove(mark);
+                    hiddenMarks.Add(mark);
                 }
+            }
+            foreach (ART.ImGearARTMark mark in hiddenMarks)
+            {
+                page.MarkRemove(mark);
             }
         }
         private string CleanOCRData(string data)
@@ -1326,6 +1331,8 @@ namespace Jury.WPF.ImageViewer
         public void ChangeTextFont()
         {
             ART.ImGearARTPage page = this._aRTPage;
+            if (page == null)
+                return;
             foreach (ART.ImGearARTMark mark in page)
             {
                 if (page.MarkIsSelected(mark) &&
@@ -1399,7 +1406,7 @@ namespace Jury.WPF.ImageViewer
             ImGearARTPage page = this._aRTPage;
             // With no annotations there is nothing to burn in, so the stored image is left as it
             // is.
-            if (page.MarkCount == 0)
+            if (page == null || page.MarkCount == 0)
             {
                 return;
             }
