@@ -330,11 +330,6 @@ namespace Jury.WPF
                     return;
                 }
 
-                // History keeps two entries only. Navigating A, then B, then C leaves NextToLast
-                // as B and Last as C.
-                NextToLastWorkspaceNavigatedTo = LastWorkspaceNavigatedTo;
-                LastWorkspaceNavigatedTo = workspace;
-
                 if (_controls == null)
                 {
                     _controls = new List<KeyValuePair<string, UserControl>>();
@@ -373,6 +368,7 @@ namespace Jury.WPF
                     // instance. Removing their entry here would unsubscribe the same object that
                     // is about to be shown again.
                     case Workspace.Excusals:
+                    case Workspace.Import:
                     case Workspace.Home:
                     case Workspace.Pools:
                     case Workspace.CheckIn:
@@ -785,6 +781,11 @@ namespace Jury.WPF
                         height = 0;
                         break;
                 }
+
+                // History keeps two entries only. Navigating A, then B, then C leaves NextToLast
+                // as B and Last as C.
+                NextToLastWorkspaceNavigatedTo = LastWorkspaceNavigatedTo;
+                LastWorkspaceNavigatedTo = workspace;
 
                 (System.Windows.Application.Current.MainWindow as MainWindow).ContentHolder.Children.Clear();
                 (System.Windows.Application.Current.MainWindow as MainWindow).ContentHolder.Children.Add(control);
