@@ -1289,9 +1289,8 @@ namespace Jury.WPF
                 else
                 {
                     System.Net.Mail.Attachment[] attachmentsAry = new System.Net.Mail.Attachment[] { new System.Net.Mail.Attachment(new MemoryStream(ba), attachmentName) };
-                    // The attachment path passes false for the HTML flag, so an HTML body is sent
-                    // as plain text when an attachment is given.
-                    EmailClient.SendEmail(email, name, subject, body, attachmentsAry, server, false, fromEmailAddress, fromEmailName);
+                    // The attachment path passes the same HTML flag as the plain path.
+                    EmailClient.SendEmail(email, name, subject, body, attachmentsAry, server, htmlBodyisHTML, fromEmailAddress, fromEmailName);
                 }
             }
         }
