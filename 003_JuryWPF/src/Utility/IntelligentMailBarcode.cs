@@ -18,6 +18,8 @@ namespace Jury.WPF.Utility
             StringBuilder buf = new StringBuilder(65);
 
             int i = USPS4CB(TrackingNumber, RouteNumber, buf);
+            if (i != 0)
+                throw new InvalidOperationException("Barcode encoding failed with error code " + i + ".");
 
 			// BEL characters are trimmed from both ends of the output.
 			return buf.ToString().Trim(new Char[] { '\x07' });
