@@ -132,9 +132,9 @@ namespace ViewModelExportGridToFileFormat
                     // The format string has no placeholders, so the name is always this fixed
                     // text.
                     string ReportName = string.Format("TaxSmart", new object[0]).Replace(" ", "_");
-                    // Arguments are joined with spaces and not quoted, so the file paths must not
-                    // contain spaces.
-                    Process.Start(tWhichExe, ReportName + " " + dataFileName + " " + columnWidthFileName);
+                    // Arguments are joined with spaces; the file paths are quoted, since the temp
+                    // folder can contain spaces.
+                    Process.Start(tWhichExe, ReportName + " \"" + dataFileName + "\" \"" + columnWidthFileName + "\"");
                 }
             }
             else
@@ -294,10 +294,9 @@ namespace ViewModelExportGridToFileFormat
                 // fileType is passed but not used here, so the widths file is always .csv.
                 rtnColumCountFile = string.Format("LM_{0}_{1}_ColumnWidths.csv", tSearch, _LastSearchTypeCounter, fileType).Replace(" ", string.Empty);
 
-                // Spaces in the temp path become underscores as well, so the result can name a
-                // folder that does not exist.
-                rtnDataFile = Path.Combine(System.IO.Path.GetTempPath(), rtnDataFile).Replace(" ", "_");
-                rtnColumCountFile = Path.Combine(System.IO.Path.GetTempPath(), rtnColumCountFile).Replace(" ", "_");
+                // Only spaces in the file names become underscores; the temp path is kept as it is.
+                rtnDataFile = Path.Combine(System.IO.Path.GetTempPath(), rtnDataFile.Replace(" ", "_"));
+                rtnColumCountFile = Path.Combine(System.IO.Path.GetTempPath(), rtnColumCountFile.Replace(" ", "_"));
                 try
                 {
                     if (File.Exists(rtnDataFile))
