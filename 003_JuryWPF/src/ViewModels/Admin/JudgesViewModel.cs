@@ -264,6 +264,8 @@ namespace Jury.WPF.ViewModels.Admin
 
         private void Delete()
         {
+            if (SelectedJudge == null)
+            { return; }
             if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedJudge.JudgeName + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo) == MessageboxService.GenericMessageBoxResult.No)
             { return; }
             try
