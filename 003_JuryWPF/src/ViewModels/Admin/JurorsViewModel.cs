@@ -261,6 +261,7 @@ namespace Jury.WPF.ViewModels.Admin {
                     // entry of the new juror instead of keeping items from the previous one.
                     this.SelectedNote = null;
                     this.SelectedHistory = null;
+                    this.SelectedDocument = null;
 
                     if (_selectedJuror == null) {
                         this.ID = "";
@@ -679,6 +680,7 @@ namespace Jury.WPF.ViewModels.Admin {
             List<PoolJuror> pjs = ServiceAgent.ServiceLocator.JurorManagementService.GetLastPoolJurorsForJuror(_selectedJuror.Id);
             if (pjs == null || pjs.Count == 0) {
                 _poolJuror = null;
+                this.SelectedPool = null;
                 return;
             }
 
@@ -686,6 +688,7 @@ namespace Jury.WPF.ViewModels.Admin {
             // current pool.
             if (!pjs.Any(t => t.MovedToPoolId.GetValueOrDefault() == 0)) {
                 _poolJuror = null;
+                this.SelectedPool = null;
                 return;
             }
 
