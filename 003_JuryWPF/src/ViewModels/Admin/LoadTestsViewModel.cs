@@ -391,7 +391,7 @@ namespace Jury.WPF.ViewModels.Admin {
                   }
                   break;
             }
-         } while(!testPerformed);
+         } while(!testPerformed && (PerformanceTest || LoadTest || StressTest));
          // This yields once per test, which is where a Stop click gets processed.
          DoEvents();
       }
