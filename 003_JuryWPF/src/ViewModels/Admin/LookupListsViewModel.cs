@@ -307,10 +307,15 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save LookupList - Start " + SelectedLookupList);
 
-                // The service returns the stored copy. Assigning it back replaces the row instance
-                // held in the selection field, while the LookupLists collection keeps its existing
-                // item.
-                SelectedLookupList = ServiceLocator.LookupListService.ModifyAndUpdateDBCopy(SelectedLookupList);
+                // The service returns the stored copy. It replaces the row instance both in the
+                // LookupLists collection and in the selection field, so the grid edits that copy.
+                var saved = ServiceLocator.LookupListService.ModifyAndUpdateDBCopy(SelectedLookupList);
+                var savedIndex = LookupLists.IndexOf(SelectedLookupList);
+                if (savedIndex >= 0)
+                {
+                    LookupLists[savedIndex] = saved;
+                }
+                SelectedLookupList = saved;
 
                 TraceLogging.LogInfo("Save LookupList - End");
             }
