@@ -248,7 +248,11 @@ namespace Jury.WPF.ViewModels.Admin
                 // The service returns the stored report, which replaces the selection so new
                 // parameters come back with their database ids; the setter also clears the
                 // selected parameter.
-                SelectedReport = ServiceLocator.ReportService.ModifyAndUpdateDBCopy(SelectedReport);
+                Report saved = ServiceLocator.ReportService.ModifyAndUpdateDBCopy(SelectedReport);
+                int idx = Reports.IndexOf(SelectedReport);
+                if (idx >= 0)
+                    Reports[idx] = saved;
+                SelectedReport = saved;
                 TraceLogging.LogInfo("Save Report - End");
 
                 // Clearing the shared list and publishing RefreshReports makes other screens
@@ -898,6 +902,8 @@ namespace Jury.WPF.ViewModels.Admin
             SaveChild();
             NavigationController.ShowReportImportWindow();
             Reports = null;
+            SelectedReport = null;
+            _last = null;
             Singleton.Reports = null;
             GetEvent<RefreshReports>().Publish(true);
         }
