@@ -289,9 +289,15 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save PanelJurorStatus - Start " + SelectedPanelJurorStatus);
 
-                // The saved copy returned by the service replaces the selection. The collection
-                // keeps its existing item.
-                SelectedPanelJurorStatus = ServiceLocator.PanelJurorStatusService.ModifyAndUpdateDBCopy(SelectedPanelJurorStatus);
+                // The saved copy returned by the service replaces the selection and the matching
+                // item in the collection.
+                var saved = ServiceLocator.PanelJurorStatusService.ModifyAndUpdateDBCopy(SelectedPanelJurorStatus);
+                var savedIndex = PanelJurorStatuss.IndexOf(SelectedPanelJurorStatus);
+                if (savedIndex >= 0)
+                {
+                    PanelJurorStatuss[savedIndex] = saved;
+                }
+                SelectedPanelJurorStatus = saved;
 
                 TraceLogging.LogInfo("Save PanelJurorStatus - End");
             }
