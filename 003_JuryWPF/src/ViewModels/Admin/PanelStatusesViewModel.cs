@@ -288,9 +288,14 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save PanelStatus - Start " + SelectedPanelStatus);
 
-                // The saved copy from the service replaces the selection. The collection item
-                // stays the same.
-                SelectedPanelStatus = ServiceLocator.PanelStatusService.ModifyAndUpdateDBCopy(SelectedPanelStatus);
+                // The saved copy from the service replaces the selection and the collection item.
+                var saved = ServiceLocator.PanelStatusService.ModifyAndUpdateDBCopy(SelectedPanelStatus);
+                var index = PanelStatuss.IndexOf(SelectedPanelStatus);
+                if (index >= 0)
+                {
+                    PanelStatuss[index] = saved;
+                }
+                SelectedPanelStatus = saved;
 
                 TraceLogging.LogInfo("Save PanelStatus - End");
             }
