@@ -328,8 +328,9 @@ namespace Jury.WPF.ViewModels.Admin
 
         void Delete()
         {
-            // Assumes an entry is selected. Anything other than an explicit No proceeds with the
-            // delete.
+            // Does nothing when no entry is selected. Anything other than an explicit No proceeds
+            // with the delete.
+            if (this.SelectedPanelType == null) return;
             if (this._messageBoxService.Show("Are you sure you want to delete: "
                 + this.SelectedPanelType.Description + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo, null, false) == MessageboxService.GenericMessageBoxResult.No)
             {
