@@ -276,6 +276,7 @@ namespace Jury.WPF.ViewModels.Admin
         void Delete()
         {
             // Requires a selection. Any answer other than No goes ahead with the delete.
+            if (this.SelectedPoolJurorStatus == null) return;
             if (this._messageBoxService.Show("Are you sure you want to delete: "
                 + this.SelectedPoolJurorStatus.Description + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo, null, false) == MessageboxService.GenericMessageBoxResult.No)
             {
@@ -286,6 +287,7 @@ namespace Jury.WPF.ViewModels.Admin
                 _deleting = true;
                 // The index is captured before deletion so that the same slot is removed locally.
                 int index = this.PoolJurorStatuss.IndexOf(this.SelectedPoolJurorStatus);
+                if (index < 0) index = this.PoolJurorStatuss.IndexOf(this.PoolJurorStatuss.FirstOrDefault(s => s.Id == this.SelectedPoolJurorStatus.Id));
                 ServiceLocator.PoolJurorStatusService.Delete(this.SelectedPoolJurorStatus);
                 this.PoolJurorStatuss.RemoveAt(index);
                 // Clearing the selection makes the getter fall back to the first remaining entry.
