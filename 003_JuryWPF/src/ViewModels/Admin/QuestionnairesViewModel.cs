@@ -121,6 +121,7 @@ namespace Jury.WPF.ViewModels.Admin
 			NavigationController.ShowQuestionnaireImportWindow();
 			//Need to cause questionnaires to be reloaded.
 			this.Questionnaires = null;
+			SelectedQuestionnaire = null;
 		}
 		#endregion
 
@@ -631,13 +632,13 @@ namespace Jury.WPF.ViewModels.Admin
 
 		private void DeleteChild()
 		{
-			// The item is removed only from the in-memory list. It is kept in the store when the
-			// next Save runs.
+			// The item is removed from the in-memory list; the next Save deletes it from the store.
 			MessageboxService.GenericMessageBoxResult result = _messageBoxService.Show("Are you sure you want to delete this item?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo);
 			if(result == MessageboxService.GenericMessageBoxResult.No)
 				return;
 
 			SelectedQuestionnaire.QuestionnaireItems.Remove(SelectedQuestionnaireItem);
+			SelectedQuestionnaireItem = null;
 		}
 		#endregion
 
