@@ -215,9 +215,12 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save Right - Start " + SelectedRight?.ToString());
 
-                // The service returns the stored right, and it replaces the edited instance so
-                // later saves use the refreshed copy.
-                SelectedRight = ServiceLocator.RightService.ModifyAndUpdateDBCopy(SelectedRight);
+                // The service returns the stored right, and it replaces the edited instance in the
+                // list and the selection so later saves use the refreshed copy.
+                var saved = ServiceLocator.RightService.ModifyAndUpdateDBCopy(SelectedRight);
+                int savedIndex = Rights.IndexOf(SelectedRight);
+                if (savedIndex >= 0) Rights[savedIndex] = saved;
+                SelectedRight = saved;
                 TraceLogging.LogInfo("Save Right - End");
             }
             finally
@@ -309,8 +312,9 @@ namespace Jury.WPF.ViewModels.Admin
         private bool _deleting = false;
         private void Delete()
         {
-            // Reads SelectedRight.RightName with no null check. The getter returns null only when
-            // the list is empty.
+            // The getter returns null only when the list is empty, and then there is nothing to
+            // delete.
+            if (SelectedRight == null) return;
             if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedRight.RightName + "?", "Confirm Delete",
                     MessageboxService.GenericMessageBoxButton.YesNo) == MessageboxService.GenericMessageBoxResult.No)
             { return; }
