@@ -328,6 +328,7 @@ namespace Jury.WPF.ViewModels.Admin
         private bool _deleting = false;
         private void Delete()
         {
+            if (SelectedRole == null) return;
             if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedRole.RoleName + "?", "Confirm Delete",
                     MessageboxService.GenericMessageBoxButton.YesNo) == MessageboxService.GenericMessageBoxResult.No)
             { return; }
