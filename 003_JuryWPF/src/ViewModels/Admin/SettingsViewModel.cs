@@ -305,6 +305,9 @@ namespace Jury.WPF.ViewModels.Admin
 
 		private void Delete()
 		{
+			if (this.SelectedSetting == null)
+				return;
+
 			if (_messageBoxService.Show("Are you sure you want to delete: " + this.SelectedSetting.SettingKey + "?", "Confirm Delete",
                 Jury.WPF.ClientServices.MessageboxService.GenericMessageBoxButton.YesNo, null, false) == Jury.WPF.ClientServices.MessageboxService.GenericMessageBoxResult.No)
 				return;
