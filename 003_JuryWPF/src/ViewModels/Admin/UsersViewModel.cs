@@ -296,12 +296,17 @@ namespace Jury.WPF.ViewModels.Admin
 
 
 			// The name is repaired here even when the caller only asked whether a duplicate
-			// exists. Restoring _oldUserName can loop without end if the old name also clashes
-			// with another user.
+			// exists. If the old name also clashes with another user, it is dropped and "X" is
+			// appended instead.
 			while (Users.Count(t => t.UserName.CompareValue() == SelectedUser.UserName.CompareValue()) > 1)
 			{
 				if (_oldUserName.IsEmpty())
 				{
+					SelectedUser.UserName += "X";
+				}
+				else if (SelectedUser.UserName == _oldUserName)
+				{
+					_oldUserName = "";
 					SelectedUser.UserName += "X";
 				}
 				else
@@ -455,8 +460,11 @@ namespace Jury.WPF.ViewModels.Admin
 			}
 			var user = SelectedUser.CopyWithoutIDs();
 			user.UserName += "Copy";
-			// "Copy" is appended to the username, but the copy is not run through the uniqueness
-			// check before it is added.
+			// "Copy" is appended to the username, then "X" until it matches no loaded user.
+			while (Users.Any(t => t.UserName.CompareValue() == user.UserName.CompareValue()))
+			{
+				user.UserName += "X";
+			}
 			user = ServiceLocator.UserService.Add(user);
 			Users.Add(user);
 
