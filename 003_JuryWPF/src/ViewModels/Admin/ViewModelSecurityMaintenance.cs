@@ -487,13 +487,13 @@ namespace Jury.WPF.ViewModels.Admin
                             if (_baseRoleUser.Any(t => t.RoleId == r.Id && _selectedUser.Id == t.UserId))
                             {
                                 Roles.Add(r);
-                                foreach (Right rt in _baseRights)
-                                {
-                                    if (_baseRoleRight.Where(t => t.RoleId == r.Id && rt.Id == t.RightId).FirstOrDefault() != null)
-                                    {
-                                        Rights.Add(rt);
-                                    }
-                                }
+                            }
+                        }
+                        foreach (Right rt in _baseRights)
+                        {
+                            if (_baseRoleRight.Any(t => rt.Id == t.RightId && Roles.Any(ro => ro.Id == t.RoleId)))
+                            {
+                                Rights.Add(rt);
                             }
                         }
                     }
@@ -660,7 +660,7 @@ namespace Jury.WPF.ViewModels.Admin
                                 Roles.Add(r);
                                 foreach (User u in _baseUsers)
                                 {
-                                    if (_baseRoleUser.Where(t => t.RoleId == r.Id && t.UserId == u.Id).FirstOrDefault() != null)
+                                    if (_baseRoleUser.Where(t => t.RoleId == r.Id && t.UserId == u.Id).FirstOrDefault() != null && !Users.Contains(u))
                                     {
                                         Users.Add(u);
                                     }
