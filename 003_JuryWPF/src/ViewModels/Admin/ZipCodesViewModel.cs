@@ -302,7 +302,10 @@ namespace Jury.WPF.ViewModels.Admin
         bool _deleting = false;
         private void Delete()
         {
-            // SelectedZipCode must not be null here; an empty list reaches ZipCode1 on null.
+            // An empty list leaves SelectedZipCode null, so there is nothing to delete.
+            if (SelectedZipCode == null)
+                return;
+
             var res = _messageBoxService.Show("Are you sure you want to delete: " + SelectedZipCode.ZipCode1 + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo);
             if (res == MessageboxService.GenericMessageBoxResult.No) return;
             try
