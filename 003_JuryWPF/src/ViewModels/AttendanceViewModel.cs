@@ -875,7 +875,7 @@ namespace Jury.WPF.ViewModels
 
         private void ShowPanelJurorReport()
         {
-            if (SelectedPool == null)
+            if (SelectedPool == null || SelectedPanel == null)
             {
                 _messageBoxService.Show("A Panel must be open to run this report", "Panel Not Open");
                 return;
@@ -892,6 +892,11 @@ namespace Jury.WPF.ViewModels
         /// </summary>
         private void ShowReport(string programcontrol, string param, string value, bool selelctedJurors = false)
         {
+            if (SelectedPanelAttendance == null)
+            {
+                _messageBoxService.Show("An Attendance Date must be selected to run this report", "Attendance Date Not Selected");
+                return;
+            }
             try
             {
                 IsBusy = true;
@@ -1231,7 +1236,7 @@ namespace Jury.WPF.ViewModels
             if (SelectedPanelAttendance != null)
             {
                 // Runs only when the bound value differs from the last recorded state. Note that
-                // _lastPartialDayState is not updated here, only when an attendance is selected.
+                // _lastPartialDayState is updated here only after jurors are updated, and also when an attendance is selected.
                 if (SelectedPanelAttendance.PartialDay.GetValueOrDefault() != _lastPartialDayState)
                 {
                     bool paid = false;
@@ -1262,6 +1267,7 @@ namespace Jury.WPF.ViewModels
                         {
                             p.PartialDay = SelectedPanelAttendance.PartialDay.GetValueOrDefault();
                         }
+                        _lastPartialDayState = SelectedPanelAttendance.PartialDay.GetValueOrDefault();
                     }
 
                 }
