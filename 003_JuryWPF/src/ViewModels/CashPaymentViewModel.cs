@@ -382,9 +382,10 @@ namespace Jury.WPF.ViewModels
             List<PoolJuror> pjs = ServiceLocator.JurorManagementService.GetLastPoolJurorsForJuror(jurors[0].Id);
             // Takes the pool juror with the highest Id among those not moved to another pool, e.g.
             // ids 7 (moved) and 5 and 9 (not moved) give 9.
-            _poolJuror = pjs.FirstOrDefault(t => t.Id == pjs
+            _poolJuror = pjs
                     .Where(r => r.MovedToPoolId.GetValueOrDefault() == 0)
-                    .Max(x => x.Id));
+                    .OrderByDescending(x => x.Id)
+                    .FirstOrDefault();
 
             return jurors[0];
         }
@@ -503,9 +504,10 @@ namespace Jury.WPF.ViewModels
                 List<PoolJuror> pjs = ServiceLocator.JurorManagementService.GetLastPoolJurorsForJuror(SelectedJuror.Id);
                 // Same rule as GetJurorByDLNumber: the highest Id among pool jurors not moved to
                 // another pool.
-                _poolJuror = pjs.FirstOrDefault(t => t.Id == pjs
+                _poolJuror = pjs
                     .Where(r => r.MovedToPoolId.GetValueOrDefault() == 0)
-                    .Max(x => x.Id));
+                    .OrderByDescending(x => x.Id)
+                    .FirstOrDefault();
 
                 // If we just started on this screen, don't get the payment data yet...
                 if (dlnumber.IsEmpty())
