@@ -1644,6 +1644,11 @@ namespace Jury.WPF.ViewModels
         }
         private void PrintVenireList()
         {
+            if (SelectedPool == null)
+            {
+                _messageBoxService.Show("A Pool must be open to run this report", "Pool Not Open");
+                return;
+            }
             ShowReport(Singleton.GetReportProgramControlForPoolType(SelectedPool, "venirelist"), "poolid", SelectedPool.Id.ToString(), false);
         }
 
@@ -1854,7 +1859,10 @@ namespace Jury.WPF.ViewModels
             newJuror.JurorNumber = highestNumber;
 
             newJuror.PoolId = SelectedPool.Id;
+            PoolJuror unsavedJuror = newJuror;
             newJuror = ServiceLocator.PoolJurorService.ModifyAndUpdateDBCopy(newJuror);
+            SelectedPool.PoolJurors.Remove(unsavedJuror);
+            SelectedPool.PoolJurors.Add(newJuror);
             
             j.AddHistory(ConnectionSingleton.Instance.ActiveConnection.UserID, "Juror Moved Pools", "Changed From PoolID: " + this._addPoolID.ToString() + " To Pool " + SelectedPool.Id.ToString() + (Singleton.Setting.ShowPoolDescriptionInGrid ? " " + SelectedPool.Description.NullSafeTrim() : "") + "; Juror Number " + newJuror.JurorNumber.GetValueOrDefault().ToString(), newJuror.Id, 0, 0);
             newJuror.Juror = ServiceLocator.JurorService.ModifyAndUpdateDBCopy(j);
