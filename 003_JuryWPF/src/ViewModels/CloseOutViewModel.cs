@@ -629,6 +629,11 @@ namespace Jury.WPF.ViewModels
         {
             // Uses whichever close-out is selected when the menu item is clicked, not when the
             // menu was built.
+            if (SelectedCloseOut == null)
+            {
+                _messageBoxService.Show("Please Select a closeout.", "Closeout Not Selected");
+                return;
+            }
             ShowReportMain(programcontrol, "closeoutid", SelectedCloseOut.Id.ToString());
         }
 
