@@ -778,6 +778,10 @@ namespace Jury.WPF.ViewModels
                     TraceLogging.LogInfo(display);
 
                 }
+                catch (Exception ex)
+                {
+                    TraceLogging.LogInfo("Import Jurors failed: " + ex.ToString());
+                }
                 finally
                 {
                     _stopUpdateChecks = true;
