@@ -14,7 +14,7 @@ namespace Jury.WPF.ViewModels
 
             string[] myConverterParameter = System.Convert.ToString(parameter).Split('|');
 
-            return System.Convert.ToDouble(enabled ? myConverterParameter[1] : myConverterParameter[0]);
+            return System.Convert.ToDouble(enabled ? myConverterParameter[1] : myConverterParameter[0], CultureInfo.InvariantCulture);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
