@@ -552,7 +552,7 @@ namespace Jury.WPF.ViewModels
                     }
                     if (Singleton.Setting.ShowAltKioskView == false)
                     {
-                        if (jurorPreivouslyCheckedIn == false)
+                        if ((jurorPreivouslyCheckedIn == false) && (SelectedPoolJuror.OnlineCheckedIn.GetValueOrDefault() == false))
                         {
                             if (ShowKioskEmployeerPays == true)
                             {
