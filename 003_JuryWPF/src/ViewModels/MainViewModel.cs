@@ -47,9 +47,8 @@ namespace Jury.WPF.ViewModels
             set
             {
                 _isBusy = value;
-                // PropertyChanged is raised with no null check, so setting this before any binding
-                // has subscribed throws.
-                PropertyChanged(this, new PropertyChangedEventArgs("IsBusy"));
+                // PropertyChanged is raised only once a binding has subscribed.
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("IsBusy"));
             }
         }
 
@@ -59,7 +58,7 @@ namespace Jury.WPF.ViewModels
             set
             {
                 _homeMenuSize = value;
-                PropertyChanged(this, new PropertyChangedEventArgs("HomeMenuSize"));
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("HomeMenuSize"));
             }
         }
 
@@ -69,7 +68,7 @@ namespace Jury.WPF.ViewModels
             set
             {
                 _menuVisible = value;
-                PropertyChanged(this, new PropertyChangedEventArgs("MenuVisible"));
+                if (PropertyChanged != null) PropertyChanged(this, new PropertyChangedEventArgs("MenuVisible"));
                 // Only showing the menu starts the timer; collapsing it leaves any running timer
                 // alone, and a later tick then hides a menu that is already hidden.
                 if (_menuVisible == Visibility.Visible)
