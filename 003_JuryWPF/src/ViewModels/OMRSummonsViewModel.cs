@@ -317,6 +317,11 @@ namespace Jury.WPF.ViewModels
                 // successful attach.
                 var pooljuror = GetSetJuror(SelectedItem.Image, SelectedItem, jurorid);
 
+                if (pooljuror?.Juror == null)
+                {
+                    SelectedItem.JurorId = 0;
+                }
+
                 OMRAndSave(SelectedItem.Image, SelectedItem, pooljuror);
 
                 RaisePropertyChanged("SetJurorVisibility");
@@ -461,7 +466,7 @@ namespace Jury.WPF.ViewModels
 
             OMRAndSave(bytes, item, pooljuror);
 
-            ScannedItems.Add(item);
+            _window.Dispatcher.Invoke(() => ScannedItems.Add(item));
         }
 
         private void OMRAndSave(Byte[] bytes, OMRItem item, OMRPoolJuror pooljuror)
@@ -815,6 +820,7 @@ namespace Jury.WPF.ViewModels
                     // disposes it later.
                     MemoryStream ms = new MemoryStream();
                     bitmap.Save(ms, ImageFormat.Png);
+                    ms.Position = 0;
                     src.StreamSource = ms;
                 }
             }
