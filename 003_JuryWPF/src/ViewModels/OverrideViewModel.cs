@@ -71,7 +71,7 @@ namespace Jury.WPF.ViewModels
             {
                 using (var context = new PrincipalContext(ContextType.Domain))
                 {
-                    approved = context.ValidateCredentials(Login, Password, ContextOptions.Negotiate);
+                    approved = !string.IsNullOrEmpty(Password) && context.ValidateCredentials(Login, Password, ContextOptions.Negotiate);
                     if (u == null || !(u.Active ?? false)) approved = false;
                 }
             }
