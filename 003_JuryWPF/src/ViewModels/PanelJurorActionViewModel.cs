@@ -268,7 +268,10 @@ namespace Jury.WPF.ViewModels
             {
                 Permanent = SelectedJurorStatus.DefaultPermanent;
                 Reschedule = SelectedJurorStatus.Reschedule.GetValueOrDefault();
-                ExcuseEndDate = ExcuseStartDate.Value.AddMonths(SelectedJurorStatus.Days.GetValueOrDefault());
+                if (ExcuseStartDate.HasValue)
+                {
+                    ExcuseEndDate = ExcuseStartDate.Value.AddMonths(SelectedJurorStatus.Days.GetValueOrDefault());
+                }
             }
         }
 
