@@ -553,7 +553,7 @@ namespace Jury.WPF.ViewModels
                 _addingJurors = true;
                 DateTime s = DateTime.Now;
                 if (SelectedPanel != null) Jury.Domain.TraceLogging.LogInfo(string.Format("AddJurorsToPanel Start PanelId={0}", SelectedPanel?.Id));
-                if (SelectedPool == null) return;
+                if (SelectedPool == null || SelectedPanel == null) return;
                 if (SelectedPoolGroup == null)
                 {
                     _messageBoxService.Show("Please select which Pool Group to Draw Jurors From", "Pool Group Not Selected");
