@@ -831,6 +831,7 @@ namespace Jury.WPF.ViewModels
                 {
                     // Rows the service marks as not found are reported by their imported text.
                     vouchers.Add(c.ImportedValues);
+                    continue;
                 }
                 if (updpaymentbatchids.Contains(c.PaymentBatchIDValue) == false)
                 {
