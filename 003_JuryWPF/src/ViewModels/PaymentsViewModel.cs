@@ -295,7 +295,7 @@ namespace Jury.WPF.ViewModels
 
                 // This is a second pass over PoolJurors. If the attendance is also found here, it
                 // replaces the one restored from the check. SelectedPoolJuror.CommonAttendances is
-                // not null-checked in this loop, unlike in the check pass above.
+                // null-checked in this loop, as in the check pass above.
                 if (!pjInstanceID.Equals(Guid.Empty))
                 {
                     foreach (PoolJuror pj in PoolJurors)
@@ -304,12 +304,15 @@ namespace Jury.WPF.ViewModels
                         {
                             SelectedPoolJuror = pj;
 
-                            foreach(CommonAttendance ca in SelectedPoolJuror.CommonAttendances)
+                            if (SelectedPoolJuror.CommonAttendances != null)
                             {
-                                if(ca.InstanceID == caInstanceID)
+                                foreach(CommonAttendance ca in SelectedPoolJuror.CommonAttendances)
                                 {
-                                    SelectedCommonAttendance = ca;
-                                    break;
+                                    if(ca.InstanceID == caInstanceID)
+                                    {
+                                        SelectedCommonAttendance = ca;
+                                        break;
+                                    }
                                 }
                             }
                             break;
