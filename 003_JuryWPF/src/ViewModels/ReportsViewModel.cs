@@ -1114,6 +1114,11 @@ namespace Jury.WPF.ViewModels
             {
                 return;
             }
+            if (_jurorIds.IsEmpty() || jurorids.Length == 0)
+            {
+                _messageBoxService.Show("No Jurors Found", "Nothing Selected");
+                return;
+            }
             if (dt.Columns.Contains("subject"))
             {
                 subject = dt.Rows[0]["subject"].ToString().NullSafeTrim();
@@ -1148,12 +1153,6 @@ namespace Jury.WPF.ViewModels
                     _messageBoxService.Show("This report is not currently configured to allow bulk emailing/texting Jurors, report needs (email subject and body parameters) or (textmessage parameters) to be setup to allow this.", "Report Not Setup for Bulk Emailing/Texting Jurors");
                     return;
                 }
-            }
-
-            if (_jurorIds.IsEmpty() || jurorids.Length == 0)
-            {
-                _messageBoxService.Show("No Jurors Found", "Nothing Selected");
-                return;
             }
 
             _jurorsEmailed = new List<Juror>();
@@ -1503,9 +1502,9 @@ namespace Jury.WPF.ViewModels
                 dt = _dataTable;
             }
 
-            if (dt.Columns.Contains("textmessage"))
+            if (dt.Columns.Contains("textingmessage"))
             {
-                textmessage = dt.Rows[0]["textmessage"].ToString().NullSafeTrim();
+                textmessage = dt.Rows[0]["textingmessage"].ToString().NullSafeTrim();
             }
             if (SelectedReport.TextMessageParameterSet)
             {
