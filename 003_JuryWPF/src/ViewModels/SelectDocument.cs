@@ -26,7 +26,7 @@ namespace Jury.WPF.ViewModels
         private ObservableCollection<DocumentType> _DocumentTypes;
         private DocumentType _selectedDocumentType;
 
-        public event PropertyChangedEventHandler PropertyChanged;
+        public event PropertyChangedEventHandler PropertyChanged = delegate { };
 
         public SelectDocumentParms Parms
         {
