@@ -219,9 +219,13 @@ namespace Jury.WPF.ViewModels
                     _poolJurors = new ObservableCollection<PoolJuror>();
                     foreach (var poolJuror in Pool.PoolJurors)
                     {
-                        // This branch ignores attendance, group and the inactive filter. It only
-                        // drops excused jurors and those already on the panel.
+                        // This branch ignores attendance and group. It only drops excused jurors,
+                        // inactive jurors and those already on the panel.
                         if (HideExcusedJurors && poolJuror.Excused.GetValueOrDefault())
+                        {
+                            continue;
+                        }
+                        if (HideInActiveJurors && !poolJuror.Active.GetValueOrDefault())
                         {
                             continue;
                         }
