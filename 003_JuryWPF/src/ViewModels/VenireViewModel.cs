@@ -1024,7 +1024,7 @@ namespace Jury.WPF.ViewModels
                 }
 
                 //check to see if there are enough jurors in master if being called from service pool
-                if (SelectedPool.IsServicePool)
+                if (SelectedPool.IsServicePool && SelectedPool.PoolJurors.Count == 0)
                 {
                     if (SelectedPool.Size.GetValueOrDefault() > SelectedPool.MasterPool.MetricAvailableForService)
                     {
@@ -3965,7 +3965,10 @@ namespace Jury.WPF.ViewModels
         private void NCOAExecute(bool updateJurors = false)
         {
             if (SelectedPool == null || SelectedPool.PoolJurors.Count == 0)
+            {
+                IsBusy = false;
                 return;
+            }
 
             AddressLookupResult parm = SelectedPool.GetAddressLookup();
             parm.TestModeUpdateJurorAddresses = updateJurors;
