@@ -110,15 +110,14 @@ namespace Jury.WPF.ViewModels
                 string auditDisplay = item.CreateDate.ToString("yyyy-MM-dd HH:mm:ss") + " : " + tableHeader + (item.TableId ?? 0) + " - " + item.Action + " - " + actionUser;
 
                 // For an update, each old field is paired with the new field of the same name. If
-                // a field exists only in the old values, FirstOrDefault returns null and reading
-                // Value throws.
+                // a field exists only in the old values, To is left null.
                 if (oldValues != null && newValues != null && oldValues.Count() > 0 && newValues.Count() > 0)
                 {
                     auditItems = oldValues.Select(x => new AuditItem
                     {
                         Field = x.Name.LocalName,
                         From = x.Value,
-                        To = newValues.FirstOrDefault(y => y.Name == x.Name).Value,
+                        To = newValues.FirstOrDefault(y => y.Name == x.Name)?.Value,
                         Id = item.TableId.GetValueOrDefault(),
                         AuditDisplay = auditDisplay + " - " + string.Join(", ", oldValues.Select(y => y.Name.LocalName).ToArray())
                     });
