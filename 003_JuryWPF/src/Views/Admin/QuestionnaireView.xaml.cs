@@ -159,8 +159,13 @@ namespace Jury.WPF.Views.Admin
 
         private void Grid_Filtered(object sender, GridViewFilteredEventArgs e)
         {
-            (DataContext as ManageReportsViewModel).Save();
-            var queryableCollectionView = (DataContext as ManageReportsViewModel).ReportsCollection;
+            if (!(DataContext is QuestionnairesViewModel viewModel))
+            {
+                return;
+            }
+
+            viewModel.Save();
+            var queryableCollectionView = viewModel.QuestionnairesCollection;
             if (queryableCollectionView.Count > 0)
             {
                 QuestionnairesGrid.SelectedItem = queryableCollectionView[0];
