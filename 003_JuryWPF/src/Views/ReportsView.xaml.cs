@@ -44,6 +44,7 @@ namespace Jury.WPF.Views
         /// progress.
         /// </summary>
         private bool _ssrsRendering = false;
+        private bool _ssrsPrinted = false;
         /// <summary>
         /// Holds the most recently constructed view, so GetInstance returns whichever ReportsView
         /// was created last, not necessarily the one on screen.
@@ -238,10 +239,10 @@ namespace Jury.WPF.Views
         {
             if (VM.IsSSRSReport)
             {
-                // SSRS printing shows its own dialog; the log call runs after PrintSSRSReport
-                // returns even if that dialog was cancelled or printing failed.
+                // SSRS printing shows its own dialog; the log call runs only when PrintSSRSReport
+                // actually sent the job to the printer.
                 PrintSSRSReport();
-                if (logToJuror)
+                if (logToJuror && _ssrsPrinted)
                 {
                     (this.DataContext as ReportsViewModel).ReportWasEmailedorPrinted(false);
                 }
@@ -640,6 +641,7 @@ namespace Jury.WPF.Views
 		{
             // An empty printer name means ask the user; cancelling the dialog returns without
             // printing. The dialog's page range and copy count are not applied.
+            _ssrsPrinted = false;
             if (printername == "")
             {
                 PrintDialog pd = new PrintDialog { PageRangeSelection = PageRangeSelection.AllPages, UserPageRangeEnabled = true };
@@ -647,7 +649,7 @@ namespace Jury.WPF.Views
                 {
                     return;
                 }
-                printername = pd.PrintQueue.Name;
+                printername = pd.PrintQueue.FullName;
             }
 			try
 			{
@@ -664,12 +666,15 @@ namespace Jury.WPF.Views
 				// Must be reset before Print so PrintPage starts at the first page each job.
 				m_currentPageIndex = 0;
 				printDoc.Print();
+				_ssrsPrinted = true;
                 
                 
         	}
 			catch(Exception e)
 			{
                 string s = e.ToString();
+                TraceLogging.LogInfo("Print Exception: " + s);
+                _messageBoxService.Show(e.Message, "Print Error");
 			}
 		}
 
@@ -683,10 +688,12 @@ namespace Jury.WPF.Views
         public void CreateNewSSRSReport()
         {
             // The hosted viewer is disposed and replaced, and the new one placed back in the host.
-            // The rendering event handlers attached in the constructor are not re-attached to the
-            // new instance.
+            // The rendering event handlers are attached to the new instance as well.
             SSRS.Dispose();
             SSRS = new Microsoft.Reporting.WinForms.ReportViewer { ShowRefreshButton = false, Name = "SSRS" };
+            _ssrsRendering = false;
+            SSRS.RenderingBegin += new CancelEventHandler(SSRS_RenderingBegin);
+            SSRS.RenderingComplete += new RenderingCompleteEventHandler(SSRS_RenderingComplete);
             HolderForSSRS.Child = SSRS;
         }
     }
