@@ -143,7 +143,7 @@ namespace Jury.WPF.Views
             }
             else
             {
-                if (saveToProperty)
+                if (saveToProperty && paintSurface.Children.Count > 0)
                 {
                     using (System.Drawing.Bitmap graybmp = GrayScale(BitmapFromWriteableBitmap(this.SaveAsWriteableBitmap())))
                     {
@@ -235,7 +235,7 @@ namespace Jury.WPF.Views
             //左端右端
             if (ylower > yupper)
             {
-                for (int y = yupper + 1; y < ylower; y++)
+                for (int y = yupper; y <= ylower; y++)
                 {
                     // Each row scan stops at the current bound, so later rows only look where they
                     // could widen the box.
@@ -264,6 +264,7 @@ namespace Jury.WPF.Views
             // Worked example: ink spanning columns 10..40 and rows 5..20 gives a 31 by 16 image.
             // With no ink, left stays at the width and top at the height, so both sizes go zero or
             // negative.
+            if (yupper > ylower) return new System.Drawing.Bitmap(img);
             int newWidth = xright - xleft + 1;
             int newHeight = ylower - yupper + 1;
             int[] trimPixel = new int[newWidth * newHeight];
@@ -290,8 +291,9 @@ namespace Jury.WPF.Views
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // Every 75 ms the preview is redrawn from the pad so strokes appear while signing. The
-            // timer is a local and is never stopped here.
+            // timer is a local and is stopped when the window closes.
             DispatcherTimer dispatcherTimer = new DispatcherTimer();
+            Closed += (s, args) => dispatcherTimer.Stop();
             dispatcherTimer.Tick += new EventHandler(dispatcherTimer_Tick);
             dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 75);
             dispatcherTimer.Start();
