@@ -20,6 +20,8 @@ namespace Jury.Web.Controllers
     [ClaimsAuthorize(Tab = 6)]
     public class AttendanceController : BaseController
     {
+        private static readonly object AttendanceReportLock = new object();
+
         [Route("model")]
         public AttendanceModel GetModel()
         {
@@ -43,15 +45,19 @@ namespace Jury.Web.Controllers
                 return response.ErrorMessage;
             }
 
-            // Ids come from the validated logon, not from the request body, so a juror only gets
-            // their own report.
-            var report = LoadAttendanceReport(response.PoolId.ToString(), response.PanelId.ToString(), response.JurorId.ToString());
-            if (report == null)
+            byte[] reportData;
+            lock (AttendanceReportLock)
             {
-                return "Error: report with ProgramControl JurorAttendance not found.";
-            }
+                // Ids come from the validated logon, not from the request body, so a juror only gets
+                // their own report.
+                var report = LoadAttendanceReport(response.PoolId.ToString(), response.PanelId.ToString(), response.JurorId.ToString());
+                if (report == null)
+                {
+                    return "Error: report with ProgramControl JurorAttendance not found.";
+                }
 
-            var reportData = ServiceLocator.ReportRunnerService.GetReportDataTableAsBytes(report);
+                reportData = ServiceLocator.ReportRunnerService.GetReportDataTableAsBytes(report);
+            }
 
             if (reportData == null || reportData.Length == 0)
             {
@@ -88,17 +94,20 @@ namespace Jury.Web.Controllers
             // The ids come only from the validated token because ExcludeFromBinding keeps them out
             // of the query string. A missing JurorAttendance report returns null here, and the
             // next line would then throw.
-            var report = LoadAttendanceReport(poolid, panelid, jurorid);
+            lock (AttendanceReportLock)
+            {
+                var report = LoadAttendanceReport(poolid, panelid, jurorid);
 
-            // Report implementations are registered in the container keyed by upper-case report
-            // type.
-            var reporting = Startup.DIContainer.Resolve<IReportModel>(report.ReportType.ToUpper());
-            return GetReportResponse(reporting, report);
+                // Report implementations are registered in the container keyed by upper-case report
+                // type.
+                var reporting = Startup.DIContainer.Resolve<IReportModel>(report.ReportType.ToUpper());
+                return GetReportResponse(reporting, report);
+            }
         }
 
         /// <summary>
-        /// This writes parameter values onto the cached Report instance itself, so concurrent
-        /// requests share and overwrite these values.
+        /// This writes parameter values onto the cached Report instance itself, so callers hold
+        /// AttendanceReportLock while they set and use these values.
         /// </summary>
         private static Report LoadAttendanceReport(string poolid, string panelid, string jurorid)
         {
