@@ -54,8 +54,8 @@ namespace Jury.Web.Controllers
             var access = GetJudgesAccess();
             var courtrooms = JuryCache.CourtRooms;
 
-            // Events with no judge, no date, or a judge missing from the cache are dropped. The
-            // courtroom lookup throws if CourtRoomId is positive but not in the cache.
+            // Events with no judge, no date, or a judge missing from the cache are dropped. A
+            // courtroom missing from the cache renders as empty text.
             return ServiceLocator.VenireService.SearchCaseEvents(new CaseEventFilter
             {
                 StartDate = startdate,
@@ -67,7 +67,7 @@ namespace Jury.Web.Controllers
                     end = x.EventDate.Value,
                     judge = judges[x.JudgeId.Value].JudgeName,
                     casenumber = x.CaseNumber,
-                    courtroom = x.CourtRoomId > 0 ? courtrooms[x.CourtRoomId.Value].Description : "",
+                    courtroom = courtrooms.ContainsKey(x.CourtRoomId.GetValueOrDefault()) ? courtrooms[x.CourtRoomId.Value].Description : "",
                     description = x.Description,
                     requested = x.JurorsRequested.GetValueOrDefault(),
                     supplied = x.JurorsSupplied.GetValueOrDefault(),
@@ -89,7 +89,7 @@ namespace Jury.Web.Controllers
             // Check judge access
             if (!access.ContainsKey(e.judgeid))
             {
-                // Only the judge named in the request is checked, so this also stops moving an
+                // The judge named in the request is checked, so this also stops moving an
                 // event to a judge the user has no access to.
                 return;
             }
@@ -99,7 +99,7 @@ namespace Jury.Web.Controllers
 
             // Retrieve/create new
             var caseevent = add ? new CaseEvent() : ServiceLocator.CaseEventService.ById(e.id);
-            if (caseevent == null)
+            if (caseevent == null || (!add && !access.ContainsKey(caseevent.JudgeId.GetValueOrDefault())))
             {
                 return;
             }
