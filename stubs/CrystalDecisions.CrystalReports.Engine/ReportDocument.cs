@@ -33,5 +33,16 @@ namespace CrystalDecisions.CrystalReports.Engine
             var lines = new List<string> { Path.GetFileNameWithoutExtension(_fileName) };
             return new MemoryStream(Pdf.Write(lines, _data));
         }
+
+        public void Close()
+        {
+            _fileName = null;
+            _data = null;
+        }
+
+        public void Dispose()
+        {
+            Close();
+        }
     }
 }

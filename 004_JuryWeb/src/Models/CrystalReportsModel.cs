@@ -20,13 +20,20 @@ namespace Jury.Web.Models
 		/// </summary>
 		private ReportDocument GetReportDocument(Report query)
 		{
+			string filetouse;
+			return GetReportDocument(query, out filetouse);
+		}
+		private ReportDocument GetReportDocument(Report query, out string filetouse)
+		{
 			byte[] reportbytes;
 			reportbytes = ServiceLocator.ReportRunnerService.GetReportFile(query);
 			if (reportbytes == null || reportbytes.Length == 0)
 			{
 				throw new Exception(string.Format("Cannot find report file ReportId: {0}", query.Id));
 			}
-			string filetouse = Path.GetTempFileName() + "." + query.GetReportExtension();
+			string tempname = Path.GetTempFileName();
+			File.Delete(tempname);
+			filetouse = tempname + "." + query.GetReportExtension();
 			if (File.Exists(filetouse))
 			{
 				File.Delete(filetouse);
@@ -35,6 +42,7 @@ namespace Jury.Web.Models
 			byte[] datatable = ServiceLocator.ReportRunnerService.GetReportDataTableAsBytes(query);
 			if (datatable == null || datatable.Length == 0)
 			{
+				File.Delete(filetouse);
 				throw new Exception(string.Format("Cannot get report data ReportId: {0}", query.Id));
 			}
 			DataTable dt = null;
@@ -46,7 +54,18 @@ namespace Jury.Web.Models
 		}
 		public Stream GetReportStream(Report query)
 		{
-			return GetReportDocument(query).ExportToStream(ExportFormatType.PortableDocFormat);
+			string filetouse;
+			ReportDocument report = GetReportDocument(query, out filetouse);
+			try
+			{
+				return report.ExportToStream(ExportFormatType.PortableDocFormat);
+			}
+			finally
+			{
+				report.Close();
+				report.Dispose();
+				File.Delete(filetouse);
+			}
 		}
 		public byte[] GetReportBytes(Report query)
 		{
