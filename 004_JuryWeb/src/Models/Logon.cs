@@ -99,6 +99,7 @@ namespace Jury.Web.Models
 				//This is specific for the Qestionnaire site and unresponded summons.
 				if (poolJuror == null && request.OneStepForPanel == true)
 				{
+					request.Messages.Clear();
 					poolJuror = ValidatePoolJuror(request);
 					// A pool fallback result never carries a panel juror.
 					panelJuror = null; // set to null because this should not happened
