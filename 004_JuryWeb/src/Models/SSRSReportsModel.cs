@@ -18,8 +18,8 @@ namespace Jury.Web.Models
 	public class SSRSReportsModel : IReportModel
 	{
 		/// <summary>
-		/// Throws when the report file or its data is empty; the temp file it writes is left in
-		/// place.
+		/// Throws when the report file or its data is empty; the temp file it writes is removed
+		/// afterwards.
 		/// </summary>
 		private byte[] GetReportDocument(Report query)
 		{
@@ -31,11 +31,15 @@ namespace Jury.Web.Models
 			}
 			// GetTempFileName creates an empty file, and the appended extension gives a new path,
 			// so the delete only matters if that path is already taken.
-			string filetouse = Path.GetTempFileName() + "." + query.GetReportExtension();
+			string tempname = Path.GetTempFileName();
+			File.Delete(tempname);
+			string filetouse = tempname + "." + query.GetReportExtension();
 			if (File.Exists(filetouse))
 			{
 				File.Delete(filetouse);
 			}
+			try
+			{
 			File.WriteAllBytes(filetouse, reportbytes);
 			byte[] datatable = ServiceLocator.ReportRunnerService.GetReportDataTableAsBytes(query);
 			if (datatable == null || datatable.Length == 0)
@@ -62,6 +66,14 @@ namespace Jury.Web.Models
 			}
 			var exportBytes = reportViewer.LocalReport.Render("PDF");
 			return exportBytes;
+			}
+			finally
+			{
+				if (File.Exists(filetouse))
+				{
+					File.Delete(filetouse);
+				}
+			}
 		}
 		/// <summary>
 		/// Image parameters pass base64 text. When an ALL choice or an .id value is selected, the
