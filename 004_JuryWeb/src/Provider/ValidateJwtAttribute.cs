@@ -23,7 +23,7 @@ namespace Jury.Web.Provider
 
             if (!ValidateToken(actionContext, token))
             {
-                actionContext.Response = new HttpResponseMessage()
+                actionContext.Response = new HttpResponseMessage(System.Net.HttpStatusCode.Unauthorized)
                 {
                     Content = new StringContent("Invalid token")
                 };
