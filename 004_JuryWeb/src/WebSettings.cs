@@ -20,7 +20,7 @@ namespace Jury.Web
                 // The earliest date is MinPostponeWeeks ahead from now, moved forward to the first
                 // allowed day that is not blacked out.
                 var startDate = DateTime.Now.AddDays(7 * JuryCache.Settings.MinPostponeWeeks);
-                // If DeferredDays is null, AllowDay throws on Contains; if it allows no weekday,
+                // If DeferredDays is null, every weekday is allowed; if it allows no weekday,
                 // this loop never ends.
                 while (!AllowDay(startDate.DayOfWeek) || IsBlackOutDate(startDate))
                 {
@@ -47,6 +47,7 @@ namespace Jury.Web
 
         public static bool AllowDay(DayOfWeek dow)
         {
+            if (DeferredDays == null) return true;
             switch (dow)
             {
                 case DayOfWeek.Monday:
