@@ -145,8 +145,8 @@ namespace Jury.Application.Custom
                     if (fd.GL != null)
                     {
                         // The GL is matched by number against the cached list; a GL added here is
-                        // not put into that cache, so a later disbursement with the same number
-                        // adds it again.
+                        // put into that cache, so a later disbursement with the same number
+                        // reuses it.
                         var existingGL = Gls().SingleOrDefault(t => t.GLNumber1.CompareValue() == fd.GL.GLNumber1.CompareValue());
                         if (existingGL == null)
                         {
@@ -155,6 +155,7 @@ namespace Jury.Application.Custom
                             _glNumberRepository.Add(existingGL);
                             // Saved at once so the generated Id is available for GLNumberId.
                             _glNumberRepository.UnitofWork.Save();
+                            Gls().Add(existingGL);
                             fd.GLNumberId = existingGL.Id;
                         }
                         else
