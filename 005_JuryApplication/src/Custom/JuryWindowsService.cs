@@ -912,11 +912,13 @@ namespace Jury.Application.Custom
                 {
                     // Moves back to the Friday on or before the computed end. For example, an end
                     // on Wednesday the 18th becomes Friday the 13th. If that falls before the
-                    // start, GetPoolsToCheckForFTAs returns null.
+                    // start, the following Friday is used instead.
                     while (ret.DayOfWeek != DayOfWeek.Friday)
                     {
                         ret = ret.AddDays(-1);
                     }
+                    if (ret.Date < FTAStartDate.Date)
+                        ret = ret.AddDays(7);
                 }
                 return ret;
             }
