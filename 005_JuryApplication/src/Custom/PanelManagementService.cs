@@ -660,6 +660,7 @@ namespace Jury.Application.Custom
             }
 
             bool passFlag = false;
+            HashSet<int> visitedIndexes = new HashSet<int>();
             while (jurorsToAdd > 0)
             {
                 bool anUnchosenJurorIndexExists = notGoodIndexs.Count > 0;
@@ -677,8 +678,11 @@ namespace Jury.Application.Custom
                     // Once that list is empty, picks are uniform over the whole draw set and may
                     // repeat. A repeat, or a juror already on the panel, is rejected by the panel
                     // check below, and the loop draws again.
+                    if (visitedIndexes.Count >= sourceCount)
+                        throw new Exception("Not enough qualified jurors in source");
                     index = rnd.Index(sourceCount);
                     juror = sourceCopy.ElementAt(index);
+                    visitedIndexes.Add(index);
                 }
 
                 if (juror.IsJurorQualified())
