@@ -407,7 +407,7 @@ namespace Jury.Application.Custom
                                 check.FailedUVCheck = true;
                             }
 
-                            if (!check.PoolJuror.DebitCardID.IsEmpty())
+                            if (check.FailedUVCheck != true && !check.PoolJuror.DebitCardID.IsEmpty())
                             {
                                 FundDebitCard(check);
                             }
@@ -802,7 +802,7 @@ namespace Jury.Application.Custom
                 DateTime? prevSupervisorReconiledDate = closeout.SupervisorReconciledDate;
 
                 closeout.SupervisorReconciled = reconciled;
-                closeout.SupervisorUserId = reconciled == false ? (long?)null : closeout.CashierUserId;
+                closeout.SupervisorUserId = reconciled == false ? (long?)null : _loggedinUserId;
                 closeout.SupervisorReconciledDate = reconciled == false ? (DateTime?)null : cashierNow;
 
                 if (reconciled == true)
