@@ -168,6 +168,7 @@ namespace Jury.Application
                 // needs them, which keeps an existing seeded draw repeatable.
                 GetRandomSeedsIfNeeded(pool);
 
+                _zipCheck = "";
                 SetZipCheck(pool);
 
                 PoolType type = _poolTypeRepository.ById(pool.PoolTypeId ?? 0);
@@ -534,8 +535,8 @@ namespace Jury.Application
             /// <summary>
             /// Builds a list of the jurisdiction's zip codes wrapped in commas, each cut to 5
             /// digits. For example ",12345,12346,". A juror then matches by Contains("," + Zip5 +
-            /// ","). The list is built only when _zipCheck is empty, so it is cached for the life
-            /// of the instance. If the pool has no jurisdiction or no zip codes exist, the list
+            /// ","). The list is built only when _zipCheck is empty, so a caller clears it first to
+            /// build it for a new pool. If the pool has no jurisdiction or no zip codes exist, the list
             /// stays empty.
             /// </summary>
             private void SetZipCheck(Pool pool)
@@ -939,6 +940,7 @@ namespace Jury.Application
                 PoolJuror sourcedPoolJuror = null;
                 PoolJuror jurorResult = null;
                 long randomNumber = 0;
+                HashSet<int> triedIndexes = new HashSet<int>();
 
                 List<PoolJuror> postpondedJurors = null;
                 JurorStatus status = null;
@@ -989,7 +991,12 @@ namespace Jury.Application
                     {
                         // Index into the source pool's list, from 0 to maxPoolJurors - 1. Unlike
                         // the other Assign, this is a list position and not a juror id.
+                        if (triedIndexes.Count >= maxPoolJurors)
+                        {
+                            throw new Exception("Size is larger than available items in source");
+                        }
                         randomNumber = random.Index(maxPoolJurors);
+                        triedIndexes.Add((int)randomNumber);
 
                         sourcedPoolJuror = source.PoolJurors.ElementAt((int)randomNumber);
                     }
@@ -1023,12 +1030,12 @@ namespace Jury.Application
                         {
                             if (IsJurorQualified(pool, sourcedPoolJuror.Juror))
                             {
-                                if (!Settings.JurorExistsOnPoolCheck || ((fromPostponmentList && Settings.RescheduleSelectedOnlyDayPriorToPool) || !_venireServiceRepository.JurorExistsOnPool(randomNumber, DateTime.Now, true, Settings.PoolSummonedMonthsCheck)))
+                                if (!Settings.JurorExistsOnPoolCheck || ((fromPostponmentList && Settings.RescheduleSelectedOnlyDayPriorToPool) || !_venireServiceRepository.JurorExistsOnPool(sourcedPoolJuror.JurorId.GetValueOrDefault(), DateTime.Now, true, Settings.PoolSummonedMonthsCheck)))
                                 {
                                     if (Settings.UseJurorSelectionDate)
                                     {
-                                        if (_venireServiceRepository.JurorAttendedPool(sourcedPoolJuror.Id, Settings.JurorSelectionDateValueForPool(pool.StartDate.GetValueOrDefault()), 0)) continue;
-                                        if (_venireServiceRepository.JurorAttendedPanel(sourcedPoolJuror.Id, Settings.JurorSelectionDateValueForPool(pool.StartDate.GetValueOrDefault()), 0, false)) continue;
+                                        if (_venireServiceRepository.JurorAttendedPool(sourcedPoolJuror.Juror.Id, Settings.JurorSelectionDateValueForPool(pool.StartDate.GetValueOrDefault()), 0)) continue;
+                                        if (_venireServiceRepository.JurorAttendedPanel(sourcedPoolJuror.Juror.Id, Settings.JurorSelectionDateValueForPool(pool.StartDate.GetValueOrDefault()), 0, false)) continue;
                                     }
                                     if (Settings.PoolAttendanceMonthsCheck > 0)
                                     {
@@ -1046,7 +1053,7 @@ namespace Jury.Application
                                     {
                                         if (!fromPostponmentList || !Settings.RescheduleSelectedOnlyDayPriorToPool)
                                         {
-                                            if (_venireServiceRepository.JurorCalledOffPoolGroup(sourcedPoolJuror.Id, pool.StartDate.GetValueOrDefault(), Settings.PoolCalledOffMonthsCheck)) continue;
+                                            if (_venireServiceRepository.JurorCalledOffPoolGroup(sourcedPoolJuror.Juror.Id, pool.StartDate.GetValueOrDefault(), Settings.PoolCalledOffMonthsCheck)) continue;
                                         }
                                     }
 
@@ -1683,7 +1690,7 @@ namespace Jury.Application
             }
             /// <summary>
             /// Copies the forwarding address onto both the juror and the pool juror and records the
-            /// old and new addresses. This method uses pj, so it needs a pool juror.
+            /// old and new addresses. Without a pool juror only the juror is updated.
             /// </summary>
             private void AddressMoved(Juror juror, PoolJuror pj, AddressLookupResult.AddressResult result)
             {
@@ -1691,17 +1698,20 @@ namespace Jury.Application
                 _jurorManagementServiceRepository.AddHistory(newH);
 
                 string oldjurorAddress = juror.FullAddress;
-                string oldpjAddress = pj.FullAddress;
+                string oldpjAddress = pj == null ? "" : pj.FullAddress;
                 juror.Address1 = result.MatchedAddress.Address1;
                 juror.Address2 = result.MatchedAddress.Address2;
                 juror.City = result.MatchedAddress.City;
                 juror.State = result.MatchedAddress.State;
                 juror.Zip = result.MatchedAddress.Zip;
-                pj.Address1 = result.MatchedAddress.Address1;
-                pj.Address2 = result.MatchedAddress.Address2;
-                pj.City = result.MatchedAddress.City;
-                pj.State = result.MatchedAddress.State;
-                pj.Zip = result.MatchedAddress.Zip;
+                if (pj != null)
+                {
+                    pj.Address1 = result.MatchedAddress.Address1;
+                    pj.Address2 = result.MatchedAddress.Address2;
+                    pj.City = result.MatchedAddress.City;
+                    pj.State = result.MatchedAddress.State;
+                    pj.Zip = result.MatchedAddress.Zip;
+                }
                 _jurorManagementServiceRepository.UpdateJurorAndPoolJurorAddresses(juror, pj);
                 if (oldjurorAddress != juror.FullAddress)
                 {
