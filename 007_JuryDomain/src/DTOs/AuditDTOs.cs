@@ -68,7 +68,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Fails with IOException when the target exists, leaving the temp file.
+        /// Writes the XML to the given file, replacing any existing file.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -80,6 +80,8 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file))
+                System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
