@@ -137,7 +137,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// File.Move throws if the target exists, and the temp file is then not deleted.
+        /// An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -149,6 +149,8 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file))
+                System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
