@@ -92,6 +92,7 @@ namespace Jury.Domain.DTOs
             entity.Active = item.Active;
             entity.Surplus = item.Surplus;
             entity.PaidOutofDeposit = item.PaidOutofDeposit;
+            entity.NewCaseAmount = item.NewCaseAmount;
             entity.ReportCategory = item.ReportCategory;
             // This loop repeats the field list of FeeDisbursementDTO.GetDomainEntityFromDTO. Keep
             // the two in step.
