@@ -407,18 +407,26 @@ namespace Jury.Domain.DTOs
 
         /// <summary>
         /// Writes the XML to a fresh temp file and then moves it to the target path, so the target
-        /// path only receives a fully written file. File.Move throws IOException if the target
-        /// already exists, so an existing file is never overwritten. The temp file is then left
-        /// behind. After a successful move, Delete on the temp path finds nothing there, and
+        /// path only receives a fully written file. An existing target file is deleted first, so
+        /// a new save replaces it. The temp file is deleted whether or not the move succeeds.
+        /// After a successful move, Delete on the temp path finds nothing there, and
         /// File.Delete does not throw for a missing file.
         /// </summary>
         public void SaveToXML(string file)
         {
             string xml = this.ToXML();
             string temp = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(temp, xml);
-            System.IO.File.Move(temp, file);
-            System.IO.File.Delete(temp);
+            try
+            {
+                System.IO.File.WriteAllText(temp, xml);
+                if (System.IO.File.Exists(file))
+                    System.IO.File.Delete(file);
+                System.IO.File.Move(temp, file);
+            }
+            finally
+            {
+                System.IO.File.Delete(temp);
+            }
         }
 
         /// <summary>
