@@ -184,15 +184,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes the temp file first and then moves it onto the target path. File.Move throws if
-        /// the target already exists, so callers must remove or rename an old file first.
+        /// Writes the temp file first and then copies it onto the target path, replacing any
+        /// existing file, and removes the temp file.
         /// </summary>
         public void SaveToXML(string file)
         {
             string xml = this.ToXML();
             string temp = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(temp, xml);
-            System.IO.File.Move(temp, file);
+            System.IO.File.Copy(temp, file, true);
             System.IO.File.Delete(temp);
         }
 
