@@ -315,12 +315,12 @@ namespace Jury.Domain.DTOs
 		public void SaveToXML(string file)
         {
             string xml = this.ToXML();
-		    // The temp file is written and then moved, so the destination path must not already
-		    // exist or the move throws.
+		    // The temp file is written and then copied over the destination path, replacing any
+		    // existing file.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
-            System.IO.File.Move(tempFile, file);
-            // After a successful move there is nothing left to delete at the temp path.
+            System.IO.File.Copy(tempFile, file, true);
+            // After a successful copy the temp file is removed.
             // File.Delete tolerates the missing file.
             System.IO.File.Delete(tempFile);
         }
@@ -403,11 +403,11 @@ namespace Jury.Domain.DTOs
 		public void SaveToXML(string file)
         {
             string xml = this.ToXML();
-		    // Same write-then-move scheme as the other types. Saving twice to the same path throws
-		    // on the second move.
+		    // Write to a temp file, then copy it over the destination. Saving twice to the same path
+		    // overwrites the earlier file.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
-            System.IO.File.Move(tempFile, file);
+            System.IO.File.Copy(tempFile, file, true);
             System.IO.File.Delete(tempFile);
         }
 		
