@@ -49,11 +49,11 @@ namespace Jury.Domain.DTOs
 
 		public void SaveToXML(string file)
 		{
-			// Create a temp file path and then move it to the desired file path
+			// Create a temp file path and then copy it to the desired file path
 			string xml = this.ToXML();
 			string tmp = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmp, xml);
-			System.IO.File.Move(tmp, file);
+			System.IO.File.Copy(tmp, file, true);
 			System.IO.File.Delete(tmp);
 		}
 
@@ -193,11 +193,11 @@ namespace Jury.Domain.DTOs
 
 		public void SaveToXML(string file)
 		{
-			// Create a temp file path and then move it to the desired file path
+			// Create a temp file path and then copy it to the desired file path
 			string xml = this.ToXML();
 			string tmp = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmp, xml);
-			System.IO.File.Move(tmp, file);
+			System.IO.File.Copy(tmp, file, true);
 			System.IO.File.Delete(tmp);
 		}
 
