@@ -53,7 +53,7 @@ namespace Jury.Domain.DTOs
 			string xml = this.ToXML();
 			string tmp = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmp, xml);
-			System.IO.File.Move(tmp, file);
+			System.IO.File.Copy(tmp, file, true);
 			System.IO.File.Delete(tmp);
 		}
 
@@ -181,7 +181,7 @@ namespace Jury.Domain.DTOs
 			string xml = this.ToXML();
 			string tmp = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmp, xml);
-			System.IO.File.Move(tmp, file);
+			System.IO.File.Copy(tmp, file, true);
 			System.IO.File.Delete(tmp);
 		}
 
