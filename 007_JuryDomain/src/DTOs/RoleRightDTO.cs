@@ -77,15 +77,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes the XML to a temp file, then moves it to the target. File.Move throws IOException
-        /// if the target exists.
+        /// Writes the XML to a temp file, then copies it over the target, replacing any existing
+        /// file, and deletes the temp file.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
-            File.Move(TempFile, file);
+            File.Copy(TempFile, file, true);
             File.Delete(TempFile);
         }
 
