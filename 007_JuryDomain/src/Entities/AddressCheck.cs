@@ -1578,14 +1578,18 @@ namespace Jury.Domain.Entities
             // path. WriteAllText then overwrites that file.
             var tmpFile = Path.GetTempFileName();
             File.WriteAllText(tmpFile, xml);
-            // File.Move throws IOException when the target path already exists, so the target must
-            // be absent before saving. Because the XML is written to the temporary file first, the
-            // target only appears once all of the text has been written. If Move throws, the
-            // temporary file stays behind in the temp folder.
-            File.Move(tmpFile, file);
-            // After a successful move the temporary path no longer exists. File.Delete does not
-            // throw for a missing file.
-            File.Delete(tmpFile);
+            // File.Copy with overwrite set replaces an existing target. The XML is written to the
+            // temporary file first, so the target is only touched once all of the text exists.
+            try
+            {
+                File.Copy(tmpFile, file, true);
+            }
+            finally
+            {
+                // The temporary file is removed whether or not the copy succeeded. File.Delete does
+                // not throw for a missing file.
+                File.Delete(tmpFile);
+            }
         }
 
         public static AddressCheck LoadXML(string xml)
