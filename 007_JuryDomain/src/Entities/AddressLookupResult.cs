@@ -212,20 +212,20 @@ namespace Jury.Domain.Entities
                     // The order of these checks decides the category when a result matches more
                     // than one rule: a moved status code wins over a bad-address error pair, and
                     // any recognized status code wins over an error. Reading this getter can
-                    // change Error, so the first read and later reads can give different answers.
+                    // change Error, but later reads give the same category as the first read.
                     if (HasAddressMoved)
                         return AddressResultEnumType.AddressMoved;
                     if (HasNoAddressChange)
                         return AddressResultEnumType.NoAddressChange;
                     if (HasBadAddress)
                         return AddressResultEnumType.BadAddress;
-                    if (HasError)
+                    if (HasError && !(Error.TypeCode == "888999" && !Error.HasError))
                         return AddressResultEnumType.Error;
 
                     // Reached only when the status code matched no configured list and no error
                     // type code is set; Error is given a fixed type code and a description built
-                    // from the diagnostics, so HasError is true on the next read and later reads
-                    // return Error.
+                    // from the diagnostics; HasError is true on the next read, but the error check
+                    // skips that fixed code, so later reads still return BadAddress.
                     if (Error.ErrorInfo.IsEmpty())
                     {
                         Error.TypeCode = "888999";
@@ -276,7 +276,7 @@ namespace Jury.Domain.Entities
                 get
                 {
                     // Each entry is expected to look like "typeCode.descCode". An entry with no
-                    // '.' makes splitCode[1] throw IndexOutOfRangeException, and an unset code
+                    // '.' is skipped, and an unset code
                     // list becomes an empty string that splits to one empty entry. The comparison
                     // ignores case and surrounding spaces, so "AB.12" matches a type code "ab"
                     // with a desc code " 12".
@@ -287,7 +287,8 @@ namespace Jury.Domain.Entities
                     {
                         string[] splitCode = code.Split('.');
 
-                        if (Error.TypeCode.NullSafeTrimToLower() == splitCode[0].NullSafeTrimToLower() &&
+                        if (splitCode.Length > 1 &&
+                            Error.TypeCode.NullSafeTrimToLower() == splitCode[0].NullSafeTrimToLower() &&
                             Error.DescCode.NullSafeTrimToLower() == splitCode[1].NullSafeTrimToLower())
                             return true;
                     }
