@@ -33,8 +33,8 @@ namespace Jury.Domain.Entities
             AccountTrailer accountTrailer = null;
             GroupTrailer groupTrailer = null;
             FileTrailer fileTrailer = null;
-            // The account match is computed per account record but never used below, so details
-            // are added whatever account they fall under.
+            // The account match is computed per account record, and details are added only under a
+            // listed account; an empty account list keeps every detail.
             string[] accountNumbers = accountNumberList.Split(',');
             bool foundAccountNumber = false;
             foreach (IFileRecord rec in loader.Records)
@@ -62,7 +62,7 @@ namespace Jury.Domain.Entities
                             detail = rec as TransactionDetail;
                             // Zero, negative and unparseable amounts are skipped, since
                             // AmountValue returns 0 when parsing fails.
-                            if (detail.AmountValue > 0)
+                            if (detail.AmountValue > 0 && (foundAccountNumber || accountNumberList.IsEmpty()))
                             {
                                 reconcile = new BankReconcile();
 
