@@ -66,6 +66,7 @@ namespace Jury.Domain.Entities
 			}
 		}
 
+		[ThreadStatic]
 		private static Fee _paymentFee;
 
 		public static Fee PaymentFee
@@ -416,7 +417,7 @@ namespace Jury.Domain.Entities
 		}
 
 		/// <summary>
-		/// PaymentFee is shared static state and is reset on every call. It stays null when the
+		/// PaymentFee is static state held per thread and is reset on every call. It stays null when the
 		/// pool type is unknown or its fee is not in Fees.
 		/// </summary>
 		public static void SetPaymentFee( long poolTypeID )
