@@ -91,23 +91,25 @@ namespace Jury.Domain.Entities
             destination.PaidOutofDeposit = source.PaidOutofDeposit;
 
             CaseFeeDisbursement _child1 = null;
+            var _matched = new List<CaseFeeDisbursement>();
 
             // Matches on Id: a source payout whose Id is found in destination updates that child
             // in place, and any other gets a new child appended. Example: with source Ids {1, 2,
             // 0, 0} and destination {1, 3}, 1 is updated, 2 is added and the first 0 is added. The
-            // second 0 finds that new child and overwrites it. Then 3 is removed below, leaving
-            // {1, 2, 0}.
+            // second 0 is added as well, since each destination child is matched at most once.
+            // Then 3 is removed below, leaving {1, 2, 0, 0}.
             foreach (CaseFeeDisbursement _child in source.CaseFeeDisbursements)
             {
                 // When destination holds duplicate Ids, only the first match is updated. The
                 // others stay, because the removal pass keeps any Id that is present in source.
-                _child1 = destination.CaseFeeDisbursements.FirstOrDefault(t => t.Id == _child.Id);
+                _child1 = destination.CaseFeeDisbursements.FirstOrDefault(t => t.Id == _child.Id && !_matched.Contains(t));
 
                 if (_child1 == null || _child1.Id != _child.Id)
                 {
                     _child1 = new CaseFeeDisbursement();
                     destination.CaseFeeDisbursements.Add(_child1);
                 }
+                _matched.Add(_child1);
 
                 // This field list mirrors CaseFeeDisbursement.UpdateDomainEntity, so a field added
                 // to the payout must be added in both places. The child's CaseFee navigation
