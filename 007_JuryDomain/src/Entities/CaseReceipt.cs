@@ -80,13 +80,14 @@ namespace Jury.Domain.Entities
             destination.ModifyDate = source.ModifyDate;
             destination.PartyId = source.PartyId;
     
-            // Children are matched by Id. Source children that share an Id, such as several
-            // unsaved ones all at 0, map to one destination item, so only the last one's values
-            // survive.
+            // Children are matched by Id. Each destination item is matched at most once, so source
+            // children that share an Id, such as several unsaved ones all at 0, each get their own
+            // destination item.
             CaseReceiptFee childCaseReceiptFees = null;
+            List<CaseReceiptFee> matchedCaseReceiptFees = new List<CaseReceiptFee>();
             foreach (var existingCaseReceiptFees in source.CaseReceiptFees)
             {
-                 childCaseReceiptFees = destination.CaseReceiptFees.FirstOrDefault(t => t.Id == existingCaseReceiptFees.Id);
+                 childCaseReceiptFees = destination.CaseReceiptFees.FirstOrDefault(t => t.Id == existingCaseReceiptFees.Id && !matchedCaseReceiptFees.Any(m => ReferenceEquals(m, t)));
                 if (childCaseReceiptFees == null || childCaseReceiptFees.Id != existingCaseReceiptFees.Id)
                 {
                     // A new child gets its own InstanceID. Its CaseReceipt reference is not set
@@ -95,6 +96,7 @@ namespace Jury.Domain.Entities
                     destination.CaseReceiptFees.Add(childCaseReceiptFees);
                 }
                 
+                matchedCaseReceiptFees.Add(childCaseReceiptFees);
                 childCaseReceiptFees.Id = existingCaseReceiptFees.Id;
                 childCaseReceiptFees.CaseReceiptId = existingCaseReceiptFees.CaseReceiptId;
                 childCaseReceiptFees.CaseFeeId = existingCaseReceiptFees.CaseFeeId;
