@@ -193,11 +193,17 @@ namespace Jury.Domain.Entities
         {
             string xml = this.ToXML();
             string temp = Path.GetTempFileName();
-            File.WriteAllText(temp, xml);
-            // The XML is complete before it appears under the target name. File.Move throws
-            // IOException if that name already exists.
-            File.Move(temp, file);
-            File.Delete(temp);
+            try
+            {
+                File.WriteAllText(temp, xml);
+                // The XML is written in full to a temporary file first. File.Copy overwrites
+                // a file that already exists under the target name.
+                File.Copy(temp, file, true);
+            }
+            finally
+            {
+                File.Delete(temp);
+            }
         }
         public static CaseReceiptFee LoadXML(string xml)
         {
