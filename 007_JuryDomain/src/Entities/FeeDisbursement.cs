@@ -750,13 +750,18 @@ namespace Jury.Domain.Entities
 		public void SaveToXML (string file)
 		{
 			string xml = this.ToXML ();
-			// The XML is written to a temp file first, so the target path only appears once the
-			// full text is on disk. File.Move throws IOException if the target already exists, so
-			// the target file must not exist beforehand.
+			// The XML is written to a temp file first and then copied to the target, replacing
+			// any existing file there. The temp file is removed afterwards.
 			string tempFile = System.IO.Path.GetTempFileName ();
-			System.IO.File.WriteAllText (tempFile, xml);
-			System.IO.File.Move (tempFile, file);
-			System.IO.File.Delete (tempFile);
+			try
+			{
+				System.IO.File.WriteAllText (tempFile, xml);
+				System.IO.File.Copy (tempFile, file, true);
+			}
+			finally
+			{
+				System.IO.File.Delete (tempFile);
+			}
 		}
 
 		/// <summary>
