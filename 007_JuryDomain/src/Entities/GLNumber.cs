@@ -547,9 +547,13 @@ namespace Jury.Domain.Entities
 		{
 			string xml = this.ToXML ();
 			// Writes to a temp file first so the target appears only with the complete text.
-			// File.Move throws IOException if the target already exists.
+			// An existing target is deleted just before the move, since File.Move cannot overwrite.
 			string tempFile = System.IO.Path.GetTempFileName ();
 			System.IO.File.WriteAllText (tempFile, xml);
+			if (System.IO.File.Exists (file))
+			{
+				System.IO.File.Delete (file);
+			}
 			System.IO.File.Move (tempFile, file);
 			System.IO.File.Delete (tempFile);
 		}
