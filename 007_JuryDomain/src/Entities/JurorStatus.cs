@@ -601,10 +601,10 @@ namespace Jury.Domain.Entities
             string xml = ToXML();
 
             // The XML is written to a temp file first and then moved, so the target only appears
-            // once the full text is on disk. File.Move throws IOException if the target already
-            // exists.
+            // once the full text is on disk. An existing target is deleted just before the move.
             var tempPath = Path.GetTempFileName();
             File.WriteAllText(tempPath, xml);
+            File.Delete(file);
             File.Move(tempPath, file);
             File.Delete(tempPath);
         }
