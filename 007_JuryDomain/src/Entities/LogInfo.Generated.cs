@@ -125,16 +125,22 @@ namespace Jury.Domain.Entities
 			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.SerializeResponse(this, this.GetType());
 		}
 		/// <summary>
-		/// File.Move throws if the target file already exists, so this never overwrites. After the
-		/// move the temp path is gone, and File.Delete does not throw on a missing file.
+		/// File.Copy overwrites the target file if it already exists. The temp file is deleted
+		/// afterwards even on failure, and File.Delete does not throw on a missing file.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			string xml = this.ToXML();
 			string tmpFile = System.IO.Path.GetTempFileName();
-			System.IO.File.WriteAllText(tmpFile, xml);
-			System.IO.File.Move(tmpFile, file);
-			System.IO.File.Delete(tmpFile);
+			try
+			{
+				System.IO.File.WriteAllText(tmpFile, xml);
+				System.IO.File.Copy(tmpFile, file, true);
+			}
+			finally
+			{
+				System.IO.File.Delete(tmpFile);
+			}
 		}
 		public static LogInfo LoadXML(string xml)
 		{
