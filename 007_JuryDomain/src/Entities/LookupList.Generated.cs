@@ -142,15 +142,15 @@ namespace Jury.Domain.Entities
 			return Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.SerializeResponse(this, this.GetType());
 		}
 		/// <summary>
-		/// File.Move throws if the target file already exists, so this never overwrites. The
-		/// following Delete targets a path that the move has already emptied.
+		/// The temp file is copied over the target, replacing any existing file, and the temp
+		/// file is then deleted.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			string xml = this.ToXML();
 			string tmpFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmpFile, xml);
-			System.IO.File.Move(tmpFile, file);
+			System.IO.File.Copy(tmpFile, file, true);
 			System.IO.File.Delete(tmpFile);
 		}
 		public static LookupList LoadXML(string xml)
