@@ -243,13 +243,13 @@ namespace Jury.Domain.Entities
         {
             var newFile = ToXML();
 
-            // The XML is written to a temp file first and then moved to the target path. File.Move
-            // throws if the target already exists.
+            // The XML is written to a temp file first and then copied to the target path,
+            // replacing any existing file.
             string tempFile = System.IO.Path.GetTempFileName();
 
             System.IO.File.WriteAllText(tempFile, newFile);
 
-            System.IO.File.Move(tempFile, file);
+            System.IO.File.Copy(tempFile, file, true);
 
             System.IO.File.Delete(tempFile);
         }
