@@ -75,13 +75,13 @@ namespace Jury.Domain.Entities
             // 5 is overwritten in place, 7 is added as a new ReceiptGL, and 9 is left for the
             // removal pass below.
             ReceiptGL existR = null;
+            var matchedR = new HashSet<ReceiptGL>();
             foreach (ReceiptGL child in source.ReceiptGLs)
             {
-                // Matching is by Id alone. Source children that share an Id, such as several
-                // unsaved ones still at 0, all resolve to the same destination entry. Only the
-                // last one's values survive, and the destination list can end up shorter than the
-                // source.
-                existR = destination.ReceiptGLs.FirstOrDefault(t => t.Id == child.Id);
+                // Matching is by Id, and each destination entry is claimed by at most one source
+                // child. Source children that share an Id, such as several unsaved ones still at
+                // 0, each get their own destination entry.
+                existR = destination.ReceiptGLs.FirstOrDefault(t => t.Id == child.Id && !matchedR.Contains(t));
                 if (existR == null || existR.Id != child.Id)
                 {
                     // The child is added before its fields are filled, so CollectionChanged
@@ -89,6 +89,7 @@ namespace Jury.Domain.Entities
                     existR = new ReceiptGL();
                     destination.ReceiptGLs.Add(existR);
                 }
+                matchedR.Add(existR);
                 existR.Id = child.Id;
                 existR.ReceiptId = child.ReceiptId;
                 existR.CaseId = child.CaseId;
@@ -123,9 +124,8 @@ namespace Jury.Domain.Entities
             // so children just added carry a source Id and are kept.
             foreach (var childD in destination.ReceiptGLs)
             {
-                // Any rescans the whole source list for each destination child, so this costs
-                // source count times destination count comparisons.
-                if (!source.ReceiptGLs.Any(i => i.Id == childD.Id))
+                // Entries that no source child claimed in the pass above are removed.
+                if (!matchedR.Contains(childD))
                     itemsToDeleteR.Add(childD);
             }
 
@@ -138,11 +138,12 @@ namespace Jury.Domain.Entities
             // Same merge for payments. The field list mirrors ReceiptPayment.UpdateDomainEntity,
             // so a field added there has to be added here as well.
             ReceiptPayment existP = null;
+            var matchedP = new HashSet<ReceiptPayment>();
             foreach (ReceiptPayment child in source.ReceiptPayments)
             {
-                // Payments follow the same Id-only matching. Duplicate source Ids collapse onto
-                // one destination payment.
-                existP = destination.ReceiptPayments.FirstOrDefault(t => t.Id == child.Id);
+                // Payments follow the same matching. Each destination payment is claimed by at
+                // most one source payment, so duplicate source Ids each get their own.
+                existP = destination.ReceiptPayments.FirstOrDefault(t => t.Id == child.Id && !matchedP.Contains(t));
                 if (existP == null || existP.Id != child.Id)
                 {
                     // A payment created here gets its own new InstanceID. Its Receipt reference
@@ -150,6 +151,7 @@ namespace Jury.Domain.Entities
                     existP = new ReceiptPayment();
                     destination.ReceiptPayments.Add(existP);
                 }
+                matchedP.Add(existP);
                 existP.Id = child.Id;
                 existP.ReceiptId = child.ReceiptId;
                 existP.PaymentTypeId = child.PaymentTypeId;
@@ -183,7 +185,7 @@ namespace Jury.Domain.Entities
             // change while it is being enumerated.
             foreach (var childD in destination.ReceiptPayments)
             {
-                if (!source.ReceiptPayments.Any(i => i.Id == childD.Id))
+                if (!matchedP.Contains(childD))
                     itemsToDeleteP.Add(childD);
             }
 
