@@ -368,12 +368,17 @@ namespace Jury.Domain.Entities
             // GetTempFileName creates an empty file on disk and throws IOException when it cannot
             // create a unique one.
             string temp = Path.GetTempFileName();
-            File.WriteAllText(temp, xml);
-            // The XML is fully written before the file appears under the target name. File.Move
-            // throws IOException if the target already exists, so this call never overwrites a
-            // file.
-            File.Move(temp, file);
-            File.Delete(temp);
+            try
+            {
+                File.WriteAllText(temp, xml);
+                // The XML is fully written to the temp file before it is copied to the target
+                // name. An existing file at the target is overwritten.
+                File.Copy(temp, file, true);
+            }
+            finally
+            {
+                File.Delete(temp);
+            }
         }
         public static ReceiptGL LoadXML(string xml)
         {
