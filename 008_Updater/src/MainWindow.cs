@@ -11,6 +11,7 @@ namespace Updater
     {
         private Label lblCopyPrefix;
         private IContainer components = null;
+        private Exception copyError;
         private ProgressBar pbCopyStatus;
         private PictureBox pictureBox1;
 
@@ -39,7 +40,7 @@ namespace Updater
                         {
                             string localFile = localPath + @"\" + Path.GetFileName(file.FullName);
                             try { File.Copy(file.FullName, localFile, true); }
-                            catch { }
+                            catch (Exception ex) { copyError = ex; continue; }
                             Application.DoEvents();
                             lblCopyPrefix.Text = Path.GetFileName(file.FullName);
                             Application.DoEvents();
@@ -71,9 +72,12 @@ namespace Updater
 
             sourcePath = ConfigurationManager.AppSettings["FileRepository"];
 
+            copyError = null;
             GetFiles(sourcePath, Application.StartupPath);
 
             Application.UseWaitCursor = false;
+            if (copyError != null)
+                MessageBox.Show("Could not copy all files from the repository." + Environment.NewLine + copyError.Message, "Error Updating Application", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
         private void LauncherForm_Load(object sender, EventArgs e)
