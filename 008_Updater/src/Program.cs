@@ -20,7 +20,7 @@ namespace Updater
             if (AppStillRunning())
             {
                 System.Windows.Forms.MessageBox.Show("Jury is already running, cannot start again.", "Jury Already Running", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-                var juryProc = Process.GetProcessesByName("Jury.WPF").FirstOrDefault(p => p.MainModule.FileName.StartsWith(Application.StartupPath, StringComparison.InvariantCultureIgnoreCase));
+                var juryProc = Process.GetProcessesByName("Jury.WPF").FirstOrDefault(p => IsFromStartupPath(p));
 
                 if (juryProc != null)
                     try
@@ -117,11 +117,23 @@ namespace Updater
 
         private static bool AppStillRunning()
         {
-            var juryProc = Process.GetProcessesByName("Jury.WPF").FirstOrDefault(p => p.MainModule.FileName.StartsWith(Application.StartupPath, StringComparison.InvariantCultureIgnoreCase));
+            var juryProc = Process.GetProcessesByName("Jury.WPF").FirstOrDefault(p => IsFromStartupPath(p));
 
             bool exists = juryProc != null;
 
             return exists;
+        }
+
+        private static bool IsFromStartupPath(Process p)
+        {
+            try
+            {
+                return p.MainModule.FileName.StartsWith(Application.StartupPath, StringComparison.InvariantCultureIgnoreCase);
+            }
+            catch
+            {
+                return false;
+            }
         }
 
         private static void StartApp()
