@@ -47,7 +47,6 @@ namespace NCOALookup {
 			int tryCount = 0;
 			while (true)
 			{
-				tryCount = 0;
 				try
 				{
                     return new DOTSNCOALiveSoapClient(binding, address);
