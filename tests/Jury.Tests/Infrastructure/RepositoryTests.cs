@@ -91,6 +91,58 @@ namespace Jury.Tests.Infrastructure
             Assert.Equal(3, NewContext().Audits.Count());
         }
 
+        /// <summary>
+        /// A row loaded with ById and saved through the same context: the audit keeps the stored
+        /// values as old ones.
+        /// </summary>
+        [Fact]
+        public void CourtRoomRepository_ModifyOfTheLoadedRoom_AuditsTheStoredValues()
+        {
+            CreateDatabase();
+            LockingEntities.TablesToAudit = "CourtRoom";
+            var add = new CourtRoomRepository(NewContext());
+            add.Add(new CourtRoom { Code = "101", Description = "North" });
+            add.UnitofWork.Save();
+
+            var repository = new CourtRoomRepository(NewContext());
+            var room = repository.ById(repository.GetAll().Single().Id);
+            room.Description = "South";
+            repository.Modify(room);
+            repository.UnitofWork.Save();
+
+            var modified = NewContext().Audits.Single(t => t.Action == "Modified");
+            Assert.Contains("<Description>North</Description>", modified.OldValue);
+            Assert.Contains("<Description>South</Description>", modified.NewValue);
+        }
+
+        /// <summary>
+        /// A panel juror loaded with ById and saved through the same context with one answer
+        /// taken out: that answer is deleted, the others stay, the audit keeps the old seat.
+        /// </summary>
+        [Fact]
+        public void PanelJurorRepository_ModifyOfTheLoadedJuror_DeletesTheRemovedResponseOnly()
+        {
+            CreateDatabase();
+            LockingEntities.TablesToAudit = "PanelJuror";
+            var juror = new PanelJuror { PanelId = 1, JurorId = 2, Seat = 3 };
+            juror.QuestionnaireResponses.Add(new QuestionnaireResponse { QuestionnaireItemId = 1, Response = "Yes" });
+            juror.QuestionnaireResponses.Add(new QuestionnaireResponse { QuestionnaireItemId = 2, Response = "No" });
+            var add = new PanelJurorRepository(NewContext());
+            add.Add(juror);
+            add.UnitofWork.Save();
+
+            var repository = new PanelJurorRepository(NewContext());
+            var loaded = repository.ById(juror.Id);
+            loaded.Seat = 5;
+            loaded.QuestionnaireResponses.Remove(loaded.QuestionnaireResponses.Single(t => t.Response == "No"));
+            repository.Modify(loaded);
+            repository.UnitofWork.Save();
+
+            Assert.Equal("Yes", NewContext().QuestionnaireResponses.Single().Response);
+            Assert.Equal(5, NewContext().PanelJurors.Single().Seat);
+            Assert.Contains("<Seat>3</Seat>", NewContext().Audits.Single(t => t.Action == "Modified").OldValue);
+        }
+
         /// <summary>A juror with an uncashed check of a regular payment batch.</summary>
         private PaymentCheck AddJurorWithCheck()
         {
