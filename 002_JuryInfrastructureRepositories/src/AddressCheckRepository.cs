@@ -118,7 +118,7 @@ namespace Jury.Infrastructure.Repositories
                             ModifyByUserId = _loggedinUserId,
                             ModifyDate = lastModifyDate,
                             NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType())),
-                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(currentAddressCheck, ObjectContext.GetObjectType(currentAddressCheck.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(currentAddressCheck.GetType())),
+                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? currentAddressCheck, ObjectContext.GetObjectType(currentAddressCheck.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(currentAddressCheck.GetType())),
                         };
                         _dbContext.Audits.Add(auditLog);
                     }
