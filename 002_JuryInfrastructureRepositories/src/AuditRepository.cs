@@ -114,7 +114,7 @@ namespace Jury.Infrastructure.Repositories
                             ModifyByUserId = _loggedinUserId,
                             ModifyDate = lastModifyDate,
                             NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType())),
-                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(currentAudit, ObjectContext.GetObjectType(currentAudit.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(currentAudit.GetType())),
+                            OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? currentAudit, ObjectContext.GetObjectType(currentAudit.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(currentAudit.GetType())),
                         };
                         _dbContext.Audits.Add(auditLog);
                     }
