@@ -118,7 +118,7 @@ namespace Jury.Infrastructure.Repositories
 							ModifyByUserId = _loggedinUserId,
 							ModifyDate = currentDateTime,
 							NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-							OldValue = FastSerialize.SerializeObject(DBSynch, ObjectContext.GetObjectType(DBSynch.GetType()).Name, TypeAccessor.Create(DBSynch.GetType()))
+							OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? DBSynch, ObjectContext.GetObjectType(DBSynch.GetType()).Name, TypeAccessor.Create(DBSynch.GetType()))
 						};
 						_dbContext.Audits.Add(auditForSave);
 					}
