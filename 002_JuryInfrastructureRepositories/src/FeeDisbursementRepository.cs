@@ -106,7 +106,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyByUserId = _loggedinUserId;
                     audit.ModifyDate = auditDate;
                     audit.NewValue = CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType()));
-                    audit.OldValue = CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(dbEntity, ObjectContext.GetObjectType(dbEntity.GetType()).Name, CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbEntity.GetType()));
+                    audit.OldValue = CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? dbEntity, ObjectContext.GetObjectType(dbEntity.GetType()).Name, CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbEntity.GetType()));
 
                     _dbContext.Audits.Add(audit);
                 }
