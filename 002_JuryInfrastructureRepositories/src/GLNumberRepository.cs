@@ -109,7 +109,7 @@ public class GLNumberRepository :IGLNumberRepository
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentTime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(currentDBRecord, ObjectContext.GetObjectType(currentDBRecord.GetType()).Name, TypeAccessor.Create(currentDBRecord.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? currentDBRecord, ObjectContext.GetObjectType(currentDBRecord.GetType()).Name, TypeAccessor.Create(currentDBRecord.GetType()))
                     };
 
                     _dbContext.Audits.Add(audit);
