@@ -119,7 +119,7 @@ namespace Jury.Infrastructure.Repositories
                     // Both snapshots are serialized before SetValues below, which copies the new
                     // values onto unModifiedEntity and would make OldValue equal NewValue.
                     auditEntity.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    auditEntity.OldValue = FastSerialize.SerializeObject(unModifiedEntity, ObjectContext.GetObjectType(unModifiedEntity.GetType()).Name, TypeAccessor.Create(unModifiedEntity.GetType()));
+                    auditEntity.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? unModifiedEntity, ObjectContext.GetObjectType(unModifiedEntity.GetType()).Name, TypeAccessor.Create(unModifiedEntity.GetType()));
 
                     _dbContext.Audits.Add(auditEntity);
                 }
