@@ -97,7 +97,7 @@ namespace Jury.Infrastructure.Repositories
                             ObjectContext.GetObjectType(entity.GetType()).Name,
                             TypeAccessor.Create(entity.GetType()))
                         ,
-                        OldValue = FastSerialize.SerializeObject(dbEntity,
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? dbEntity,
                             ObjectContext.GetObjectType(dbEntity.GetType()).Name,
                             TypeAccessor.Create(dbEntity.GetType()))
                         ,
