@@ -161,7 +161,7 @@ namespace Jury.Infrastructure.Repositories
                         auditrecord.NewValue = FastSerialize.SerializeObject(entity, System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
                         // OldValue is serialized from DBEntity before SetValues below copies the
                         // new values onto it. After that copy both sides would serialize the same.
-                        auditrecord.OldValue = FastSerialize.SerializeObject(DBEntity, System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(DBEntity.GetType()).Name, TypeAccessor.Create(DBEntity.GetType()));
+                        auditrecord.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? DBEntity, System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(DBEntity.GetType()).Name, TypeAccessor.Create(DBEntity.GetType()));
                         _dbContext.Audits.Add(auditrecord);
                     }
                     // SetValues copies only scalar properties onto the tracked entity, so EF marks
