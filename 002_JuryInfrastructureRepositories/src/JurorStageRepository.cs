@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
 					// Both values are serialized before SetValues below. Otherwise OldValue would
 					// already hold the new data.
 					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-					audit.OldValue = FastSerialize.SerializeObject(dbValues, ObjectContext.GetObjectType(dbValues.GetType()).Name, TypeAccessor.Create(dbValues.GetType()));
+					audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? dbValues, ObjectContext.GetObjectType(dbValues.GetType()).Name, TypeAccessor.Create(dbValues.GetType()));
 					_dbContext.Audits.Add(audit);
 				}
 				_dbContext.Entry(dbValues).CurrentValues.SetValues(entity);
