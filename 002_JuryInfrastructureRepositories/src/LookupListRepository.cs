@@ -107,7 +107,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyDate = currentElemenetDateTime;
                     audit.NewValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity,ObjectContext.GetObjectType(entity.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType()));
                     // This runs before SetValues so that dbCopy still holds the pre-edit values.
-                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(dbCopy,ObjectContext.GetObjectType(dbCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbCopy.GetType()));
+                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? dbCopy,ObjectContext.GetObjectType(dbCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbCopy.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
