@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyDate = currentElemenetDateTime;
                     audit.NewValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity,ObjectContext.GetObjectType(entity.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType()));
                     // Must be serialized before SetValues changes dbCopy.
-                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(dbCopy,ObjectContext.GetObjectType(dbCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbCopy.GetType()));
+                    audit.OldValue = Jury.Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? dbCopy,ObjectContext.GetObjectType(dbCopy.GetType()).Name, Jury.Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(dbCopy.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
