@@ -109,7 +109,7 @@ namespace Jury.Infrastructure.Repositories
                     _Audit.ModifyDate = now;
                     _Audit.NewValue = entity.SerializeObject(ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
                     // Save the old data
-                    _Audit.OldValue = dbEntity.SerializeObject(ObjectContext.GetObjectType(dbEntity.GetType()).Name, TypeAccessor.Create(dbEntity.GetType()));
+                    _Audit.OldValue = (entity.DBSynch ?? dbEntity).SerializeObject(ObjectContext.GetObjectType(dbEntity.GetType()).Name, TypeAccessor.Create(dbEntity.GetType()));
                     _dbContext.Audits.Add(_Audit);
                 }
                 _dbContext.Entry(dbEntity).CurrentValues.SetValues(entity);
