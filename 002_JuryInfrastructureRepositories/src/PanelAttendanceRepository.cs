@@ -130,7 +130,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = utcDatetime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()))
                     };
                     _dbContext.Audits.Add(myAuditd);
 
