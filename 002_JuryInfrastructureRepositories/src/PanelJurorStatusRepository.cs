@@ -99,7 +99,7 @@ namespace Jury.Infrastructure.Repositories
 
                     // OldValue must be serialized before SetValues copies the new values onto
                     // dbEntity, or both audit values would match.
-                    au.OldValue = FastSerialize.SerializeObject(dbEntity,
+                    au.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? dbEntity,
                         ObjectContext.GetObjectType(dbEntity.GetType()).Name, TypeAccessor.Create(dbEntity.GetType()));
                     _dbContext.Audits.Add(au);
                 }
