@@ -197,7 +197,7 @@ namespace Jury.Infrastructure.Repositories
 
                         TypeAccessor.Create(entity.GetType())
 ),
-                        OldValue = FastSerialize.SerializeObject(dbSynch,
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? dbSynch,
                         ObjectContext.GetObjectType(dbSynch.GetType()).Name,
 
                         TypeAccessor.Create(dbSynch.GetType())
