@@ -127,7 +127,7 @@ namespace Jury.Infrastructure.Repositories
                     // The new value is taken from the incoming entity and the old value from tmp,
                     // before SetValues overwrites tmp.
                     a.NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, tableName, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType()));
-                    a.OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(tmp, ObjectContext.GetObjectType(tmp.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(tmp.GetType()));
+                    a.OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? tmp, ObjectContext.GetObjectType(tmp.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(tmp.GetType()));
 
                     _dbContext.Audits.Add(a);
 
