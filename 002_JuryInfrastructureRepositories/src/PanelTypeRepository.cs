@@ -110,7 +110,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = this._loggedinUserId,
                         ModifyDate = auditDateTime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(PanelTypeInDB, ObjectContext.GetObjectType(PanelTypeInDB.GetType()).Name, TypeAccessor.Create(PanelTypeInDB.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? PanelTypeInDB, ObjectContext.GetObjectType(PanelTypeInDB.GetType()).Name, TypeAccessor.Create(PanelTypeInDB.GetType()))
                     };
                     _dbContext.Audits.Add(newAudit);
                 }
