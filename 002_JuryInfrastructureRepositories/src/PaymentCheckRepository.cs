@@ -103,7 +103,7 @@ namespace Jury.Infrastructure.Repositories
                     
                     // The old snapshot comes from the tracked original before SetValues runs;
                     // running this after the copy would record the new values as the old ones.
-                    audit.OldValue = FastSerialize.SerializeObject(originalEntity, (ObjectContext.GetObjectType(originalEntity.GetType())).Name, TypeAccessor.Create(originalEntity.GetType()));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? originalEntity, (ObjectContext.GetObjectType(originalEntity.GetType())).Name, TypeAccessor.Create(originalEntity.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
