@@ -116,7 +116,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyByUserId = _loggedinUserId;
                     audit.ModifyDate = ts;
                     audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    audit.OldValue = FastSerialize.SerializeObject(entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
