@@ -113,7 +113,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyDate = ts;
                     audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
                     // OldValue must be serialized before SetValues overwrites the tracked values.
-                    audit.OldValue = FastSerialize.SerializeObject(entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
