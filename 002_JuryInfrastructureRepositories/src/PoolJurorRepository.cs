@@ -100,7 +100,7 @@ namespace Jury.Infrastructure.Repositories {
 					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
 					// OldValue must be serialized before SetValues copies the new values onto
 					// poolJurorInDb.
-					audit.OldValue = FastSerialize.SerializeObject(poolJurorInDb, ObjectContext.GetObjectType(((object)poolJurorInDb).GetType()).Name, TypeAccessor.Create(((object)poolJurorInDb).GetType()));
+					audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? poolJurorInDb, ObjectContext.GetObjectType(((object)poolJurorInDb).GetType()).Name, TypeAccessor.Create(((object)poolJurorInDb).GetType()));
 
 					_dbContext.Audits.Add(audit);
 				}
@@ -114,6 +114,11 @@ namespace Jury.Infrastructure.Repositories {
 				// A snapshot is taken because Remove and Add below change the tracked collection
 				// while it is being walked.
 				var questionnaireResponsesInDb = poolJurorInDb.QuestionnaireResponses.ToList();
+				// A juror already tracked is the edited instance itself, so the responses it no longer
+				// holds are found through its snapshot.
+				if (poolJurorInDb == entity && entity.DBSynch != null)
+					foreach (var stored in entity.DBSynch.QuestionnaireResponses.Where(r => !questionnaireResponsesInDb.Any(i => i.Id == r.Id)).ToList())
+						questionnaireResponsesInDb.Add(_dbContext.QuestionnaireResponses.Find(stored.Id));
 				foreach (var QuestionnaireResponseInDB in questionnaireResponsesInDb) {
 					// SingleOrDefault throws if the entity holds two responses with the same id.
 					var QuestionnaireResponse = entity.QuestionnaireResponses.SingleOrDefault(i => i.Id == QuestionnaireResponseInDB.Id);
@@ -150,7 +155,7 @@ namespace Jury.Infrastructure.Repositories {
 								ModifyDate = currentDateTime
 							};
 							audit.NewValue = FastSerialize.SerializeObject(QuestionnaireResponse, ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponse).GetType()));
-							audit.OldValue = FastSerialize.SerializeObject(QuestionnaireResponseInDB, ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponseInDB).GetType()));
+							audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch?.QuestionnaireResponses.FirstOrDefault(r => r.Id == QuestionnaireResponseInDB.Id) ?? QuestionnaireResponseInDB, ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponseInDB).GetType()));
 
 							_dbContext.Audits.Add(audit);
 						}
