@@ -168,7 +168,7 @@ public class PoolRepository : IPoolRepository
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentDate,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(entityInDatabase, ObjectContext.GetObjectType(entityInDatabase.GetType()).Name, TypeAccessor.Create(entityInDatabase.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? entityInDatabase, ObjectContext.GetObjectType(entityInDatabase.GetType()).Name, TypeAccessor.Create(entityInDatabase.GetType()))
                     });
                 }                
 
