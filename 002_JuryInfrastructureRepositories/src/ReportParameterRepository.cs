@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
                 // before SetValues below overwrites it. Swapping these steps would make both sides
                 // of the audit identical.
                 log.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                log.OldValue = FastSerialize.SerializeObject(currentDB, ObjectContext.GetObjectType(currentDB.GetType()).Name, TypeAccessor.Create(currentDB.GetType()));
+                log.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? currentDB, ObjectContext.GetObjectType(currentDB.GetType()).Name, TypeAccessor.Create(currentDB.GetType()));
 
                 _dbContext.Audits.Add(log);
             }
