@@ -102,7 +102,7 @@ namespace Jury.Infrastructure.Repositories
                     log.ModifyDate = dateTime;
 
                     log.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    log.OldValue = FastSerialize.SerializeObject(currentDB, ObjectContext.GetObjectType(currentDB.GetType()).Name, TypeAccessor.Create(currentDB.GetType()));
+                    log.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? currentDB, ObjectContext.GetObjectType(currentDB.GetType()).Name, TypeAccessor.Create(currentDB.GetType()));
 
                     _dbContext.Audits.Add(log);
                 }
