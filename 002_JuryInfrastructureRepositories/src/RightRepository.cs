@@ -91,7 +91,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.ModifyByUserId = _loggedinUserId;
                     audit.ModifyDate = currentDbDateTime;
                     audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
-                    audit.OldValue = FastSerialize.SerializeObject(original, ObjectContext.GetObjectType(original.GetType()).Name, TypeAccessor.Create(original.GetType()));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? original, ObjectContext.GetObjectType(original.GetType()).Name, TypeAccessor.Create(original.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
 
