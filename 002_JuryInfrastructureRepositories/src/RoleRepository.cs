@@ -115,7 +115,7 @@ namespace Jury.Infrastructure.Repositories
                     // OldValue must be serialized before SetValues below, because SetValues
                     // overwrites entityInDB with the new values and the audit would then record
                     // them twice.
-                    audit.OldValue = FastSerialize.SerializeObject(entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? entityInDB, ObjectContext.GetObjectType(entityInDB.GetType()).Name, TypeAccessor.Create(entityInDB.GetType()));
                     _dbContext.Audits.Add(audit);
                 }
                 // SetValues copies only scalar properties. RoleRights and RoleUsers are reconciled
