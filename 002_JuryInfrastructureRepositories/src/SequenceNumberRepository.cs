@@ -126,7 +126,7 @@ namespace Jury.Infrastructure.Repositories
                     // This must be serialized before SetValues below, which overwrites tempDBCopy
                     // with the new values.
                     tempAudit.OldValue =
-                        FastSerialize.SerializeObject(tempDBCopy, ObjectContext.GetObjectType(tempDBCopy.GetType()).Name,
+                        FastSerialize.SerializeObject(entity.DBSynch ?? tempDBCopy, ObjectContext.GetObjectType(tempDBCopy.GetType()).Name,
                             TypeAccessor.Create(tempDBCopy.GetType()));
                     _dbContext.Audits.Add(tempAudit);
                 }
