@@ -104,7 +104,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentDateTime,
                         NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType())),
-                        OldValue = FastSerialize.SerializeObject(dbCopyCached, ObjectContext.GetObjectType(dbCopyCached.GetType()).Name, TypeAccessor.Create(dbCopyCached.GetType()))
+                        OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? dbCopyCached, ObjectContext.GetObjectType(dbCopyCached.GetType()).Name, TypeAccessor.Create(dbCopyCached.GetType()))
                     };
                    
                     _dbContext.Audits.Add(audit);
