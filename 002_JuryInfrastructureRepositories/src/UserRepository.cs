@@ -139,7 +139,7 @@ namespace Jury.Infrastructure.Repositories
                     audit.NewValue = FastSerialize.SerializeObject(entity,ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create((entity.GetType())));
                     // Old values are read from UserInDB before SetValues overwrites them, so this
                     // order is what gives the audit its before/after pair.
-                    audit.OldValue = FastSerialize.SerializeObject(UserInDB, ObjectContext.GetObjectType(UserInDB.GetType()).Name, TypeAccessor.Create((UserInDB.GetType())));
+                    audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? UserInDB, ObjectContext.GetObjectType(UserInDB.GetType()).Name, TypeAccessor.Create((UserInDB.GetType())));
                     _dbContext.Audits.Add(audit);
                 }
 
