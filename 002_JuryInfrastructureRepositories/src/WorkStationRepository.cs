@@ -98,7 +98,7 @@ namespace Jury.Infrastructure.Repositories
                         ModifyByUserId = _loggedinUserId,
                         ModifyDate = currentDateTime,
                         NewValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(entity.GetType())),
-                        OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(original, ObjectContext.GetObjectType(original.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(original.GetType()))
+                        OldValue = Infrastructure.CrossCutting.Utilities.FastMember.FastSerialize.SerializeObject(entity.DBSynch ?? original, ObjectContext.GetObjectType(original.GetType()).Name, Infrastructure.CrossCutting.Utilities.FastMember.TypeAccessor.Create(original.GetType()))
                     };
                     _dbContext.Audits.Add(audit);
                 }
