@@ -116,6 +116,8 @@ namespace Jury.Infrastructure.Repositories
             // pools in level 2 and pools in level 2. This runs until all pools that should be in the result are found.
 
             string safePoolIds = ToIdList(poolIds);
+            if (safePoolIds.Length == 0)
+                return new List<long>();
 
             // The loop stops once a pass adds no rows to @temp. A row is only added when its pool
             // is not yet in @result, so each pool enters at most once and the loop ends after a
