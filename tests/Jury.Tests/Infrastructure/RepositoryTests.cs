@@ -143,6 +143,30 @@ namespace Jury.Tests.Infrastructure
             Assert.Contains("<Seat>3</Seat>", NewContext().Audits.Single(t => t.Action == "Modified").OldValue);
         }
 
+        /// <summary>
+        /// A batch read by ById and saved by Modify on the same repository: the check taken out of
+        /// its list is deleted, the one kept stays.
+        /// </summary>
+        [Fact]
+        public void PaymentBatchRepository_ModifyOfTheBatchItRead_DeletesTheRemovedCheck()
+        {
+            CreateDatabase();
+            var context = NewContext();
+            var batch = new PaymentBatch { CreateDate = DateTime.Now };
+            batch.PaymentChecks.Add(new PaymentCheck { Amount = 1m, CreateDate = DateTime.Now });
+            batch.PaymentChecks.Add(new PaymentCheck { Amount = 2m, CreateDate = DateTime.Now });
+            context.PaymentBatches.Add(batch);
+            context.Save();
+
+            var repository = new PaymentBatchRepository(NewContext());
+            var loaded = repository.ById(batch.Id);
+            loaded.PaymentChecks.Remove(loaded.PaymentChecks.Single(t => t.Amount == 1m));
+            repository.Modify(loaded);
+            repository.UnitofWork.Save();
+
+            Assert.Equal(new decimal?[] { 2m }, NewContext().PaymentChecks.Select(t => t.Amount).ToArray());
+        }
+
         /// <summary>A juror with an uncashed check of a regular payment batch.</summary>
         private PaymentCheck AddJurorWithCheck()
         {
