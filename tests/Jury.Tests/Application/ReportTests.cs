@@ -52,6 +52,47 @@ namespace Jury.Tests.Application
             Assert.Equal("Stone", row["LastName"]);
         }
 
+        /// <summary>
+        /// A parameter whose name starts another's takes only its own place in the SQL, and a run
+        /// narrowed to one juror filters the main query, not the subquery it joins.
+        /// </summary>
+        [Fact]
+        public void ReportDataTable_KeepsLongerParameterNames_AndFiltersTheMainQueryByJuror()
+        {
+            long annId;
+            using (var context = _db.Context())
+            {
+                foreach (var name in new[] { "Ann", "Ben" })
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = name;
+                    juror.LastName = "Stone";
+                    juror.CreateDate = DateTime.Now;
+                    context.Jurors.Add(juror);
+                }
+                var report = new Report { Code = "NAMES", Description = "Names", ReportType = "CRYSTAL", Active = true, CreateDate = DateTime.Now,
+                    ReportText = "select j.FirstName from Juror j inner join (select x.Id from Juror x where x.LastName = '@name') s on s.Id = j.Id where j.FirstName <> '@namefirst'" };
+                report.ReportParameters.Add(new ReportParameter { Parameter = "name", Prompt = "Last name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
+                report.ReportParameters.Add(new ReportParameter { Parameter = "namefirst", Prompt = "Not first name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
+                context.Reports.Add(report);
+                context.Save();
+                annId = context.Jurors.Single(t => t.FirstName == "Ann").Id;
+            }
+
+            var reports = _db.Resolve<IReportRunnerService>();
+            reports.Init(1, "");
+            var names = reports.GetReports().Single();
+            names.ReportParameters.Single(t => t.Parameter == "name").ParamValue = "Stone";
+            names.ReportParameters.Single(t => t.Parameter == "namefirst").ParamValue = "Ben";
+            DataTable table = DataTableConverter.ConvertByteArrayToDataTable(reports.GetReportDataTableAsBytes(names));
+            Assert.Equal(new[] { "Ann" }, table.Rows.Cast<DataRow>().Select(r => (string)r["FirstName"]));
+
+            names.ReportParameters.Single(t => t.Parameter == "namefirst").ParamValue = "Cy";
+            names.FilterReportByJurorID = annId;
+            table = DataTableConverter.ConvertByteArrayToDataTable(reports.GetReportDataTableAsBytes(names));
+            Assert.Equal(new[] { "Ann" }, table.Rows.Cast<DataRow>().Select(r => (string)r["FirstName"]));
+        }
+
         static Report NewReport(string description, string group, params string[] requiredThenOptional)
         {
             var report = new Report { Code = description, Description = description, ReportType = "CRYSTAL", ReportGroup = group, Active = true, CreateDate = DateTime.Now };
