@@ -242,7 +242,10 @@ namespace Jury.WPF.ViewModels.Admin
 
 				// The returned object replaces the selection, so later edits apply to the instance
 				// the service gave back.
-				this.SelectedSequenceNumber = ServiceLocator.SequenceNumberService.ModifyAndUpdateDBCopy(this.SelectedSequenceNumber);
+				var saved = ServiceLocator.SequenceNumberService.ModifyAndUpdateDBCopy(this.SelectedSequenceNumber);
+				int savedIndex = this.SequenceNumbers.IndexOf(this.SelectedSequenceNumber);
+				if (savedIndex >= 0) this.SequenceNumbers[savedIndex] = saved;
+				this.SelectedSequenceNumber = saved;
 
 				TraceLogging.LogInfo("Save SequenceNumber - End");
 			}
