@@ -202,7 +202,10 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save GLNumber - Start " + SelectedGLNumber.ToString());
                 // The stored copy returned by the service replaces the selection.
-                SelectedGLNumber = ServiceLocator.GLNumberService.ModifyAndUpdateDBCopy(SelectedGLNumber);
+                var saved = ServiceLocator.GLNumberService.ModifyAndUpdateDBCopy(SelectedGLNumber);
+                int savedIndex = GLNumbers.IndexOf(SelectedGLNumber);
+                if (savedIndex >= 0) GLNumbers[savedIndex] = saved;
+                SelectedGLNumber = saved;
                 TraceLogging.LogInfo("Save GLNumber - End");
             }
             finally
@@ -296,7 +299,10 @@ namespace Jury.WPF.ViewModels.Admin
         bool _deleting = false;
         private void Delete()
         {
-            // SelectedGLNumber must not be null here; Code is read from it directly.
+            // An empty list leaves SelectedGLNumber null, so there is nothing to delete.
+            if (SelectedGLNumber == null)
+                return;
+
             var res = _messageBoxService.Show("Are you sure you want to delete: " + SelectedGLNumber.Code + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo);
             if (res == MessageboxService.GenericMessageBoxResult.No) return;
             try
