@@ -320,7 +320,10 @@ namespace Jury.WPF.ViewModels.Admin
 				// The service returns a new Fee instance. Any FeeDisbursement reference held from
 				// before this line belongs to the old object, which is why callers re-read the
 				// disbursement from SelectedFee afterwards.
-				SelectedFee = ServiceLocator.FeeService.ModifyAndUpdateDBCopy(SelectedFee);
+				var saved = ServiceLocator.FeeService.ModifyAndUpdateDBCopy(SelectedFee);
+				int savedIndex = Fees.IndexOf(SelectedFee);
+				if (savedIndex >= 0) Fees[savedIndex] = saved;
+				SelectedFee = saved;
 				// The fee calculation cache is refreshed only after the change is persisted, so it
 				// reads the saved values.
 				ServiceLocator.FeeCalculationService.Refresh();
@@ -409,6 +412,8 @@ namespace Jury.WPF.ViewModels.Admin
 		/// </summary>
 		private void Delete()
 		{
+			if (SelectedFee == null)
+				return;
 			if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedFee.Code + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo, null, false) == MessageboxService.GenericMessageBoxResult.No)
 			{
 				return;
@@ -1267,6 +1272,8 @@ namespace Jury.WPF.ViewModels.Admin
 			SaveChild();
 			NavigationController.ShowFeeImportWindow();
 			Fees = null;
+			SelectedFee = null;
+			_last = null;
 			GLNumbers = null;
 		}
 
