@@ -154,7 +154,10 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save Jurisdiction - Start " + SelectedJurisdiction);
                 // The selection is replaced with the copy the service hands back after the write.
-                SelectedJurisdiction = ServiceLocator.JurisdictionService.ModifyAndUpdateDBCopy(SelectedJurisdiction);
+                var saved = ServiceLocator.JurisdictionService.ModifyAndUpdateDBCopy(SelectedJurisdiction);
+                int savedIndex = Jurisdictions.IndexOf(SelectedJurisdiction);
+                if (savedIndex >= 0) Jurisdictions[savedIndex] = saved;
+                SelectedJurisdiction = saved;
                 TraceLogging.LogInfo("Save Jurisdiction - End");
             }
             finally
@@ -247,6 +250,8 @@ namespace Jury.WPF.ViewModels.Admin
 
         private void Delete()
         {
+            if (SelectedJurisdiction == null)
+                return;
             if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedJurisdiction.Description + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo) == MessageboxService.GenericMessageBoxResult.No)
             { return; }
             try
