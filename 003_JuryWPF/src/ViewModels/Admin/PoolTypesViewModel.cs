@@ -221,7 +221,10 @@ namespace Jury.WPF.ViewModels.Admin
                 Infrastructure.CrossCutting.Utilities.Logging.TraceLogging.LogInfo("Save PoolType - Start " + (SelectedPoolType)?.ToString());
                 // The service returns the stored copy, and that copy replaces the selection. The
                 // grid therefore holds the persisted instance after every save.
-                this.SelectedPoolType = ServiceLocator.PoolTypeService.ModifyAndUpdateDBCopy(this.SelectedPoolType);
+                var saved = ServiceLocator.PoolTypeService.ModifyAndUpdateDBCopy(this.SelectedPoolType);
+                int savedIndex = this.PoolTypes.IndexOf(this.SelectedPoolType);
+                if (savedIndex >= 0) this.PoolTypes[savedIndex] = saved;
+                this.SelectedPoolType = saved;
                 Infrastructure.CrossCutting.Utilities.Logging.TraceLogging.LogInfo("Save PoolType - End");
 
                 // Fees are refreshed both through the event and through Singleton, so that other
