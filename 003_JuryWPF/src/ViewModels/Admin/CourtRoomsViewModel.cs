@@ -227,7 +227,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save CourtRoom - Start " + SelectedCourtRoom?.ToString());
                 // The returned object replaces the selection, so the grid shows what the service
                 // sent back.
-                SelectedCourtRoom = ServiceLocator.CourtRoomService.ModifyAndUpdateDBCopy(SelectedCourtRoom);
+                var saved = ServiceLocator.CourtRoomService.ModifyAndUpdateDBCopy(SelectedCourtRoom);
+                int savedIndex = CourtRooms.IndexOf(SelectedCourtRoom);
+                if (savedIndex >= 0) CourtRooms[savedIndex] = saved;
+                SelectedCourtRoom = saved;
                 TraceLogging.LogInfo("Save CourtRoom - End");
             }
             finally
