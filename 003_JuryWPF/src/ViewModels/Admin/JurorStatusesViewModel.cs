@@ -218,7 +218,10 @@ namespace Jury.WPF.ViewModels.Admin
 
                 // The service returns the stored copy, and the selection is replaced with it so
                 // the grid holds what was actually saved rather than the edited instance.
-                SelectedJurorStatus = ServiceLocator.JurorStatusService.ModifyAndUpdateDBCopy(SelectedJurorStatus);                
+                var saved = ServiceLocator.JurorStatusService.ModifyAndUpdateDBCopy(SelectedJurorStatus);
+                int savedIndex = JurorStatuss.IndexOf(SelectedJurorStatus);
+                if (savedIndex >= 0) JurorStatuss[savedIndex] = saved;
+                SelectedJurorStatus = saved;
 
                 TraceLogging.LogInfo("Save JurorStatus - End");
             }
