@@ -220,7 +220,10 @@ namespace Jury.WPF.ViewModels.Admin
             {
                 TraceLogging.LogInfo("Save DocumentType - Start " + SelectedDocumentType?.ToString());
                 // The returned entity becomes the selection, replacing the edited instance.
-                SelectedDocumentType = ServiceLocator.DocumentTypeService.ModifyAndUpdateDBCopy(SelectedDocumentType);
+                var saved = ServiceLocator.DocumentTypeService.ModifyAndUpdateDBCopy(SelectedDocumentType);
+                int savedIndex = DocumentTypes.IndexOf(SelectedDocumentType);
+                if (savedIndex >= 0) DocumentTypes[savedIndex] = saved;
+                SelectedDocumentType = saved;
                 TraceLogging.LogInfo("Save DocumentType - End");
             }
             finally
