@@ -170,7 +170,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save Judge - Start " + SelectedJudge);
                 // The service returns the stored copy, so the selection is replaced with it; this
                 // also resets SelectedJudgeUser through the setter.
-                SelectedJudge = ServiceLocator.JudgeService.ModifyAndUpdateDBCopy(SelectedJudge);
+                var saved = ServiceLocator.JudgeService.ModifyAndUpdateDBCopy(SelectedJudge);
+                int savedIndex = Judges.IndexOf(SelectedJudge);
+                if (savedIndex >= 0) Judges[savedIndex] = saved;
+                SelectedJudge = saved;
                 TraceLogging.LogInfo("Save Judge - End");
             }
             finally
