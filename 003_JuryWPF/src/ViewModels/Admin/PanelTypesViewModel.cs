@@ -230,7 +230,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save PanelType - Start " + SelectedPanelType.ToString());
                 // The entity returned by the service replaces the selection. The grid then holds
                 // the updated instance, and assigning it also scrolls it into view.
-                this.SelectedPanelType = ServiceLocator.PanelTypeService.ModifyAndUpdateDBCopy(this.SelectedPanelType);
+                var saved = ServiceLocator.PanelTypeService.ModifyAndUpdateDBCopy(this.SelectedPanelType);
+                int savedIndex = this.PanelTypes.IndexOf(this.SelectedPanelType);
+                if (savedIndex >= 0) this.PanelTypes[savedIndex] = saved;
+                this.SelectedPanelType = saved;
                 TraceLogging.LogInfo("Save PanelType - End");
             }
             finally
