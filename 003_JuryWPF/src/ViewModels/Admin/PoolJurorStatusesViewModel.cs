@@ -203,7 +203,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save PoolJurorStatus - Start " + SelectedPoolJurorStatus.ToString());
                 // The service's returned instance replaces the selection so the screen shows what
                 // was stored.
-                this.SelectedPoolJurorStatus = ServiceLocator.PoolJurorStatusService.ModifyAndUpdateDBCopy(this.SelectedPoolJurorStatus);
+                var saved = ServiceLocator.PoolJurorStatusService.ModifyAndUpdateDBCopy(this.SelectedPoolJurorStatus);
+                int savedIndex = this.PoolJurorStatuss.IndexOf(this.SelectedPoolJurorStatus);
+                if (savedIndex >= 0) this.PoolJurorStatuss[savedIndex] = saved;
+                this.SelectedPoolJurorStatus = saved;
                 TraceLogging.LogInfo("Save PoolJurorStatus - End");
             }
             finally
