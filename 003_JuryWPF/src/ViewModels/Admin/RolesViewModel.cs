@@ -237,7 +237,10 @@ namespace Jury.WPF.ViewModels.Admin
 
                 // The service returns the stored role, and it replaces the local instance together
                 // with its child collections. The setter also clears child selections.
-                SelectedRole = ServiceLocator.RoleService.ModifyAndUpdateDBCopy(SelectedRole);
+                var saved = ServiceLocator.RoleService.ModifyAndUpdateDBCopy(SelectedRole);
+                int savedIndex = Roles.IndexOf(SelectedRole);
+                if (savedIndex >= 0) Roles[savedIndex] = saved;
+                SelectedRole = saved;
                 TraceLogging.LogInfo("Save Role - End");
             }
             finally
