@@ -215,7 +215,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save Setting - Start " + SelectedSetting); 
                 // The selection becomes the instance returned by the service, not the one that was
                 // edited.
-                this.SelectedSetting = ServiceLocator.SettingService.ModifyAndUpdateDBCopy(this.SelectedSetting);
+                var saved = ServiceLocator.SettingService.ModifyAndUpdateDBCopy(this.SelectedSetting);
+                int savedIndex = this.Settings.IndexOf(this.SelectedSetting);
+                if (savedIndex >= 0) this.Settings[savedIndex] = saved;
+                this.SelectedSetting = saved;
 				// Fee calculation, cached settings, fees and reports are all reloaded after the
 				// write, so they reflect the saved value.
 				ServiceLocator.FeeCalculationService.Refresh();
