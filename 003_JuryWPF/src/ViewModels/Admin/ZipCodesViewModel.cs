@@ -209,7 +209,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save ZipCode - Start " + SelectedZipCode.ToString());
                 // The service returns the stored copy, and that copy replaces the selection so
                 // later edits go to it.
-                SelectedZipCode = ServiceLocator.ZipCodeService.ModifyAndUpdateDBCopy(SelectedZipCode);
+                var saved = ServiceLocator.ZipCodeService.ModifyAndUpdateDBCopy(SelectedZipCode);
+                int savedIndex = ZipCodes.IndexOf(SelectedZipCode);
+                if (savedIndex >= 0) ZipCodes[savedIndex] = saved;
+                SelectedZipCode = saved;
                 TraceLogging.LogInfo("Save ZipCode - End");
             }
             finally
