@@ -315,7 +315,10 @@ namespace Jury.WPF.ViewModels.Admin
 				// through the setter raises PropertyChanged, clears SelectedQuestionnaireItem and
 				// scrolls the grid. Any caller that still holds the old instance must read it
 				// again from SelectedQuestionnaire.
-				SelectedQuestionnaire = ServiceLocator.QuestionnaireService.ModifyAndUpdateDBCopy(SelectedQuestionnaire);
+				var saved = ServiceLocator.QuestionnaireService.ModifyAndUpdateDBCopy(SelectedQuestionnaire);
+				int savedIndex = Questionnaires.IndexOf(SelectedQuestionnaire);
+				if (savedIndex >= 0) Questionnaires[savedIndex] = saved;
+				SelectedQuestionnaire = saved;
 
 				TraceLogging.LogInfo("Save Questionnaire - End");
 			}
