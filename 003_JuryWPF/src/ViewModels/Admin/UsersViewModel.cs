@@ -391,7 +391,10 @@ namespace Jury.WPF.ViewModels.Admin
 
 				// The returned object replaces the selection. Setting the selection also refreshes
 				// _oldUserName to the saved name.
-				this.SelectedUser = ServiceLocator.UserService.ModifyAndUpdateDBCopy(this.SelectedUser);
+				var saved = ServiceLocator.UserService.ModifyAndUpdateDBCopy(this.SelectedUser);
+				int savedIndex = this.Users.IndexOf(this.SelectedUser);
+				if (savedIndex >= 0) this.Users[savedIndex] = saved;
+				this.SelectedUser = saved;
 
 				TraceLogging.LogInfo("Save User- End");
 			}
