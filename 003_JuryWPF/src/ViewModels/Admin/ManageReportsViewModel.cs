@@ -374,6 +374,7 @@ namespace Jury.WPF.ViewModels.Admin
         /// </summary>
         private void Delete()
         {
+            if (SelectedReport == null) return;
             if (_messageBoxService.Show(
                 "Are you sure you want to delete: " + SelectedReport.Description + "?",
                 "Confirm Delete",
