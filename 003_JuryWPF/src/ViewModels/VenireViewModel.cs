@@ -3080,7 +3080,10 @@ namespace Jury.WPF.ViewModels
             poolJuror.JurorNumber = num;
             poolJuror.PoolId = SelectedPool.Id;
 
+            PoolJuror unsavedJuror = poolJuror;
             poolJuror = ServiceLocator.PoolJurorService.ModifyAndUpdateDBCopy(poolJuror);
+            SelectedPool.PoolJurors.Remove(unsavedJuror);
+            SelectedPool.PoolJurors.Add(poolJuror);
 
             //add them to history
             juror.AddHistory(ConnectionSingleton.Instance.ActiveConnection.UserID, "Juror Manually Added To Pool", "Added to Pool " + SelectedPool.Id + (Singleton.Setting.ShowPoolDescriptionInGrid ? " " + SelectedPool.Description.NullSafeTrim() : "") + "; Juror Number " + poolJuror.JurorNumber.GetValueOrDefault(), pooljurorid: poolJuror.Id);
@@ -3266,7 +3269,10 @@ namespace Jury.WPF.ViewModels
                 poolJuror.JurorNumber = num;
                 poolJuror.PoolId = SelectedPool.Id;
 
+                PoolJuror unsavedJuror = poolJuror;
                 poolJuror = ServiceLocator.PoolJurorService.ModifyAndUpdateDBCopy(poolJuror);
+                SelectedPool.PoolJurors.Remove(unsavedJuror);
+                SelectedPool.PoolJurors.Add(poolJuror);
 
                 //add them to history
                 juror.AddHistory(ConnectionSingleton.Instance.ActiveConnection.UserID, "Juror Moved Pools", "Changed From PoolID: " + poolId + " To Pool " + SelectedPool.Id + (Singleton.Setting.ShowPoolDescriptionInGrid ? " " + SelectedPool.Description.NullSafeTrim() : "") + "; Juror Number " + poolJuror.JurorNumber.GetValueOrDefault(), pooljurorid: poolJuror.Id);
