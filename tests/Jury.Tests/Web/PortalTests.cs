@@ -335,6 +335,7 @@ namespace Jury.Tests.Web
 
             var forged = Send(HttpMethod.Get, "api/attendance/downloadAttendance?token=x" + query.Substring(8));
             Assert.Equal("Invalid token", forged.Content.ReadAsStringAsync().Result);
+            Assert.Equal(HttpStatusCode.Unauthorized, forged.StatusCode);
         }
 
         [Fact]
@@ -356,6 +357,22 @@ namespace Jury.Tests.Web
             Assert.Equal("Judge Roy", (string)saved["judge"]);
             Assert.Equal("Room 101", (string)saved["courtroom"]);
             Assert.True((bool)saved["editable"]);
+        }
+
+        [Fact]
+        public void Calendar_EventInAnInactiveCourtroom_IsListed()
+        {
+            var db = new LockingEntities("Data Source=" + Path.Combine(_portal.Folder, "jury.db"));
+            var room = db.CourtRooms.Add(new CourtRoom { Code = "102", Description = "Old room", Active = false });
+            db.Save();
+            var day = DateTime.Today.AddDays(10);
+            db.CaseEvents.Add(new CaseEvent { JudgeId = _portal.JudgeId, CourtRoomId = room.Id, EventDate = day, EventType = "Trial", CaseNumber = "CV-OLD", CreateDate = DateTime.Now });
+            db.Save();
+
+            var range = day.ToString("yyyy-MM-dd");
+            var events = JArray.Parse(Send(HttpMethod.Get, $"api/calendar/getevents/{range}/{range}", token: BearerToken("clerk")).Content.ReadAsStringAsync().Result);
+            Assert.Equal("CV-OLD", (string)events.Single()["casenumber"]);
+            Assert.Equal("", (string)events.Single()["courtroom"]);
         }
 
         [Fact]
