@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Jury.Application.CRUD;
 using Jury.Application.Custom;
+using Jury.Domain.DTOs;
 using Jury.Domain.Entities;
 using Jury.Infrastructure.CrossCutting.Utilities.Password;
 using Xunit;
@@ -154,6 +155,22 @@ namespace Jury.Tests.Application
                 Assert.Equal("AB", check.CheckPreFix);
                 Assert.Equal(1234, check.CheckNumber);
             }
+        }
+
+        /// <summary>
+        /// A fee exported to a file and imported from it is stored with the amounts it had.
+        /// </summary>
+        [Fact]
+        public void ImportFee_StoresTheFeeAsExported()
+        {
+            var fee = new Fee { Code = "NEWCASE", Description = "Filing", Active = true, NewCaseAmount = 25m, CreateDate = DateTime.Now };
+            var fees = _db.Resolve<IFeeCalculationService>();
+            fees.Init(0);
+
+            fees.ImportFee(FeeDTO.LoadXML(FeeDTO.GetDTOFromDomainEntity(fee).ToXML()), false);
+
+            using (var context = _db.Context())
+                Assert.Equal(25m, context.Fees.Single().NewCaseAmount);
         }
     }
 }
