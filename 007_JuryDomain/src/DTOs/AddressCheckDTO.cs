@@ -385,8 +385,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target must not exist yet. File.Move throws IOException when it does, and the temp
-        /// file is then left behind.
+        /// An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -398,6 +397,7 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             // After a successful Move the temp path no longer exists. File.Delete does not throw
             // for a missing file, so this line has no effect on that path.
