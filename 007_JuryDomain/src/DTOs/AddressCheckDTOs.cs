@@ -70,7 +70,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Same temp-then-move write as the single DTO. It fails if the target already exists.
+        /// Same temp-then-move write as the single DTO. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -82,6 +82,7 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
