@@ -98,7 +98,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target must not already exist, or Move throws and the temp file stays behind.
+        /// An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -110,6 +110,7 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
