@@ -68,7 +68,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes via a temp file, then moves it. It fails if the target already exists.
+        /// Writes via a temp file, then moves it. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -80,6 +80,7 @@ namespace Jury.Domain.DTOs
             System.IO.File.WriteAllText(tempFile, xml);
 
             // move the file to its new location and delete the temp file
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
