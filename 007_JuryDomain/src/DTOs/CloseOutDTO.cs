@@ -119,8 +119,8 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// The XML is written in full to a temp file before it takes the target name. The target
-        /// must not exist beforehand.
+        /// The XML is written in full to a temp file before it takes the target name. An existing
+        /// target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -130,7 +130,8 @@ namespace Jury.Domain.DTOs
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
             // On .NET Framework, File.Move has no overwrite option and throws IOException if the
-            // target path already exists.
+            // target path already exists, so an existing target is deleted first.
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
