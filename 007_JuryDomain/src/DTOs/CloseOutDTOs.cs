@@ -56,14 +56,15 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// Uses the same write-then-move as CloseOutDTO.SaveToXML, so the target file must not
-        /// already exist.
+        /// Uses the same write-then-move as CloseOutDTO.SaveToXML, so an existing target file is
+        /// replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
