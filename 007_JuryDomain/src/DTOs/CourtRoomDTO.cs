@@ -64,14 +64,14 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// Writes the whole XML to a temp file first, then moves it. File.Move throws if the target
-        /// already exists.
+        /// Writes the whole XML to a temp file first, then moves it. An existing target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
