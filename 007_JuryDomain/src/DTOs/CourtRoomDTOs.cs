@@ -56,13 +56,14 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// The target file must not exist: the File.Move at the end throws IOException if it does.
+        /// An existing target file is deleted first, since File.Move throws IOException if it exists.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
