@@ -139,14 +139,15 @@ namespace Jury.Domain.DTOs
 
         /// <summary>
         /// Serializes the whole object, including every image's ImageBytes, so the file grows with
-        /// the scanned images. The target must not exist, because File.Move throws IOException for
-        /// an existing destination. Output is UTF-8 without a byte order mark.
+        /// the scanned images. An existing target is replaced. Output is UTF-8 without a byte order
+        /// mark.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
@@ -220,13 +221,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Same save steps as DocumentDTO.SaveToXML, so the target file must not already exist.
+        /// Same save steps as DocumentDTO.SaveToXML, so an existing target file is replaced.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
@@ -334,7 +336,7 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target file must not exist beforehand, since File.Move throws IOException otherwise.
+        /// An existing target file is replaced.
         /// ImageBytes is included in the output.
         /// </summary>
         public void SaveToXML(String file)
@@ -342,6 +344,7 @@ namespace Jury.Domain.DTOs
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
@@ -409,6 +412,7 @@ namespace Jury.Domain.DTOs
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
@@ -488,14 +492,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target must not exist, because File.Move throws IOException for an existing
-        /// destination.
+        /// An existing target file is replaced.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
@@ -558,13 +562,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Same precondition as the other saves: the target file must not already exist.
+        /// Same as the other saves: an existing target file is replaced.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
