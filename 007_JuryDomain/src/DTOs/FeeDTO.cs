@@ -310,14 +310,14 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// Whole XML goes to a temp file, then moves to the target. The target must not already
-        /// exist, or File.Move throws IOException.
+        /// Whole XML goes to a temp file, then moves to the target. An existing target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
