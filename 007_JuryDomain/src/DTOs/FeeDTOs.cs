@@ -58,13 +58,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target must not exist beforehand, because File.Move throws IOException otherwise.
+        /// An existing target file is replaced.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
