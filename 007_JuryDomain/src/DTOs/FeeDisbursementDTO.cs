@@ -130,14 +130,15 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// The XML goes to a temp file first and is then moved to the target, which must not exist
-        /// beforehand or File.Move throws IOException.
+        /// The XML goes to a temp file first and is then moved to the target, replacing an existing
+        /// file.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }
