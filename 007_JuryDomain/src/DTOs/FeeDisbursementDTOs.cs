@@ -59,13 +59,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// File.Move throws IOException if file already exists, so save only to a new path.
+        /// File.Move throws IOException if file already exists, so an existing file is deleted first.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
