@@ -118,14 +118,15 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// The XML is written to a fresh temp file first and then moved into place. The target file
-		/// is therefore not left half-written if WriteAllText fails. File.Move throws if the target
-		/// already exists, so the caller must remove or avoid an existing file.
+		/// is therefore not left half-written if WriteAllText fails. An existing target file is
+		/// replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
@@ -201,6 +202,7 @@ namespace Jury.Domain.DTOs
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
