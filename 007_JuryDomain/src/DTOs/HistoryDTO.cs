@@ -97,13 +97,14 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// The content goes to a temp file and is then moved to the target path, so the target is
-		/// never left partly written. Move throws if the file already exists.
+		/// never left partly written. An existing file is replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
@@ -174,6 +175,7 @@ namespace Jury.Domain.DTOs
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
