@@ -112,13 +112,14 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// Temp file first, then a move, so the target appears complete or not at all. An existing
-		/// target makes Move throw.
+		/// target is replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
@@ -186,6 +187,7 @@ namespace Jury.Domain.DTOs
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
