@@ -73,13 +73,14 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// Writes to a temp file and moves it into place, so a failed write never leaves a partial
-		/// target. Move throws if the target path already exists.
+		/// target. An existing target file is replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
@@ -148,6 +149,7 @@ namespace Jury.Domain.DTOs
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
