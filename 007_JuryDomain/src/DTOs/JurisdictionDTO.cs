@@ -75,13 +75,14 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// The temp file is written, then moved over to the target, so readers never see a partial
-		/// file. An existing target makes Move throw.
+		/// file. An existing target is replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
@@ -153,6 +154,7 @@ namespace Jury.Domain.DTOs
 			var xml = this.ToXML();
 			var tempFilePath = Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFilePath, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFilePath, file);
 			System.IO.File.Delete(tempFilePath);
 		}
