@@ -62,14 +62,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Same temp-then-move write as JurorDTO.SaveToXML. It throws if the target file already
-        /// exists.
+        /// Same temp-then-move write as JurorDTO.SaveToXML. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string xml = this.ToXML();
             string temp = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(temp, xml);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(temp, file);
             System.IO.File.Delete(temp);
         }
