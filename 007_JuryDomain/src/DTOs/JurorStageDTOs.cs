@@ -60,14 +60,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Same temp-then-move save as the single-record types, with the same IOException when the
-        /// target exists.
+        /// Same temp-then-move save as the single-record types. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string xml = this.ToXML();
             string temp = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(temp, xml);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(temp, file);
             System.IO.File.Delete(temp);
         }
