@@ -145,8 +145,9 @@ namespace Jury.Domain.DTOs
 		    // target path never holds a half-written document.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
-            // File.Move throws IOException when the target already exists, so the caller must pass
-            // a path that does not exist yet. It cannot overwrite a previous save.
+            // File.Move throws IOException when the target already exists, so a previous save is
+            // deleted first.
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             // After a successful move the temp path is empty. File.Delete does not throw for a
             // missing file, so this line does nothing in that case.
@@ -232,10 +233,11 @@ namespace Jury.Domain.DTOs
 		public void SaveToXML(string file)
         {
             string xml = this.ToXML();
-		    // This uses the same temp-file-then-move scheme as the single record, so the target
-		    // path must not exist yet.
+		    // This uses the same temp-file-then-move scheme as the single record, replacing an
+		    // existing target.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
