@@ -123,8 +123,8 @@ namespace Jury.Domain.DTOs
 		    // seen partly written.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
-            // Throws if the file already exists. Callers must delete or pick a new path before
-            // saving again.
+            // Move throws if the file already exists, so an earlier save is deleted first.
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             // Nothing remains at the temp path after the move. File.Delete on a missing path does
             // not throw.
@@ -206,10 +206,11 @@ namespace Jury.Domain.DTOs
 		public void SaveToXML(string file)
         {
             string xml = this.ToXML();
-		    // Same write-then-move scheme as the single record. The destination path must not
-		    // exist beforehand.
+		    // Same write-then-move scheme as the single record. An existing destination is
+		    // replaced.
 		    string tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, xml);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
