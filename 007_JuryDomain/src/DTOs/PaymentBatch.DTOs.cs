@@ -52,6 +52,7 @@ namespace Jury.Domain.DTOs
 			string xml = this.ToXML();
 			string tmp = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tmp, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tmp, file);
 			System.IO.File.Delete(tmp);
 		}
