@@ -215,14 +215,15 @@ namespace Jury.Domain.DTOs
 
 		/// <summary>
 		/// Writes to a temporary file first and then moves it to the target. A failed write never
-		/// leaves a half-written file at the target path. File.Move throws if the target already
-		/// exists, so callers must remove any earlier file first.
+		/// leaves a half-written file at the target path. An earlier file at the target is
+		/// replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			// By this point the temporary file has already been moved away, and File.Delete does
 			// not throw for a missing path.
@@ -292,14 +293,15 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Same write-then-move steps as the single-record version. The target file must not
-		/// already exist.
+		/// Same write-then-move steps as the single-record version. An existing target file is
+		/// replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			System.IO.File.Delete(tempFile);
 		}
