@@ -58,14 +58,14 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Writes to a temporary file and then moves it into place. File.Move fails if the target
-		/// path already exists.
+		/// Writes to a temporary file and then moves it into place, replacing an existing target.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			// The temporary path no longer exists after the move. File.Delete on a missing path
 			// does nothing.
@@ -127,14 +127,14 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Same write-then-move steps as the single status. An existing target makes the move
-		/// throw.
+		/// Same write-then-move steps as the single status. An existing target is replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			System.IO.File.Delete(tempFile);
 		}
