@@ -146,14 +146,15 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Writes the XML to a temporary file and then moves it to the target name. The target must
-		/// not exist already, or File.Move throws and the temporary file is left behind.
+		/// Writes the XML to a temporary file and then moves it to the target name, replacing an
+		/// existing file.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			// Does nothing after a successful move, because the temporary path is already gone.
 			System.IO.File.Delete(tempFile);
@@ -222,14 +223,15 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Same write-then-move steps as the single pool type. An existing target file makes
-		/// File.Move throw.
+		/// Same write-then-move steps as the single pool type. An existing target file is
+		/// replaced.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			System.IO.File.Delete(tempFile);
 		}
