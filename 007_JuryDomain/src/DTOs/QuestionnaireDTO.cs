@@ -124,15 +124,16 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes to a new temp file, then moves it onto file. The target must not exist, because
-        /// File.Move in .NET Framework throws IOException for an existing destination. WriteAllText
-        /// writes UTF-8 without a byte order mark.
+        /// Writes to a new temp file, then moves it onto file. An existing target is deleted first,
+        /// because File.Move in .NET Framework throws IOException for an existing destination.
+        /// WriteAllText writes UTF-8 without a byte order mark.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
