@@ -48,14 +48,14 @@ namespace Jury.Domain.DTOs
 		}
 
 		/// <summary>
-		/// Writes to a temporary file and then moves it to the target. File.Move throws if the
-		/// target already exists.
+		/// Writes to a temporary file and then moves it to the target, replacing an existing file.
 		/// </summary>
 		public void SaveToXML(string file)
 		{
 			var xml = ToXML();
 			var tempFile = System.IO.Path.GetTempFileName();
 			System.IO.File.WriteAllText(tempFile, xml);
+			if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
 			System.IO.File.Move(tempFile, file);
 			System.IO.File.Delete(tempFile);
 		}
