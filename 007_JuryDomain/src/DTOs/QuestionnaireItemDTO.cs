@@ -103,14 +103,15 @@ namespace Jury.Domain.DTOs
 
         /// <summary>
         /// Writes to a fresh temp file first, so the target path only ever receives fully written
-        /// text. File.Move throws IOException if the target already exists, so callers must remove
-        /// an old file before saving over it.
+        /// text. File.Move throws IOException if the target already exists, so an old file is
+        /// removed first.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             // File.Delete does not throw when the path is already gone, so this line has no effect
             // after a successful move.
@@ -187,13 +188,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The same temp-then-move save as the single item. It fails if the file already exists.
+        /// The same temp-then-move save as the single item. An existing file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
