@@ -91,14 +91,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The XML goes to a temp file first and is then moved into place. If the target already
-        /// exists, File.Move throws and the temp file stays behind.
+        /// The XML goes to a temp file first and is then moved into place. An existing target is
+        /// replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
@@ -171,13 +172,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Saves the same way as the single response. The call fails when the target file exists.
+        /// Saves the same way as the single response. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
