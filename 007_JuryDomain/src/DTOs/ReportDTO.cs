@@ -165,14 +165,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The target must not exist, because File.Move throws IOException for an existing
-        /// destination. Output is UTF-8 without a byte order mark.
+        /// An existing target is replaced. Output is UTF-8 without a byte order mark.
         /// </summary>
         public void SaveToXML(String file)
         {
             String s = this.ToXML();
             var tempFile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempFile, s);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempFile, file);
             System.IO.File.Delete(tempFile);
         }
