@@ -59,14 +59,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The XML is written fully to a temp file before being moved to the target. File.Move
-        /// throws if the target already exists.
+        /// The XML is written fully to a temp file before being moved to the target, replacing an
+        /// existing file.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
