@@ -103,13 +103,14 @@ namespace Jury.Domain.DTOs
 
         /// <summary>
         /// The file is written to a temp path and then moved, so a partial write never lands at the
-        /// target. An existing target makes File.Move throw IOException.
+        /// target. An existing target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
@@ -181,13 +182,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Saves the same way as the single parameter. The call fails if the file already exists.
+        /// Saves the same way as the single parameter. An existing file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
