@@ -81,13 +81,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes to a temp file, then moves it into place. File.Move throws if the target exists.
+        /// Writes to a temp file, then moves it into place, replacing an existing target.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
@@ -158,13 +159,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Uses the same temp-then-move save. It fails when the target file already exists.
+        /// Uses the same temp-then-move save. An existing target file is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
