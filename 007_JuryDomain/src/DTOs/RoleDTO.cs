@@ -151,13 +151,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Writes to a temp file and moves it into place. An existing target makes File.Move throw.
+        /// Writes to a temp file and moves it into place, replacing an existing target.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
@@ -227,13 +228,14 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// Uses the same temp-then-move save. It fails if the target already exists.
+        /// Uses the same temp-then-move save. An existing target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string XML = ToXML();
             string TempFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(TempFile, XML);
+            if (File.Exists(file)) File.Delete(file);
             File.Move(TempFile, file);
             File.Delete(TempFile);
         }
