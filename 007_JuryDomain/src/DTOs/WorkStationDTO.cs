@@ -180,8 +180,8 @@ namespace Jury.Domain.DTOs
     }
 
     /// <summary>
-    /// The destination must not already exist, because File.Move throws IOException in that case
-    /// and leaves the temp file behind. Callers that overwrite have to delete the target first.
+    /// File.Move throws IOException when the destination exists, so an existing destination is
+    /// deleted first.
     /// </summary>
     public void SaveToXML(string file)
     {
@@ -191,6 +191,7 @@ namespace Jury.Domain.DTOs
       File.WriteAllText(tempFileName, resp);
 
       //move temp file to destination personal file
+      if (File.Exists(file)) File.Delete(file);
       File.Move(tempFileName, file);
 
       //delete temp file
