@@ -56,8 +56,7 @@ namespace Jury.Domain.DTOs
     }
 
     /// <summary>
-    /// As with the single DTO, File.Move throws when the target file exists, so this never
-    /// overwrites a file.
+    /// As with the single DTO, an existing target file is deleted first and so replaced.
     /// </summary>
     public void SaveToXML(string file)
     {
@@ -67,6 +66,7 @@ namespace Jury.Domain.DTOs
       File.WriteAllText(tempFileName, resp);
 
       //move temp file to destination personal file
+      if (File.Exists(file)) File.Delete(file);
       File.Move(tempFileName, file);
 
       //delete temp file
