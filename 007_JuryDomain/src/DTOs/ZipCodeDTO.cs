@@ -78,7 +78,7 @@ namespace Jury.Domain.DTOs
     }
 
     /// <summary>
-    /// Throws IOException if the file already exists, because File.Move does not overwrite.
+    /// An existing file is deleted first, because File.Move does not overwrite.
     /// </summary>
     public void SaveToXML(string file)
     {
@@ -88,6 +88,7 @@ namespace Jury.Domain.DTOs
       File.WriteAllText(tempFileName, resp);
 
       //move temp file to destination personal file
+      if (File.Exists(file)) File.Delete(file);
       File.Move(tempFileName, file);
 
       //delete temp file
