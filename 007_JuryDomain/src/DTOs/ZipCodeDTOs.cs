@@ -55,7 +55,7 @@ namespace Jury.Domain.DTOs
     }
 
     /// <summary>
-    /// The target path must not exist, or File.Move throws.
+    /// An existing target is deleted first, since File.Move would throw.
     /// </summary>
     public void SaveToXML(string file)
     {
@@ -65,6 +65,7 @@ namespace Jury.Domain.DTOs
       File.WriteAllText(tempFileName, resp);
 
       //move temp file to destination personal file
+      if (File.Exists(file)) File.Delete(file);
       File.Move(tempFileName, file);
 
       //delete temp file
