@@ -36,5 +36,29 @@ namespace Jury.Tests.Domain
             FeeCalculation.UpdateCaseFee(caseitem, paid);
             Assert.Equal(0m, paid.TotalAmount);
         }
+
+        [Fact]
+        public void SetPaymentFee_IsNotOverwrittenByAnotherThreadsPoolType()
+        {
+            var fees = FeeCalculation.Fees;
+            var poolTypes = FeeCalculation.PoolTypes;
+            try
+            {
+                FeeCalculation.Fees = new System.Collections.Generic.List<Fee> { new Fee { Id = 1 }, new Fee { Id = 2 } };
+                FeeCalculation.PoolTypes = new System.Collections.Generic.List<PoolType> { new PoolType { Id = 1, FeeId = 1 }, new PoolType { Id = 2, FeeId = 2 } };
+
+                FeeCalculation.SetPaymentFee(1);
+                var other = new System.Threading.Thread(() => FeeCalculation.SetPaymentFee(2));
+                other.Start();
+                other.Join();
+
+                Assert.Equal(1, FeeCalculation.PaymentFee.Id);
+            }
+            finally
+            {
+                FeeCalculation.Fees = fees;
+                FeeCalculation.PoolTypes = poolTypes;
+            }
+        }
     }
 }
