@@ -842,7 +842,7 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// Writes the XML to a temp file first and then moves it to the target name. If the write
+        /// Writes the XML to a temp file first and then copies it to the target name. If the write
         /// fails, no partial file appears under that name.
         /// </summary>
         public void SaveToXML(string file)
@@ -852,9 +852,8 @@ namespace Jury.Domain.Entities
             // IOException once that folder holds 65535 temp files.
             string tempFile = Path.GetTempFileName();
             File.WriteAllText(tempFile, strXML);
-            // On .NET Framework 4.8, File.Move throws IOException when the target already exists.
-            // SaveToXML therefore only creates new files and never overwrites one.
-            File.Move(tempFile, file);
+            // File.Copy replaces a file already at the target, so saving again overwrites it.
+            File.Copy(tempFile, file, true);
             File.Delete(tempFile);
         }
         /// <summary>
