@@ -611,12 +611,11 @@ namespace Jury.Domain.Entities
         {
                 string xml = this.ToXML();
                 // GetTempFileName creates an empty file in the temp folder and returns its path.
-                // The XML is written there first and then moved to the target.
+                // The XML is written there first and then copied to the target.
                 string currentDir = System.IO.Path.GetTempFileName();
                 System.IO.File.WriteAllText(currentDir, xml);
-                // On .NET Framework 4.8, File.Move throws IOException if the target file already
-                // exists, so file must name a free path. If it throws, the temp file stays behind.
-                System.IO.File.Move(currentDir, file);
+                // File.Copy replaces a file already at the target.
+                System.IO.File.Copy(currentDir, file, true);
                 System.IO.File.Delete(currentDir);
         }
         /// <summary>
