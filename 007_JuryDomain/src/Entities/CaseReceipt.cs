@@ -241,9 +241,8 @@ namespace Jury.Domain.Entities
             string xml = this.ToXML();
             string temp = Path.GetTempFileName();
             File.WriteAllText(temp, xml);
-            // File.Move throws IOException if the target already exists, so existing files are
-            // never overwritten.
-            File.Move(temp, file);
+            // File.Copy replaces a file already at the target.
+            File.Copy(temp, file, true);
             File.Delete(temp);
         }
         public static CaseReceipt LoadXML(string xml)
