@@ -263,8 +263,8 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The XML goes to a temp file first and is moved into place complete. File.Move throws
-        /// when the target file exists, so it has to be absent.
+        /// The XML goes to a temp file first and is then copied over the target, replacing a file
+        /// already there.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -272,7 +272,7 @@ namespace Jury.Domain.Entities
 
             string path = Path.GetTempFileName();
             File.WriteAllText(path, xml);
-            File.Move(path, file);
+            File.Copy(path, file, true);
             File.Delete(path);
         }
 
