@@ -270,13 +270,11 @@ result.Id = 0;
         {
             string xml = this.ToXML();
 
-            // The XML is written to a temp file first, so the target path only appears once the
-            // content is complete.
+            // The XML is written to a temp file first and then copied to the target path.
             string tmpFile = System.IO.Path.GetTempFileName();
             File.WriteAllText(tmpFile, xml);
-            // The target must not already exist, because File.Move throws an IOException if it
-            // does.
-            File.Move(tmpFile, file);
+            // File.Copy replaces a file already at the target.
+            File.Copy(tmpFile, file, true);
             File.Delete(tmpFile);
         }
         public static JudgeUser LoadXML(string xml)
