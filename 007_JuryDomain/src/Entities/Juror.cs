@@ -1380,15 +1380,17 @@ namespace Jury.Domain.Entities
 
             //add or update any children that exist on the source Entity but don't exist on the destination Entity
             Document documentDestinationItem = null;
+            var matchedDocuments = new List<Document>();
             foreach (var documentSourceItem in source.Documents)
             {
-                documentDestinationItem = destination.Documents.FirstOrDefault(t => t.Id == documentSourceItem.Id);
+                documentDestinationItem = destination.Documents.FirstOrDefault(t => t.Id == documentSourceItem.Id && !matchedDocuments.Contains(t));
 
                 if ((null == documentDestinationItem) || (documentDestinationItem.Id != documentSourceItem.Id))
                 {
                     documentDestinationItem = new Document();
                     destination.Documents.Add(documentDestinationItem);
                 }
+                matchedDocuments.Add(documentDestinationItem);
 
                 documentDestinationItem.Id = documentSourceItem.Id;
                 documentDestinationItem.JurorId = documentSourceItem.JurorId;
@@ -1404,15 +1406,17 @@ namespace Jury.Domain.Entities
 
                 //add or update any children that exist on the source Entity but don't exist on the destination Entity
                 DocumentImage documentImageDestinationItem = null;
+                var matchedDocumentImages = new List<DocumentImage>();
                 foreach (var documentImageSourceItem in documentSourceItem.DocumentImages)
                 {
-                    documentImageDestinationItem = documentDestinationItem.DocumentImages.FirstOrDefault(t => t.Id == documentImageSourceItem.Id);
+                    documentImageDestinationItem = documentDestinationItem.DocumentImages.FirstOrDefault(t => t.Id == documentImageSourceItem.Id && !matchedDocumentImages.Contains(t));
 
                     if ((null == documentImageDestinationItem) || (documentImageDestinationItem.Id != documentImageSourceItem.Id))
                     {
                         documentImageDestinationItem = new DocumentImage();
                         documentDestinationItem.DocumentImages.Add(documentImageDestinationItem);
                     }                    
+                    matchedDocumentImages.Add(documentImageDestinationItem);
 
                     documentImageDestinationItem.Id = documentImageSourceItem.Id;
                     documentImageDestinationItem.DocumentId = documentImageSourceItem.DocumentId;
@@ -1466,15 +1470,17 @@ namespace Jury.Domain.Entities
 
             //add or update any children that exist on the source Entity but don't exist on the destination Entity
             History historyDestinationItem = null;
+            var matchedHistories = new List<History>();
             foreach (var historySourceItem in source.Histories)
             {
-                historyDestinationItem = destination.Histories.FirstOrDefault(t => t.Id == historySourceItem.Id);
+                historyDestinationItem = destination.Histories.FirstOrDefault(t => t.Id == historySourceItem.Id && !matchedHistories.Contains(t));
 
                 if ((null == historyDestinationItem) || (historyDestinationItem.Id != historySourceItem.Id))
                 {
                     historyDestinationItem = new History();
                     destination.Histories.Add(historyDestinationItem);
                 }
+                matchedHistories.Add(historyDestinationItem);
 
                 historyDestinationItem.Id = historySourceItem.Id;
                 historyDestinationItem.JurorId = historySourceItem.JurorId;
@@ -1507,15 +1513,17 @@ namespace Jury.Domain.Entities
 
             //add or update any children that exist on the source Entity but don't exist on the destination Entity
             Note noteDestinationItem = null;
+            var matchedNotes = new List<Note>();
             foreach (var noteSourceItem in source.Notes)
             {
-                noteDestinationItem = destination.Notes.FirstOrDefault(t => t.Id == noteSourceItem.Id);
+                noteDestinationItem = destination.Notes.FirstOrDefault(t => t.Id == noteSourceItem.Id && !matchedNotes.Contains(t));
 
                 if ((null == noteDestinationItem) || (noteDestinationItem.Id != noteSourceItem.Id))
                 {
                     noteDestinationItem = new Note();
                     destination.Notes.Add(noteDestinationItem);
                 }
+                matchedNotes.Add(noteDestinationItem);
 
                 noteDestinationItem.Id = noteSourceItem.Id;
                 noteDestinationItem.JurorId = noteSourceItem.JurorId;
@@ -2339,10 +2347,9 @@ namespace Jury.Domain.Entities
 
             string tmpFile = Path.GetTempFileName();
             File.WriteAllText(tmpFile, xml);
-            // File.Move throws when the target already exists, so the caller must pass a path that
-            // is free. The XML is written to the temporary file in full before the target name is
-            // used.
-            File.Move(tmpFile, file);
+            // The XML is written to the temporary file in full and then copied over the target,
+            // replacing a file already there.
+            File.Copy(tmpFile, file, true);
             File.Delete(tmpFile);
         }
 
