@@ -1402,11 +1402,11 @@ namespace Jury.Domain.Entities
         public void SaveToXML(string file)
         {
             var xml = this.ToXML();
-            // The XML is written to a temp file first and then moved into place. File.Move throws
-            // when the target already exists, so the target file must not exist yet.
+            // The XML is written to a temp file first and then copied into place, replacing a file
+            // already there.
             var tmp = Path.GetTempFileName();
             File.WriteAllText(tmp, xml);
-            File.Move(tmp, file);
+            File.Copy(tmp, file, true);
             File.Delete(tmp);
         }
 
