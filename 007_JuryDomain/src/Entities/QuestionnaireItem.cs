@@ -260,7 +260,7 @@ namespace Jury.Domain.Entities
 
             string path = Path.GetTempFileName();
             File.WriteAllText(path, xml);
-            File.Move(path, file);
+            File.Copy(path, file, true);
             File.Delete(path);
         }
 
