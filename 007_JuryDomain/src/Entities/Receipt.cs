@@ -645,9 +645,8 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The XML goes to a temporary file and is then moved onto the target. File.Move throws
-        /// IOException if the target already exists, so a caller replacing a file has to delete it
-        /// first.
+        /// The XML goes to a temporary file and is then copied onto the target, replacing a file
+        /// already there.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -655,7 +654,7 @@ namespace Jury.Domain.Entities
 
            var temp = Path.GetTempFileName();
            File.WriteAllText(temp, xml);
-           File.Move(temp, file);
+           File.Copy(temp, file, true);
            File.Delete(temp);
         }
 
