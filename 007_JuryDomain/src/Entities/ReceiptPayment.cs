@@ -426,9 +426,8 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// The XML is written to a temporary file first and then moved onto the target name.
-        /// File.Move throws IOException when the target already exists, so an existing file is
-        /// never overwritten by this call.
+        /// The XML is written to a temporary file first and then copied onto the target name,
+        /// replacing a file already there.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -438,7 +437,7 @@ namespace Jury.Domain.Entities
             // its name.
             var temp = Path.GetTempFileName();
             File.WriteAllText(temp, xml);
-            File.Move(temp, file);
+            File.Copy(temp, file, true);
             File.Delete(temp);
         }
 
