@@ -253,8 +253,7 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// Writes to a temp file, then moves it, so the target only appears once written in full.
-        /// File.Move throws if the target already exists, so the file must not be there yet.
+        /// Writes to a temp file, then copies it over the target, replacing a file already there.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -262,7 +261,7 @@ namespace Jury.Domain.Entities
 
             string path = Path.GetTempFileName();
             File.WriteAllText(path, xml);
-            File.Move(path, file);
+            File.Copy(path, file, true);
             File.Delete(path);
         }
 
