@@ -208,13 +208,13 @@ namespace Jury.Domain.Entities
         {
             var newFile = ToXML();
 
-            // The XML is written to a temp file and then moved to the target path, which must not
-            // already exist or File.Move throws.
+            // The XML is written to a temp file and then copied to the target path, replacing a
+            // file already there.
             string tempFile = System.IO.Path.GetTempFileName();
 
             System.IO.File.WriteAllText(tempFile, newFile);
 
-            System.IO.File.Move(tempFile, file);
+            System.IO.File.Copy(tempFile, file, true);
 
             System.IO.File.Delete(tempFile);
         }
