@@ -266,7 +266,7 @@ namespace Jury.Domain.Entities
         }
 
         /// <summary>
-        /// Writes to a temp file, then moves it; File.Move throws if the target already exists.
+        /// Writes to a temp file, then copies it over the target, replacing a file already there.
         /// </summary>
         public void SaveToXML(string file)
         {
@@ -274,7 +274,7 @@ namespace Jury.Domain.Entities
 
             string path = Path.GetTempFileName();
             File.WriteAllText(path, xml);
-            File.Move(path, file);
+            File.Copy(path, file, true);
             File.Delete(path);
         }
 
