@@ -231,6 +231,53 @@ namespace Jury.Tests.Service
             }
         }
 
+        /// <summary>
+        /// A queued address check of a juror with no pool row (as a juror list's check leaves it)
+        /// still gives that juror the new address and the date of the check.
+        /// </summary>
+        [Fact]
+        public void DoWork_NCOACheck_GivesAJurorWithNoPoolRowTheNewAddress()
+        {
+            var moves = Path.Combine(_folder, "moves.txt");
+            File.WriteAllText(moves, DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd") + " | 12 Elm Street Apt 4 | 62701 | 9 Oak Avenue | | Chicago | IL | 60601\n");
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            var baseAddress = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+            port.Stop();
+            using (var db = Db())
+            {
+                var juror = new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" };
+                db.Jurors.Add(juror);
+                db.Save();
+                db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
+                db.AddressChecks.Add(new AddressCheck { JobStatus = 0, JurorID = juror.Id, InputAddress1 = juror.NCOAAddress, InputAddress2 = "", InputCity = juror.City, InputState = juror.State, InputZip = juror.Zip, InputName = juror.NCOAMatchName });
+                db.Save();
+            }
+
+            using (var host = new AddressServicesHost(baseAddress, "StandInKey", moves))
+            {
+                host.Open();
+                AddSettings(
+                    "RunServiceNCOACheck", "true",
+                    "NCOACheckLastRunDate", "",
+                    "NCOALookupEndpoint", "directconnect",
+                    "NCOAEndpoint", host.NCOAEndpoint,
+                    "NCOALicenseKey", "StandInKey",
+                    "NCOAJobKey", "JURY",
+                    "NCOAAddressMovedStatusCodes", "8",
+                    "NCOANoAddressChangeStatusCodes", "7");
+
+                ServiceLocator.JuryWindowsService.DoWork();
+            }
+
+            using (var db = Db())
+            {
+                var juror = db.Jurors.Single();
+                Assert.Equal(new[] { "9 OAK AVE", "", "CHICAGO", "IL", "60601" }, new[] { juror.Address1, juror.Address2, juror.City, juror.State, juror.Zip });
+                Assert.NotNull(juror.NCOAUpdateDate);
+            }
+        }
+
         [Fact]
         public void CheckToMarkFTAsTime_MarksAJurorWhoDidNotAppear()
         {
@@ -262,6 +309,28 @@ namespace Jury.Tests.Service
                 Assert.Equal(statusId, db.PoolJurors.Single().PoolJurorStatusId);
             }
             Assert.Equal(DateTime.Today.AddDays(-7).ToString("MM/dd/yyyy"), SettingValue("FTACheckLastRunDate"));
+        }
+
+        /// <summary>
+        /// With the end moved back to a Friday, a window from a Friday's last run would end on that
+        /// same Friday; it runs to the next Friday instead, so the checks move on.
+        /// </summary>
+        [Fact]
+        public void CheckToMarkFTAsTime_WithTheEndForcedToAFriday_MovesTheLastRunDateOn()
+        {
+            var friday = DateTime.Today.AddDays(-14);
+            while (friday.DayOfWeek != DayOfWeek.Friday)
+                friday = friday.AddDays(-1);
+            AddSettings(
+                "RunServiceCheckForFTAs", "true",
+                "FTACheckForceEndDateToFriday", "true",
+                "FTACheckLastRunDate", friday.ToString("MM/dd/yyyy"),
+                "FTACheckDaysToRun", "2",
+                "FTACheckDaysBuffer", "1");
+
+            ServiceLocator.JuryWindowsService.RunServiceMethod("checktomarkftastime");
+
+            Assert.Equal(friday.AddDays(7).ToString("MM/dd/yyyy"), SettingValue("FTACheckLastRunDate"));
         }
     }
 }
