@@ -128,6 +128,47 @@ namespace Jury.Tests.Application
         }
 
         /// <summary>
+        /// A service pool draws from its master pool; with the juror-exists-on-pool check the juror
+        /// already on another service pool is passed over.
+        /// </summary>
+        [Fact]
+        public void DrawJurors_ServicePoolPassesOverAJurorAlreadyOnAServicePool()
+        {
+            AddJurors(4, i => true);
+            long[] jurorIds;
+            Pool pool;
+            using (var context = _db.Context())
+            {
+                context.Settings.Add(new Setting { SettingKey = "JurorExistsOnPoolCheck", SettingValue = "true", CreateDate = DateTime.Now });
+                context.Settings.Add(new Setting { SettingKey = "PoolSummonedMonthsCheck", SettingValue = "12", CreateDate = DateTime.Now });
+                var master = new Pool { Description = "Master", StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                var otherMaster = new Pool { Description = "Other master", StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                context.Pools.Add(master);
+                context.Pools.Add(otherMaster);
+                context.Save();
+                var served = new Pool { Description = "Served", MasterPoolId = otherMaster.Id, StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                pool = new Pool { Description = "Service", MasterPoolId = master.Id, Size = 3, StartDate = DateTime.Today.AddDays(7), EndDate = DateTime.Today.AddDays(8), CreateDate = DateTime.Now };
+                context.Pools.Add(served);
+                context.Save();
+                jurorIds = context.Jurors.OrderBy(t => t.Id).Select(t => t.Id).ToArray();
+                foreach (long id in jurorIds)
+                    context.PoolJurors.Add(new PoolJuror { PoolId = master.Id, JurorId = id, Active = true, CreateDate = DateTime.Now });
+                context.PoolJurors.Add(new PoolJuror { PoolId = served.Id, JurorId = jurorIds[0], Active = true, CreateDate = DateTime.Now });
+                context.Save();
+            }
+            var poolService = _db.Resolve<IPoolService>();
+            poolService.Init(1);
+            pool.Seed(new Seeds { SeedList = "1,2,3,4" });
+            pool = poolService.ModifyAndUpdateDBCopy(pool);
+            var venire = _db.Resolve<IVenireService>();
+            venire.Init(1);
+            venire.DrawJurors(pool);
+
+            using (var context = _db.Context())
+                Assert.Equal(jurorIds.Skip(1), context.PoolJurors.Where(t => t.PoolId == pool.Id).Select(t => t.JurorId.Value).OrderBy(t => t));
+        }
+
+        /// <summary>
         /// The pool searches of the screens: criteria left at their defaults are left out (a
         /// master pool's service pools, with no dates), master pools only, the pools of a juror
         /// (not those the juror was moved out of, when asked), one pool by id.
