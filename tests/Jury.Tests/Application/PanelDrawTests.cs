@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Jury.Application.Custom;
 using Jury.Application.CRUD;
 using Jury.Domain.Entities;
@@ -71,6 +72,50 @@ namespace Jury.Tests.Application
             Assert.Equal(4, first.Distinct().Count());
             Assert.All(first, number => Assert.InRange(number, 1, 8));
             Assert.Equal(first, Draw("11,22,33,44"));
+        }
+
+        /// <summary>
+        /// A panel larger than the checked-in jurors still qualified (one is no longer an active
+        /// juror) stops the draw with an error instead of drawing on for ever.
+        /// </summary>
+        [Fact]
+        public void DrawJurors_WithTooFewQualifiedJurors_StopsWithAnError()
+        {
+            long panelId;
+            using (var context = _db.Context())
+            {
+                var pool = new Pool { Description = "Monday", StartDate = DateTime.Today, EndDate = DateTime.Today, CreateDate = DateTime.Now };
+                context.Pools.Add(pool);
+                context.Save();
+                for (int i = 1; i <= 3; i++)
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = "Juror" + i;
+                    juror.LastName = "Test";
+                    juror.Active = i != 3;
+                    juror.CreateDate = DateTime.Now;
+                    context.Jurors.Add(juror);
+                    context.Save();
+                    var poolJuror = PoolJuror.CreateNew(juror);
+                    poolJuror.PoolId = pool.Id;
+                    poolJuror.JurorNumber = i;
+                    poolJuror.CheckedIn = true;
+                    poolJuror.CreateDate = DateTime.Now;
+                    context.PoolJurors.Add(poolJuror);
+                }
+                var panel = new Panel { PoolId = pool.Id, Description = "Trial", Size = 3, Seeds = "11,22,33,44", StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                context.Panels.Add(panel);
+                context.Save();
+                panelId = panel.Id;
+            }
+
+            var panels = _db.Resolve<IPanelService>();
+            panels.Init(1);
+            var management = _db.Resolve<IPanelManagementService>();
+            management.Init(1);
+            var draw = Task.Run(() => management.DrawJurors(panels.ById(panelId)));
+
+            Assert.Throws<AggregateException>(() => draw.Wait(TimeSpan.FromSeconds(60)));
         }
 
         /// <summary>
