@@ -578,8 +578,6 @@ namespace Jury.Application.Custom
             }
             else
             {
-                // A body with an attachment is always sent as plain text (false), whatever
-                // htmlBodyisHTML says.
                 Attachment attachment = new Attachment(new MemoryStream(ba), attachmentName);
                 Attachment[] attachments = { attachment };
                 EmailClient.SendEmail(
@@ -588,7 +586,7 @@ namespace Jury.Application.Custom
                     subject,
                     body,
                     attachments,
-                    settings, false, fromEmailAddress, fromEmailName);
+                    settings, htmlBodyisHTML, fromEmailAddress, fromEmailName);
             }
         }
 
@@ -718,7 +716,7 @@ namespace Jury.Application.Custom
             return GetReportBytes(query);
         }
 
-        private ReportDocument GetReportDocument(Report query)
+        private ReportDocument GetReportDocument(Report query, out string tempFile)
         {
             var ba = _reportRunnerService.GetReportFile(query);
 
@@ -727,9 +725,11 @@ namespace Jury.Application.Custom
                 throw new Exception("Error: Main.Instance().QueryService.GetReportFile(query)");
             }
 
-            // The report file is written to a temp name with the report extension added.
-            // Path.GetTempFileName also creates an empty file without that extension.
-            var tempFile = Path.GetTempFileName() + "." + query.GetReportExtension();
+            // The report file is written to a temp name with the report extension added;
+            // the empty file Path.GetTempFileName creates is deleted.
+            var tempName = Path.GetTempFileName();
+            File.Delete(tempName);
+            tempFile = tempName + "." + query.GetReportExtension();
            
             if (File.Exists(tempFile))
             {
@@ -784,8 +784,18 @@ namespace Jury.Application.Custom
         }
         public Stream GetReportStream(Report query)
         {
-            var reportDocument = GetReportDocument(query);
-            return reportDocument.ExportToStream(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat);
+            string tempFile;
+            var reportDocument = GetReportDocument(query, out tempFile);
+            try
+            {
+                return reportDocument.ExportToStream(CrystalDecisions.Shared.ExportFormatType.PortableDocFormat);
+            }
+            finally
+            {
+                reportDocument.Close();
+                reportDocument.Dispose();
+                File.Delete(tempFile);
+            }
         }
         public byte[] GetReportBytes(Report query)
         {
