@@ -1024,7 +1024,7 @@ namespace Jury.WPF.ViewModels
                 }
 
                 //check to see if there are enough jurors in master if being called from service pool
-                if (SelectedPool.IsServicePool)
+                if (SelectedPool.IsServicePool && SelectedPool.PoolJurors.Count == 0)
                 {
                     if (SelectedPool.Size.GetValueOrDefault() > SelectedPool.MasterPool.MetricAvailableForService)
                     {
@@ -3080,7 +3080,10 @@ namespace Jury.WPF.ViewModels
             poolJuror.JurorNumber = num;
             poolJuror.PoolId = SelectedPool.Id;
 
+            PoolJuror unsavedJuror = poolJuror;
             poolJuror = ServiceLocator.PoolJurorService.ModifyAndUpdateDBCopy(poolJuror);
+            SelectedPool.PoolJurors.Remove(unsavedJuror);
+            SelectedPool.PoolJurors.Add(poolJuror);
 
             //add them to history
             juror.AddHistory(ConnectionSingleton.Instance.ActiveConnection.UserID, "Juror Manually Added To Pool", "Added to Pool " + SelectedPool.Id + (Singleton.Setting.ShowPoolDescriptionInGrid ? " " + SelectedPool.Description.NullSafeTrim() : "") + "; Juror Number " + poolJuror.JurorNumber.GetValueOrDefault(), pooljurorid: poolJuror.Id);
@@ -3266,7 +3269,10 @@ namespace Jury.WPF.ViewModels
                 poolJuror.JurorNumber = num;
                 poolJuror.PoolId = SelectedPool.Id;
 
+                PoolJuror unsavedJuror = poolJuror;
                 poolJuror = ServiceLocator.PoolJurorService.ModifyAndUpdateDBCopy(poolJuror);
+                SelectedPool.PoolJurors.Remove(unsavedJuror);
+                SelectedPool.PoolJurors.Add(poolJuror);
 
                 //add them to history
                 juror.AddHistory(ConnectionSingleton.Instance.ActiveConnection.UserID, "Juror Moved Pools", "Changed From PoolID: " + poolId + " To Pool " + SelectedPool.Id + (Singleton.Setting.ShowPoolDescriptionInGrid ? " " + SelectedPool.Description.NullSafeTrim() : "") + "; Juror Number " + poolJuror.JurorNumber.GetValueOrDefault(), pooljurorid: poolJuror.Id);
@@ -3965,7 +3971,10 @@ namespace Jury.WPF.ViewModels
         private void NCOAExecute(bool updateJurors = false)
         {
             if (SelectedPool == null || SelectedPool.PoolJurors.Count == 0)
+            {
+                IsBusy = false;
                 return;
+            }
 
             AddressLookupResult parm = SelectedPool.GetAddressLookup();
             parm.TestModeUpdateJurorAddresses = updateJurors;

@@ -92,6 +92,7 @@ namespace Jury.Domain.DTOs
             entity.Active = item.Active;
             entity.Surplus = item.Surplus;
             entity.PaidOutofDeposit = item.PaidOutofDeposit;
+            entity.NewCaseAmount = item.NewCaseAmount;
             entity.ReportCategory = item.ReportCategory;
             // This loop repeats the field list of FeeDisbursementDTO.GetDomainEntityFromDTO. Keep
             // the two in step.
@@ -309,14 +310,14 @@ namespace Jury.Domain.DTOs
             return Serializer.SerializeResponse(this, GetType());
         }
         /// <summary>
-        /// Whole XML goes to a temp file, then moves to the target. The target must not already
-        /// exist, or File.Move throws IOException.
+        /// Whole XML goes to a temp file, then moves to the target. An existing target is replaced.
         /// </summary>
         public void SaveToXML(string file)
         {
             string ResultXML = ToXML();
             string tempfile = System.IO.Path.GetTempFileName();
             System.IO.File.WriteAllText(tempfile, ResultXML);
+            if (System.IO.File.Exists(file)) System.IO.File.Delete(file);
             System.IO.File.Move(tempfile, file);
             System.IO.File.Delete(tempfile);
         }

@@ -230,7 +230,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save PanelType - Start " + SelectedPanelType.ToString());
                 // The entity returned by the service replaces the selection. The grid then holds
                 // the updated instance, and assigning it also scrolls it into view.
-                this.SelectedPanelType = ServiceLocator.PanelTypeService.ModifyAndUpdateDBCopy(this.SelectedPanelType);
+                var saved = ServiceLocator.PanelTypeService.ModifyAndUpdateDBCopy(this.SelectedPanelType);
+                int savedIndex = this.PanelTypes.IndexOf(this.SelectedPanelType);
+                if (savedIndex >= 0) this.PanelTypes[savedIndex] = saved;
+                this.SelectedPanelType = saved;
                 TraceLogging.LogInfo("Save PanelType - End");
             }
             finally
@@ -328,8 +331,9 @@ namespace Jury.WPF.ViewModels.Admin
 
         void Delete()
         {
-            // Assumes an entry is selected. Anything other than an explicit No proceeds with the
-            // delete.
+            // Does nothing when no entry is selected. Anything other than an explicit No proceeds
+            // with the delete.
+            if (this.SelectedPanelType == null) return;
             if (this._messageBoxService.Show("Are you sure you want to delete: "
                 + this.SelectedPanelType.Description + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo, null, false) == MessageboxService.GenericMessageBoxResult.No)
             {

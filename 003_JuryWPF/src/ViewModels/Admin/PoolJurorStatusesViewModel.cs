@@ -203,7 +203,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save PoolJurorStatus - Start " + SelectedPoolJurorStatus.ToString());
                 // The service's returned instance replaces the selection so the screen shows what
                 // was stored.
-                this.SelectedPoolJurorStatus = ServiceLocator.PoolJurorStatusService.ModifyAndUpdateDBCopy(this.SelectedPoolJurorStatus);
+                var saved = ServiceLocator.PoolJurorStatusService.ModifyAndUpdateDBCopy(this.SelectedPoolJurorStatus);
+                int savedIndex = this.PoolJurorStatuss.IndexOf(this.SelectedPoolJurorStatus);
+                if (savedIndex >= 0) this.PoolJurorStatuss[savedIndex] = saved;
+                this.SelectedPoolJurorStatus = saved;
                 TraceLogging.LogInfo("Save PoolJurorStatus - End");
             }
             finally
@@ -276,6 +279,7 @@ namespace Jury.WPF.ViewModels.Admin
         void Delete()
         {
             // Requires a selection. Any answer other than No goes ahead with the delete.
+            if (this.SelectedPoolJurorStatus == null) return;
             if (this._messageBoxService.Show("Are you sure you want to delete: "
                 + this.SelectedPoolJurorStatus.Description + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo, null, false) == MessageboxService.GenericMessageBoxResult.No)
             {
@@ -286,6 +290,7 @@ namespace Jury.WPF.ViewModels.Admin
                 _deleting = true;
                 // The index is captured before deletion so that the same slot is removed locally.
                 int index = this.PoolJurorStatuss.IndexOf(this.SelectedPoolJurorStatus);
+                if (index < 0) index = this.PoolJurorStatuss.IndexOf(this.PoolJurorStatuss.FirstOrDefault(s => s.Id == this.SelectedPoolJurorStatus.Id));
                 ServiceLocator.PoolJurorStatusService.Delete(this.SelectedPoolJurorStatus);
                 this.PoolJurorStatuss.RemoveAt(index);
                 // Clearing the selection makes the getter fall back to the first remaining entry.

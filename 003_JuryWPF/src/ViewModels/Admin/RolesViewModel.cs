@@ -237,7 +237,10 @@ namespace Jury.WPF.ViewModels.Admin
 
                 // The service returns the stored role, and it replaces the local instance together
                 // with its child collections. The setter also clears child selections.
-                SelectedRole = ServiceLocator.RoleService.ModifyAndUpdateDBCopy(SelectedRole);
+                var saved = ServiceLocator.RoleService.ModifyAndUpdateDBCopy(SelectedRole);
+                int savedIndex = Roles.IndexOf(SelectedRole);
+                if (savedIndex >= 0) Roles[savedIndex] = saved;
+                SelectedRole = saved;
                 TraceLogging.LogInfo("Save Role - End");
             }
             finally
@@ -328,6 +331,7 @@ namespace Jury.WPF.ViewModels.Admin
         private bool _deleting = false;
         private void Delete()
         {
+            if (SelectedRole == null) return;
             if (_messageBoxService.Show("Are you sure you want to delete: " + SelectedRole.RoleName + "?", "Confirm Delete",
                     MessageboxService.GenericMessageBoxButton.YesNo) == MessageboxService.GenericMessageBoxResult.No)
             { return; }

@@ -296,12 +296,17 @@ namespace Jury.WPF.ViewModels.Admin
 
 
 			// The name is repaired here even when the caller only asked whether a duplicate
-			// exists. Restoring _oldUserName can loop without end if the old name also clashes
-			// with another user.
+			// exists. If the old name also clashes with another user, it is dropped and "X" is
+			// appended instead.
 			while (Users.Count(t => t.UserName.CompareValue() == SelectedUser.UserName.CompareValue()) > 1)
 			{
 				if (_oldUserName.IsEmpty())
 				{
+					SelectedUser.UserName += "X";
+				}
+				else if (SelectedUser.UserName == _oldUserName)
+				{
+					_oldUserName = "";
 					SelectedUser.UserName += "X";
 				}
 				else
@@ -386,7 +391,10 @@ namespace Jury.WPF.ViewModels.Admin
 
 				// The returned object replaces the selection. Setting the selection also refreshes
 				// _oldUserName to the saved name.
-				this.SelectedUser = ServiceLocator.UserService.ModifyAndUpdateDBCopy(this.SelectedUser);
+				var saved = ServiceLocator.UserService.ModifyAndUpdateDBCopy(this.SelectedUser);
+				int savedIndex = this.Users.IndexOf(this.SelectedUser);
+				if (savedIndex >= 0) this.Users[savedIndex] = saved;
+				this.SelectedUser = saved;
 
 				TraceLogging.LogInfo("Save User- End");
 			}
@@ -455,8 +463,11 @@ namespace Jury.WPF.ViewModels.Admin
 			}
 			var user = SelectedUser.CopyWithoutIDs();
 			user.UserName += "Copy";
-			// "Copy" is appended to the username, but the copy is not run through the uniqueness
-			// check before it is added.
+			// "Copy" is appended to the username, then "X" until it matches no loaded user.
+			while (Users.Any(t => t.UserName.CompareValue() == user.UserName.CompareValue()))
+			{
+				user.UserName += "X";
+			}
 			user = ServiceLocator.UserService.Add(user);
 			Users.Add(user);
 

@@ -209,7 +209,10 @@ namespace Jury.WPF.ViewModels.Admin
                 TraceLogging.LogInfo("Save ZipCode - Start " + SelectedZipCode.ToString());
                 // The service returns the stored copy, and that copy replaces the selection so
                 // later edits go to it.
-                SelectedZipCode = ServiceLocator.ZipCodeService.ModifyAndUpdateDBCopy(SelectedZipCode);
+                var saved = ServiceLocator.ZipCodeService.ModifyAndUpdateDBCopy(SelectedZipCode);
+                int savedIndex = ZipCodes.IndexOf(SelectedZipCode);
+                if (savedIndex >= 0) ZipCodes[savedIndex] = saved;
+                SelectedZipCode = saved;
                 TraceLogging.LogInfo("Save ZipCode - End");
             }
             finally
@@ -302,7 +305,10 @@ namespace Jury.WPF.ViewModels.Admin
         bool _deleting = false;
         private void Delete()
         {
-            // SelectedZipCode must not be null here; an empty list reaches ZipCode1 on null.
+            // An empty list leaves SelectedZipCode null, so there is nothing to delete.
+            if (SelectedZipCode == null)
+                return;
+
             var res = _messageBoxService.Show("Are you sure you want to delete: " + SelectedZipCode.ZipCode1 + "?", "Confirm Delete", MessageboxService.GenericMessageBoxButton.YesNo);
             if (res == MessageboxService.GenericMessageBoxResult.No) return;
             try
