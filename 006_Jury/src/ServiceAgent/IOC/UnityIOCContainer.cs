@@ -27,7 +27,7 @@ namespace Jury.ServiceAgent.IOC
 
         public object Resolve(Type contract, string key)
         {
-            return (object) _ContainersDictionary[key].Resolve(contract);
+            return _ContainersDictionary[key].Resolve(contract);
         }
 
 

@@ -93,7 +93,7 @@ namespace Jury.ServiceAgent.Providers
         {
             // The service handle is obtained for the active connection on each call and is not
             // kept between calls.
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
 
             _service.GLNumberInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
         }
@@ -114,7 +114,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.History> IHistoryService.GetAll()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             // Every record operation first hands the service the token, user name, user id and
             // image service endpoint of the connection that is active at call time. The connection
             // is read afresh through ConnectionSingleton on each call and never cached in this
@@ -136,7 +136,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.History> IHistoryService.GetAllAndUpdateDBCopy()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -151,7 +151,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.History IHistoryService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.History entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -175,7 +175,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.History IHistoryService.Modify(Jury.Domain.Entities.History entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -196,7 +196,7 @@ namespace Jury.ServiceAgent.Providers
 
         void IHistoryService.Delete(Jury.Domain.Entities.History entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -209,7 +209,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.History IHistoryService.Add(Jury.Domain.Entities.History entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -224,7 +224,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.History IHistoryService.ById(Int64 Id)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID,
                                                                             ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 
@@ -243,7 +243,7 @@ namespace Jury.ServiceAgent.Providers
         // passes in.
         void IHistoryService.Init(Int64 loggedinUserId)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
 
             _service.HistoryInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
         }
@@ -263,7 +263,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.Judge> IJudgeService.GetAll()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -278,7 +278,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.Judge> IJudgeService.GetAllAndUpdateDBCopy()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -293,7 +293,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Judge IJudgeService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.Judge entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -314,7 +314,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Judge IJudgeService.Modify(Jury.Domain.Entities.Judge entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -335,7 +335,7 @@ namespace Jury.ServiceAgent.Providers
 
         void IJudgeService.Delete(Jury.Domain.Entities.Judge entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -347,7 +347,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Judge IJudgeService.Add(Jury.Domain.Entities.Judge entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -362,7 +362,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Judge IJudgeService.ById(Int64 Id)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID,
                                                                             ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 
@@ -379,7 +379,7 @@ namespace Jury.ServiceAgent.Providers
         // ActiveConnection.UserID.
         void IJudgeService.Init(Int64 loggedinUserId)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
 
             _service.JudgeInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
         }
@@ -399,7 +399,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.JudgeUser> IJudgeUserService.GetAll()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -413,7 +413,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.JudgeUser> IJudgeUserService.GetAllAndUpdateDBCopy()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -428,7 +428,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.JudgeUser IJudgeUserService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.JudgeUser entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -447,7 +447,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.JudgeUser IJudgeUserService.Modify(Jury.Domain.Entities.JudgeUser entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -466,7 +466,7 @@ namespace Jury.ServiceAgent.Providers
 
         void IJudgeUserService.Delete(Jury.Domain.Entities.JudgeUser entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -478,7 +478,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.JudgeUser IJudgeUserService.Add(Jury.Domain.Entities.JudgeUser entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -492,7 +492,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.JudgeUser IJudgeUserService.ById(Int64 Id)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID,
                                                                             ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 
@@ -509,7 +509,7 @@ namespace Jury.ServiceAgent.Providers
         // ActiveConnection.UserID.
         void IJudgeUserService.Init(Int64 loggedinUserId)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
 
             _service.JudgeUserInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
         }
@@ -529,7 +529,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.Jurisdiction> IJurisdictionService.GetAll()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -543,7 +543,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.Jurisdiction> IJurisdictionService.GetAllAndUpdateDBCopy()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -558,7 +558,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Jurisdiction IJurisdictionService.ModifyAndUpdateDBCopy(Jury.Domain.Entities.Jurisdiction entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -577,7 +577,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Jurisdiction IJurisdictionService.Modify(Jury.Domain.Entities.Jurisdiction entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -597,7 +597,7 @@ namespace Jury.ServiceAgent.Providers
 
         void IJurisdictionService.Delete(Jury.Domain.Entities.Jurisdiction entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -609,7 +609,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Jurisdiction IJurisdictionService.Add(Jury.Domain.Entities.Jurisdiction entity)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,
@@ -624,7 +624,7 @@ namespace Jury.ServiceAgent.Providers
 
         Jury.Domain.Entities.Jurisdiction IJurisdictionService.ById(Int64 Id)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID,
                                                                             ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
 
@@ -641,7 +641,7 @@ namespace Jury.ServiceAgent.Providers
         // ActiveConnection.UserID.
         void IJurisdictionService.Init(Int64 loggedinUserId)
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
 
             _service.JurisdictionInit(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, loggedinUserId);
         }
@@ -661,7 +661,7 @@ namespace Jury.ServiceAgent.Providers
 
         List<Jury.Domain.Entities.Juror> IJurorService.GetAll()
         {
-            IMainModuleService _service = (IMainModuleService)GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
+            IMainModuleService _service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             _service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken,
                                                                           ConnectionSingleton.Instance.ActiveConnection.UserName,
                                                                                   ConnectionSingleton.Instance.ActiveConnection.UserID,

@@ -23,7 +23,7 @@ namespace Jury.ServiceAgent.Providers
             imms.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
             // The session's security token and user name go with every request, and the entity is
             // sent exactly as the caller holds it.
-            imms.PoolJurorDelete(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.PoolJuror)entity);
+            imms.PoolJurorDelete(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
         }
 
         // Adds a pool juror and returns the record the service sends back, not the instance that
@@ -34,7 +34,7 @@ namespace Jury.ServiceAgent.Providers
             // The endpoint must be initialised with token, user name, user id and address before
             // the data call. Every CRUD method here except Init does this first.
             imms.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-            Jury.Domain.Entities.PoolJuror result = imms.PoolJurorAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.PoolJuror)entity);
+            Jury.Domain.Entities.PoolJuror result = imms.PoolJurorAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             // The returned record arrives marked as changed, so its dirty state is cleared to show
             // it matches the server. This line is unguarded, so a null result from the service
             // throws NullReferenceException here.
@@ -114,7 +114,7 @@ namespace Jury.ServiceAgent.Providers
             // ReallyDirty is set on the line above, from Dirty, before the entity is sent. This
             // way the flag carried in the request matches the dirty state at send time. Moving
             // that assignment after this call would send a stale value.
-            var pooljurorstatus = imms.PoolJurorStatusModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.PoolJurorStatus)entity);
+            var pooljurorstatus = imms.PoolJurorStatusModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             // The server's copy replaces the caller's entity. Its dirty state is cleared so later
             // edits start from a clean baseline.
             pooljurorstatus.ClearDirty();
@@ -150,7 +150,7 @@ namespace Jury.ServiceAgent.Providers
         {
             IMainModuleService imms = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             imms.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-            var pooljurorstatus = (Jury.Domain.Entities.PoolJurorStatus)imms.PoolJurorStatusAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+            var pooljurorstatus = imms.PoolJurorStatusAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             pooljurorstatus.ClearDirty();
             return pooljurorstatus;
         }
@@ -217,7 +217,7 @@ namespace Jury.ServiceAgent.Providers
             entity.ReallyDirty = entity.Dirty;
             // The server's record is returned in place of the argument and has its tracking
             // cleared.
-            var pooltype = imms.PoolTypeModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.PoolType)entity);
+            var pooltype = imms.PoolTypeModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             pooltype.ClearDirty();
             return pooltype;
         }
@@ -248,7 +248,7 @@ namespace Jury.ServiceAgent.Providers
         {
             IMainModuleService imms = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             imms.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-            var pooltype = (Jury.Domain.Entities.PoolType)imms.PoolTypeAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+            var pooltype = imms.PoolTypeAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             pooltype.ClearDirty();
             return pooltype;
         }
@@ -313,7 +313,7 @@ namespace Jury.ServiceAgent.Providers
             //A5T-3140
             entity.ReallyDirty = entity.Dirty;
             // The returned questionnaire replaces the caller's instance and is marked clean.
-            var questionnaire = imms.QuestionnaireModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.Questionnaire)entity);
+            var questionnaire = imms.QuestionnaireModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             questionnaire.ClearDirty();
             return questionnaire;
         }
@@ -343,7 +343,7 @@ namespace Jury.ServiceAgent.Providers
         {
             IMainModuleService imms = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
             imms.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-            var questionnaire = (Jury.Domain.Entities.Questionnaire)imms.QuestionnaireAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
+            var questionnaire = imms.QuestionnaireAdd(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             questionnaire.ClearDirty();
             return questionnaire;
         }
@@ -409,7 +409,7 @@ namespace Jury.ServiceAgent.Providers
             //A5T-3140
             entity.ReallyDirty = entity.Dirty;
             // The server's item is what gets returned, with its tracking cleared.
-            var questionnaireitem = imms.QuestionnaireItemModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, (Jury.Domain.Entities.QuestionnaireItem)entity);
+            var questionnaireitem = imms.QuestionnaireItemModifyAndUpdateDBCopy(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, entity);
             questionnaireitem.ClearDirty();
             return questionnaireitem;
         }

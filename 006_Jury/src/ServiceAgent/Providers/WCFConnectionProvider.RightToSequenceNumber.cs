@@ -128,7 +128,7 @@ namespace Jury.ServiceAgent.Providers
 		{
 			get
 			{
-				return (IRoleService)this;
+				return this;
 			}
 		}
 
@@ -234,7 +234,7 @@ namespace Jury.ServiceAgent.Providers
 		{
 			get
 			{
-				return (IRoleRightService)this;
+				return this;
 			}
 		}
 
@@ -338,7 +338,7 @@ namespace Jury.ServiceAgent.Providers
 		{
 			get
 			{
-				return (IRoleUserService)this;
+				return this;
 			}
 		}
 
@@ -441,7 +441,7 @@ namespace Jury.ServiceAgent.Providers
 		{
 			get
 			{
-				return (ISequenceNumberService)this;
+				return this;
 			}
 		}
 
