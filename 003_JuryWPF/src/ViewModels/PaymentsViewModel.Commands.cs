@@ -41,7 +41,6 @@ namespace Jury.WPF.ViewModels
         return;
       }
 
-      // 09/08/2023 TFS 32420 - in PayType Check, PaymentChecks ...
       if (SelectedPaymentChecks.All(t => t.CheckNumber.GetValueOrDefault() == 0) && Singleton.Setting.UseAltCheckhistoryWording) { payTypeDesc = "Payment Record"; }
 
       // Un-voiding is refused once the batch's closeout has been reconciled by the chief cashier
@@ -135,7 +134,7 @@ namespace Jury.WPF.ViewModels
         }
       }
 
-      // 05/24/2023 TFS 31810&31811 - added Dept Card option
+      // added Dept Card option
       if (SelectedPaymentBatch.BatchPaymentType == PaymentBatchType.DebitCard && !Singleton.AllowPreferencesView)
       {
         if (!Jury.ServiceAgent.ServiceLocator.PermissionService.DoesHavePermission(RightConstants.UnVoidDebitCard))
@@ -239,7 +238,6 @@ namespace Jury.WPF.ViewModels
           if (pc2.IsVoided) { notUnVoided++; }
         }
 
-        // TFS 16304
         if (notUnVoided > 0)
         {
           if (SelectedPaymentBatch.IsUCF)
@@ -265,7 +263,6 @@ namespace Jury.WPF.ViewModels
         }
 
 
-        // 09/08/2023 TFS 32420 - in PayType Check, PaymentChecks ...
         if (Singleton.Setting.UseAltCheckhistoryWording)
         {
           // if all not voided, set status to VOIDED ... if there was some unvoided (above) need to change status
@@ -413,13 +410,12 @@ namespace Jury.WPF.ViewModels
       ShowReport(programcontrol, "paymentid", SelectedPaymentBatch.Id.ToString(), true);
     }
 
-    // 07/03/2023 TFS 31731 - to handle the unclaimed funds printing
+    // to handle the unclaimed funds printing
     private void ShowReportPool(string programcontrol)
     {
       ShowReport(programcontrol, "poolid", SelectedPool.Id.ToString());
     }
 
-    // TFS 31731
     private void ShowReportSelectedJurorsPool(string programcontrol)
     {
       if (SelectedPoolJurors?.Count == 0)
@@ -479,7 +475,6 @@ namespace Jury.WPF.ViewModels
     }
 
 
-    // 07/03/2023 TFS 31731
     public ObservableCollection<ContextMenuVM> PrintList3
     {
       get
@@ -501,7 +496,6 @@ namespace Jury.WPF.ViewModels
       }
     }
 
-    // 07/03/2023 TFS 31731
     public ObservableCollection<ContextMenuVM> PrintList4
     {
       get
@@ -602,7 +596,7 @@ namespace Jury.WPF.ViewModels
         {
           CloseOutViewModel vm = CloseOutView.GetInstance().DataContext as CloseOutViewModel;
 
-          // TFS 21802 , load the CloseOuts when this control is made visable
+          // load the CloseOuts when this control is made visable
           vm.CloseOuts = null;
         }
       }
