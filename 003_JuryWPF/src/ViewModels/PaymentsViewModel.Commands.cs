@@ -556,7 +556,7 @@ namespace Jury.WPF.ViewModels
         }
 
 
-        if (newValue == 99 && !Singleton.AllowPreferencesView) // 99=Closeout
+        if (newValue == CloseOutPaymentType && !Singleton.AllowPreferencesView) // 99=Closeout
         {
           if (!Jury.ServiceAgent.ServiceLocator.PermissionService.DoesHavePermission(RightConstants.CloseoutWorkspace))
           {
@@ -592,7 +592,7 @@ namespace Jury.WPF.ViewModels
           this.GetEvent<Events.ControlFocus>().Publish(ControlFocusAction.CreateControlFocus(ControlFocusEnum.CashPayment_LookupField, vm));
         }
 
-        if (_payType == 99) // closeout
+        if (_payType == CloseOutPaymentType) // closeout
         {
           CloseOutViewModel vm = CloseOutView.GetInstance().DataContext as CloseOutViewModel;
 
@@ -636,7 +636,7 @@ namespace Jury.WPF.ViewModels
     {
       get
       {
-        return PayType == 99;
+        return PayType == CloseOutPaymentType;
       }
     }
     #endregion Visibility

@@ -83,7 +83,7 @@ namespace Jury.WPF.ViewModels
             // Closeout is a fallback, used only when no check or cash tab could be chosen.
             if(PayType == -1 && _canCloseout)
             {
-                PayType = 99;
+                PayType = CloseOutPaymentType;
             }
            
         }
