@@ -330,13 +330,13 @@ namespace Jury.WPF.ViewModels.Admin
                 return;
 
             {
-                var withBlock = SelectedPoolType.CopyWithoutIDs();
+                var copy = SelectedPoolType.CopyWithoutIDs();
                 // "Copy" is appended directly to the description with no separator, so "Civil"
                 // becomes "CivilCopy".
-                withBlock.Description += "Copy";
-                withBlock = ServiceLocator.PoolTypeService.Add(withBlock);
-                this.PoolTypes.Add(withBlock);
-                this.SelectedPoolType = withBlock;
+                copy.Description += "Copy";
+                copy = ServiceLocator.PoolTypeService.Add(copy);
+                this.PoolTypes.Add(copy);
+                this.SelectedPoolType = copy;
             }
         }
 
@@ -353,11 +353,11 @@ namespace Jury.WPF.ViewModels.Admin
             Save();
 
             {
-                var withBlock = PoolType.CreateNew();
-                withBlock.Description = "new";
-                withBlock = ServiceLocator.PoolTypeService.Add(withBlock);
-                this.PoolTypes.Add(withBlock);
-                this.SelectedPoolType = withBlock;
+                var newPoolType = PoolType.CreateNew();
+                newPoolType.Description = "new";
+                newPoolType = ServiceLocator.PoolTypeService.Add(newPoolType);
+                this.PoolTypes.Add(newPoolType);
+                this.SelectedPoolType = newPoolType;
                 // Clearing _last makes the next selection change save even when the new item's Id
                 // matches a previously tracked one.
                 _last = null;
