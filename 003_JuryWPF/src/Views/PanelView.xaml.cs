@@ -90,7 +90,7 @@ namespace Jury.WPF.Views
         /// </summary>
         private void ControlFocus(ControlFocusAction action)
         {
-            if ((object)action.VM != DataContext)
+            if (action.VM != DataContext)
             {
                 return;
             }

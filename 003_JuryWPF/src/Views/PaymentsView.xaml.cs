@@ -395,7 +395,7 @@ namespace Jury.WPF.Views
             // For the "Check Number" header the built-in toggle is cancelled and replaced with a
             // single sort on the CheckNumber column. Ascending flips to descending, and any other
             // state sorts ascending. Other sort columns are dropped.
-            if (((object)e.Column.Header).ToString().NullSafeTrimToLower() == "check number")
+            if (e.Column.Header.ToString().NullSafeTrimToLower() == "check number")
             {
                 e.Cancel = true;
                 System.ComponentModel.ListSortDirection direction = ListSortDirection.Ascending;
