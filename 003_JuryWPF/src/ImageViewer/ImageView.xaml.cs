@@ -1293,10 +1293,9 @@ namespace Jury.WPF.ImageViewer
 
             // Black border with solid black background
             IImGearRGBQuad black = new ImGearRGBQuad(0, 0, 0);
-            IImGearRGBQuad color2 = black;
-            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.FillColor = color2;
+            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.FillColor = black;
             imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Opacity = 255;
-            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Border.Color = color2;
+            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Border.Color = black;
             imGearPageView.MouseTool = ImGearMouseTool.Rectangle;
         }
         private void WhiteOut()
@@ -1310,10 +1309,9 @@ namespace Jury.WPF.ImageViewer
 
             // White border with solid white background.
             IImGearRGBQuad white = new ImGearRGBQuad(255, 255, 255);
-            IImGearRGBQuad color2 = white;
-            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.FillColor = color2;
+            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.FillColor = white;
             imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Opacity = 255;
-            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Border.Color = color2;
+            imGearPageView.MouseToolSettings.Annotation.Templates.Rectangle.Border.Color = white;
             imGearPageView.MouseTool = ImGearMouseTool.Rectangle;
         }
         private void TextAnn()
