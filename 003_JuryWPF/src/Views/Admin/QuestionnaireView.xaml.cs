@@ -102,18 +102,18 @@ namespace Jury.WPF.Views.Admin
                 }
                 else
                 {
-                    ColumnSortDescriptor item2 = new ColumnSortDescriptor
+                    ColumnSortDescriptor item = new ColumnSortDescriptor
                     {
                         Column = grid.Columns["Id"],
                         SortDirection = ListSortDirection.Ascending
                     };
-                    grid.SortDescriptors.Add(item2);
+                    grid.SortDescriptors.Add(item);
                 }
 
                 grid.FilterDescriptors.SuspendNotifications();
-                foreach (Telerik.Windows.Controls.GridViewColumn column2 in grid.Columns)
+                foreach (Telerik.Windows.Controls.GridViewColumn column in grid.Columns)
                 {
-                    column2.ClearFilters();
+                    column.ClearFilters();
                 }
 
                 grid.FilterDescriptors.ResumeNotifications();

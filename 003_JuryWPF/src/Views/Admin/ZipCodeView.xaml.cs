@@ -90,9 +90,9 @@ namespace Jury.WPF.Views.Admin
                 };
                 grid.SortDescriptors.Add(item);
                 grid.FilterDescriptors.SuspendNotifications();
-                foreach (Telerik.Windows.Controls.GridViewColumn column2 in grid.Columns)
+                foreach (Telerik.Windows.Controls.GridViewColumn column in grid.Columns)
                 {
-                    column2.ClearFilters();
+                    column.ClearFilters();
                 }
 
                 grid.FilterDescriptors.ResumeNotifications();
