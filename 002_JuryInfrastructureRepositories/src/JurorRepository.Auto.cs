@@ -308,7 +308,7 @@ namespace Jury.Infrastructure.Repositories
                                     // Added audits go to NeedToSaveAudits and not Audits. TableId
                                     // below is the Id before saving, and NeedToSave holds the
                                     // entity itself so its final key can be read after the insert.
-                                    auditrecord.NeedToSave = (ICoreLib)DocumentImage;
+                                    auditrecord.NeedToSave = DocumentImage;
                                     auditrecord.TableId = DocumentImage.Id;
                                     auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(DocumentImage.GetType()).Name;
                                     auditrecord.Action = "Added";
@@ -403,7 +403,7 @@ namespace Jury.Infrastructure.Repositories
                         if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(Document.GetType()).Name))
                         {
                             Audit auditrecord = new Audit();
-                            auditrecord.NeedToSave = (ICoreLib)Document;
+                            auditrecord.NeedToSave = Document;
                             auditrecord.TableId = Document.Id;
                             auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(Document.GetType()).Name;
                             auditrecord.Action = "Added";
@@ -426,7 +426,7 @@ namespace Jury.Infrastructure.Repositories
                                 if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(DocumentImage.GetType()).Name))
                                 {
                                     Audit auditrecord = new Audit();
-                                    auditrecord.NeedToSave = (ICoreLib)DocumentImage;
+                                    auditrecord.NeedToSave = DocumentImage;
                                     auditrecord.TableId = DocumentImage.Id;
                                     auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(DocumentImage.GetType()).Name;
                                     auditrecord.Action = "Added";
@@ -532,7 +532,7 @@ namespace Jury.Infrastructure.Repositories
                         if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(History.GetType()).Name))
                         {
                             Audit auditrecord = new Audit();
-                            auditrecord.NeedToSave = (ICoreLib)History;
+                            auditrecord.NeedToSave = History;
                             auditrecord.TableId = History.Id;
                             auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(History.GetType()).Name;
                             auditrecord.Action = "Added";
@@ -635,7 +635,7 @@ namespace Jury.Infrastructure.Repositories
                         if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(Note.GetType()).Name))
                         {
                             Audit auditrecord = new Audit();
-                            auditrecord.NeedToSave = (ICoreLib)Note;
+                            auditrecord.NeedToSave = Note;
                             auditrecord.TableId = Note.Id;
                             auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(Note.GetType()).Name;
                             auditrecord.Action = "Added";
@@ -710,7 +710,7 @@ namespace Jury.Infrastructure.Repositories
                 if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(Document.GetType()).Name))
                 {
                     Audit auditrecord = new Audit();
-                    auditrecord.NeedToSave = (ICoreLib)Document;
+                    auditrecord.NeedToSave = Document;
                     auditrecord.TableId = Document.Id;
                     auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(Document.GetType()).Name;
                     auditrecord.Action = "Added";
@@ -731,7 +731,7 @@ namespace Jury.Infrastructure.Repositories
                     if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(DocumentImage.GetType()).Name))
                     {
                         Audit auditrecord = new Audit();
-                        auditrecord.NeedToSave = (ICoreLib)DocumentImage;
+                        auditrecord.NeedToSave = DocumentImage;
                         auditrecord.TableId = DocumentImage.Id;
                         auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(DocumentImage.GetType()).Name;
                         auditrecord.Action = "Added";
@@ -755,7 +755,7 @@ namespace Jury.Infrastructure.Repositories
                 if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(History.GetType()).Name))
                 {
                     Audit auditrecord = new Audit();
-                    auditrecord.NeedToSave = (ICoreLib)History;
+                    auditrecord.NeedToSave = History;
                     auditrecord.TableId = History.Id;
                     auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(History.GetType()).Name;
                     auditrecord.Action = "Added";
@@ -777,7 +777,7 @@ namespace Jury.Infrastructure.Repositories
                 if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(Note.GetType()).Name))
                 {
                     Audit auditrecord = new Audit();
-                    auditrecord.NeedToSave = (ICoreLib)Note;
+                    auditrecord.NeedToSave = Note;
                     auditrecord.TableId = Note.Id;
                     auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(Note.GetType()).Name;
                     auditrecord.Action = "Added";
@@ -797,7 +797,7 @@ namespace Jury.Infrastructure.Repositories
                 Audit auditrecord = new Audit();
                 // The Juror's audit row also waits in NeedToSaveAudits so its key can be taken
                 // from the saved entity.
-                auditrecord.NeedToSave = (ICoreLib)entity;
+                auditrecord.NeedToSave = entity;
                 auditrecord.TableId = entity.Id;
                 auditrecord.TableName = System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(entity.GetType()).Name;
                 auditrecord.Action = "Added";

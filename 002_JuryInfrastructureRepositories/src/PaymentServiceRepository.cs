@@ -530,7 +530,7 @@ namespace Jury.Infrastructure.Repositories
 
             IEnumerable<PaymentCheck> result = _dbContext.DataBase.SqlQuery<PaymentCheck>(qrySql,
                 new SqlParameter("@checkNumber", (object)check.CheckNumberLessPrefixAndLeadingZeros ?? DBNull.Value),
-                new SqlParameter("@checkPrefix", (object)check.CheckPrefix ?? ""));
+                new SqlParameter("@checkPrefix", check.CheckPrefix ?? ""));
             List<PaymentCheck> checks = result.ToList();
             if ((checks != null) && (checks.Count == 1) && (checks[0].Id > 0))
             {
@@ -592,7 +592,7 @@ namespace Jury.Infrastructure.Repositories
             // A null DebitCardID is saved as an empty string, not NULL.
             string qrySql = String.Format("Update PoolJuror set DebitCardID = @debitCardId Where Id = {0}",
                                         check.PoolJuror.Id);
-            _dbContext.DataBase.ExecuteSqlCommand(qrySql, new SqlParameter("@debitCardId", (object)check.PoolJuror.DebitCardID ?? ""));
+            _dbContext.DataBase.ExecuteSqlCommand(qrySql, new SqlParameter("@debitCardId", check.PoolJuror.DebitCardID ?? ""));
         }
 
         /// <summary>

@@ -57,7 +57,7 @@ namespace Jury.Infrastructure.Repositories {
 			var currentDateTime = _dbContext.GetCurrentDateTime();
 			// DBSynch holds the copy taken when the entity was loaded; when it is missing the
 			// current row is read from the database instead.
-			var poolGroupInDb = (PoolGroup)entity.DBSynch;
+			var poolGroupInDb = entity.DBSynch;
 			// Yes I know that is not necessary, but I just want to support all use cases
 			// of updating as soon as possible
 			if (poolGroupInDb == null) {
@@ -84,10 +84,10 @@ namespace Jury.Infrastructure.Repositories {
 				}
 
 				entity.Dirty = false;
-				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 					var audit = new Audit {
 						TableId = entity.Id,
-						TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+						TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 						Action = "Modified",
 						CreateByUserId = _loggedinUserId,
 						CreateDate = currentDateTime,
@@ -95,10 +95,10 @@ namespace Jury.Infrastructure.Repositories {
 						ModifyDate = currentDateTime
 					};
 
-					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 					// OldValue is taken from the loaded copy before SetValues overwrites it;
 					// moving this below SetValues would make old and new values the same.
-					audit.OldValue = FastSerialize.SerializeObject(poolGroupInDb, ObjectContext.GetObjectType(((object)poolGroupInDb).GetType()).Name, TypeAccessor.Create(((object)poolGroupInDb).GetType()));
+					audit.OldValue = FastSerialize.SerializeObject(poolGroupInDb, ObjectContext.GetObjectType(poolGroupInDb.GetType()).Name, TypeAccessor.Create(poolGroupInDb.GetType()));
 
 					_dbContext.Audits.Add(audit);
 				}
@@ -114,10 +114,10 @@ namespace Jury.Infrastructure.Repositories {
 
 			_dbContext.PoolGroups.Remove(poolGroupInDb);
 
-			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 				var audit = new Audit {
 					TableId = entity.Id,
-					TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+					TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 					Action = "Deleted"
 				};
 
@@ -127,7 +127,7 @@ namespace Jury.Infrastructure.Repositories {
 				audit.ModifyByUserId = _loggedinUserId;
 				audit.ModifyDate = currentDateTime;
 
-				audit.OldValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+				audit.OldValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 
 				_dbContext.Audits.Add(audit);
 			}
@@ -142,13 +142,13 @@ namespace Jury.Infrastructure.Repositories {
 			entity.Dirty = false;
 
 			_dbContext.PoolGroups.Add(entity);
-			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 				// The id is not assigned until save, so the audit keeps the entity in NeedToSave
 				// and goes to NeedToSaveAudits rather than Audits.
 				var audit = new Audit {
 					NeedToSave = entity,
 					TableId = entity.Id,
-					TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+					TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 					Action = "Added"
 				};
 
@@ -157,7 +157,7 @@ namespace Jury.Infrastructure.Repositories {
 				audit.ModifyByUserId = _loggedinUserId;
 				audit.ModifyDate = currentDateTime;
 
-				audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+				audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 
 				_dbContext.NeedToSaveAudits.Add(audit);
 			}

@@ -61,7 +61,7 @@ namespace Jury.Infrastructure.Repositories {
 			var currentDateTime = _dbContext.GetCurrentDateTime();
 			// DBSynch holds the copy taken when the juror was loaded; when it is missing the row
 			// and its responses are read from the database.
-			var poolJurorInDb = (PoolJuror)entity.DBSynch;
+			var poolJurorInDb = entity.DBSynch;
 			// Yes I know that is not necessary, but I just want to support all use cases
 			// of updating as soon as possible
 			if (poolJurorInDb == null) {
@@ -86,10 +86,10 @@ namespace Jury.Infrastructure.Repositories {
 				}
 
 				entity.Dirty = false;
-				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 					var audit = new Audit {
 						TableId = entity.Id,
-						TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+						TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 						Action = "Modified",
 						CreateByUserId = _loggedinUserId,
 						CreateDate = currentDateTime,
@@ -97,10 +97,10 @@ namespace Jury.Infrastructure.Repositories {
 						ModifyDate = currentDateTime
 					};
 
-					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+					audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 					// OldValue must be serialized before SetValues copies the new values onto
 					// poolJurorInDb.
-					audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? poolJurorInDb, ObjectContext.GetObjectType(((object)poolJurorInDb).GetType()).Name, TypeAccessor.Create(((object)poolJurorInDb).GetType()));
+					audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch ?? poolJurorInDb, ObjectContext.GetObjectType(poolJurorInDb.GetType()).Name, TypeAccessor.Create(poolJurorInDb.GetType()));
 
 					_dbContext.Audits.Add(audit);
 				}
@@ -144,18 +144,18 @@ namespace Jury.Infrastructure.Repositories {
 						}
 
 						QuestionnaireResponse.Dirty = false;
-						if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name)) {
+						if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name)) {
 							var audit = new Audit {
 								TableId = QuestionnaireResponse.Id,
-								TableName = ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name,
+								TableName = ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name,
 								Action = "Modified",
 								CreateByUserId = _loggedinUserId,
 								CreateDate = currentDateTime,
 								ModifyByUserId = _loggedinUserId,
 								ModifyDate = currentDateTime
 							};
-							audit.NewValue = FastSerialize.SerializeObject(QuestionnaireResponse, ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponse).GetType()));
-							audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch?.QuestionnaireResponses.FirstOrDefault(r => r.Id == QuestionnaireResponseInDB.Id) ?? QuestionnaireResponseInDB, ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponseInDB).GetType()));
+							audit.NewValue = FastSerialize.SerializeObject(QuestionnaireResponse, ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name, TypeAccessor.Create(QuestionnaireResponse.GetType()));
+							audit.OldValue = FastSerialize.SerializeObject(entity.DBSynch?.QuestionnaireResponses.FirstOrDefault(r => r.Id == QuestionnaireResponseInDB.Id) ?? QuestionnaireResponseInDB, ObjectContext.GetObjectType(QuestionnaireResponseInDB.GetType()).Name, TypeAccessor.Create(QuestionnaireResponseInDB.GetType()));
 
 							_dbContext.Audits.Add(audit);
 						}
@@ -166,10 +166,10 @@ namespace Jury.Infrastructure.Repositories {
 						// is set, in which case it is kept.
 						if (!entity.PreventChildDeletes) {
 							_dbContext.QuestionnaireResponses.Remove(QuestionnaireResponseInDB);
-							if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name)) {
+							if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(QuestionnaireResponseInDB.GetType()).Name)) {
 								var audit = new Audit {
 									TableId = QuestionnaireResponseInDB.Id,
-									TableName = ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name,
+									TableName = ObjectContext.GetObjectType(QuestionnaireResponseInDB.GetType()).Name,
 									Action = "Deleted"
 								};
 
@@ -178,7 +178,7 @@ namespace Jury.Infrastructure.Repositories {
 								audit.ModifyByUserId = _loggedinUserId;
 								audit.ModifyDate = currentDateTime;
 
-								audit.OldValue = FastSerialize.SerializeObject(QuestionnaireResponseInDB, ObjectContext.GetObjectType(((object)QuestionnaireResponseInDB).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponseInDB).GetType()));
+								audit.OldValue = FastSerialize.SerializeObject(QuestionnaireResponseInDB, ObjectContext.GetObjectType(QuestionnaireResponseInDB.GetType()).Name, TypeAccessor.Create(QuestionnaireResponseInDB.GetType()));
 
 								_dbContext.Audits.Add(audit);
 							}
@@ -199,13 +199,13 @@ namespace Jury.Infrastructure.Repositories {
 						QuestionnaireResponse.CreateByUserId = QuestionnaireResponse.ModifyByUserId.Value;
 						QuestionnaireResponse.Dirty = false;
 
-						if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name)) {
+						if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name)) {
 							// The response's id is assigned only on save, so its audit goes to
 							// NeedToSaveAudits along with the response.
 							var audit = new Audit {
 								NeedToSave = QuestionnaireResponse,
 								TableId = QuestionnaireResponse.Id,
-								TableName = ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name,
+								TableName = ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name,
 								Action = "Added"
 							};
 
@@ -214,7 +214,7 @@ namespace Jury.Infrastructure.Repositories {
 							audit.ModifyByUserId = _loggedinUserId;
 							audit.ModifyDate = currentDateTime;
 
-							audit.NewValue = FastSerialize.SerializeObject(QuestionnaireResponse, ObjectContext.GetObjectType(((object)QuestionnaireResponse).GetType()).Name, TypeAccessor.Create(((object)QuestionnaireResponse).GetType()));
+							audit.NewValue = FastSerialize.SerializeObject(QuestionnaireResponse, ObjectContext.GetObjectType(QuestionnaireResponse.GetType()).Name, TypeAccessor.Create(QuestionnaireResponse.GetType()));
 
 							_dbContext.NeedToSaveAudits.Add(audit);
 						}
@@ -233,10 +233,10 @@ namespace Jury.Infrastructure.Repositories {
 
 			_dbContext.PoolJurors.Remove(poolJurorInDb);
 
-			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 				var audit = new Audit {
 					TableId = entity.Id,
-					TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+					TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 					Action = "Deleted"
 				};
 
@@ -248,7 +248,7 @@ namespace Jury.Infrastructure.Repositories {
 
 				// OldValue is built from the caller's entity, not from the row just read from the
 				// database.
-				audit.OldValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+				audit.OldValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 
 				_dbContext.Audits.Add(audit);
 			}
@@ -274,11 +274,11 @@ namespace Jury.Infrastructure.Repositories {
 				child.CreateDate = child.ModifyDate.Value;
 				child.CreateByUserId = child.ModifyByUserId.Value;
 				child.Dirty = false;
-				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)child).GetType()).Name)) {
+				if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(child.GetType()).Name)) {
 					var audit = new Audit {
 						NeedToSave = child,
 						TableId = child.Id,
-						TableName = ObjectContext.GetObjectType(((object)child).GetType()).Name,
+						TableName = ObjectContext.GetObjectType(child.GetType()).Name,
 						Action = "Added"
 					};
 
@@ -287,18 +287,18 @@ namespace Jury.Infrastructure.Repositories {
 					audit.ModifyByUserId = _loggedinUserId;
 					audit.ModifyDate = currentDateTime;
 
-					audit.NewValue = FastSerialize.SerializeObject(child, ObjectContext.GetObjectType(((object)child).GetType()).Name, TypeAccessor.Create(((object)child).GetType()));
+					audit.NewValue = FastSerialize.SerializeObject(child, ObjectContext.GetObjectType(child.GetType()).Name, TypeAccessor.Create(child.GetType()));
 
 					_dbContext.NeedToSaveAudits.Add(audit);
 				}
 			}
 
 			_dbContext.PoolJurors.Add(entity);
-			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(((object)entity).GetType()).Name)) {
+			if (_dbContext.NeedToAuditTable(ObjectContext.GetObjectType(entity.GetType()).Name)) {
 				var audit = new Audit {
 					NeedToSave = entity,
 					TableId = entity.Id,
-					TableName = ObjectContext.GetObjectType(((object)entity).GetType()).Name,
+					TableName = ObjectContext.GetObjectType(entity.GetType()).Name,
 					Action = "Added"
 				};
 
@@ -307,7 +307,7 @@ namespace Jury.Infrastructure.Repositories {
 				audit.ModifyByUserId = _loggedinUserId;
 				audit.ModifyDate = currentDateTime;
 
-				audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(((object)entity).GetType()).Name, TypeAccessor.Create(((object)entity).GetType()));
+				audit.NewValue = FastSerialize.SerializeObject(entity, ObjectContext.GetObjectType(entity.GetType()).Name, TypeAccessor.Create(entity.GetType()));
 
 				_dbContext.NeedToSaveAudits.Add(audit);
 			}
