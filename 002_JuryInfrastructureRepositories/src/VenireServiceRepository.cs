@@ -311,15 +311,15 @@ namespace Jury.Infrastructure.Repositories
             if (filter.GetUnsubmitted)
             {
                 // Unsent checks go to the service in batches of 150.
-                query = _dbContext.AddressChecks.Where(t => t.JobStatus == null || t.JobStatus == 0).OrderBy(t => t.Id).Take(150);
+                query = _dbContext.AddressChecks.Where(t => t.JobStatus == null || t.JobStatus == (int)AddressLookupResult.JobStatusEnumType.NotSubmitted).OrderBy(t => t.Id).Take(150);
             }
             else if (filter.GetReturnedResults)
             {
-                query = _dbContext.AddressChecks.Where(t => t.JobStatus == 1).OrderBy(t => t.Id);
+                query = _dbContext.AddressChecks.Where(t => t.JobStatus == (int)AddressLookupResult.JobStatusEnumType.NCOAReturned).OrderBy(t => t.Id);
             }
             else if (filter.GetRecordsForDPV)
             {
-                query = _dbContext.AddressChecks.Where(t => t.JobStatus == 3 && (t.DPVStatus == null || t.DPVStatus == 0)).OrderBy(t => t.Id);
+                query = _dbContext.AddressChecks.Where(t => t.JobStatus == (int)AddressLookupResult.JobStatusEnumType.UpdatedJurorAddresses && (t.DPVStatus == null || t.DPVStatus == (int)AddressLookupResult.DPVStatusEnmType.Notsubmitted)).OrderBy(t => t.Id);
             }
             else
             {
@@ -337,7 +337,7 @@ namespace Jury.Infrastructure.Repositories
 
         public int GetNCOAPendingJobCount()
         {
-            return _dbContext.AddressChecks.Count(t => t.JobStatus == null || t.JobStatus == 0);
+            return _dbContext.AddressChecks.Count(t => t.JobStatus == null || t.JobStatus == (int)AddressLookupResult.JobStatusEnumType.NotSubmitted);
         }
 
         /// <summary>
