@@ -130,8 +130,8 @@ namespace Jury.Infrastructure.Repositories
                 // This snapshot is taken so the loop can remove children from the tracked
                 // collection without breaking the enumeration. It also separates existing Ids from
                 // new ones in the add loop.
-                var _Dictdb = dbEntity.JudgeUsers.ToList();
-                foreach (var JudgeUserInDB in _Dictdb)
+                var judgeUsersInDb = dbEntity.JudgeUsers.ToList();
+                foreach (var JudgeUserInDB in judgeUsersInDb)
                 {
                     // SingleOrDefault throws if the entity holds two JudgeUsers with the same Id.
                     var item = entity.JudgeUsers.SingleOrDefault(i => i.Id == JudgeUserInDB.Id);
@@ -202,7 +202,7 @@ namespace Jury.Infrastructure.Repositories
                 // are always overwritten here.
                 foreach (var JudgeUser in entity.JudgeUsers)
                 {
-                    if (!_Dictdb.Any(i => i.Id == JudgeUser.Id))
+                    if (!judgeUsersInDb.Any(i => i.Id == JudgeUser.Id))
                     {
                         JudgeUser.ModifyByUserId = _loggedinUserId;
                         JudgeUser.ModifyDate = now;
