@@ -934,7 +934,7 @@ namespace NCOALookup
     {
         public static AddressValidation3Client GetDPVService(string endpoint)
         {
-            var a = new System.ServiceModel.EndpointAddress(endpoint);
+            var address = new System.ServiceModel.EndpointAddress(endpoint);
 
             System.ServiceModel.Channels.Binding binding;
             if (endpoint.NullSafeTrimToLower().StartsWith("https"))
@@ -974,7 +974,7 @@ namespace NCOALookup
             {
                 try
                 {
-                    var result = new AddressValidation3Client(binding, a);
+                    var result = new AddressValidation3Client(binding, address);
                     return result;
                 }
                 catch (Exception ex)
