@@ -43,8 +43,7 @@ namespace NCOALookup
             {
                 try
                 {
-                    global::NCOALookupClient proxy = new NCOALookupClient(binding, endpointAddress);
-                    return proxy;
+                    return new NCOALookupClient(binding, endpointAddress);
                 }
                 catch (Exception ex)
                 {

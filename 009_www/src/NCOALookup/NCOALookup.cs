@@ -974,8 +974,7 @@ namespace NCOALookup
             {
                 try
                 {
-                    var result = new AddressValidation3Client(binding, address);
-                    return result;
+                    return new AddressValidation3Client(binding, address);
                 }
                 catch (Exception ex)
                 {
