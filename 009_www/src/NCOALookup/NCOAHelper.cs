@@ -29,20 +29,20 @@ namespace NCOALookup {
             }
 
 			// Every timeout is 5 minutes. The casts below work because both branches create a
-			// BasicHttpBinding. 2147483647 is int.MaxValue, which lifts the message-size and
-			// reader quotas so a large batch of addresses or results is not rejected for size.
+			// BasicHttpBinding. int.MaxValue lifts the message-size and reader quotas so a large
+			// batch of addresses or results is not rejected for size.
 			binding.CloseTimeout = new TimeSpan(0, 5, 0);
 			binding.OpenTimeout = new TimeSpan(0, 5, 0);
 			binding.ReceiveTimeout = new TimeSpan(0, 5, 0);
 			binding.SendTimeout = new TimeSpan(0, 5, 0);
-			((BasicHttpBinding)binding).MaxBufferPoolSize = 2147483647;
-			((BasicHttpBinding)binding).MaxBufferSize = 2147483647;
-			((BasicHttpBinding)binding).MaxReceivedMessageSize = 2147483647;
-			((BasicHttpBinding)binding).ReaderQuotas.MaxArrayLength = 2147483647;
-			((BasicHttpBinding)binding).ReaderQuotas.MaxBytesPerRead = 2147483647;
-			((BasicHttpBinding)binding).ReaderQuotas.MaxDepth = 2147483647;
-			((BasicHttpBinding)binding).ReaderQuotas.MaxNameTableCharCount = 2147483647;
-			((BasicHttpBinding)binding).ReaderQuotas.MaxStringContentLength = 2147483647;
+			((BasicHttpBinding)binding).MaxBufferPoolSize = int.MaxValue;
+			((BasicHttpBinding)binding).MaxBufferSize = int.MaxValue;
+			((BasicHttpBinding)binding).MaxReceivedMessageSize = int.MaxValue;
+			((BasicHttpBinding)binding).ReaderQuotas.MaxArrayLength = int.MaxValue;
+			((BasicHttpBinding)binding).ReaderQuotas.MaxBytesPerRead = int.MaxValue;
+			((BasicHttpBinding)binding).ReaderQuotas.MaxDepth = int.MaxValue;
+			((BasicHttpBinding)binding).ReaderQuotas.MaxNameTableCharCount = int.MaxValue;
+			((BasicHttpBinding)binding).ReaderQuotas.MaxStringContentLength = int.MaxValue;
 
 			int tryCount = 0;
 			while (true)
