@@ -1301,14 +1301,14 @@ namespace Jury.Application
                     if (!ac.NCOAMatchBarcodeDigits.IsEmpty() && ac.DPVBarcodeDigits.IsEmpty())
                     {
                         ac.DPVBarcodeDigits = ac.NCOAMatchBarcodeDigits;
-                        ac.DPVStatus = 2;
+                        ac.DPVStatus = (int)AddressLookupResult.DPVStatusEnmType.DPVReturned;
                         ac.DPVErrorDescription = "Used Barcode Digits from NCOA Call";
                     }
                 }
 
                 if (address.AddressResultType == AddressLookupResult.AddressResultEnumType.BadAddress)
                 {
-                    ac.DPVStatus = 1;
+                    ac.DPVStatus = (int)AddressLookupResult.DPVStatusEnmType.DPVReturnedWithError;
                     ac.DPVErrorDescription = address.ErrorDescription;
                 }
 
@@ -1330,7 +1330,7 @@ namespace Jury.Application
                               && !checkAC.DPVBarcodeDigits.IsEmpty())
                             {
                                 ac.DPVBarcodeDigits = checkAC.DPVBarcodeDigits;
-                                ac.DPVStatus = 2;
+                                ac.DPVStatus = (int)AddressLookupResult.DPVStatusEnmType.DPVReturned;
                                 ac.DPVErrorDescription = "Used Barcode Digits from NCOA Call";
                                 break;
                             }
@@ -1419,11 +1419,11 @@ namespace Jury.Application
                         // UpdateJurorAddresses later sets processed rows to 3.
                         if (nextresult.HasError)
                         {
-                            nextresult.Addresses.ForEach(t => { t.JobStatus = 2; });
+                            nextresult.Addresses.ForEach(t => { t.JobStatus = (int)AddressLookupResult.JobStatusEnumType.NCOAReturnedWithError; });
                         }
                         else
                         {
-                            nextresult.Addresses.ForEach(t => { t.JobStatus = 1; });
+                            nextresult.Addresses.ForEach(t => { t.JobStatus = (int)AddressLookupResult.JobStatusEnumType.NCOAReturned; });
                         }
                         nextresult.Addresses.ForEach(t => { t.AddressCheckJobKey = jobid; });
                         SaveToAddressCheckTable(nextresult);
@@ -1674,7 +1674,7 @@ namespace Jury.Application
                     }
                     // Status 3 marks the row as processed, so it is not returned by the search for
                     // returned results again.
-                    r.JobStatus = 3;
+                    r.JobStatus = (int)AddressLookupResult.JobStatusEnumType.UpdatedJurorAddresses;
                     SaveToAddressCheckTable(r, result);
                     CurrentResultCount++;
                 }
