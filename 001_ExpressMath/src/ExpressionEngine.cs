@@ -567,7 +567,7 @@ namespace ExpressMath
             int locClose = -1;
 
             string strParams = "";
-            int firstColon = -1;
+            int openParen = -1;
             string strPartialResult = "";
 
             //Process DateAdd
@@ -576,22 +576,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                // Despite its name, firstColon holds the position of the "(" that opens the
-                // argument list.
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula DateAdd missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 2)
                 {
@@ -653,20 +651,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula DateDiff missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 2)
                 {
@@ -721,20 +719,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula CalendarMonths missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 2)
                 {
@@ -795,20 +793,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula MonthDiff missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 2)
                 {
@@ -862,20 +860,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula Max missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 // Exactly two arguments are required. More values cannot be compared in one call.
                 if (values.Length != 2)
@@ -929,20 +927,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula Min missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 2)
                 {
@@ -994,20 +992,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula Stratified missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 // The first argument is a variable name and the second is the amount whose range
                 // is looked up.
@@ -1058,20 +1056,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula Ceiling missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 1)
                 {
@@ -1119,20 +1117,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula CeilingPer100 missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 1)
                 {
@@ -1181,21 +1179,21 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
                 // The factorial form is "!(n)". The argument comes from the first "(" after the
                 // "!".
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula Factorial missing ): " + calc);
                 }
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 if (values.Length != 1)
                 {
@@ -1244,20 +1242,20 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
                     throw new System.Exception("Bad Formula ROUND missing ): " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
                 // With a single argument, ROUND uses 2 places. That argument must already be a
                 // number, because it is not evaluated as a formula.
@@ -1324,13 +1322,13 @@ namespace ExpressMath
             {
                 locClose = -1;
                 strParams = "";
-                firstColon = -1;
+                openParen = -1;
                 strPartialResult = "";
 
-                firstColon = calc.IndexOf("(", loc);
-                if (firstColon > -1)
+                openParen = calc.IndexOf("(", loc);
+                if (openParen > -1)
                 {
-                    locClose = calc.IndexOf(")", firstColon);
+                    locClose = calc.IndexOf(")", openParen);
                 }
                 if (locClose == -1)
                 {
@@ -1343,9 +1341,9 @@ namespace ExpressMath
                 {
                     // The function name is the text between "Math." and the "(", for example
                     // "Sqrt" in "Math.Sqrt(16)".
-                    if ((loc + findToken.Length) < firstColon)
+                    if ((loc + findToken.Length) < openParen)
                     {
-                        mathFunction = calc.Substring(loc + findToken.Length, firstColon - (loc + findToken.Length));
+                        mathFunction = calc.Substring(loc + findToken.Length, openParen - (loc + findToken.Length));
                     }
                 }
                 catch(Exception ex)
@@ -1358,7 +1356,7 @@ namespace ExpressMath
                     throw new System.Exception("Bad Formula System.Math could not find function name: " + calc);
                 }
 
-                strParams = calc.Substring(firstColon + 1, locClose - firstColon - 1);
+                strParams = calc.Substring(openParen + 1, locClose - openParen - 1);
                 string[] values = strParams.Split(',');
 
                 // Every argument is passed as decimal first, so overloads such as
