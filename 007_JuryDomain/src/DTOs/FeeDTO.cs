@@ -266,38 +266,38 @@ namespace Jury.Domain.DTOs
             entity.NewCaseAmount = item.NewCaseAmount;
             entity.ReportCategory = item.ReportCategory;
 
-            Domain.Entities.FeeDisbursement dtoitem;
+            Domain.Entities.FeeDisbursement fdentity;
             foreach (FeeDisbursementDTO fditem in item.FeeDisbursements)
             {
-                dtoitem = new Domain.Entities.FeeDisbursement();
-                dtoitem.Id = fditem.Id;
-                dtoitem.FeeId = fditem.FeeId;
-                dtoitem.GLNumberId = fditem.GLNumberId;
-                dtoitem.StartDate = fditem.StartDate;
-                dtoitem.EndDate = fditem.EndDate;
-                dtoitem.CreateByUserId = fditem.CreateByUserId;
-                dtoitem.CreateDate = fditem.CreateDate;
-                dtoitem.ModifyByUserId = fditem.ModifyByUserId;
-                dtoitem.ModifyDate = fditem.ModifyDate;
-                dtoitem.VariableName = fditem.VariableName;
-                dtoitem.BaseValue = fditem.BaseValue;
-                dtoitem.DateVariable = fditem.DateVariable;
-                dtoitem.FormulaFunction = fditem.FormulaFunction;
-                dtoitem.CalcBasedOn = fditem.CalcBasedOn;
-                dtoitem.VariableType = fditem.VariableType;
-                dtoitem.CalculatedAmount = fditem.CalculatedAmount;
-                dtoitem.OverridenAmount = fditem.OverridenAmount;
-                dtoitem.Overriden = fditem.Overriden;
-                dtoitem.MinAmount = fditem.MinAmount;
-                dtoitem.MaxAmount = fditem.MaxAmount;
-                dtoitem.AddToTotal = fditem.AddToTotal;
-                dtoitem.Disburse = fditem.Disburse;
-                dtoitem.ShowToUser = fditem.ShowToUser;
-                dtoitem.DisplayOrder = fditem.DisplayOrder;
-                dtoitem.CalculationDetail = fditem.CalculationDetail;
-                dtoitem.ReportCategory = fditem.ReportCategory;
+                fdentity = new Domain.Entities.FeeDisbursement();
+                fdentity.Id = fditem.Id;
+                fdentity.FeeId = fditem.FeeId;
+                fdentity.GLNumberId = fditem.GLNumberId;
+                fdentity.StartDate = fditem.StartDate;
+                fdentity.EndDate = fditem.EndDate;
+                fdentity.CreateByUserId = fditem.CreateByUserId;
+                fdentity.CreateDate = fditem.CreateDate;
+                fdentity.ModifyByUserId = fditem.ModifyByUserId;
+                fdentity.ModifyDate = fditem.ModifyDate;
+                fdentity.VariableName = fditem.VariableName;
+                fdentity.BaseValue = fditem.BaseValue;
+                fdentity.DateVariable = fditem.DateVariable;
+                fdentity.FormulaFunction = fditem.FormulaFunction;
+                fdentity.CalcBasedOn = fditem.CalcBasedOn;
+                fdentity.VariableType = fditem.VariableType;
+                fdentity.CalculatedAmount = fditem.CalculatedAmount;
+                fdentity.OverridenAmount = fditem.OverridenAmount;
+                fdentity.Overriden = fditem.Overriden;
+                fdentity.MinAmount = fditem.MinAmount;
+                fdentity.MaxAmount = fditem.MaxAmount;
+                fdentity.AddToTotal = fditem.AddToTotal;
+                fdentity.Disburse = fditem.Disburse;
+                fdentity.ShowToUser = fditem.ShowToUser;
+                fdentity.DisplayOrder = fditem.DisplayOrder;
+                fdentity.CalculationDetail = fditem.CalculationDetail;
+                fdentity.ReportCategory = fditem.ReportCategory;
 
-                entity.FeeDisbursements.Add(dtoitem);
+                entity.FeeDisbursements.Add(fdentity);
             }
 
             return entity;

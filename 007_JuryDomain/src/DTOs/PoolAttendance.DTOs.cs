@@ -109,31 +109,31 @@ namespace Jury.Domain.DTOs
 			
 
 			PoolAttendanceJurorDTO tempPoolAttendanceJurorDTO;
-			foreach(PoolAttendanceJuror isf in item.PoolAttendanceJurors)
+			foreach(PoolAttendanceJuror attendanceJuror in item.PoolAttendanceJurors)
 			{
 				tempPoolAttendanceJurorDTO = new PoolAttendanceJurorDTO();
-				tempPoolAttendanceJurorDTO.Id = isf.Id;
-				tempPoolAttendanceJurorDTO.PoolAttendanceId = isf.PoolAttendanceId;
-				tempPoolAttendanceJurorDTO.PoolJurorId = isf.PoolJurorId;
-				tempPoolAttendanceJurorDTO.CreateByUserId = isf.CreateByUserId;
-				tempPoolAttendanceJurorDTO.CreateDate = isf.CreateDate;
-				tempPoolAttendanceJurorDTO.ModifyByUserId = isf.ModifyByUserId;
-				tempPoolAttendanceJurorDTO.ModifyDate = isf.ModifyDate;
-				tempPoolAttendanceJurorDTO.PartialDay = isf.PartialDay;
-				tempPoolAttendanceJurorDTO.PaymentCheckId = isf.PaymentCheckId;
-				tempPoolAttendanceJurorDTO.Miles = isf.Miles;
-				tempPoolAttendanceJurorDTO.Parking = isf.Parking;
-				tempPoolAttendanceJurorDTO.Meals = isf.Meals;
-				tempPoolAttendanceJurorDTO.Lodging = isf.Lodging;
-				tempPoolAttendanceJurorDTO.MiscFee = isf.MiscFee;
-				tempPoolAttendanceJurorDTO.UVPaymentCheckId = isf.UVPaymentCheckId;
-				tempPoolAttendanceJurorDTO.Perday0 = isf.Perday0;
-				tempPoolAttendanceJurorDTO.Perday15 = isf.Perday15;
-				tempPoolAttendanceJurorDTO.Perday30 = isf.Perday30;
-				tempPoolAttendanceJurorDTO.UCFCheckId = isf.UCFCheckId;
-				tempPoolAttendanceJurorDTO.OrigCheckId = isf.OrigCheckId;
-				tempPoolAttendanceJurorDTO.CheckoutDate = isf.CheckoutDate;
-				tempPoolAttendanceJurorDTO.OverridePay = isf.OverridePay;
+				tempPoolAttendanceJurorDTO.Id = attendanceJuror.Id;
+				tempPoolAttendanceJurorDTO.PoolAttendanceId = attendanceJuror.PoolAttendanceId;
+				tempPoolAttendanceJurorDTO.PoolJurorId = attendanceJuror.PoolJurorId;
+				tempPoolAttendanceJurorDTO.CreateByUserId = attendanceJuror.CreateByUserId;
+				tempPoolAttendanceJurorDTO.CreateDate = attendanceJuror.CreateDate;
+				tempPoolAttendanceJurorDTO.ModifyByUserId = attendanceJuror.ModifyByUserId;
+				tempPoolAttendanceJurorDTO.ModifyDate = attendanceJuror.ModifyDate;
+				tempPoolAttendanceJurorDTO.PartialDay = attendanceJuror.PartialDay;
+				tempPoolAttendanceJurorDTO.PaymentCheckId = attendanceJuror.PaymentCheckId;
+				tempPoolAttendanceJurorDTO.Miles = attendanceJuror.Miles;
+				tempPoolAttendanceJurorDTO.Parking = attendanceJuror.Parking;
+				tempPoolAttendanceJurorDTO.Meals = attendanceJuror.Meals;
+				tempPoolAttendanceJurorDTO.Lodging = attendanceJuror.Lodging;
+				tempPoolAttendanceJurorDTO.MiscFee = attendanceJuror.MiscFee;
+				tempPoolAttendanceJurorDTO.UVPaymentCheckId = attendanceJuror.UVPaymentCheckId;
+				tempPoolAttendanceJurorDTO.Perday0 = attendanceJuror.Perday0;
+				tempPoolAttendanceJurorDTO.Perday15 = attendanceJuror.Perday15;
+				tempPoolAttendanceJurorDTO.Perday30 = attendanceJuror.Perday30;
+				tempPoolAttendanceJurorDTO.UCFCheckId = attendanceJuror.UCFCheckId;
+				tempPoolAttendanceJurorDTO.OrigCheckId = attendanceJuror.OrigCheckId;
+				tempPoolAttendanceJurorDTO.CheckoutDate = attendanceJuror.CheckoutDate;
+				tempPoolAttendanceJurorDTO.OverridePay = attendanceJuror.OverridePay;
 				DTO.PoolAttendanceJurors.Add(tempPoolAttendanceJurorDTO);
 			}
 			return DTO;
@@ -155,31 +155,31 @@ namespace Jury.Domain.DTOs
 			// get the Child's (PoolAttendanceJurors) DTO
 
 			PoolAttendanceJuror tempPoolAttendanceJuror;
-			foreach(PoolAttendanceJurorDTO isf in item.PoolAttendanceJurors)
+			foreach(PoolAttendanceJurorDTO attendanceJurorDTO in item.PoolAttendanceJurors)
 			{
 			tempPoolAttendanceJuror = new PoolAttendanceJuror();
-			tempPoolAttendanceJuror.Id = isf.Id;
-			tempPoolAttendanceJuror.PoolAttendanceId = isf.PoolAttendanceId;
-			tempPoolAttendanceJuror.PoolJurorId = isf.PoolJurorId;
-			tempPoolAttendanceJuror.CreateByUserId = isf.CreateByUserId;
-			tempPoolAttendanceJuror.CreateDate = isf.CreateDate;
-			tempPoolAttendanceJuror.ModifyByUserId = isf.ModifyByUserId;
-			tempPoolAttendanceJuror.ModifyDate = isf.ModifyDate;
-			tempPoolAttendanceJuror.PartialDay = isf.PartialDay;
-			tempPoolAttendanceJuror.PaymentCheckId = isf.PaymentCheckId;
-			tempPoolAttendanceJuror.Miles = isf.Miles;
-			tempPoolAttendanceJuror.Parking = isf.Parking;
-			tempPoolAttendanceJuror.Meals = isf.Meals;
-			tempPoolAttendanceJuror.Lodging = isf.Lodging;
-			tempPoolAttendanceJuror.MiscFee = isf.MiscFee;
-			tempPoolAttendanceJuror.UVPaymentCheckId = isf.UVPaymentCheckId;
-			tempPoolAttendanceJuror.Perday0 = isf.Perday0;
-			tempPoolAttendanceJuror.Perday15 = isf.Perday15;
-			tempPoolAttendanceJuror.Perday30 = isf.Perday30;
-			tempPoolAttendanceJuror.UCFCheckId = isf.UCFCheckId;
-			tempPoolAttendanceJuror.OrigCheckId = isf.OrigCheckId;
-			tempPoolAttendanceJuror.CheckoutDate = isf.CheckoutDate;
-			tempPoolAttendanceJuror.OverridePay = isf.OverridePay;
+			tempPoolAttendanceJuror.Id = attendanceJurorDTO.Id;
+			tempPoolAttendanceJuror.PoolAttendanceId = attendanceJurorDTO.PoolAttendanceId;
+			tempPoolAttendanceJuror.PoolJurorId = attendanceJurorDTO.PoolJurorId;
+			tempPoolAttendanceJuror.CreateByUserId = attendanceJurorDTO.CreateByUserId;
+			tempPoolAttendanceJuror.CreateDate = attendanceJurorDTO.CreateDate;
+			tempPoolAttendanceJuror.ModifyByUserId = attendanceJurorDTO.ModifyByUserId;
+			tempPoolAttendanceJuror.ModifyDate = attendanceJurorDTO.ModifyDate;
+			tempPoolAttendanceJuror.PartialDay = attendanceJurorDTO.PartialDay;
+			tempPoolAttendanceJuror.PaymentCheckId = attendanceJurorDTO.PaymentCheckId;
+			tempPoolAttendanceJuror.Miles = attendanceJurorDTO.Miles;
+			tempPoolAttendanceJuror.Parking = attendanceJurorDTO.Parking;
+			tempPoolAttendanceJuror.Meals = attendanceJurorDTO.Meals;
+			tempPoolAttendanceJuror.Lodging = attendanceJurorDTO.Lodging;
+			tempPoolAttendanceJuror.MiscFee = attendanceJurorDTO.MiscFee;
+			tempPoolAttendanceJuror.UVPaymentCheckId = attendanceJurorDTO.UVPaymentCheckId;
+			tempPoolAttendanceJuror.Perday0 = attendanceJurorDTO.Perday0;
+			tempPoolAttendanceJuror.Perday15 = attendanceJurorDTO.Perday15;
+			tempPoolAttendanceJuror.Perday30 = attendanceJurorDTO.Perday30;
+			tempPoolAttendanceJuror.UCFCheckId = attendanceJurorDTO.UCFCheckId;
+			tempPoolAttendanceJuror.OrigCheckId = attendanceJurorDTO.OrigCheckId;
+			tempPoolAttendanceJuror.CheckoutDate = attendanceJurorDTO.CheckoutDate;
+			tempPoolAttendanceJuror.OverridePay = attendanceJurorDTO.OverridePay;
 			entity.PoolAttendanceJurors.Add(tempPoolAttendanceJuror);
 			}
 

@@ -158,9 +158,9 @@ namespace Jury.Domain.DTOs
             QuestionnaireItemDTO objDTO = null;
             // Output keeps the input order, and an empty input gives an empty Items list. A null
             // sequence, or a null element in it, throws.
-            foreach (Jury.Domain.Entities.QuestionnaireItem dto in QuestionnaireItems)
+            foreach (Jury.Domain.Entities.QuestionnaireItem entity in QuestionnaireItems)
             {
-                objDTO = QuestionnaireItemDTO.GetDTOFromDomainEntity(dto);
+                objDTO = QuestionnaireItemDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

@@ -143,9 +143,9 @@ namespace Jury.Domain.DTOs
             QuestionnaireResponseDTO objDTO = null;
             // Keeps the order of the source sequence. An empty source gives an empty Items list,
             // and a null source throws.
-            foreach (Jury.Domain.Entities.QuestionnaireResponse dto in QuestionnaireResponses)
+            foreach (Jury.Domain.Entities.QuestionnaireResponse entity in QuestionnaireResponses)
             {
-                objDTO = QuestionnaireResponseDTO.GetDTOFromDomainEntity(dto);
+                objDTO = QuestionnaireResponseDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

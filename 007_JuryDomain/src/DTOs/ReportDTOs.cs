@@ -29,9 +29,9 @@ namespace Jury.Domain.DTOs
             ReportDTO objDTO = null;
             // Converts each report through ReportDTO, in source order. An empty source gives an
             // empty list, and a null source throws.
-            foreach (Jury.Domain.Entities.Report dto in Reports)
+            foreach (Jury.Domain.Entities.Report entity in Reports)
             {
-                objDTO = ReportDTO.GetDTOFromDomainEntity(dto);
+                objDTO = ReportDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

@@ -153,9 +153,9 @@ namespace Jury.Domain.DTOs
             ReportParameterDTO objDTO = null;
             // Output keeps the source order. An empty input gives an empty Items list, and a null
             // input throws.
-            foreach (Jury.Domain.Entities.ReportParameter dto in ReportParameters)
+            foreach (Jury.Domain.Entities.ReportParameter entity in ReportParameters)
             {
-                objDTO = ReportParameterDTO.GetDTOFromDomainEntity(dto);
+                objDTO = ReportParameterDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

@@ -130,9 +130,9 @@ namespace Jury.Domain.DTOs
             RightDTOs dtos = new RightDTOs();
             RightDTO objDTO = null;
             // Keeps source order. An empty input gives an empty list, and a null input throws.
-            foreach (Jury.Domain.Entities.Right dto in Rights)
+            foreach (Jury.Domain.Entities.Right entity in Rights)
             {
-                objDTO = RightDTO.GetDTOFromDomainEntity(dto);
+                objDTO = RightDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

@@ -198,9 +198,9 @@ namespace Jury.Domain.DTOs
             RoleDTO objDTO = null;
             // Each role is converted together with its child links. A role whose child collection
             // is null makes the whole call throw.
-            foreach (Jury.Domain.Entities.Role dto in Roles)
+            foreach (Jury.Domain.Entities.Role entity in Roles)
             {
-                objDTO = RoleDTO.GetDTOFromDomainEntity(dto);
+                objDTO = RoleDTO.GetDTOFromDomainEntity(entity);
                 dtos.Items.Add(objDTO);
             }
             return dtos;

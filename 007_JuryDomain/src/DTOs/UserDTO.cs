@@ -102,20 +102,20 @@ namespace Jury.Domain.DTOs
 
             // Each child keeps its own Id and UserId from the DTO; UserId is not reset to the
             // parent's Id.
-            foreach (var UserPreference in item.UserPreferences)
+            foreach (var userPreferenceDTO in item.UserPreferences)
             {
-                var userPreferenceDTO = new Jury.Domain.Entities.UserPreference();
+                var userPreference = new Jury.Domain.Entities.UserPreference();
 
-                userPreferenceDTO.Id = UserPreference.Id;
-                userPreferenceDTO.UserId = UserPreference.UserId;
-                userPreferenceDTO.SettingKey = UserPreference.SettingKey;
-                userPreferenceDTO.SettingValue = UserPreference.SettingValue;
-                userPreferenceDTO.Category = UserPreference.Category;
-                userPreferenceDTO.CreateByUserId = UserPreference.CreateByUserId;
-                userPreferenceDTO.CreateDate = UserPreference.CreateDate;
-                userPreferenceDTO.ModifyByUserId = UserPreference.ModifyByUserId;
-                userPreferenceDTO.ModifyDate = UserPreference.ModifyDate;
-                result.UserPreferences.Add(userPreferenceDTO);
+                userPreference.Id = userPreferenceDTO.Id;
+                userPreference.UserId = userPreferenceDTO.UserId;
+                userPreference.SettingKey = userPreferenceDTO.SettingKey;
+                userPreference.SettingValue = userPreferenceDTO.SettingValue;
+                userPreference.Category = userPreferenceDTO.Category;
+                userPreference.CreateByUserId = userPreferenceDTO.CreateByUserId;
+                userPreference.CreateDate = userPreferenceDTO.CreateDate;
+                userPreference.ModifyByUserId = userPreferenceDTO.ModifyByUserId;
+                userPreference.ModifyDate = userPreferenceDTO.ModifyDate;
+                result.UserPreferences.Add(userPreference);
             }
             return result;
         }

@@ -612,11 +612,11 @@ namespace Jury.Domain.Entities
                 string xml = this.ToXML();
                 // GetTempFileName creates an empty file in the temp folder and returns its path.
                 // The XML is written there first and then copied to the target.
-                string currentDir = System.IO.Path.GetTempFileName();
-                System.IO.File.WriteAllText(currentDir, xml);
+                string tempFile = System.IO.Path.GetTempFileName();
+                System.IO.File.WriteAllText(tempFile, xml);
                 // File.Copy replaces a file already at the target.
-                System.IO.File.Copy(currentDir, file, true);
-                System.IO.File.Delete(currentDir);
+                System.IO.File.Copy(tempFile, file, true);
+                System.IO.File.Delete(tempFile);
         }
         /// <summary>
         /// Load To XML
