@@ -1605,7 +1605,7 @@ namespace ExpressMath
                     }
                     else
                     {
-                        return Convert.ToDecimal(detail.BaseValue);
+                        return detail.BaseValue;
                     }
                 }
             }

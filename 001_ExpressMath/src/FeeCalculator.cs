@@ -43,7 +43,7 @@ namespace ExpressMath
                     // With BaseValue 0.1 and matches of 250 and 50, the amount is 30.00.
                     lnTempAmount = CalcOnFeeAmount(fee, feeLine.CalcBasedOn, false, feeLine);
                     feeLine.CalculatedAmount = ExpressionEngine.RoundData(
-                        Convert.ToDecimal(feeLine.BaseValue) * lnTempAmount, 2);
+                        feeLine.BaseValue * lnTempAmount, 2);
 
                     //now work out overridden if not overridden
                     if (feeLine.Overriden == false)
@@ -52,7 +52,7 @@ namespace ExpressMath
                         // overrides of the lines it is based on.
                         lnTempAmount = CalcOnFeeAmount(fee, feeLine.CalcBasedOn, true, feeLine);
                         feeLine.OverridenAmount = ExpressionEngine.RoundData(
-                            Convert.ToDecimal(feeLine.BaseValue) * lnTempAmount, 2);
+                            feeLine.BaseValue * lnTempAmount, 2);
                     }
                     lsLog += feeLine.VariableName + ":\n\r";
                     // When the line is not overridden this shows the overridden-amount sum, which
@@ -65,7 +65,7 @@ namespace ExpressMath
                 {
                     //no formula
                     //just use the base value
-                    feeLine.CalculatedAmount = Convert.ToDecimal(feeLine.BaseValue);
+                    feeLine.CalculatedAmount = feeLine.BaseValue;
                     if (feeLine.Overriden == false)
                         feeLine.OverridenAmount = feeLine.CalculatedAmount;
 

@@ -160,7 +160,7 @@ namespace Jury.Domain.DTOs
 		/// </summary>
 		public static PanelAttendanceDTO LoadXML(string xml)
         {
-            PanelAttendanceDTO results = (PanelAttendanceDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTO>(xml);
+            PanelAttendanceDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTO>(xml);
 
             return results;
         }
@@ -172,7 +172,7 @@ namespace Jury.Domain.DTOs
 		public static PanelAttendanceDTO LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelAttendanceDTO results = (PanelAttendanceDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTO>(xml);
+            PanelAttendanceDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTO>(xml);
 
             return results;
         }
@@ -244,7 +244,7 @@ namespace Jury.Domain.DTOs
 		
 		public static PanelAttendanceDTOs LoadXML(string xml)
         {
-            PanelAttendanceDTOs results = (PanelAttendanceDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTOs>(xml);
+            PanelAttendanceDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTOs>(xml);
 
             return results;
         }
@@ -252,7 +252,7 @@ namespace Jury.Domain.DTOs
 		public static PanelAttendanceDTOs LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelAttendanceDTOs results = (PanelAttendanceDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTOs>(xml);
+            PanelAttendanceDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceDTOs>(xml);
 
             return results;
         }

@@ -137,7 +137,7 @@ namespace Jury.Domain.DTOs
 		/// </summary>
 		public static PanelAttendanceJurorDTO LoadXML(string xml)
         {
-            PanelAttendanceJurorDTO results = (PanelAttendanceJurorDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTO>(xml);
+            PanelAttendanceJurorDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTO>(xml);
 
             return results;
         }
@@ -145,7 +145,7 @@ namespace Jury.Domain.DTOs
 		public static PanelAttendanceJurorDTO LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelAttendanceJurorDTO results = (PanelAttendanceJurorDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTO>(xml);
+            PanelAttendanceJurorDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTO>(xml);
 
             return results;
         }
@@ -217,7 +217,7 @@ namespace Jury.Domain.DTOs
 		
 		public static PanelAttendanceJurorDTOs LoadXML(string xml)
         {
-            PanelAttendanceJurorDTOs results = (PanelAttendanceJurorDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTOs>(xml);
+            PanelAttendanceJurorDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTOs>(xml);
 
             return results;
         }
@@ -225,7 +225,7 @@ namespace Jury.Domain.DTOs
 		public static PanelAttendanceJurorDTOs LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelAttendanceJurorDTOs results = (PanelAttendanceJurorDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTOs>(xml);
+            PanelAttendanceJurorDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelAttendanceJurorDTOs>(xml);
 
             return results;
         }

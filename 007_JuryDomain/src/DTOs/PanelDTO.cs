@@ -331,7 +331,7 @@ namespace Jury.Domain.DTOs
 		/// </summary>
 		public static PanelDTO LoadXML(string xml)
         {
-            PanelDTO results = (PanelDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTO>(xml);
+            PanelDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTO>(xml);
 
             return results;
         }
@@ -343,7 +343,7 @@ namespace Jury.Domain.DTOs
 		public static PanelDTO LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelDTO results = (PanelDTO)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTO>(xml);
+            PanelDTO results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTO>(xml);
 
             return results;
         }
@@ -413,7 +413,7 @@ namespace Jury.Domain.DTOs
 		
 		public static PanelDTOs LoadXML(string xml)
         {
-            PanelDTOs results = (PanelDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTOs>(xml);
+            PanelDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTOs>(xml);
 
             return results;
         }
@@ -421,7 +421,7 @@ namespace Jury.Domain.DTOs
 		public static PanelDTOs LoadXMLFromFile(string file)
         {
             string xml = System.IO.File.ReadAllText(file);
-            PanelDTOs results = (PanelDTOs)Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTOs>(xml);
+            PanelDTOs results = Jury.Infrastructure.CrossCutting.Utilities.Serializer.Serializer.DeserializeResponse<PanelDTOs>(xml);
 
             return results;
         }

@@ -363,7 +363,7 @@ namespace Jury.Domain.Entities
 					{
 						if( variableName == "FeeDate" )
 						{
-							cfd.DateVariable = Convert.ToDateTime( caseFee.FeeDate.GetValueOrDefault() );
+							cfd.DateVariable = caseFee.FeeDate.GetValueOrDefault();
 							// Dates are clamped to no earlier than 1 Jan 2000, so a missing
 							// FeeDate (DateTime.MinValue) becomes 1 Jan 2000.
 							if( cfd.DateVariable < new DateTime( 2000, 1, 1 ) )
