@@ -212,8 +212,7 @@ namespace Jury.Domain.Entities
             if (this.BigSeq != null)
                 ret = (long)this.BigSeq;
 
-            decimal scnt = cnt;
-            this.BigSeq = this.BigSeq + scnt;
+            this.BigSeq = this.BigSeq + cnt;
 
             return ret;
         }
