@@ -36,7 +36,7 @@ namespace Jury.Domain.Entities
             var juror = new Juror();
             juror.Active = true;
             juror.ExcusePermanently = false;
-            juror.NotificationLevel = 0;
+            juror.NotificationLevel = (int)JurorNotificationLevel.NONE;
 
             juror.LoadStatus = "CREATED";
 
@@ -1035,21 +1035,21 @@ namespace Jury.Domain.Entities
         {
             // A level of 3 or higher is never lowered here. A null level passes this check because
             // the lifted comparison is false.
-            if (NotificationLevel >= 3) return;
+            if (NotificationLevel >= (int)JurorNotificationLevel.EmailAndText) return;
             if (!this.Email.IsEmpty() && !TextingNumber.IsEmpty())
             {
-                NotificationLevel = 3;
+                NotificationLevel = (int)JurorNotificationLevel.EmailAndText;
                 return;
             }
             // Sets 1 when only Email is present and 2 when only TextingNumber is present. With
             // neither, the level is left as it was.
             if (!this.Email.IsEmpty())
             {
-                NotificationLevel = 1;
+                NotificationLevel = (int)JurorNotificationLevel.Email;
             }
             if (!this.TextingNumber.IsEmpty())
             {
-                NotificationLevel = 2;
+                NotificationLevel = (int)JurorNotificationLevel.Text;
             }
         }
         /// <summary>

@@ -192,7 +192,7 @@ namespace Jury.Domain.Entities
         /// </summary>
         public bool IsCash
         {
-            get { return this.PaymentType.GetValueOrDefault() == 1; }
+            get { return this.PaymentType.GetValueOrDefault() == (int)PaymentBatchType.Cash; }
         }
 
         /// <summary>
