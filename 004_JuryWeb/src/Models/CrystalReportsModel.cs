@@ -18,11 +18,6 @@ namespace Jury.Web.Models
 		/// Loads the report from a temp file and binds the first converted table; it throws when
 		/// the file or data is empty.
 		/// </summary>
-		private ReportDocument GetReportDocument(Report query)
-		{
-			string filetouse;
-			return GetReportDocument(query, out filetouse);
-		}
 		private ReportDocument GetReportDocument(Report query, out string filetouse)
 		{
 			byte[] reportbytes;
