@@ -17,7 +17,7 @@ namespace Jury.Web.Controllers
     /// Requests must pass the ClaimsAuthorize check for tab 6 before any action runs.
     /// </summary>
     [RoutePrefix("api/attendance")]
-    [ClaimsAuthorize(Tab = 6)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.Tab.Attendance)]
     public class AttendanceController : BaseController
     {
         private static readonly object AttendanceReportLock = new object();

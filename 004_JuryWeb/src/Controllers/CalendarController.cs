@@ -9,7 +9,7 @@ using Jury.Web.Models;
 namespace Jury.Web.Controllers
 {
     [RoutePrefix("api/calendar")]
-    [ClaimsAuthorize(Rights = new[] { RightConstants.AllowCalendarModification }, Tab = 8)]
+    [ClaimsAuthorize(Rights = new[] { RightConstants.AllowCalendarModification }, Tab = (int)Models.Global.Tab.Calendar)]
     public class CalendarController : BaseController
     {
         // Limits the result to judges linked to the current user through JudgeUsers.

@@ -10,7 +10,7 @@ using Jury.Web.Models.Utilities;
 namespace Jury.Web.Controllers
 {
     [RoutePrefix("api/excusalRequest")]
-    [ClaimsAuthorize(Tab = 101)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.ExcusalTab.ExcusalRequest)]
     public class ExcusalRequestController : ApiController
     {
         [Route("model")]

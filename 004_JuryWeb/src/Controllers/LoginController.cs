@@ -9,7 +9,7 @@ namespace Jury.Web.Controllers
     /// This controller does not derive from BaseController, so it has no claim-based User.
     /// </summary>
     [RoutePrefix("api/login")]
-    [ClaimsAuthorize(Tab = 3)]
+    [ClaimsAuthorize(Tab = (int)Models.Global.Tab.Login)]
     public class LoginController : ApiController
     {
         [Route("model")]

@@ -6,7 +6,7 @@ using Jury.Web.Models;
 namespace Jury.Web.Controllers
 {
     [RoutePrefix("api/subscription")]
-    [ClaimsAuthorize(Tab = 7, Settings = new[] { "WebNotificationOption|0" })]
+    [ClaimsAuthorize(Tab = (int)Models.Global.Tab.Subscription, Settings = new[] { "WebNotificationOption|0" })]
     public class SubscriptionController : ApiController
     {
         [Route("model")]
