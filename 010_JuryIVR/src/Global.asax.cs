@@ -46,7 +46,7 @@ namespace JuryIVR
 
             // Server.GetLastError is read before anything else so the logged exception is the one
             // that ended this request.
-            var error = (Exception)Server.GetLastError();
+            var error = Server.GetLastError();
 
 
             string phone = "?";

@@ -47,7 +47,7 @@ namespace Jury.Web.Controllers
 
 			// A missing QuestionnaireId becomes 0, which picks the first cached questionnaire
 			// below.
-			var qId = (long)(valid.JurorValidate.QuestionnaireId ?? 0);
+			var qId = valid.JurorValidate.QuestionnaireId ?? 0;
 
 			var questionnaires = JuryCache.Questionnaires;
 		    // An assigned id that is not in the cache also falls back to the first questionnaire.
@@ -201,7 +201,7 @@ namespace Jury.Web.Controllers
 			ExcusalRequestController.UpdateSubscription(model.phonenumber, model.notifylevel, valid);
 
             //look up questionnaire
-            var qId = (long)(valid.JurorValidate.QuestionnaireId??0);
+            var qId = valid.JurorValidate.QuestionnaireId??0;
             var questionnaires = JuryCache.Questionnaires;
             // The questionnaire is chosen the same way as in LoadQuestionnaire; this throws if
             // none is cached.
