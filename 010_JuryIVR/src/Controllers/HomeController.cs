@@ -36,7 +36,7 @@ namespace JuryIVR.Controllers
             for (int i = 0; i < 3; ++i)
             {
                 response.Say(SystemStopMessage, voice: Voice, language: Language);
-                response.Pause(new int?(2));
+                response.Pause(2);
             }
             return TwiML(response);
         }
@@ -53,12 +53,12 @@ namespace JuryIVR.Controllers
             if (PlayWelcomeMessageFile && playMessage)
             {
                 gather.Play(WelcomeMessageFile);
-                gather.Pause(new int?(1));
+                gather.Pause(1);
             }
             for (int i = 0; i < 3; ++i)
             {
                 gather.Say(MainMenuMessage, voice: Voice, language: Language);
-                gather.Pause(new int?(3));
+                gather.Pause(3);
             }
             response.Append(gather);
             return TwiML(response);
