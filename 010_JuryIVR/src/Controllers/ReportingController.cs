@@ -308,13 +308,12 @@ namespace JuryIVR.Controllers
                     // A juror who checked in for this pool is never reported as FTA.
                     if (!pool.WasJurorCheckedIn(pj))
                     {
-                        // This flag is named shouldshowasrequired, but when it is true the result
-                        // below is the excused message, not FTA.
-                        bool shouldshowasrequired = false;
+                        // When this flag is true the result below is the excused message, not FTA.
+                        bool exempt = false;
                         // A juror moved to another pool is not treated as FTA for this one.
                         if (pj.MovedToPoolId.GetValueOrDefault() > 0)
                         {
-                            shouldshowasrequired = true;
+                            exempt = true;
                         }
                         // A rescheduled excuse whose start date falls on or after the pool start
                         // date also keeps the juror out of FTA. This check needs a JurorStatusId
@@ -323,7 +322,7 @@ namespace JuryIVR.Controllers
                         {
                             var rescheduledjurorstatus = JurorStatus.Items.FirstOrDefault(t => t.Id == pj.Juror.JurorStatusId.GetValueOrDefault());
                             if (rescheduledjurorstatus.Reschedule.GetValueOrDefault())
-                                shouldshowasrequired = true;
+                                exempt = true;
                         }
                         //Check if this is the same juror on multiple pools
                         if (pool.PoolJurors.Count(t => t.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault()) > 1)
@@ -338,11 +337,11 @@ namespace JuryIVR.Controllers
                             }
                             if (pool.PoolJurors.Any(t => t.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault() && (t.SkipFTA.GetValueOrDefault() || pool.WasJurorCheckedIn(t) || t.Excused.GetValueOrDefault() || calledoff.Contains(t.GroupNumber.GetValueOrDefault()))))
                             {
-                                shouldshowasrequired = true;
+                                exempt = true;
                             }
                         }
                         // FTA is reported only when none of the exemptions above applied.
-                        if (!shouldshowasrequired)
+                        if (!exempt)
                         {
                             return ServiceExcusedFTAPool(pj);
                         }

@@ -236,14 +236,13 @@ namespace Jury.Web.Models.Utilities
 				return false;
 			}
 
-			var logicIsFTA = false;
+			var exempt = false;
 			// A move to another pool, a rescheduling status whose excuse starts on or after the
 			// pool start, or another record for the same juror in this pool that was skipped,
-			// checked in, excused or called off all count as exemptions. Despite its name,
-			// logicIsFTA means exempt.
+			// checked in, excused or called off all count as exemptions.
 			if (pj.MovedToPoolId.GetValueOrDefault() > 0)
 			{
-				logicIsFTA = true;
+				exempt = true;
 			}
 
 			if (pj.Juror.JurorStatusId.GetValueOrDefault() > 0)
@@ -252,7 +251,7 @@ namespace Jury.Web.Models.Utilities
 				// throws.
 				if (pj.Juror.ExcuseStartDate.GetValueOrDefault().Date >= pj.PoolStartDate.GetValueOrDefault().Date && JurorStatus.Items.FirstOrDefault(t => t.Id == pj.Juror.JurorStatusId.GetValueOrDefault()).Reschedule.GetValueOrDefault())
 				{
-					logicIsFTA = true;
+					exempt = true;
 				}
 			}
 
@@ -270,11 +269,11 @@ namespace Jury.Web.Models.Utilities
 
 				if (pj.Pool.PoolJurors.Any(t => t.JurorId.GetValueOrDefault() == pj.JurorId.GetValueOrDefault() && (t.SkipFTA.GetValueOrDefault() || pj.Pool.WasJurorCheckedIn(t) || t.Excused.GetValueOrDefault() || calledoff.Contains(t.GroupNumber.GetValueOrDefault()))))
 				{
-					logicIsFTA = true;
+					exempt = true;
 				}
 			}
 
-			if (!logicIsFTA)
+			if (!exempt)
 			{
 				return true;
 			}
