@@ -128,12 +128,12 @@ namespace JuryIVR
         {
             get
             {
-                List<LookupList> wereHere = new List<LookupList>();
+                List<LookupList> items = new List<LookupList>();
 
                 //start with holidays and closed dates
-                wereHere.AddRange(Singleton.Lookups.Where(t => t.ListName.CompareValue() == "holiday" || t.ListName.CompareValue() == "closeddate"));
+                items.AddRange(Singleton.Lookups.Where(t => t.ListName.CompareValue() == "holiday" || t.ListName.CompareValue() == "closeddate"));
 
-                return wereHere;
+                return items;
             }
         }
 

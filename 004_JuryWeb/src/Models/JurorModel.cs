@@ -39,19 +39,19 @@ namespace Jury.Web.Models
 				// This assumes the panel, the pool and a matching pool juror all exist; a null
 				// there throws.
 				var pool = ServiceLocator.PoolService.ById(Convert.ToInt64(panel.PoolId));
-				var poolnojudges = pool.PoolJurors.FirstOrDefault(t => t.JurorId.GetValueOrDefault() == panelJuror.JurorId.GetValueOrDefault());
-				poolnojudges.Juror = juror;
+				var poolJuror = pool.PoolJurors.FirstOrDefault(t => t.JurorId.GetValueOrDefault() == panelJuror.JurorId.GetValueOrDefault());
+				poolJuror.Juror = juror;
 				// IsExcused is read after the dates are set from the panel, so those dates must be
 				// set first.
-				poolnojudges.PoolStartDate = panel.StartDate;
-				poolnojudges.PoolEndDate = panel.EndDate;
-				if (poolnojudges.IsExcused)
+				poolJuror.PoolStartDate = panel.StartDate;
+				poolJuror.PoolEndDate = panel.EndDate;
+				if (poolJuror.IsExcused)
 				{
 					return "Excused - Submitted Excuse was Approved.";
 				}
 				// Only the newest excuse queue note for this pool juror counts. Notes in other
 				// states fall through to NOT Excused.
-				var note = juror.Notes.OrderByDescending(t => t.Id).FirstOrDefault(t => t.ExcuseQueue == true && t.PoolJurorId.GetValueOrDefault() == poolnojudges.Id);
+				var note = juror.Notes.OrderByDescending(t => t.Id).FirstOrDefault(t => t.ExcuseQueue == true && t.PoolJurorId.GetValueOrDefault() == poolJuror.Id);
 				if (note != null)
 				{
 					switch (note.ExcuseStatusState)
