@@ -16,39 +16,48 @@ namespace Jury.Tests.Application
         public void Dispose() { _db.Dispose(); }
 
         /// <summary>
-        /// Draws a panel of four from a new pool of ten jurors of whom the first eight are checked
-        /// in; gives the pool juror numbers drawn.
+        /// Adds a pool of jurors numbered 1 to jurorCount, active and checked in as the rules say,
+        /// and a panel of the given size and seeds in it; gives the panel's id.
         /// </summary>
-        private int[] Draw(string seeds)
+        private long AddPanel(int jurorCount, int size, string seeds, Func<int, bool> active, Func<int, bool> checkedIn, out long poolId)
         {
-            long poolId, panelId;
             using (var context = _db.Context())
             {
                 var pool = new Pool { Description = "Monday", StartDate = DateTime.Today, EndDate = DateTime.Today, CreateDate = DateTime.Now };
                 context.Pools.Add(pool);
                 context.Save();
-                for (int i = 1; i <= 10; i++)
+                for (int i = 1; i <= jurorCount; i++)
                 {
                     var juror = Juror.CreateNew();
                     juror.FirstName = "Juror" + i;
                     juror.LastName = "Test";
-                    juror.Active = true;
+                    juror.Active = active(i);
                     juror.CreateDate = DateTime.Now;
                     context.Jurors.Add(juror);
                     context.Save();
                     var poolJuror = PoolJuror.CreateNew(juror);
                     poolJuror.PoolId = pool.Id;
                     poolJuror.JurorNumber = i;
-                    poolJuror.CheckedIn = i <= 8;
+                    poolJuror.CheckedIn = checkedIn(i);
                     poolJuror.CreateDate = DateTime.Now;
                     context.PoolJurors.Add(poolJuror);
                 }
-                var panel = new Panel { PoolId = pool.Id, Description = "Trial", Size = 4, Seeds = seeds, StartDate = DateTime.Today, CreateDate = DateTime.Now };
+                var panel = new Panel { PoolId = pool.Id, Description = "Trial", Size = size, Seeds = seeds, StartDate = DateTime.Today, CreateDate = DateTime.Now };
                 context.Panels.Add(panel);
                 context.Save();
                 poolId = pool.Id;
-                panelId = panel.Id;
+                return panel.Id;
             }
+        }
+
+        /// <summary>
+        /// Draws a panel of four from a new pool of ten jurors of whom the first eight are checked
+        /// in; gives the pool juror numbers drawn.
+        /// </summary>
+        private int[] Draw(string seeds)
+        {
+            long poolId;
+            long panelId = AddPanel(10, 4, seeds, i => true, i => i <= 8, out poolId);
 
             var panels = _db.Resolve<IPanelService>();
             panels.Init(1);
@@ -81,33 +90,8 @@ namespace Jury.Tests.Application
         [Fact]
         public void DrawJurors_WithTooFewQualifiedJurors_StopsWithAnError()
         {
-            long panelId;
-            using (var context = _db.Context())
-            {
-                var pool = new Pool { Description = "Monday", StartDate = DateTime.Today, EndDate = DateTime.Today, CreateDate = DateTime.Now };
-                context.Pools.Add(pool);
-                context.Save();
-                for (int i = 1; i <= 3; i++)
-                {
-                    var juror = Juror.CreateNew();
-                    juror.FirstName = "Juror" + i;
-                    juror.LastName = "Test";
-                    juror.Active = i != 3;
-                    juror.CreateDate = DateTime.Now;
-                    context.Jurors.Add(juror);
-                    context.Save();
-                    var poolJuror = PoolJuror.CreateNew(juror);
-                    poolJuror.PoolId = pool.Id;
-                    poolJuror.JurorNumber = i;
-                    poolJuror.CheckedIn = true;
-                    poolJuror.CreateDate = DateTime.Now;
-                    context.PoolJurors.Add(poolJuror);
-                }
-                var panel = new Panel { PoolId = pool.Id, Description = "Trial", Size = 3, Seeds = "11,22,33,44", StartDate = DateTime.Today, CreateDate = DateTime.Now };
-                context.Panels.Add(panel);
-                context.Save();
-                panelId = panel.Id;
-            }
+            long poolId;
+            long panelId = AddPanel(3, 3, "11,22,33,44", i => i != 3, i => true, out poolId);
 
             var panels = _db.Resolve<IPanelService>();
             panels.Init(1);

@@ -22,24 +22,10 @@ namespace Jury.Tests.Application
         [Fact]
         public void ReportDataTable_RunsTheReportSqlWithItsParameterValue()
         {
-            long annId;
-            using (var context = _db.Context())
-            {
-                foreach (var name in new[] { "Ann", "Ben" })
-                {
-                    var juror = Juror.CreateNew();
-                    juror.FirstName = name;
-                    juror.LastName = "Stone";
-                    juror.CreateDate = DateTime.Now;
-                    context.Jurors.Add(juror);
-                }
-                var report = new Report { Code = "JURORS", Description = "Jurors", ReportType = "CRYSTAL", Active = true, CreateDate = DateTime.Now,
-                    ReportText = "select j.FirstName, j.LastName from Juror j WITH(NOLOCK) where j.Id = @jurorid" };
-                report.ReportParameters.Add(new ReportParameter { Parameter = "jurorid", Prompt = "Juror", ParameterType = "NUMBER", Required = true, CreateDate = DateTime.Now });
-                context.Reports.Add(report);
-                context.Save();
-                annId = context.Jurors.Single(t => t.FirstName == "Ann").Id;
-            }
+            var report = new Report { Code = "JURORS", Description = "Jurors", ReportType = "CRYSTAL", Active = true, CreateDate = DateTime.Now,
+                ReportText = "select j.FirstName, j.LastName from Juror j WITH(NOLOCK) where j.Id = @jurorid" };
+            report.ReportParameters.Add(new ReportParameter { Parameter = "jurorid", Prompt = "Juror", ParameterType = "NUMBER", Required = true, CreateDate = DateTime.Now });
+            long annId = AddJurorsAnnAndBenStone(report);
 
             var reports = _db.Resolve<IReportRunnerService>();
             reports.Init(1, "");
@@ -59,25 +45,11 @@ namespace Jury.Tests.Application
         [Fact]
         public void ReportDataTable_KeepsLongerParameterNames_AndFiltersTheMainQueryByJuror()
         {
-            long annId;
-            using (var context = _db.Context())
-            {
-                foreach (var name in new[] { "Ann", "Ben" })
-                {
-                    var juror = Juror.CreateNew();
-                    juror.FirstName = name;
-                    juror.LastName = "Stone";
-                    juror.CreateDate = DateTime.Now;
-                    context.Jurors.Add(juror);
-                }
-                var report = new Report { Code = "NAMES", Description = "Names", ReportType = "CRYSTAL", Active = true, CreateDate = DateTime.Now,
-                    ReportText = "select j.FirstName from Juror j inner join (select x.Id from Juror x where x.LastName = '@name') s on s.Id = j.Id where j.FirstName <> '@namefirst'" };
-                report.ReportParameters.Add(new ReportParameter { Parameter = "name", Prompt = "Last name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
-                report.ReportParameters.Add(new ReportParameter { Parameter = "namefirst", Prompt = "Not first name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
-                context.Reports.Add(report);
-                context.Save();
-                annId = context.Jurors.Single(t => t.FirstName == "Ann").Id;
-            }
+            var report = new Report { Code = "NAMES", Description = "Names", ReportType = "CRYSTAL", Active = true, CreateDate = DateTime.Now,
+                ReportText = "select j.FirstName from Juror j inner join (select x.Id from Juror x where x.LastName = '@name') s on s.Id = j.Id where j.FirstName <> '@namefirst'" };
+            report.ReportParameters.Add(new ReportParameter { Parameter = "name", Prompt = "Last name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
+            report.ReportParameters.Add(new ReportParameter { Parameter = "namefirst", Prompt = "Not first name", ParameterType = "STRING", Required = true, CreateDate = DateTime.Now });
+            long annId = AddJurorsAnnAndBenStone(report);
 
             var reports = _db.Resolve<IReportRunnerService>();
             reports.Init(1, "");
@@ -91,6 +63,25 @@ namespace Jury.Tests.Application
             names.FilterReportByJurorID = annId;
             table = DataTableConverter.ConvertByteArrayToDataTable(reports.GetReportDataTableAsBytes(names));
             Assert.Equal(new[] { "Ann" }, table.Rows.Cast<DataRow>().Select(r => (string)r["FirstName"]));
+        }
+
+        /// <summary>Adds the jurors Ann and Ben Stone and the report; gives Ann's id.</summary>
+        private long AddJurorsAnnAndBenStone(Report report)
+        {
+            using (var context = _db.Context())
+            {
+                foreach (var name in new[] { "Ann", "Ben" })
+                {
+                    var juror = Juror.CreateNew();
+                    juror.FirstName = name;
+                    juror.LastName = "Stone";
+                    juror.CreateDate = DateTime.Now;
+                    context.Jurors.Add(juror);
+                }
+                context.Reports.Add(report);
+                context.Save();
+                return context.Jurors.Single(t => t.FirstName == "Ann").Id;
+            }
         }
 
         static Report NewReport(string description, string group, params string[] requiredThenOptional)

@@ -188,8 +188,11 @@ namespace Jury.Tests.Service
             Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy"), SettingValue("TextReportingStatusLastRunDate"));
         }
 
-        [Fact]
-        public void DoWork_NCOACheck_GivesAJurorAtAListedAddressTheNewAddress()
+        /// <summary>
+        /// Runs a pass of the service with its NCOA check pointed at the address-services stand-in,
+        /// which lists one move in effect from 12 Elm Street Apt 4, 62701 to 9 Oak Avenue, Chicago.
+        /// </summary>
+        private void DoWorkWithAMoveListed(params string[] moreSettings)
         {
             var moves = Path.Combine(_folder, "moves.txt");
             File.WriteAllText(moves, DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd") + " | 12 Elm Street Apt 4 | 62701 | 9 Oak Avenue | | Chicago | IL | 60601\n");
@@ -197,6 +200,26 @@ namespace Jury.Tests.Service
             port.Start();
             var baseAddress = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
             port.Stop();
+            using (var host = new AddressServicesHost(baseAddress, "StandInKey", moves))
+            {
+                host.Open();
+                AddSettings(new[] {
+                    "RunServiceNCOACheck", "true",
+                    "NCOACheckLastRunDate", "",
+                    "NCOALookupEndpoint", "directconnect",
+                    "NCOAEndpoint", host.NCOAEndpoint,
+                    "NCOALicenseKey", "StandInKey",
+                    "NCOAJobKey", "JURY",
+                    "NCOAAddressMovedStatusCodes", "8",
+                    "NCOANoAddressChangeStatusCodes", "7" }.Concat(moreSettings).ToArray());
+
+                ServiceLocator.JuryWindowsService.DoWork();
+            }
+        }
+
+        [Fact]
+        public void DoWork_NCOACheck_GivesAJurorAtAListedAddressTheNewAddress()
+        {
             var poolJuror = AddPoolJuror(DateTime.Today.AddDays(14), new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" });
             using (var db = Db())
             {
@@ -205,22 +228,7 @@ namespace Jury.Tests.Service
                 db.Save();
             }
 
-            using (var host = new AddressServicesHost(baseAddress, "StandInKey", moves))
-            {
-                host.Open();
-                AddSettings(
-                    "RunServiceNCOACheck", "true",
-                    "NCOACheckLastRunDate", "",
-                    "NCOAStartingPoolID", poolJuror.PoolId.ToString(),
-                    "NCOALookupEndpoint", "directconnect",
-                    "NCOAEndpoint", host.NCOAEndpoint,
-                    "NCOALicenseKey", "StandInKey",
-                    "NCOAJobKey", "JURY",
-                    "NCOAAddressMovedStatusCodes", "8",
-                    "NCOANoAddressChangeStatusCodes", "7");
-
-                ServiceLocator.JuryWindowsService.DoWork();
-            }
+            DoWorkWithAMoveListed("NCOAStartingPoolID", poolJuror.PoolId.ToString());
 
             using (var db = Db())
             {
@@ -238,12 +246,6 @@ namespace Jury.Tests.Service
         [Fact]
         public void DoWork_NCOACheck_GivesAJurorWithNoPoolRowTheNewAddress()
         {
-            var moves = Path.Combine(_folder, "moves.txt");
-            File.WriteAllText(moves, DateTime.Today.AddDays(-30).ToString("yyyy-MM-dd") + " | 12 Elm Street Apt 4 | 62701 | 9 Oak Avenue | | Chicago | IL | 60601\n");
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            var baseAddress = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
-            port.Stop();
             using (var db = Db())
             {
                 var juror = new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" };
@@ -254,21 +256,7 @@ namespace Jury.Tests.Service
                 db.Save();
             }
 
-            using (var host = new AddressServicesHost(baseAddress, "StandInKey", moves))
-            {
-                host.Open();
-                AddSettings(
-                    "RunServiceNCOACheck", "true",
-                    "NCOACheckLastRunDate", "",
-                    "NCOALookupEndpoint", "directconnect",
-                    "NCOAEndpoint", host.NCOAEndpoint,
-                    "NCOALicenseKey", "StandInKey",
-                    "NCOAJobKey", "JURY",
-                    "NCOAAddressMovedStatusCodes", "8",
-                    "NCOANoAddressChangeStatusCodes", "7");
-
-                ServiceLocator.JuryWindowsService.DoWork();
-            }
+            DoWorkWithAMoveListed();
 
             using (var db = Db())
             {
