@@ -170,8 +170,8 @@ Domains.PanelJurorId = k.PanelJurorId;
             //Save atomic
             var file_tmp = Path.GetTempFileName ();
             File.WriteAllText (file_tmp, xmlText);
-            // File.Move throws if the target file already exists, or if the temporary file and the
-            // target are on different volumes in a way that blocks the move.
+            // A file already at the target is deleted first, as File.Move does not overwrite.
+            if (File.Exists (file)) File.Delete (file);
             File.Move (file_tmp, file);
             File.Delete (file_tmp);
         }

@@ -117,14 +117,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The XML is written to a temporary file first, then moved onto the target path, which
-        /// must not exist yet.
+        /// The XML is written to a temporary file first, then moved onto the target path; a file
+        /// already there is deleted just before the move.
         /// </summary>
         public void SaveToXML(string file) {
             var xmlText = this.ToXML();
             //Save atomic
             var file_tmp = Path.GetTempFileName ();
             File.WriteAllText (file_tmp, xmlText);
+            if (File.Exists (file)) File.Delete (file);
             File.Move (file_tmp, file);
             File.Delete (file_tmp);
         }

@@ -114,14 +114,15 @@ namespace Jury.Domain.DTOs
         }
 
         /// <summary>
-        /// The XML goes to a temporary file and is then moved to the target path. An existing
-        /// target makes File.Move throw.
+        /// The XML is written to a temporary file first, then moved onto the target path; a file
+        /// already there is deleted just before the move.
         /// </summary>
         public void SaveToXML(string file) {
             var xmlText = this.ToXML();
             //Save atomic
             var file_tmp = Path.GetTempFileName ();
             File.WriteAllText (file_tmp, xmlText);
+            if (File.Exists (file)) File.Delete (file);
             File.Move (file_tmp, file);
             File.Delete (file_tmp);
         }
