@@ -97,13 +97,13 @@ namespace Jury.WPF
         }
 
         /// <summary>
-        /// Only shows the check tab again. Any Void button or other tabs hidden by the focus
-        /// methods stay hidden.
+        /// Shows the check tab again, then focuses it; a hidden tab cannot take focus. Any Void
+        /// button or other tabs hidden by the focus methods stay hidden.
         /// </summary>
         public void SelectCheckHistoryTab()
         {
-            this.tbiCheckHistory.Focus();
             this.CheckHistoryTabItem.Visibility = System.Windows.Visibility.Visible;
+            this.tbiCheckHistory.Focus();
         }
         
         #endregion
