@@ -27,28 +27,26 @@ namespace Jury.WPF.ViewModels
         public ChangePasswordParms Parms
         {
             get { return _parms; }
-            // The work after the notice only runs when something is bound to PropertyChanged.
-            // Without any listener, AdminMode, Id and Login are never loaded from the parms.
+            // AdminMode, Id and Login are loaded from the parms whether or not anything is bound
+            // to PropertyChanged yet.
             set
             {
                 _parms = value;
                 if (this.PropertyChanged != null)
                 {
                     this.PropertyChanged(this, new PropertyChangedEventArgs("Parms"));
-
-                    // Parms must not be null when this setter runs.
-                    this.AdminMode = _parms.AdminMode;
-                    this.Id = _parms.UserId;
-
-                    User chuser = ServiceAgent.ServiceLocator.UserService.ById(Id);
-                    if (chuser != null)
-                    {
-                        Login = chuser.UserName;
-                        InputUser = chuser;
-                    }
-
                 }
 
+                // Parms must not be null when this setter runs.
+                this.AdminMode = _parms.AdminMode;
+                this.Id = _parms.UserId;
+
+                User chuser = ServiceAgent.ServiceLocator.UserService.ById(Id);
+                if (chuser != null)
+                {
+                    Login = chuser.UserName;
+                    InputUser = chuser;
+                }
             }
         }
         //--------------------
