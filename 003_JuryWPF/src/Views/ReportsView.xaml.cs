@@ -53,10 +53,14 @@ namespace Jury.WPF.Views
         private IMessageBoxService _messageBoxService;
         private bool _last = false;
 		/// <summary>
-		/// Index into m_streams of the next EMF page PrintPage will draw; reset to 0 before each
-		/// print job.
+		/// Index into m_streams of the next EMF page PrintPage will draw; set to the first page of
+		/// the range before each print job.
 		/// </summary>
 		private int m_currentPageIndex;
+		/// <summary>
+		/// Index into m_streams just past the last page of the range to print.
+		/// </summary>
+		private int m_endPageIndex;
 		/// <summary>
 		/// One in-memory EMF stream per rendered SSRS page, rebuilt by Export for every print.
 		/// </summary>
@@ -598,7 +602,7 @@ namespace Jury.WPF.Views
         private void PrintPage(object sender, PrintPageEventArgs ev)
         {
             // Each call draws one page, scaled to the full page bounds over a white background,
-            // then moves to the next stream; HasMorePages stops the job after the last stream.
+            // then moves to the next stream; HasMorePages stops the job after the range's last page.
             Metafile pageImage = new Metafile(m_streams[m_currentPageIndex]);
 
             Rectangle adjustedRect = new Rectangle(
@@ -614,7 +618,7 @@ namespace Jury.WPF.Views
             ev.Graphics.DrawImage(pageImage, adjustedRect);
 
             m_currentPageIndex++;
-            ev.HasMorePages = (m_currentPageIndex < m_streams.Count);
+            ev.HasMorePages = (m_currentPageIndex < m_endPageIndex);
         
         }
 
@@ -640,7 +644,7 @@ namespace Jury.WPF.Views
         public void PrintSSRSReport(int copies = 1, string printername = "", int startpage = -1, int endpage = -1, bool collate = false)
 		{
             // An empty printer name means ask the user; cancelling the dialog returns without
-            // printing. The dialog's page range and copy count are not applied.
+            // printing. The dialog's page range, copy count and collation replace the arguments.
             _ssrsPrinted = false;
             if (printername == "")
             {
@@ -650,6 +654,13 @@ namespace Jury.WPF.Views
                     return;
                 }
                 printername = pd.PrintQueue.FullName;
+                copies = pd.PrintTicket.CopyCount ?? copies;
+                collate = pd.PrintTicket.Collation == Collation.Collated;
+                if (pd.PageRangeSelection == PageRangeSelection.UserPages)
+                {
+                    startpage = pd.PageRange.PageFrom;
+                    endpage = pd.PageRange.PageTo;
+                }
             }
 			try
 			{
@@ -661,10 +672,14 @@ namespace Jury.WPF.Views
 
 				PrintDocument printDoc = new PrintDocument();
 				printDoc.PrinterSettings = SSRS.PrinterSettings;
+				printDoc.PrinterSettings.Copies = (short)copies;
+				printDoc.PrinterSettings.Collate = collate;
 				
 				printDoc.PrintPage += PrintPage;
-				// Must be reset before Print so PrintPage starts at the first page each job.
-				m_currentPageIndex = 0;
+				// Must be set before Print so PrintPage starts at the range's first page each job;
+				// a start or end page below 1 means the first or last page.
+				m_currentPageIndex = startpage > 0 ? startpage - 1 : 0;
+				m_endPageIndex = endpage > 0 ? Math.Min(endpage, m_streams.Count) : m_streams.Count;
 				printDoc.Print();
 				_ssrsPrinted = true;
                 
