@@ -108,15 +108,14 @@ namespace NCOALookup
                 }
                 catch (Exception)
                 {
-                    // The second attempt uses the same endpoint, but sends the City, State and Zip
-                    // fields of the result instead of the Input fields.
+                    // The second attempt uses the same endpoint and sends the same Input fields.
                     try
                     {
                         using (var soap = DPVHelper.GetDPVService(endpoint))
                         {
                             soap.InnerChannel.OperationTimeout = new TimeSpan(0, 0, 300000);
                             response = soap.ValidateAddressWithDPV(result.Result.InputAddress1, result.Result.InputAddress2,
-                            result.Result.City, result.Result.State, result.Result.Zip, licensekey); // trying a slight diff here
+                            result.Result.InputCity, result.Result.InputState, result.Result.InputZip, licensekey);
                         }
                     }
                     catch (Exception ex)
