@@ -151,8 +151,8 @@ namespace ExpressMath
                 throw new Exception("Fee Setup Issue, unable to balance extra penneies = " + lnDiff.ToString("c"));
         }
         /// <summary>
-        /// CalculatedAmount becomes 0, but a non-overridden line's overridden amount, which the
-        /// totals use, becomes MaxAmount.
+        /// CalculatedAmount becomes 0, and so does a non-overridden line's overridden amount, which
+        /// the totals use. An overridden line keeps its hand-entered amount.
         /// </summary>
         public static void ZeroOut(IFeeHeader fee)
         {
@@ -160,7 +160,7 @@ namespace ExpressMath
             {
                 feeLine.CalculatedAmount = 0;
                 if (feeLine.Overriden == false)
-                    feeLine.OverridenAmount = feeLine.MaxAmount;
+                    feeLine.OverridenAmount = 0;
             }
             fee.CalcLog = "Zero Out Fee";
             UpdateAmounts(fee);

@@ -62,6 +62,17 @@ namespace Jury.Tests.ExpressMath
         }
 
         [Fact]
+        public void ZeroOut_zeroes_the_totals_of_a_fee_with_a_non_overridden_line()
+        {
+            var fee = Fee(new BaseFeeDetail { VariableName = "Fine", CalculatedAmount = 8, OverridenAmount = 8, MaxAmount = 8, AddToTotal = true, Disburse = true });
+
+            FeeCalculator.ZeroOut(fee);
+
+            Assert.Equal(0m, fee.TotalAmount);
+            Assert.Equal(0m, fee.DisburseAmount);
+        }
+
+        [Fact]
         public void Calculate_throws_when_no_paid_out_line_can_take_the_difference()
         {
             var fee = Fee(new BaseFeeDetail { VariableName = "Fine", BaseValue = 100, AddToTotal = true, Disburse = false });
