@@ -557,7 +557,8 @@ namespace ExpressMath
         /// MonthDiff, Max, Min, Stratified, Ceiling, CeilingPer100, "!", ROUND and then "Math.".
         /// Each name is found case-insensitively. Its arguments run from the first "(" after the
         /// name to the first ")" after that, so arguments cannot contain parentheses. The whole
-        /// call, name included, is replaced by its result text.
+        /// call, name included, is replaced by its result text. Max, Min, Ceiling and ROUND
+        /// directly preceded by "Math." are left to the "Math." pass.
         /// </summary>
         private string ReplaceFunctions(string data)
         {
@@ -855,7 +856,7 @@ namespace ExpressMath
             }
 
             //process max
-            loc = calc.ToLower().IndexOf("Max".ToLower());
+            loc = IndexOfOwn(calc, "Max");
             while (loc > -1)
             {
                 locClose = -1;
@@ -917,12 +918,12 @@ namespace ExpressMath
                         calc = calc.Substring(0, loc) + strPartialResult + calc.Substring(locClose + 1);
                     }
                 }
-                loc = calc.ToLower().IndexOf("Max".ToLower());
+                loc = IndexOfOwn(calc, "Max");
             }
 
 
             //process min
-            loc = calc.ToLower().IndexOf("Min".ToLower());
+            loc = IndexOfOwn(calc, "Min");
             while (loc > -1)
             {
                 locClose = -1;
@@ -983,7 +984,7 @@ namespace ExpressMath
                         calc = calc.Substring(0, loc) + strPartialResult + calc.Substring(locClose + 1);
                     }
                 }
-                loc = calc.ToLower().IndexOf("Min".ToLower());
+                loc = IndexOfOwn(calc, "Min");
             }
 
             //process stratified pull value
@@ -1051,7 +1052,7 @@ namespace ExpressMath
             }
 
             //Process Ceiling
-            loc = calc.ToLower().IndexOf("Ceiling(".ToLower());
+            loc = IndexOfOwn(calc, "Ceiling(");
             while (loc > -1)
             {
                 locClose = -1;
@@ -1107,7 +1108,7 @@ namespace ExpressMath
                         calc = calc.Substring(0, loc) + strPartialResult + calc.Substring(locClose + 1);
                     }
                 }
-                loc = calc.ToLower().IndexOf("Ceiling(".ToLower());
+                loc = IndexOfOwn(calc, "Ceiling(");
             }
 
 
@@ -1237,7 +1238,7 @@ namespace ExpressMath
             }
 
             //process rounding
-            loc = calc.IndexOf("ROUND", StringComparison.CurrentCultureIgnoreCase);
+            loc = IndexOfOwn(calc, "ROUND");
             while (loc > -1)
             {
                 locClose = -1;
@@ -1310,7 +1311,7 @@ namespace ExpressMath
                         calc = calc.Substring(0, loc) + strPartialResult + calc.Substring(locClose + 1);
                     }
                 }
-                loc = calc.IndexOf("ROUND", StringComparison.CurrentCultureIgnoreCase);
+                loc = IndexOfOwn(calc, "ROUND");
             }
 
             //process .net make function calls
@@ -1484,6 +1485,18 @@ namespace ExpressMath
         {
             decimal result = 0;
             return decimal.TryParse(data, out result);
+        }
+
+        /// <summary>
+        /// First index of name, case-insensitive, that is not directly preceded by "Math.", or -1.
+        /// Such a call is left to the "Math." pass.
+        /// </summary>
+        private static int IndexOfOwn(string calc, string name)
+        {
+            int loc = calc.IndexOf(name, StringComparison.CurrentCultureIgnoreCase);
+            while (loc >= 5 && string.Compare(calc, loc - 5, "Math.", 0, 5, StringComparison.CurrentCultureIgnoreCase) == 0)
+                loc = calc.IndexOf(name, loc + 1, StringComparison.CurrentCultureIgnoreCase);
+            return loc;
         }
 
         static bool IsDate(string date)

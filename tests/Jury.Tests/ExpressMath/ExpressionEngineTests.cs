@@ -21,6 +21,7 @@ namespace Jury.Tests.ExpressMath
         [InlineData("!(4)", 24)]
         [InlineData("ROUND(2.345,2)", 2.34)]
         [InlineData("Math.Sqrt(16)", 4)]
+        [InlineData("Math.Max(3,4)+Math.Min(1,2)+Math.Round(2.6)", 8)]
         public void Calculate_evaluates_operators_and_functions(string formula, double expected)
         {
             Assert.Equal((decimal)expected, new ExpressionEngine().Calculate(formula));
