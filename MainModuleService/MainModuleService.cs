@@ -1074,12 +1074,12 @@ namespace Jury.MainModuleService {
             return System.Threading.Tasks.Task.FromResult<object>(null);
         }
         
-        public int GetPostPoneCountForDay(string securityToken, string userName, System.DateTime date) {
-            return this.VenireService(securityToken, userName).GetPostPoneCountForDay(date, null);
+        public int GetPostPoneCountForDay(string securityToken, string userName, System.DateTime date, string excludeJurorIDs) {
+            return this.VenireService(securityToken, userName).GetPostPoneCountForDay(date, excludeJurorIDs);
         }
         
-        public System.Threading.Tasks.Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, System.DateTime date) {
-            return System.Threading.Tasks.Task.FromResult(this.GetPostPoneCountForDay(securityToken, userName, date));
+        public System.Threading.Tasks.Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, System.DateTime date, string excludeJurorIDs) {
+            return System.Threading.Tasks.Task.FromResult(this.GetPostPoneCountForDay(securityToken, userName, date, excludeJurorIDs));
         }
         
         public Jury.Domain.Entities.Pool GetPoolLoadFullOption(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, bool loadFullJurors) {

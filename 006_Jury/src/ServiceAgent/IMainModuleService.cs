@@ -786,10 +786,10 @@ namespace Jury.ServiceAgent {
         System.Threading.Tasks.Task ProcesssDPVAddressCheckResultsAsync(string securityToken, string userName);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPostPoneCountForDay", ReplyAction="http://tempuri.org/IMainModuleService/GetPostPoneCountForDayResponse")]
-        int GetPostPoneCountForDay(string securityToken, string userName, System.DateTime date);
+        int GetPostPoneCountForDay(string securityToken, string userName, System.DateTime date, string excludeJurorIDs);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPostPoneCountForDay", ReplyAction="http://tempuri.org/IMainModuleService/GetPostPoneCountForDayResponse")]
-        System.Threading.Tasks.Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, System.DateTime date);
+        System.Threading.Tasks.Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, System.DateTime date, string excludeJurorIDs);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IMainModuleService/GetPoolLoadFullOption", ReplyAction="http://tempuri.org/IMainModuleService/GetPoolLoadFullOptionResponse")]
         Jury.Domain.Entities.Pool GetPoolLoadFullOption(string securityToken, string userName, long Id, Jury.Domain.Entities.PoolLoadLevel loadLevel, bool loadFullJurors);

@@ -768,14 +768,14 @@ public partial class MainModuleServiceClient : ClientBase<IMainModuleService>, I
         return Channel.ProcesssDPVAddressCheckResultsAsync(securityToken, userName);
     }
 
-    public int GetPostPoneCountForDay(string securityToken, string userName, DateTime date)
+    public int GetPostPoneCountForDay(string securityToken, string userName, DateTime date, string excludeJurorIDs)
     {
-        return Channel.GetPostPoneCountForDay(securityToken, userName, date);
+        return Channel.GetPostPoneCountForDay(securityToken, userName, date, excludeJurorIDs);
     }
 
-    public Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, DateTime date)
+    public Task<int> GetPostPoneCountForDayAsync(string securityToken, string userName, DateTime date, string excludeJurorIDs)
     {
-        return Channel.GetPostPoneCountForDayAsync(securityToken, userName, date);
+        return Channel.GetPostPoneCountForDayAsync(securityToken, userName, date, excludeJurorIDs);
     }
 
     /// <summary>

@@ -128,6 +128,33 @@ namespace Jury.Tests.Wcf
             Assert.IsAssignableFrom<FaultException>(wrapped.InnerException);
         }
 
+        /// <summary>
+        /// The postponement count for a day leaves out the jurors named, over WCF as on a direct connection.
+        /// </summary>
+        [Fact]
+        public void PostponementCount_LeavesOutTheNamedJurors()
+        {
+            DateTime day = DateTime.Today.AddDays(40);
+            long excluded;
+            using (var context = new LockingEntities(Key))
+            {
+                var status = new JurorStatus { Description = "Postponed", Reschedule = true, Active = true, CreateDate = DateTime.Now };
+                context.JurorStatuses.Add(status);
+                context.Save();
+                var jurors = new[] { AddJuror(context, "Later1", "32801", ""), AddJuror(context, "Later2", "32801", "") };
+                foreach (var juror in jurors) { juror.JurorStatusId = status.Id; juror.ReScheduleDate = day.AddHours(9); }
+                context.Save();
+                excluded = jurors[0].Id;
+            }
+            var counts = new int[2];
+            foreach (bool wcf in new[] { false, true })
+            {
+                Assert.True(Logon(wcf).LoginAttempResult);
+                counts[wcf ? 1 : 0] = ServiceLocator.VenireService.GetPostPoneCountForDay(day, excluded.ToString());
+            }
+            Assert.Equal(new[] { 1, 1 }, counts);
+        }
+
         private static string Key { get { return ServiceLocator.Connections.GetDefaultConnection().ConnectionKey; } }
 
         private static int FreePort()

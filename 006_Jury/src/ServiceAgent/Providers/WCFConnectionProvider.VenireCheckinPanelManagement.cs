@@ -214,14 +214,14 @@ namespace Jury.ServiceAgent.Providers
         }
 
         /// <summary>
-        /// Returns the server's postponement count for the given day; only the date is sent to the
-        /// server.
+        /// Returns the server's postponement count for the given day, leaving out the jurors named in
+        /// excludeJurorIDs.
         /// </summary>
         public int GetPostPoneCountForDay(DateTime date, string excludeJurorIDs)
         {
              IMainModuleService service = GetMainModuleService(ConnectionSingleton.Instance.ActiveConnection);
              service.InitWithEndpoint(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, ConnectionSingleton.Instance.ActiveConnection.UserID, ConnectionSingleton.Instance.ActiveConnection.imageservice_endpoint_address);
-             return service.GetPostPoneCountForDay(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, date);
+             return service.GetPostPoneCountForDay(ConnectionSingleton.Instance.ActiveConnection.SecurityToken, ConnectionSingleton.Instance.ActiveConnection.UserName, date, excludeJurorIDs);
         }
 
         /// <summary>
