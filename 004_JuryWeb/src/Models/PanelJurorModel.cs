@@ -27,7 +27,7 @@ namespace Jury.Web.Models
 		}
 		/// <summary>
 		/// Loads the juror, the panel and the pool onto the record. It returns the record only when
-		/// both names match, ignoring case. A null fname throws.
+		/// both names match, ignoring case; a missing name counts as an empty one.
 		/// </summary>
 		private static PanelJuror VerifyName(string fname, string lname, PanelJuror panelJuror)
 		{
@@ -44,7 +44,7 @@ namespace Jury.Web.Models
 				}
 				if (juror != null && juror.Id > 0)
 				{
-					if (fname.Equals(juror.FirstName, StringComparison.CurrentCultureIgnoreCase) && lname.Equals(juror.LastName, StringComparison.CurrentCultureIgnoreCase))
+					if ((fname ?? "").Equals(juror.FirstName, StringComparison.CurrentCultureIgnoreCase) && (lname ?? "").Equals(juror.LastName, StringComparison.CurrentCultureIgnoreCase))
 					{
 						return panelJuror;
 					}

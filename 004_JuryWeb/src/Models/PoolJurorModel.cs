@@ -33,7 +33,7 @@ namespace Jury.Web.Models
 		/// <summary>
 		/// Returns null when the record is missing, has no positive juror id, or either name
 		/// differs ignoring case. On success the juror, pool and pool dates are attached to the
-		/// record. Throws if fname or lname is null and a juror was found.
+		/// record. A missing fname or lname counts as an empty one.
 		/// </summary>
 		private static PoolJuror VerifyName(string fname, string lname, PoolJuror poolJuror)
 		{
@@ -50,7 +50,7 @@ namespace Jury.Web.Models
 					poolJuror.PoolStartDate = poolJuror.Pool.StartDate;
 					poolJuror.PoolEndDate = poolJuror.Pool.EndDate;
 				}
-				if (juror != null && juror.Id > 0 && fname.Equals(juror.FirstName, StringComparison.CurrentCultureIgnoreCase) && lname.Equals(juror.LastName, StringComparison.CurrentCultureIgnoreCase))
+				if (juror != null && juror.Id > 0 && (fname ?? "").Equals(juror.FirstName, StringComparison.CurrentCultureIgnoreCase) && (lname ?? "").Equals(juror.LastName, StringComparison.CurrentCultureIgnoreCase))
 				{
 					return poolJuror;
 				}

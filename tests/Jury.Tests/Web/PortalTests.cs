@@ -266,6 +266,12 @@ namespace Jury.Tests.Web
         }
 
         [Fact]
+        public void ReportingStatus_WithoutALastName_IsRefused()
+        {
+            Assert.Equal("Error: Invalid juror.", Post("api/reporting/getReportingStatus", new { firstname = "Ann", jurorid = _portal.JurorId }));
+        }
+
+        [Fact]
         public void ExcusalRequest_LandsInTheExcuseQueue()
         {
             var bob = new { firstname = "Bob", lastname = "Ray", jurorid = _portal.ExcusalJurorId };
