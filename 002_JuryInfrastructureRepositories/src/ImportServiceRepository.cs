@@ -117,9 +117,9 @@ namespace Jury.Infrastructure.Repositories
 
             _dbContext.DataBase.ExecuteSqlCommand(strupdate);
 
-            // This statement only selects the activity rows and does not insert them, so
-            // ExecuteSqlCommand leaves the data unchanged.
+            // Records a "Removed From Load" history row for every juror marked REMOVED and inactive.
             strupdate = @"
+                        insert into History (JurorId, ActivityDate, Description, CreateByUserId, CreateDate, ModifyByUserId, ModifyDate, Notes, ActivityUserId, PoolJurorId)
                         select id as JurorId,GETDATE() as ActivityDate,'Removed From Load' as Description, 
                                 " + _loggedinUserId.ToString() + @" as CreateByUserId,GETDATE() as CreateDate,
                                 " + _loggedinUserId.ToString() + @" as ModifyByUserId,GETDATE() as ModifyDate,'Marked InActive - No Match Found' as Notes,

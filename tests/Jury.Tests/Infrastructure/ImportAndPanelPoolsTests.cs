@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Jury.Application.Custom;
 using Jury.Domain.Entities;
+using Jury.Domain.Repositories;
 using Jury.Infrastructure.Repositories;
 using Jury.Tests.Application;
 using Xunit;
@@ -134,6 +135,25 @@ namespace Jury.Tests.Infrastructure
             {
                 Assert.Equal(2, context.Jurors.Count());
                 Assert.Equal("9 Elm St", context.Jurors.Single(t => t.Id == bySsn).Address1);
+            }
+        }
+
+        [Fact]
+        public void SetUpdateRemoveFlags_DeactivatesAJurorLeftLoadingAndRecordsItsRemoval()
+        {
+            var missing = AddJuror("Bob", "Ray", "ADDED");
+
+            var repository = _db.Resolve<IImportServiceRepository>();
+            repository.Init(5);
+            repository.SetUpdateLoadingFlags();
+            repository.SetUpdateRemoveFlags();
+
+            using (var context = _db.Context())
+            {
+                var bob = context.Jurors.Single(t => t.Id == missing);
+                Assert.Equal("REMOVED", bob.LoadStatus);
+                Assert.False(bob.Active);
+                Assert.Single(context.Histories.Where(t => t.JurorId == missing && t.Description == "Removed From Load"));
             }
         }
 
