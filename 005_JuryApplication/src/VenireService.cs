@@ -1731,7 +1731,8 @@ namespace Jury.Application
             /// control is "undeliverable". The pool juror's dates are refreshed from its pool
             /// first. The excuse runs from the pool start to the pool end plus
             /// NCOABadAddressMonthsToExtendEndDate. For example, with a pool ending 03/10 and 6
-            /// months, the excuse ends 09/10.
+            /// months, the excuse ends 09/10. Without a pool juror only the juror is excused, with no
+            /// excuse dates.
             /// </summary>
             private void BadAddress(Juror juror, PoolJuror pj, AddressLookupResult.AddressResult result)
             {
@@ -1749,7 +1750,7 @@ namespace Jury.Application
                 _jurorManagementServiceRepository.AddHistory(newH);
                 JurorStatus status = JurorStatuses.FirstOrDefault(t => t.ProgramControl.CompareValue() == "undeliverable");
 
-                Pool pool = _poolService.ById(pj.PoolId ?? 0);
+                Pool pool = pj == null ? null : _poolService.ById(pj.PoolId ?? 0);
                 if (pool != null && pool.Id == (pj.PoolId ?? 0))
                 {
                     pj.PoolStartDate = pool.StartDate;
@@ -1757,26 +1758,30 @@ namespace Jury.Application
                 }
 
                 juror.JurorStatusId = status.Id;
-                juror.ExcuseStartDate = pj.PoolStartDate;
-                juror.ExcuseEndDate = pj.PoolEndDate.GetValueOrDefault().AddMonths(Settings.NCOABadAddressMonthsToExtendEndDate);
+                juror.ExcuseStartDate = pj?.PoolStartDate;
+                juror.ExcuseEndDate = pj == null ? (DateTime?)null : pj.PoolEndDate.GetValueOrDefault().AddMonths(Settings.NCOABadAddressMonthsToExtendEndDate);
                 juror.ExcusePermanently = Settings.NCOABadAddressPermanent;
                 string exceusedetails = "";
-                exceusedetails = " - Start: " + (juror.ExcuseStartDate ?? pj.PoolStartDate ?? DateTime.MinValue).ToString("MM/dd/yyyy") + " End: " + (juror.ExcuseEndDate ?? pj.PoolEndDate ?? DateTime.MinValue).ToString("MM/dd/yyyy");
-                juror.ApprovedExcuseQueue(pj.Id);
-                juror.AddHistory(_loggedinUserId, "Juror Excused", status.Description + exceusedetails, pj.Id, 0, status.Id);
+                exceusedetails = " - Start: " + (juror.ExcuseStartDate ?? pj?.PoolStartDate ?? DateTime.MinValue).ToString("MM/dd/yyyy") + " End: " + (juror.ExcuseEndDate ?? pj?.PoolEndDate ?? DateTime.MinValue).ToString("MM/dd/yyyy");
+                juror.ApprovedExcuseQueue(pj == null ? 0 : pj.Id);
+                juror.AddHistory(_loggedinUserId, "Juror Excused", status.Description + exceusedetails, pj == null ? 0 : pj.Id, 0, status.Id);
 
 
                 // The pool juror's excuse fields are worked out again from the updated juror
                 // before both are saved.
-                pj.Juror = juror;
-                pj.Excused = pj.IsExcused;
-                pj.ExcusedNotPaid = pj.IsExcusedAndNotPaid;
-                pj.ExcuseDesc = pj.GetExcuseDesc();
-                pj.PoolJurorStatusId = status.Id;
-                pj.OnIsExcusedChanged();
+                if (pj != null)
+                {
+                    pj.Juror = juror;
+                    pj.Excused = pj.IsExcused;
+                    pj.ExcusedNotPaid = pj.IsExcusedAndNotPaid;
+                    pj.ExcuseDesc = pj.GetExcuseDesc();
+                    pj.PoolJurorStatusId = status.Id;
+                    pj.OnIsExcusedChanged();
+                }
 
                 _jurorService.ModifyAndUpdateDBCopy(juror);
-                _poolJurorService.ModifyAndUpdateDBCopy(pj);
+                if (pj != null)
+                    _poolJurorService.ModifyAndUpdateDBCopy(pj);
             }
             private void AddressError(Juror juror, PoolJuror pj, AddressLookupResult.AddressResult result)
             {

@@ -266,6 +266,34 @@ namespace Jury.Tests.Service
             }
         }
 
+        /// <summary>
+        /// A juror with no pool row whose address the service cannot place (its ZIP has four
+        /// digits) is given the undeliverable status, and the check runs to its end.
+        /// </summary>
+        [Fact]
+        public void DoWork_NCOACheck_MarksAJurorWithNoPoolRowUndeliverable()
+        {
+            long statusId;
+            using (var db = Db())
+            {
+                var status = new JurorStatus { Description = "UNDELIVERABLE", ProgramControl = "undeliverable", Active = true };
+                db.JurorStatuses.Add(status);
+                var juror = new Juror { FirstName = "Jane", LastName = "Lost", Active = true, Address1 = "12 Elm St", City = "Springfield", State = "IL", Zip = "6270" };
+                db.Jurors.Add(juror);
+                db.Save();
+                statusId = status.Id;
+                db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
+                db.AddressChecks.Add(new AddressCheck { JobStatus = 0, JurorID = juror.Id, InputAddress1 = juror.NCOAAddress, InputAddress2 = "", InputCity = juror.City, InputState = juror.State, InputZip = juror.Zip, InputName = juror.NCOAMatchName });
+                db.Save();
+            }
+
+            DoWorkWithAMoveListed("NCOABadAddressErrorCodes", "4.6");
+
+            using (var db = Db())
+                Assert.Equal(statusId, db.Jurors.Single().JurorStatusId);
+            Assert.StartsWith(DateTime.Today.ToString("MM/dd/yyyy"), SettingValue("NCOACheckLastRunDate"));
+        }
+
         [Fact]
         public void CheckToMarkFTAsTime_MarksAJurorWhoDidNotAppear()
         {
