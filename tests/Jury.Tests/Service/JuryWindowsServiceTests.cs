@@ -217,6 +217,19 @@ namespace Jury.Tests.Service
             }
         }
 
+        /// <summary>
+        /// Adds the juror with no pool row and queues its address check, as a juror list's check
+        /// leaves it, in a week whose job has begun.
+        /// </summary>
+        private static void QueueCheckOfAJurorWithNoPoolRow(LockingEntities db, Juror juror)
+        {
+            db.Jurors.Add(juror);
+            db.Save();
+            db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
+            db.AddressChecks.Add(new AddressCheck { JobStatus = 0, JurorID = juror.Id, InputAddress1 = juror.NCOAAddress, InputAddress2 = "", InputCity = juror.City, InputState = juror.State, InputZip = juror.Zip, InputName = juror.NCOAMatchName });
+            db.Save();
+        }
+
         [Fact]
         public void DoWork_NCOACheck_GivesAJurorAtAListedAddressTheNewAddress()
         {
@@ -247,14 +260,7 @@ namespace Jury.Tests.Service
         public void DoWork_NCOACheck_GivesAJurorWithNoPoolRowTheNewAddress()
         {
             using (var db = Db())
-            {
-                var juror = new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" };
-                db.Jurors.Add(juror);
-                db.Save();
-                db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
-                db.AddressChecks.Add(new AddressCheck { JobStatus = 0, JurorID = juror.Id, InputAddress1 = juror.NCOAAddress, InputAddress2 = "", InputCity = juror.City, InputState = juror.State, InputZip = juror.Zip, InputName = juror.NCOAMatchName });
-                db.Save();
-            }
+                QueueCheckOfAJurorWithNoPoolRow(db, new Juror { FirstName = "Jane", LastName = "Mover", Active = true, Address1 = "12 Elm St", Address2 = "Apt 4", City = "Springfield", State = "IL", Zip = "62701" });
 
             DoWorkWithAMoveListed();
 
@@ -278,13 +284,8 @@ namespace Jury.Tests.Service
             {
                 var status = new JurorStatus { Description = "UNDELIVERABLE", ProgramControl = "undeliverable", Active = true };
                 db.JurorStatuses.Add(status);
-                var juror = new Juror { FirstName = "Jane", LastName = "Lost", Active = true, Address1 = "12 Elm St", City = "Springfield", State = "IL", Zip = "6270" };
-                db.Jurors.Add(juror);
-                db.Save();
+                QueueCheckOfAJurorWithNoPoolRow(db, new Juror { FirstName = "Jane", LastName = "Lost", Active = true, Address1 = "12 Elm St", City = "Springfield", State = "IL", Zip = "6270" });
                 statusId = status.Id;
-                db.AddressChecks.Add(new AddressCheck { JobID = AddressLookupResult.CreateUniqueJobID("JURY"), JobStatus = 3 });
-                db.AddressChecks.Add(new AddressCheck { JobStatus = 0, JurorID = juror.Id, InputAddress1 = juror.NCOAAddress, InputAddress2 = "", InputCity = juror.City, InputState = juror.State, InputZip = juror.Zip, InputName = juror.NCOAMatchName });
-                db.Save();
             }
 
             DoWorkWithAMoveListed("NCOABadAddressErrorCodes", "4.6");
